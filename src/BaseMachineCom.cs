@@ -1,0 +1,285 @@
+using System;
+using DG.Tweening;
+using DG.Tweening.Core;
+using DG.Tweening.Plugins.Options;
+using UnityEngine;
+
+/// <summary>
+/// One animated mesh under a MachineCom. It plays the enter clip, then the work loop, then the exit
+/// clip, and turns animation events into products, sounds and effects.
+/// </summary>
+public class BaseMachineCom : ReceiverCom
+{
+	public void PlayAnim()
+	{
+		// onStartPlayAnimCb must be assigned before playing.
+		this.onStartPlayAnimCb();
+		this.startTime = Time.time;
+		this.targetDuration = this.parentCom.GetCurrentMesh().model.duration;
+		this.PlayEnterAnim();
+	}
+
+	public float GetFullSec()
+	{
+		return (float)this.parentCom.GetCurrentMesh().model.duration;
+	}
+
+	public float GetProgress()
+	{
+		// Fraction of the work loop elapsed, with targetDuration in milliseconds: 0.8 s into a
+		// 1600 ms loop gives 0.5.
+		return (Time.time - this.startLoopTime) * 1000f / this.targetDuration;
+	}
+
+	public void SetMachineType(eMachineType t)
+	{
+		this.machineType = t;
+	}
+
+	protected override void Start()
+	{
+		base.Start();
+	}
+
+	/// <summary>
+	/// All three clip names must exist in anim, or the indexer yields no state.
+	/// </summary>
+	public void SetAnimSpeed(float spd)
+	{
+		this.anim[this.enterAnim].speed = spd;
+		this.anim[this.workAnim].speed = spd;
+		this.anim[this.exitAnim].speed = spd;
+	}
+
+	public void SetAnimDuration(float d)
+	{
+		this.targetDuration = d;
+	}
+
+	public override void Receive(int num, Vector3 pos)
+	{
+	}
+
+	private void PlayEnterAnim()
+	{
+		// Re-hooked on every play so the AnimCom forwards its events to this mesh.
+		this.animCom.onAnimEvtCb = new AnimEvtCb(this.OnAnimEvt);
+		this.anim.Play(this.enterAnim);
+	}
+
+	private void OnAnimEvt(string evt)
+	{
+		switch (evt)
+		{
+		// Loop timing starts here rather than in PlayAnim, so GetProgress excludes the enter clip.
+		case "enter_end":
+			this.anim.Play(this.workAnim);
+			this.startLoopTime = Time.time;
+			this.isWorking = true;
+			this.isLoopWorking = true;
+			break;
+		case "case":
+			this.onCreateProductCb(this);
+			break;
+		// Output goes to the out pile before destruction. Destroy takes effect at frame end, so
+		// the upper-machine call below still runs.
+		case "exit_end":
+			this.outPile.GetComponent<ReceiverCom>().SetReceiveResNum(ePropId.PACK);
+			this.outPile.GetComponent<OutPileCom>().ToSend();
+			this.CollisionsCom.Release();
+			UnityEngine.Object.Destroy(this.gameObject);
+			if (this.upperMachine != null)
+			{
+				this.upperMachine.OnCurrentMachineDestroy();
+			}
+			break;
+		case "wash_clean":
+			if (this.CleanEffect != null)
+			{
+				this.CleanEffect.SetActive(true);
+			}
+			break;
+		case "wash_open":
+			if (this.SoapEffect == null)
+			{
+				Managers.audio.PlaySFX(107);
+			}
+			break;
+		case "wash_close":
+			if (this.CleanEffect != null)
+			{
+				this.CleanEffect.SetActive(false);
+			}
+			break;
+		case "cut_4":
+			Managers.audio.PlaySFX(72);
+			// cut_4 through cut_1 light effObjects 0 through 3, and missing slots are skipped.
+			// cut_collection hides them all.
+			if (this.effObjects.Count > 0 && this.effObjects[0] != null)
+			{
+				this.effObjects[0].SetActive(true);
+			}
+			break;
+		case "cut_3":
+			Managers.audio.PlaySFX(72);
+			if (this.effObjects.Count > 1 && this.effObjects[1] != null)
+			{
+				this.effObjects[1].SetActive(true);
+			}
+			break;
+		case "cut_2":
+			Managers.audio.PlaySFX(72);
+			if (this.effObjects.Count > 2 && this.effObjects[2] != null)
+			{
+				this.effObjects[2].SetActive(true);
+			}
+			break;
+		case "cut_1":
+			Managers.audio.PlaySFX(72);
+			if (this.effObjects.Count > 3 && this.effObjects[3] != null)
+			{
+				this.effObjects[3].SetActive(true);
+			}
+			break;
+		case "cut_crush":
+			Managers.audio.PlaySFX(73);
+			break;
+		case "cut_collection":
+			Managers.audio.PlaySFX(76);
+			for (int i = 0; i < this.effObjects.Count; i++)
+			{
+				if (this.effObjects[i] != null)
+				{
+					this.effObjects[i].SetActive(false);
+				}
+			}
+			break;
+		default:
+			if (this.upperMachine != null && (evt == "work_goto_diamond" || evt == "washroll_aloneAction"))
+			{
+				AppDebug.Log(string.Concat(new string[]
+				{
+					"LogicCom Work! time:",
+					Time.time.ToString(),
+					"   machineType :",
+					this.machineType.ToString(),
+					"  evtName:",
+					evt,
+					"  thisId:",
+					this.parentCom.GetId().ToString(),
+					" upp id:",
+					this.upperMachine.GetId().ToString()
+				}), "dropdiamonds");
+				// Only upper machines with lvTableId below 9 drop a fortune.
+				if (this.upperMachine.model.lvTableId < 9)
+				{
+					this.upperMachine.CreateFortune();
+				}
+			}
+			break;
+		}
+		AppDebug.Log(string.Concat(new string[]
+		{
+			" anim evt:",
+			evt,
+			"  gameObj:",
+			base.gameObject.name,
+			"  machineType:",
+			this.machineType.ToString(),
+			"   time:",
+			Time.time.ToString()
+		}), "animevt");
+	}
+
+	public void PlayUpgradeEff()
+	{
+		if (this.parentCom.unlockEff != null && !this.parentCom.unlockEff.isPlaying)
+		{
+			this.parentCom.unlockEff.time = 0f;
+			this.parentCom.unlockEff.Play(false);
+		}
+	}
+
+	public void PlayUnlockEff()
+	{
+		if (!this.parentCom.unlockEff.isPlaying)
+		{
+			this.parentCom.unlockEff.time = 0f;
+			this.parentCom.unlockEff.Play(false);
+		}
+	}
+
+	private bool IsFinished()
+	{
+		return !this.anim.isPlaying && !this.isWorking;
+	}
+
+	public bool IsWorking()
+	{
+		return this.isWorking;
+	}
+
+	public void SetUnlock(bool unlocked)
+	{
+		this.isUnlocked = unlocked;
+	}
+
+	public override bool CanReceive()
+	{
+		return true;
+	}
+
+	private void Update()
+	{
+		if (this.animCom == null)
+		{
+			return;
+		}
+		if (this.anim == null)
+		{
+			AppDebug.LogError("anim error" + base.name, null);
+			return;
+		}
+		// The counter is visible only while working.
+		if (this.loopWorkerCounter != null)
+		{
+			this.loopWorkerCounter.gameObject.SetActive(this.isWorking);
+		}
+	}
+
+	public Animation anim;
+
+	public AnimCom animCom;
+
+	public BasePileCom outPile;
+
+	public bool isLoopWorking;
+
+	public bool isWorking;
+
+	public Transform outPos;
+
+	public eMachineType machineType;
+
+	private float startTime;
+
+	private float startLoopTime;
+
+	public float targetDuration;
+
+	private string enterAnim;
+
+	private string workAnim;
+
+	private string exitAnim;
+
+	public const string ENTER_ANIM_END_EVT = "enter_end";
+
+	public const string WORK_CASE_EVT = "case";
+
+	public const string EXIT_ANIM_END_EVT = "exit_end";
+
+	public Action<BaseMachineCom> onCreateProductCb;
+
+	public Action onStartPlayAnimCb;
+}

@@ -1,0 +1,420 @@
+using System;
+using System.Collections.Generic;
+using DataModelBase;
+using MoreMountains.NiceVibrations;
+using System.Numerics;
+using UnityEngine;
+
+[Serializable]
+public class OrderInfo : BaseSaveInfo
+{
+    public int Value;
+    public int orderId;
+    public PropInfo TargetProp; //target prop , value is desc
+    
+    public List<PropInfo> RewardValueProps;    //reward prop info ,value is desc
+    
+    //every batch order need set
+    public bool IsAutoOrder;
+    public int CD;
+    
+    /// <summary>
+    /// Orders default to automatic; UpdateInfo overwrites this flag on every call.
+    /// </summary>
+    public override void InitDefault()
+    {
+        IsAutoOrder = true;
+    }
+
+    public void UpdateInfo(int id,int value,PropInfo info,List<PropInfo> reward,bool IsAuto,int cd = 0)
+    {
+        orderId = id;
+        IsAutoOrder = IsAuto;
+        Value = value;
+        // Clearing IsDataInit makes GetStage report None for the new order until the flag is set
+        // again.
+        IsDataInit = false;
+        
+        // The target and the reward list are stored by reference, so later changes to the caller's
+        // objects show up here.
+        TargetProp = info;
+        RewardValueProps = reward;
+        CD = cd;
+    }
+
+    public OrderStage GetStage()
+    {
+        if (IsDataInit)
+            return OrderStage.Has;
+
+        return OrderStage.None;
+    }
+}
+
+public class PanelItemInfo
+{
+    private string _iconUrl;
+    public string ErrorText
+    {
+        get { return _errorText; }
+    }
+
+    public string IconUrl
+    {
+        get { return _iconUrl; }
+    }
+
+    public string Name
+    {
+        get { return _name; }
+    }
+
+    public DescInfo[] Descs
+    {
+        get { return _descs; }
+    }
+
+    public PanelItemOperationStage Stage
+    {
+        get { return _stage; }
+    }
+
+    public int Lv
+    {
+        get { return _lv; }
+    }
+
+    public BigInteger CostValue
+    {
+        get { return _costValue; }
+    }
+
+    public int ExtInt
+    {
+        get { return _extInt; }
+    }
+    
+    private string _name;
+
+    private DescInfo[] _descs;
+    
+    private PanelItemOperationStage _stage;
+
+    private string _errorText;
+    
+    private BigInteger _costValue;
+
+    private int _lv;
+
+    private int _extInt;
+    
+    public Action ActionCB;
+
+    public int IndexId;
+    /// <summary>
+    /// ExtInt keeps its earlier value; lv is -1 when the caller leaves it out.
+    /// </summary>
+    public void SetStage(PanelItemOperationStage stage, string errTxt, BigInteger costValue ,int lv = -1)
+    {
+        _stage = stage;
+        _errorText = errTxt;
+        _costValue = costValue;
+        _lv = lv;
+    }
+
+    /// <summary>
+    /// The error text, cost and level from an earlier call stay as they were.
+    /// </summary>
+    public void SetStage(PanelItemOperationStage stage, int extInt)
+    {
+        _stage = stage;
+        _extInt = extInt;
+    }
+}
+
+public class PanelItemMusterInfo
+{
+    public string Name
+    {
+        get { return _name; }
+    }
+
+    public PanelItemInfo[] ItemInfos
+    {
+        get { return _itemInfos; }
+    }
+
+    private string _name;
+    
+    private PanelItemInfo[] _itemInfos;
+}
+
+[Serializable]
+public class PotatoFieldInfo : BaseSaveInfo
+{
+    public int id;
+
+    public bool isUnlocked;
+    public List<float> percent;
+    public HarvesterInfo harvester;
+
+    public override void InitDefault()
+    {
+    }
+
+    public void SetPercent(int id, float p)
+    {
+        // Keys are list indexes. The rebuilt list keeps Count entries when id already exists, and
+        // gains one entry when it does not, including for a negative id.
+        Dictionary<int, float> _percentDict = new Dictionary<int, float>();
+        if (percent != null && percent.Count > 0)
+        {
+            for (int i = 0; i < percent.Count; i++)
+            {
+                _percentDict.Add(i, percent[i]);
+            }
+        }
+
+        if (_percentDict.ContainsKey(id))
+            _percentDict[id] = p;
+        else
+            _percentDict.Add(id, p);
+
+        if (percent == null)
+            percent = new List<float>();
+        else
+            percent.Clear();
+
+        foreach (var key in _percentDict.Keys)
+        {
+            percent.Add(_percentDict[key]);
+        }
+    }
+
+    /// <summary>
+    /// A null list, an empty list, or an id at or past Count all give 1.0f. A negative id passes
+    /// the Count check and makes the indexer throw, so ids must be zero or above.
+    /// </summary>
+    public float GetPercent(int id)
+    {
+        if (percent != null && percent.Count > 0)
+        {
+            if (percent.Count > id)
+                return percent[id];
+        }
+
+        return 1.0f;
+    }
+
+    public static PotatoFieldInfo GetDefault(int i, bool unlocked = false)
+    {
+        return null;
+    }
+}
+
+[Serializable]
+public class PropInfo : BaseSaveInfo
+{
+    public int PropId;
+    public int PropNum;
+    public string BigPropNum;
+    public float Multiple;
+
+    int _extNum; // not save
+
+
+    private ItemData _itemData = null;
+
+    public override void InitDefault()
+    {
+        BigPropNum = "0";
+    }
+
+    public static PropInfo GetNew(ePropId id, int num)
+    {
+        return null;
+    }
+
+    public static PropInfo GetNew(ePropId id, BigInteger num)
+    {
+        return null;
+    }
+
+    public static PropInfo GetNew(ePropId id, int num, int extNum)
+    {
+        var info = GetNew(id, num);
+
+        // A null from the two-argument overload is handed straight back with no extra number set.
+        if (info == null)
+        {
+            return info;
+        }
+        else
+        {
+            info.SetExtNum(extNum);
+        }
+
+
+        return info;
+    }
+
+    public static PropInfo GetNew(string str)
+    {
+        return null;
+    }
+
+    public static PropInfo Copy(PropInfo p)
+    {
+        
+        return null;
+    }
+
+    public ePropId GetPropId()
+    {
+        return (ePropId) PropId;
+    }
+
+    public void SetPropId(ePropId t)
+    {
+        PropId = (int) t;
+
+        // Refreshes the cached item data so it matches the new id.
+        _itemData = GetItemData();
+    }
+
+    public int RealNum()
+    {
+        return 1;
+    }
+
+    public BigInteger GetBigPropNum()
+    {
+        // An empty BigPropNum is filled from PropNum, so a save holding only PropNum still gets a
+        // text count.
+        if (string.IsNullOrEmpty(BigPropNum))
+            BigPropNum = PropNum.ToString();
+        
+        return BigInteger.Zero;
+    }
+
+    public eMachineType GetProduceFontMachineId()
+    {
+        return default(eMachineType);
+    }
+
+    public void SetExtNum(int num)
+    {
+        _extNum = num;
+    }
+
+    public int GetExtNum()
+    {
+        return _extNum;
+    }
+
+    public string GetIconUrl()
+    {
+        return Name;
+    }
+
+    public string GetBigIconUrl()
+    {
+        return Name;
+    }
+
+    public ItemData GetItemData()
+    {
+        
+        // For an id not defined in ePropId the lookup is skipped and the earlier cached value is
+        // returned, which may be null.
+        if (Enum.IsDefined(typeof(ePropId), PropId))
+            _itemData = commonBaseInfo.SOCommonItemCfg.GetInfoByPropId((int)PropId);
+
+        return _itemData;
+}
+}
+
+[Serializable]
+public class TransportTruckInfo : BaseSaveInfo
+{
+    public int id;
+    
+    public bool isUnlocked;
+
+    public override void InitDefault()
+    {
+    }
+
+    public static TransportTruckInfo GetDefault(bool unlocked = false)
+    {
+        return null;
+    }
+}
+
+[Serializable]
+public class SupermarketInfo : BaseSaveInfo
+{
+
+    public override void InitDefault()
+    {
+
+    }
+    
+    public bool IsUnlocked;//firstly just unlock,then promote
+    public string UnlockTimeStr;
+    public int UnlockMaxTime;//10 min
+    public int AccelTime;//min
+    public int CurConstructionPoints;
+    public ForkliftInfo forkliftInfo;
+    public List<PropInfo> InStockProps;//then,you can sell all in store 
+
+    public List<PropInfo> OrderProps;//orderfromws,providefromws 
+
+    public List<PropInfo> CapacityProps;//order max num
+
+    public string ProduceLastTime;
+
+    public bool isInit;
+
+    public int freeSlot;
+    public int freeSlotToday;
+
+    
+    public string lastFreeSlotTime;
+}
+
+[Serializable]
+public class WorkShopInfo : BaseSaveInfo
+{
+    public bool IsUnlocked;//firstly just unlock,then promote
+    public string UnlockTimeStr;
+    public int UnlockMaxTime;//10 min
+    public int AccelTime;//min
+
+    public string RefreshTime;
+  
+    public bool isInit;
+    public List<WorkShopItemInfo> ShowWSItems;
+
+    public List<WorkShopItemInfo> WSItems;
+    
+    public override void InitDefault()
+    {
+    }
+}
+
+[Serializable]
+public class WorkShopItemInfo : BaseSaveInfo
+{
+    public float Discount;
+    
+    public int Id;
+    public string timeStr;//countdown
+
+    public int Lv;
+
+    public override void InitDefault()
+    {
+           
+    }
+}

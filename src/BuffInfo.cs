@@ -1,0 +1,36 @@
+using UnityEngine;
+
+// Token: 0x0200024D RID: 589
+public class BuffInfo : BaseSaveInfo
+{
+    public static BuffInfo GetNew(BuffType t, int time = 0)
+    {
+        return null;
+    }
+
+    /// <summary>
+    /// Inside this class, BuffType in an expression names the int field below, not the enum type.
+    /// </summary>
+    public BuffType GetBuffType()
+    {
+        return default(BuffType);
+    }
+
+    public bool IsOutOfTime()
+    {
+        return default(bool);
+    }
+
+    public override void InitDefault()
+    {
+    }
+
+    // Token: 0x04000C81 RID: 3201
+    public int Id;
+
+    // Token: 0x04000C82 RID: 3202
+    public int EndTime;
+
+    // Token: 0x04000C83 RID: 3203
+    public int BuffType;
+}

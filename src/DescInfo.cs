@@ -1,0 +1,9 @@
+/// <summary>
+/// Both fields stay null until a caller assigns them.
+/// </summary>
+public class DescInfo
+{
+    public string IconUrl;
+
+    public string Desc;
+}

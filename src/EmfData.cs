@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the status and message returned by IProtoManager.GetEmfData.
+/// </summary>
+public class EmfData
+{
+	public string status;
+
+	public string message;
+}

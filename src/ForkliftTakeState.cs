@@ -1,0 +1,205 @@
+using System.Collections.Generic;
+using FluffyUnderware.Curvy;
+using UnityEngine;
+
+/// <summary>
+/// Drives to the nearest supply pile and loads cases on the Take animation event.
+/// </summary>
+public class ForkliftTakeState : BaseState
+{
+    private ForkliftCom forklift;
+    private const float STOP_DISTANCE = 2.5f;
+    private List<CurvySpline> splines;
+    private List<BasePileCom> piles;
+    private CurvySpline targetSpline;
+    private BasePileCom targetPile;
+
+    public ForkliftTakeState(ForkliftCom f, List<CurvySpline> ss, List<BasePileCom> ps)
+    {
+        forklift = f;
+        splines = ss;
+        piles = ps;
+        // splines needs one entry, and two when a pile other than piles[0] is chosen. piles[0]
+        // uses splines[0] and every other pile uses splines[1].
+        targetSpline = ss[0];
+    }
+
+    public override void Enter()
+    {
+        base.Enter();
+
+        // Despite its name, this returns the nearest unlocked pile.
+        targetPile = GetMaxNumPile(piles);
+
+        if (targetPile == null)
+        {
+            Debug.LogErrorFormat("no getpile {0}", piles.Count);
+            forklift.Free();
+            return;
+        }
+
+
+        if (targetPile != piles[0])
+        {
+            targetSpline = splines[1];
+        }
+
+        forklift.SetOnReachPointCb(OnReachPoint);
+        Log($"currentNum {targetPile.val.currentNum}");
+
+        forklift.MoveTo(targetSpline);
+        forklift.anim.OnAnimEvent -= OnAnimEvt;
+        forklift.anim.OnAnimEvent += OnAnimEvt;
+    }
+
+    private BasePileCom GetMaxNumPile(List<BasePileCom> piles)
+    {
+        BasePileCom p = null;
+        float min = 10000f;
+        int maxindex = 0;
+        for (int i = 0; i < piles.Count; i++)
+        {
+            p = piles[i];
+            if (p.isLock)
+            {
+                continue;
+            }
+            var d = Vector3.Distance(forklift.transform.position, p.transform.position);
+            if (d < min)
+            {
+                min = d;
+                maxindex = i;
+            }
+        }
+
+        if (maxindex >= piles.Count)
+        {
+            Debug.LogErrorFormat("maxindex {0} count {1}", maxindex, piles.Count);
+        }
+
+        return piles[maxindex];
+    }
+
+    public void OnReachPoint(int id)
+    {
+        var currdis = forklift.GetSplineDistance();
+        if (Mathf.Abs(targetSpline.Length - currdis) > STOP_DISTANCE)
+        {
+            return;
+        }
+
+        if (targetPile != null)
+        {
+            if (targetPile.IsLockedState())
+            {
+            }
+            else
+            {
+                forklift.PlayTakeAnim();
+            }
+        }
+    }
+
+    private bool waitToTake = false;
+    private int targetNum;
+
+    /// <summary>
+    /// Every mfunc call sets the shown case count to num rather than adding to it.
+    /// </summary>
+    private void StartTakeCases()
+    {
+        waitToTake = false;
+
+        void mfunc(int num)
+        {
+            targetNum = num;
+            targetPile.BeTake(num);
+            forklift.Take(num);
+        }
+
+        Log($"targetPile.val.currentNum {targetPile.val.currentNum}");
+        var s = forklift.GetCurrentCaseNum();
+        // An empty pile still fills the forklift to capacity and sends it straight to delivery.
+        if (targetPile.val.currentNum == 0)
+        {
+            forklift.ToStop();
+            var n = forklift.GetCapacity();
+            mfunc(n);
+            forklift.Free();
+            forklift.GoToGive();
+            return;
+        }
+
+        // When the pile holds fewer cases than are already carried, a full capacity is loaded.
+        // Otherwise the load is min(pile, capacity): capacity 6 with pile 4 loads 4, and with pile
+        // 10 loads 6.
+        if (targetPile.val.currentNum < s)
+        {
+            var num = forklift.GetCapacity();
+            Log($"take num {targetPile.val.currentNum} cap {num}");
+            mfunc(num);
+        }
+        else
+        {
+            int num = 0;
+            if (targetPile.val.currentNum >= forklift.GetCapacity())
+            {
+                num = forklift.GetCapacity();
+            }
+            else
+            {
+                num = targetPile.val.currentNum;
+            }
+
+            mfunc(num);
+        }
+
+        // Test run: the pile is emptied and the state becomes "stopramp", so this branch and the
+        // trigger and click checks no longer match. The forklift then stops at the spline end.
+        if (forklift.currentTestState == "runs" || forklift.currentTestState == "ramp" ||
+            forklift.currentTestState == "goTakeRamp")
+        {
+            targetPile.val.currentNum = 0;
+            var spline = targetSpline;
+
+            void onFinish(BaseCarCom c)
+            {
+                c.SetState(new BaseStopState());
+            }
+
+            forklift.currentTestState = "stopramp";
+            forklift.MoveTo(spline, null, null, onFinish);
+            return;
+        }
+
+        void onLeftFinish(BaseCarCom c)
+        {
+            c.ChangeType(false);
+            forklift.GoToGive();
+        }
+
+        // The type is switched before driving again, and once more on arrival before delivery
+        // starts.
+        this.forklift.ChangeType(false);
+        forklift.MoveTo(targetSpline, null, null, onLeftFinish);
+    }
+
+    private void OnAnimEvt(string evt)
+    {
+        if (evt == ForkliftCom.TAKE_ANIM_EVT)
+        {
+            StartTakeCases();
+        }
+    }
+
+    public override void Execute()
+    {
+        base.Execute();
+    }
+
+    public override void Exit()
+    {
+        base.Exit();
+        forklift.anim.OnAnimEvent -= OnAnimEvt;
+    }
+}

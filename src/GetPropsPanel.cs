@@ -1,0 +1,358 @@
+using System;
+using System.Collections.Generic;
+using PririTo;
+using DG.Tweening;
+using GameDesigner;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Shows received props one at a time. Tapping the mask advances. Closing outside the Main scene
+/// applies the first prop's effect.
+/// </summary>
+public class GetPropsPanel : UIObject
+{
+    public GetPropsPanelCom m_panel;
+    private List<PropInfo> _propInfos;
+    private int _index;
+    private bool _canClick;
+
+    public override void Init()
+    {
+    }
+
+    /// <summary>
+    /// Routes to the shared panel instance held by UIManager. An empty showTitle leaves the title
+    /// that UpdateUI set.
+    /// </summary>
+    public static void OpenUI(List<PropInfo> infos, bool isShow = false, string showTitle = "")
+    {
+        UIManager.Instance.GetPropsPanel.InitUI(infos, isShow, showTitle);
+    }
+
+    /// <summary>
+    /// infos must hold at least one entry, because the first one is shown at once.
+    /// </summary>
+    public void InitUI(List<PropInfo> infos, bool isShow, string showTitle)
+    {
+        InitEvent();
+        _propInfos = infos;
+        _index = 0;
+        // Rewinds the text tween so an earlier run does not leave it mid-animation.
+        m_panel.TextTween.DORewind();
+        PropInfo propInfo = _propInfos[_index];
+        UpdateUI(propInfo);
+
+        // Applied after UpdateUI, which rewrites TitleTxt from the prop's name. Setting it earlier
+        // would be overwritten.
+        if (!string.IsNullOrEmpty(showTitle))
+        {
+            m_panel.TitleTxt.text = showTitle;
+        }
+    }
+
+    private void InitEvent()
+    {
+        // Re-arms the mask. NextProp clears this flag when it accepts a tap.
+        _canClick = true;
+        // Removing listeners before adding keeps one NextProp handler, however often the panel is
+        // reopened.
+        m_panel.MaskBtn.onClick.RemoveAllListeners();
+
+        m_panel.MaskBtn.onClick.AddListener(() => NextProp());
+    }
+
+    /// <summary>
+    /// Index 0 shows the bottom layout and hides the mask and button. Later indices show them and
+    /// use the ManagerNode.
+    /// </summary>
+    private void UpdateUI(PropInfo propInfo)
+    {
+        if (_index == 0)
+        {
+            m_panel.BottomLyel.gameObject.SetActive(true);
+            m_panel.MaskBtn.gameObject.SetActive(false);
+            m_panel.BtnImg.gameObject.SetActive(false);
+            m_panel.NodeTween.DORewind();
+        }
+        else
+        {
+            m_panel.BottomLyel.gameObject.SetActive(false);
+            m_panel.MaskBtn.gameObject.SetActive(true);
+            m_panel.BtnImg.gameObject.SetActive(true);
+            if (m_panel.Manager == null)
+            {
+                // The node prefab is instantiated on first use only and kept on m_panel.Manager
+                // for later props.
+                var obj = Utility.Resource.InstantiateSync("ManagerNode12", Utility.Const.AssetDir.PREFAB_DIR);
+                if (obj != null)
+                {
+                    AddressableUtil.ReleaseInstantiateObj(m_panel.ManagerIconImg.gameObject);
+                    var icon = Resources.Load<Sprite>(Const.AssetDir.PROP_DIR + propInfo.addInfo.managerIcon);
+                    AddressableManager.LoadAsset(icon, (spr) => { m_panel.ManagerIconImg.sprite = spr; });
+                    m_panel.Manager = obj.AddComponent<ManagerNode>();
+                    // worldPositionStays false keeps the prefab's local layout under the icon
+                    // instead of its world position.
+                    m_panel.Manager.transform.SetParent(m_panel.ManagerIconImg.transform, false);
+                    m_panel.Manager.transform.localPosition = new Vector3(0f, 0f, 0f);
+                }
+            }
+
+            m_panel.Manager.Init();
+            m_panel.Manager.gameObject.SetActive(true);
+            m_panel.NodeTween.DORewind();
+        }
+
+        Sprite sprite = Resources.Load<Sprite>(Const.AssetDir.PROP_DIR + propInfo.addInfo.propIcon);
+        // Each prop releases the old icon instance before loading its own sprite from PROP_DIR
+        // plus propIcon.
+        AddressableUtil.ReleaseInstantiateObj(m_panel.PropIconImg.gameObject);
+        AddressableManager.LoadAsset(sprite, (spr) => { m_panel.PropIconImg.sprite = spr; });
+        // Only the four listed type names get a label. Any other type formats the tip with an
+        // empty string.
+        var typeName = "";
+        if (propInfo.TypeName == UIType.AttributeClassify.MANAGER.ToString())
+            typeName = ConstTextData.GetText(TextCategory.ANOUNCEMENT, 298);
+        if (propInfo.TypeName == UIType.AttributeClassify.WEAPON.ToString())
+            typeName = ConstTextData.GetText(TextCategory.ANOUNCEMENT, 245);
+        if (propInfo.TypeName == UIType.AttributeClassify.WEAPONBULLET.ToString())
+            typeName = ConstTextData.GetText(TextCategory.ANOUNCEMENT, 294);
+        if (propInfo.TypeName == UIType.AttributeClassify.WEAPONSKIN.ToString())
+            typeName = ConstTextData.GetText(TextCategory.ANOUNCEMENT, 300);
+        m_panel.TipsTxt.text = string.Format(ConstTextData.GetText(TextCategory.ANOUNCEMENT, 299), typeName);
+        // Coins have no level, so the level art, text and progress are cleared rather than left
+        // from the previous prop.
+        if (propInfo.Key == GamePropsManager.PROPS_COIN)
+        {
+            m_panel.LevelImg.sprite = null;
+            m_panel.LevelTextTxt.text = "";
+            m_panel.ProgressBarImg.fillAmount = 0;
+            m_panel.LvUpIconImg.sprite = null;
+        }
+        else
+        {
+            m_panel.LevelTextTxt.text = "LV." + propInfo.Level;
+            Sprite sprite_1 = Resources.Load<Sprite>(Const.AssetDir.PROP_DIR + propInfo.addInfo.levelIcon);
+            AddressableManager.LoadAsset(sprite_1, (spr) => { m_panel.LevelImg.sprite = spr; });
+            // Process goes straight into fillAmount, which Unity clamps to 0..1.
+            m_panel.ProgressBarImg.fillAmount = propInfo.Process;
+            Sprite sprite_manager_icon = Resources.Load<Sprite>(Const.AssetDir.PROP_DIR + propInfo.addInfo.managerIcon);
+            AddressableManager.LoadAsset(sprite_manager_icon, (spr) => { m_panel.LvUpIconImg.sprite = spr; });
+        }
+
+        // At max level the upgrade controls and progress bar are hidden, and the text tween is
+        // stopped at its start.
+        if (propInfo.IsLvMax())
+        {
+            m_panel.UnLockBtn.gameObject.SetActive(false);
+            m_panel.AddInfoBgImg.gameObject.SetActive(false);
+            m_panel.RedPointImg.gameObject.SetActive(false);
+            m_panel.ProgressBgImg.gameObject.SetActive(false);
+            m_panel.TextTween.tween.Pause();
+            m_panel.TextTween.DORewind();
+        }
+        else
+        {
+            m_panel.AddInfoBgImg.gameObject.SetActive(true);
+            m_panel.AddInfoLygp.gameObject.SetActive(true);
+        }
+
+        // This runs after the max-level block, so when both hold, the red point ends up shown.
+        if (propInfo.IsCan2Upgrade())
+        {
+            m_panel.RedPointImg.gameObject.SetActive(true);
+            m_panel.TextTween.tween.Pause();
+            m_panel.TextTween.DORewind();
+        }
+        else
+        {
+            m_panel.RedPointImg.gameObject.SetActive(false);
+        }
+
+        // Props whose Id contains "cash" get no title. Others show their name looked up by nameId.
+        if (propInfo.Id.ToString().Contains("cash"))
+        {
+            m_panel.TitleTxt.gameObject.SetActive(false);
+        }
+        else
+        {
+            m_panel.TitleTxt.gameObject.SetActive(true);
+            m_panel.TitleTxt.text = ConstTextData.GetText(TextCategory.ANOUNCEMENT, propInfo.GetAddInfo().nameId);
+        }
+
+        // Holds the prop plus a false flag. Close reads element 0 back to store the prop at its
+        // level.
+        m_panel.Manager.SaveInfo = new object[2] { propInfo, false };
+        m_panel.Manager.goTargetImage = m_panel.PropIconImg.gameObject;
+        m_panel.Manager.GetComponent<CanvasGroup>().alpha = 0f;
+    }
+
+    /// <summary>
+    /// The last index closes the panel. Otherwise the next prop is staged behind ManagerNodeBtn,
+    /// which raises GETPROPSPANEL_UPDATEUI_NODE when tapped.
+    /// </summary>
+    private void NextProp()
+    {
+        if (_canClick)
+        {
+            _canClick = false;
+            if (_index >= _propInfos.Count - 1)
+            {
+                CloseUI();
+            }
+            else
+            {
+                // While the node animation plays, the tap is ignored.
+                if (m_panel.Manager.IsPlay)
+                {
+                    return;
+                }
+
+                _index++;
+                // Captured in a local so the button callback sends this prop even if _index moves
+                // on.
+                var propInfo = _propInfos[_index];
+                m_panel.ManagerNodeBtn.gameObject.SetActive(true);
+                m_panel.ManagerNodeBtn.onClick.RemoveAllListeners();
+                m_panel.ManagerNodeBtn.onClick.AddListener(() =>
+                {
+                    m_panel.ManagerNodeBtn.gameObject.SetActive(false);
+                    DataManager.Instance.EventManager.Invoke(EventName.GETPROPSPANEL_UPDATEUI_NODE, propInfo);
+                    if (_index >= _propInfos.Count - 1)
+                    {
+                        m_panel.ManagerNodeBtn.onClick.RemoveAllListeners();
+                    }
+                });
+            }
+        }
+    }
+
+    /// <summary>
+    /// In Main or a Belt scene, closing waits for the camera zoom-out. Elsewhere it closes at once
+    /// and posts a tip naming the current prop.
+    /// </summary>
+    private void CloseUI()
+    {
+        m_panel.MaskBtn.onClick.RemoveAllListeners();
+        if (SceneManager.GetActiveScene().name == "Main" || SceneManager.GetActiveScene().name.Contains("Belt"))
+        {
+            // add cam effect
+            CameraManager.Instance.PlaySlightZoomSoftOut(0f, delegate
+            {
+                // Coins do not call Close here. They post close, cash and stock events with the
+                // amount parsed from IconImg's ItemStat text.
+                if (_propInfos[_index].Key == GamePropsManager.PROPS_COIN)
+                {
+                    DataManager.Instance.EventManager.Invoke(EventName.MAIN_ANIMA_CLOSE, 0.15f, "closed");
+                    DataManager.Instance.EventManager.Invoke<long>(EventName.CASH_UPDATE, long.Parse(m_panel.IconImg.GetComponent<ItemStat>().ItemNum.text));
+                    DataManager.Instance.EventManager.Invoke<double>(EventName.STOCK_MONEY, double.Parse(m_panel.IconImg.GetComponent<ItemStat>().ItemNum.text));
+                }
+                else
+                {
+                    Close();
+                    // reset cam 
+                    CameraManager.Instance.EnableOrDisEnablePostFx(false);
+                    CameraManager.Instance.ResetMainCamera();
+                }
+            });
+        }
+        else
+        {                
+            Close();
+        }
+        // These run immediately, before the camera callback fires.
+        m_panel.lightImg.gameObject.SetActive(false);
+        m_panel.CashTitleTxt.gameObject.SetActive(false);
+
+        //非主界面关闭界面，发送信息道具开启消息
+        if (SceneManager.GetActiveScene().name != "Main") {
+            // The tip names the prop at the current index, which is the last one shown.
+            PropInfo _pinfo = _propInfos[_index];
+            if(_pinfo != null) {
+                string propName = ConstTextData.GetText(TextCategory.ANOUNCEMENT, _pinfo.GetAddInfo().nameId);
+                var str = string.Format(ConstTextData.GetText(TextCategory.ANOUNCEMENT, 501), propName);
+                DataManager.Instance.EventManager.Invoke(EventName.CONTROL_TIPS_FORSHOW, 5, str);
+            }
+        }
+    }
+
+    private void Destory()
+    {
+        m_panel.NodeTween.DORewind();
+        m_panel.TextTween.DORewind();
+        DataManager.Instance.EventManager.UnRegist(EventName.GETPROPSPANEL_AUTOSHOW);
+    }
+
+    /// <summary>
+    /// Outside Main, effects are keyed on the first prop only, whatever else the list held.
+    /// </summary>
+    public override void Close()
+    {
+        #region  关闭幻灯片道具效果相关
+
+        if (SceneManager.GetActiveScene().name != "Main")
+        {
+            DataManager.Instance.UserData.IsUseOpenUI = false;
+            // long.Parse and double.Parse throw if the ItemStat text is not a plain number.
+            if (_propInfos[0].Key == GamePropsManager.PROPS_COIN)
+            {
+                DataManager.Instance.EventManager.Invoke<long>(EventName.CASH_UPDATE, long.Parse(m_panel.IconImg.GetComponent<ItemStat>().ItemNum.text));
+                DataManager.Instance.EventManager.Invoke<double>(EventName.STOCK_MONEY, double.Parse(m_panel.IconImg.GetComponent<ItemStat>().ItemNum.text));
+            }
+
+            if (_propInfos[0].Key == GamePropsManager.PROPS_WARPSCREEN_EFFECT)
+            {
+                DataManager.Instance.UserData.SetDiscStat(25);
+            }
+
+            if (_propInfos[0].Key == GamePropsManager.PROPS_FEVERMULTIPLIER_EFFECT)
+            {
+                DataManager.Instance.UserData.SetDiscStat(26);
+                DataManager.Instance.UserData.SetProgressToServer(25);
+                DataManager.Instance.EventManager.Invoke<float>(EventName.PROGRESS_UPDATE, 25);
+            }
+
+            if (_propInfos[0].Key == GamePropsManager.PROPS_CREDIT)
+            {
+                DataManager.Instance.UserData.SetDiscStat(27);
+                DataManager.Instance.UserData.SetMoneyToServer(10000);
+                DataManager.Instance.EventManager.Invoke<double>(EventName.STOCK_MONEY, 10000);
+            }
+
+            if (_propInfos[0].Key == GamePropsManager.PROPS_INDEX)
+            {
+                DataManager.Instance.UserData.SetDiscStat(28);
+                DataManager.Instance.UserData.SetStarToServer(10000);
+                DataManager.Instance.EventManager.Invoke<long>(EventName.PLAYERDATA_UPDATE, 10000);
+            }
+
+            // After UpdateUI, SaveInfo always has two entries, so the shown prop is stored at its
+            // current level.
+            if (m_panel.Manager.SaveInfo.Length != 0)
+            {
+                GamePropsManager.UpdatePropInfo((PropInfo)(m_panel.Manager.SaveInfo[0]), ((PropInfo)(m_panel.Manager.SaveInfo[0])).Level);
+            }
+        }
+
+        #endregion
+
+        // Stopping here still leaves the effects above applied.
+        if (m_panel.Manager.IsPlay)
+        {
+            return;
+        }
+
+        DataManager.Instance.UserData.IsUseOpenUI = false;
+        // The base panel is closed and the timer removed only when uGUIController.Close returns
+        // false. WaitForSecondsRealtime ignores timeScale.
+        TimerManager.Instance.AddTimerManager(new Timer(0.25f, (obj) =>
+        {
+            if (!uGUIController.Close(m_panel.MaskBtn.gameObject, m_panel.TopImg.gameObject, m_panel.BottomLyel.gameObject, m_panel))
+            {
+                base.Close();
+                TimerManager.Instance.DelTimerManager(obj);
+                AddressableUtil.ReleaseInstantiateObj(m_panel.ManagerIconImg.gameObject);
+            }
+        }, new WaitForSecondsRealtime(0.1f)));
+    }
+}

@@ -1,0 +1,128 @@
+using System.Collections.Generic;
+using DG.Tweening;
+using FluffyUnderware.Curvy;
+using FluffyUnderware.Curvy.Generator;
+using MoreMountains.NiceVibrations;
+using TMPro;
+using UnityEngine;
+
+public class HarvesterCom : BaseCarCom
+{
+	public HarvesterModel harvesterModel;
+
+	/// <summary>
+	/// The @ is not part of the name, so Unity serializes this as "field"; renaming it loses values
+	/// set in the inspector.
+	/// </summary>
+	public PotatoFieldCom @field;
+
+	public int currentLineId;
+
+	public bool isOnPotatoLine;
+
+	public AnimCom anim;
+
+	public const float NORMAL_SPEED = 1f;
+
+	public CurvySpline harvestSpline;
+
+	public TransportTruckCom currentTruck;
+
+	public List<TextureOffsetAnim> runTextureAnims;
+
+	public List<ParticleSystem> runEffs;
+
+	public List<DOTweenAnimation> runDoTweens;
+
+	private Vector3 normalColliderSize;
+
+	private Vector3 turningColliderSize;
+
+	private bool isMoving;
+
+	private const float ACC_SPEED = 2f;
+
+	private void Start()
+	{
+	}
+
+	public void PlayAnim(bool play)
+	{
+	}
+
+	public void PlayDoTween(bool play)
+	{
+	}
+
+	public void PlayEff(bool play)
+	{
+	}
+
+	/// <summary>
+	/// Overrides BaseCarCom.Update, and Unity calls this override each frame, so the base Update
+	/// runs only if called from here.
+	/// </summary>
+	protected override void Update()
+	{
+	}
+
+	public void OnFinishLoad()
+	{
+	}
+
+	public void StartHarvest()
+	{
+	}
+
+	public void StopHarvest()
+	{
+	}
+
+	private void RealStop()
+	{
+	}
+
+	public override float GetNormalSpeed()
+	{
+		return 0f;
+	}
+
+	public void Init(HarvesterModel hm, PotatoFieldCom pf)
+	{
+	}
+
+	public override void OnReachPoint(int id)
+	{
+	}
+
+	public void CurrentLineReborn(int lineId)
+	{
+	}
+
+	public void NextLineReady(int lineId)
+	{
+	}
+
+	public int GetNextLineId()
+	{
+		return 0;
+	}
+
+	public int GetCurrentLineId()
+	{
+		return 0;
+	}
+
+	public bool IsOnPotatoLine()
+	{
+		return false;
+	}
+
+	public override void OnClick()
+	{
+	}
+
+	protected override void OnDestroy()
+	{
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using DG.Tweening;
+
+public interface IAudioManager : IMgr
+{
+	void PlayMusic(string name, float v);
+
+	void StopMusic(string name);
+
+	/// <summary>
+	/// autoDestroy is true unless the caller passes false explicitly.
+	/// </summary>
+	void PlaySound(string name, float v, bool autoDestroy = true);
+
+	void EnableSound(bool flag);
+
+	void EnableBgm(bool flag);
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public interface ICacheManager : IMgr
+{
+	/// <summary>
+	/// Resources are grouped by asset type, and each key lists names to preload.
+	/// </summary>
+	void PreLoadAssetBundle(Dictionary<eAssetType, List<string>> resources);
+
+	UnityEngine.Object GetResource(string name);
+
+	void UnLoadResource(string name);
+
+	bool IsLoadingAsset();
+
+	float GetLoadingProgress();
+}

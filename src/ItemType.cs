@@ -1,0 +1,30 @@
+/// <summary>
+/// 道具类型
+/// </summary>
+public enum ItemType {
+    None,
+    /// <summary>
+    /// 货币
+    /// </summary>
+    Currency,
+    /// <summary>
+    /// 可花费道具
+    /// </summary>
+    Consumables,
+    /// <summary>
+    /// 购买道具-添加属性
+    /// </summary>
+    Goods,
+    /// <summary>
+    /// 灵魂道具
+    /// </summary>
+    Soul,
+    /// <summary>
+    /// buff道具
+    /// </summary>
+    Buff,
+    /// <summary>
+    /// Count is 6, one past Buff, and includes None. Keep Count last so it stays correct.
+    /// </summary>
+    Count
+}

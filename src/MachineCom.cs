@@ -1,0 +1,568 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using DG.Tweening;
+using FluffyUnderware.Curvy.Controllers;
+using DG.Tweening.Plugins.Options;
+
+/// <summary>
+/// Scene component for one production-line machine. It drives its child meshes' animation speed,
+/// either from a speed manager or from a timed boost, and reacts to machine, manager and buff
+/// events.
+/// </summary>
+public class MachineCom : BaseObjectCom
+{
+	/// <summary>
+	/// The model is set here, and RefreshUnlock and InitSpeed read it, so run this first.
+	/// </summary>
+	public virtual void Init(MachineModel m, bool canUnlock)
+	{
+		this.model = m;
+		this.canUnlockInThisChapter = canUnlock;
+		this.InitMesh();
+		this.InitEvts();
+	}
+
+	/// <summary>
+	/// Rebuilt from scratch on every call, so calling Init again does not duplicate entries. Only
+	/// direct children are searched.
+	/// </summary>
+	private void InitMesh()
+	{
+		if (this.machineMeshs != null)
+		{
+			this.machineMeshs.Clear();
+		}
+		for (int i = 0; i < base.transform.childCount; i++)
+		{
+			Transform child = base.transform.GetChild(i);
+			if (child.gameObject.GetComponent<BaseMachineCom>() != null)
+			{
+				this.machineMeshs.Add(child.gameObject.GetComponent<BaseMachineCom>());
+			}
+		}
+		// The out pile comes from this GameObject itself, not from a child.
+		this.outPile = base.GetComponent<BasePileCom>();
+	}
+
+	public int GetId()
+	{
+		return this.model.id;
+	}
+
+	public bool IsWorking()
+	{
+		return this.worker != null;
+	}
+
+	public void CameraFocusSelf()
+	{
+		Managers.camera.camCom.SetFollowTarget(this.CollisionsCom);
+	}
+
+	private void InitEvts()
+	{
+		// Each registration is paired with a removal in OnDestroy, so keep the two lists in step.
+		Managers.evt.AddEvtCb("EVT_CAN_SPEED_EVOLVE", new Action<object[]>(this.OnCanSpeedEvolve));
+		Managers.evt.AddEvtCb("EVT_MACHINE_OFFLINE_SPEED_CHANGE", new Action<object[]>(this.OnMachineSpeedLvChange));
+		Managers.evt.AddEvtCb("EVT_MACHINE_OFFLINE_LV_CHANGE", new Action<object[]>(this.OnMachineLvChange));
+		Managers.evt.AddEvtCb("EVT_UNLOCK_CHAPTER_GROUND", new Action<object[]>(this.OnUnlockManager));
+		Managers.evt.AddEvtCb("EVT_GAME_SYSTEM_BUFF_CHANGE", new Action<object[]>(this.UpdateBuffInfo));
+		Managers.evt.AddEvtCb("EVT_OFFLINE_MACHINE_UNLOCKED", new Action<object[]>(this.OnMachineUnlocked));
+	}
+
+	private void OnDestroy()
+	{
+		// A fresh delegate still removes the callback because C# delegate equality compares target
+		// and method.
+		Managers.evt.RemoveEvtCb("EVT_CAN_SPEED_EVOLVE", new Action<object[]>(this.OnCanSpeedEvolve));
+		Managers.evt.RemoveEvtCb("EVT_MACHINE_OFFLINE_SPEED_CHANGE", new Action<object[]>(this.OnMachineSpeedLvChange));
+		Managers.evt.RemoveEvtCb("EVT_MACHINE_OFFLINE_LV_CHANGE", new Action<object[]>(this.OnMachineLvChange));
+		Managers.evt.RemoveEvtCb("EVT_UNLOCK_CHAPTER_GROUND", new Action<object[]>(this.OnUnlockManager));
+		Managers.evt.RemoveEvtCb("EVT_GAME_SYSTEM_BUFF_CHANGE", new Action<object[]>(this.UpdateBuffInfo));
+		Managers.evt.RemoveEvtCb("EVT_OFFLINE_MACHINE_UNLOCKED", new Action<object[]>(this.OnMachineUnlocked));
+	}
+
+	private void OnCanSpeedEvolve(object[] param)
+	{
+		this.canspeedEvolve = true;
+	}
+
+	private void OnMachineSpeedLvChange(object[] args)
+	{
+		// These events reach every machine, so args[0] (the changed model) is filtered by id.
+		MachineModel machineModel = (MachineModel)args[0];
+		if (machineModel.id == this.GetId())
+		{
+			this.PlaySpeedEvolveEff();
+			this.UpdateClassifications();
+		}
+	}
+
+	public void PlayUpgradeEff()
+	{
+		this.upgradeEff.Play();
+		Managers.audio.PlaySFX(112);
+		if (this.unlockEff != null && !this.unlockEff.isPlaying)
+		{
+			this.unlockEff.Play();
+		}
+	}
+
+	public void PlaySpeedEvolveEff()
+	{
+		// The effect and sound play only above speed level 1.
+		if (this.model.speedLv > 1)
+		{
+			this.speedEvolveEff.Play();
+			Managers.audio.PlaySFX(113);
+		}
+	}
+
+	private void OnMachineLvChange(object[] args)
+	{
+		MachineModel machineModel = (MachineModel)args[0];
+		if (machineModel.id == this.GetId())
+		{
+			this.PlayUpgradeEff();
+			this.UpdateClassifications();
+		}
+	}
+
+	private void OnUnlockManager(object[] args)
+	{
+		// args[0] is the updated ManagerModel. args[1] says whether classifications should
+		// refresh.
+		ManagerModel manager = (ManagerModel)args[0];
+		bool flag = (bool)args[1];
+		this.CheckIfUnlockManagerByManagerModel(manager);
+		if (flag)
+		{
+			this.UpdateClassifications();
+		}
+	}
+
+	private void UpdateBuffInfo(object[] args)
+	{
+		this.effectManager.UpdateSpeedBuffInfo(this.GetId());
+		this.UpdateClassifications();
+	}
+
+	private void OnMachineUnlocked(object[] args)
+	{
+		// Unlike the other events, this one carries the machine id as an int rather than a model.
+		int num = (int)args[0];
+		if (num == this.GetId())
+		{
+			this.PlayUnlockEff();
+			this.UpdateUnlockSignal(false);
+		}
+		// This runs on every unlock, not only this machine's. A manager machine re-syncs the first
+		// manager of the saved machine whose id is managerId.
+		if (this.model.isManagerMachine)
+		{
+			MachineModel machine = Managers.gameSaving.FindMachineById(this.model.managerId);
+			if (machine != null)
+			{
+				this.CheckIfUnlockManagerByManagerModel(machine.managers[0]);
+				this.UpdateClassifications();
+			}
+		}
+	}
+
+	private void SetChildMachineType()
+	{
+		for (int i = 0; i < this.machineMeshs.Count; i++)
+		{
+			this.machineMeshs[i].SetMachineType(this.machineType);
+		}
+	}
+
+	private void RefreshManager()
+	{
+		AppDebug.Log("update manager");
+		for (int i = 0; i < this.model.managers.Count; i++)
+		{
+			BasePotatoManagerCom basePotatoManagerCom = UnityEngine.Object.Instantiate<BasePotatoManagerCom>(this.managerCom, base.transform);
+			basePotatoManagerCom.Reset();
+			basePotatoManagerCom.SetData(this.model, this.model.managers[i]);
+			// Each spawned manager is shifted 2 units along local -x per index: i=0 keeps the
+			// prefab x, i=2 sits 4 units left.
+			basePotatoManagerCom.transform.localPosition = new Vector3(basePotatoManagerCom.transform.localPosition.x + (float)(i * -2), basePotatoManagerCom.transform.localPosition.y, basePotatoManagerCom.transform.localPosition.z);
+			basePotatoManagerCom.InitBySaving();
+		}
+	}
+
+	/// <summary>
+	/// Copies into the first entry with a matching id. Nothing happens when there is no match or
+	/// managers is null.
+	/// </summary>
+	private void CheckIfUnlockManagerByManagerModel(ManagerModel manager)
+	{
+		if (this.model.managers == null)
+		{
+			return;
+		}
+		for (int i = 0; i < this.model.managers.Count; i++)
+		{
+			if (this.model.managers[i].id == manager.id)
+			{
+				this.model.managers[i].Update(manager);
+				break;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Built anew each time. Update calls this when a boost expires, so speed falls back to the
+	/// manager's values.
+	/// </summary>
+	public void InitSpeed()
+	{
+		this.speedMgr = new MachineSpeedManager(this.GetId());
+		this.speedMgr.Init(this.GetId(), this.canspeedEvolve, this.model.isManagerMachine);
+	}
+
+	/// <summary>
+	/// Starts a boost. spd overrides the mesh animation speed and the loop duration is held at 1
+	/// for dur seconds. Calling again restarts the timer.
+	/// </summary>
+	public void SetAcc(float spd, float dur)
+	{
+		this.accDuration = dur;
+		this.startAccTime = Time.time;
+		this.isAccing = true;
+		AppDebug.Log("on set acc:" + dur, "acc");
+		this.SetMachineMeshAnimSpeed(spd);
+		this.SetMachineMeshAnimDuration(1f);
+		this.accEff.gameObject.SetActive(true);
+		if (this.defEffContrainer != null)
+		{
+			this.defEffContrainer.SetActive(false);
+		}
+	}
+
+	private void SetMachineMeshAnimDuration(float dur)
+	{
+		for (int i = 0; i < this.machineMeshs.Count; i++)
+		{
+			this.machineMeshs[i].SetAnimDuration(dur);
+		}
+	}
+
+	private void SetMachineMeshAnimSpeed(float spd)
+	{
+		for (int i = 0; i < this.machineMeshs.Count; i++)
+		{
+			this.machineMeshs[i].SetAnimSpeed(spd);
+		}
+	}
+
+	protected override void Update()
+	{
+		// These flags clear once no tween with that id is still playing. OnStartPlayAnim reads the
+		// warp-in flag to stay silent.
+		if (this.isWarpOutAnimPlaying)
+		{
+			this.isWarpOutAnimPlaying = !DOTween.IsTweening("TRANS_COM_WARP_OUT_FLYUP", true);
+		}
+		if (this.isWarpInAnimPlaying)
+		{
+			this.isWarpInAnimPlaying = !DOTween.IsTweening("TRANS_COM_WARP_IN_FLYUP", true);
+		}
+		// Nothing below runs until InitSpeed has been called, so a boost cannot expire before
+		// then.
+		if (this.speedMgr == null)
+		{
+			return;
+		}
+		// Time.time is scaled, so a timeScale of 0 also pauses the boost.
+		if (this.isAccing && Time.time - this.startAccTime >= this.accDuration)
+		{
+			this.accEff.gameObject.SetActive(false);
+			if (this.defEffContrainer != null)
+			{
+				this.defEffContrainer.SetActive(true);
+			}
+			this.InitSpeed();
+			this.isAccing = false;
+		}
+		// Re-applied every frame so speed-manager values take effect without an event. Skipped
+		// while boosting so the boost values hold.
+		if (this.speedMgr.isInited && !this.isAccing)
+		{
+			this.SetMachineMeshAnimSpeed(this.speedMgr.speed);
+			this.SetMachineMeshAnimDuration(this.speedMgr.animDuration);
+		}
+	}
+
+	public BaseMachineCom GetCurrentMesh()
+	{
+		return null;
+	}
+
+	public void RefreshUnlock()
+	{
+		// Both the level template and the saved model must report unlocked.
+		if (this.model.GetLvTemplate().IsUnlocked && this.model.unlocked)
+		{
+			this.hasUnlocked = true;
+			this.SetChildMachineType();
+		}
+		else
+		{
+			this.hasUnlocked = false;
+		}
+		this.UpdateClassifications();
+		// Managers are spawned only for manager machines, and only when managerCom is unset or has
+		// no children.
+		if (this.model.isManagerMachine && (!(this.managerCom != null) || this.managerCom.transform.childCount == 0))
+		{
+			this.RefreshManager();
+		}
+		this.UpdateUnlockSignal(this.canUnlockInThisChapter);
+	}
+
+	private void UpdateClassifications()
+	{
+	}
+
+	private bool PrevHasUnlocked()
+	{
+		// The first machine in working order has no predecessor.
+		if (this.model.sibilingIndexInCurrntWorking == 0)
+		{
+			return false;
+		}
+		LineCom line = Managers.level.GetLineById(this.model.currentLineDay);
+		return line.machines[this.model.siblingIndex - 1].model.unlocked;
+	}
+
+	public virtual void ActiveMesh(int index)
+	{
+	}
+
+	private void OnCreateProduct(BaseMachineCom m)
+	{
+		AppDebug.Log("Create product");
+		int itemByChapterId = (int)Managers.data.FindProductionData(this.GetCurrentMesh().model.lvTableId).itemByChapterId;
+		this.CreateProduct(itemByChapterId);
+	}
+
+	/// <summary>
+	/// Each machine type has one start sound, and several types share an id. No sound plays while
+	/// the warp-in tween runs.
+	/// </summary>
+	private void OnStartPlayAnim()
+	{
+		if (!this.isWarpInAnimPlaying)
+		{
+			if (this.machineType == eMachineType.Cut)
+			{
+				Managers.audio.PlaySFX(89);
+				return;
+			}
+			if (this.machineType == eMachineType.Foundry)
+			{
+				Managers.audio.PlaySFX(92);
+				return;
+			}
+			if (this.machineType == eMachineType.Draffing)
+			{
+				Managers.audio.PlaySFX(93);
+				return;
+			}
+			if (this.machineType == eMachineType.Shaping)
+			{
+				Managers.audio.PlaySFX(94);
+				return;
+			}
+			if (this.machineType == eMachineType.Form)
+			{
+				Managers.audio.PlaySFX(95);
+				return;
+			}
+			if (this.machineType == eMachineType.Pack)
+			{
+				Managers.audio.PlaySFX(96);
+				return;
+			}
+			if (this.machineType == eMachineType.Chips)
+			{
+				Managers.audio.PlaySFX(97);
+				return;
+			}
+			if (this.machineType == eMachineType.Fry)
+			{
+				Managers.audio.PlaySFX(98);
+				return;
+			}
+			if (this.machineType == eMachineType.Spice)
+			{
+				Managers.audio.PlaySFX(99);
+				return;
+			}
+			if (this.machineType == eMachineType.Dip)
+			{
+				Managers.audio.PlaySFX(100);
+				return;
+			}
+			if (this.machineType == eMachineType.Boil)
+			{
+				Managers.audio.PlaySFX(99);
+				return;
+			}
+			if (this.machineType == eMachineType.Pure)
+			{
+				Managers.audio.PlaySFX(97);
+				return;
+			}
+			if (this.machineType == eMachineType.Wash)
+			{
+				Managers.audio.PlaySFX(94);
+			}
+		}
+	}
+
+	private void DestroyProgressBubble()
+	{
+		if (this.progressBubbleCom != null)
+		{
+			this.progressBubbleCom.CollisionsCom.Release();
+			UnityEngine.Object.Destroy(this.progressBubbleCom.gameObject);
+			this.progressBubbleCom = null;
+		}
+	}
+
+	private float GetAnimProgress()
+	{
+		// The * 1000 means duration is in milliseconds: 1.5 s into a 3000 ms run gives 0.5.
+		return (Time.time - this.startTime) * 1000f / this.GetFullDuration();
+	}
+
+	private float GetFullDuration()
+	{
+		return (float)this.GetCurrentMesh().model.duration;
+	}
+
+	private void UpdateUnlockSignal(bool canUnLockChapter)
+	{
+		if (this.hasUnlocked)
+		{
+			this.unlockSignal.SetActive(false);
+		}
+		else if (canUnLockChapter)
+		{
+			if (Managers.gameDaily.playagain)
+			{
+				this.unlockSignal.SetActive(false);
+			}
+			else
+			{
+				this.unlockSignal.SetActive(Managers.gameSaving.currentTaskType == eGameTaskType.ChainsawTask);
+			}
+		}
+		else
+		{
+			this.unlockSignal.SetActive(false);
+		}
+		this.unlockSignal.SetActive(false);
+	}
+
+	public override void OnClick()
+	{
+		AppDebug.Log("[ClickMachine]click:", "QTF");
+		// Each first-click tip is shown once per device, remembered in PlayerPrefs as "OK".
+		if (this.machineType == eMachineType.Wash && PlayerPrefs.GetString("clickWash") != "OK")
+		{
+			Managers.ui.OpenPopUp("Tip3", eUIDepth.TOP, "nct_gx_3_20_click_Washing", 2f);
+			PlayerPrefs.SetString("clickWash", "OK");
+		}
+		if (this.machineType == eMachineType.Foundry && PlayerPrefs.GetString("click_Foundry2") != "OK")
+		{
+			Managers.ui.OpenPopUp("Tip3", eUIDepth.TOP, "nct_gx_3_20_click_Foundry", 2f);
+			PlayerPrefs.SetString("click_Foundry2", "OK");
+		}
+		Managers.ui.SetMask(true);
+		if (Managers.gameDaily.playagain)
+		{
+			Managers.audio.PlaySFX(53);
+			LineCom lineById = Managers.level.GetLineById(this.model.currentLineDay);
+			// Only the first machine of line day 0 shows the shopping bubble. This needs worker
+			// and progressBubbleCom to be set.
+			if (this.model.currentLineDay == 0 && lineById.machines.IndexOf(this) == 0)
+			{
+				this.progressBubbleCom.SetData(this.worker.model.shoppingBubble, -1);
+				AppDebug.Log("day1 cutting machine is here , show shopping bubble!", "gx");
+			}
+			this.CameraFocusSelf();
+			// levelNum offsets the day by 1000, so day 3 reports 1003.
+			UnitData data = new UnitData
+			{
+				unitPos = new Vector3(this.CollisionsCom.transform.position.x, this.CollisionsCom.transform.position.y, this.CollisionsCom.transform.position.z),
+				activityType = "MachineClick",
+				positionType = "Update",
+				levelType = "Active",
+				levelNum = Managers.gameSaving.currentDay + 1000,
+				side = "Front",
+				unitType = this.machineType.ToString()
+			};
+			Managers.adjust.AddUnitAct(data);
+			AppDebug.Log("unitType:" + this.machineType.ToString(), "加油");
+			return;
+		}
+		// Outside replay only the cutting machine reacts. Its click is queued as a FRAME_SYNC
+		// backend event and then flushed immediately.
+		if (this.machineType == eMachineType.Cut)
+		{
+			Managers.guide.SetDoingGuide(false);
+			CUTTING_MACHINE_CLICK_FUNC value = new CUTTING_MACHINE_CLICK_FUNC(this);
+			Managers.backendEvt.AddEvt("FRAME_SYNC", "CUTTING_MACHINE_CLICK_FUNC", value);
+			Managers.backendEvt.Evt("FRAME_SYNC");
+		}
+	}
+
+	public MachineModel model;
+
+	public List<BaseMachineCom> machineMeshs;
+
+	public bool canUnlockInThisChapter;
+
+	public BaseMachineCom currentMesh;
+
+	public WorkerCom worker;
+
+	public WorkerCom transportWorker;
+
+	public eMachineType machineType;
+
+	public BasePileCom outPile;
+
+	public BasePileCom inPile;
+
+	public BasePileCom middlePile;
+
+	public ParticleSystem upgradeEff;
+
+	public ParticleSystem speedEvolveEff;
+
+	public ParticleSystem unlockEff;
+
+	public ParticleSystem accEff;
+
+	public PotatoManagerCom managerCom;
+
+	private bool canspeedEvolve;
+
+	public GameObject unlockSignal;
+
+	public List<GameObject> Classifications;
+
+	private int lastBubbleId;
+
+	private float accDuration;
+
+	private float startAccTime;
+
+	private bool isAccing;
+}

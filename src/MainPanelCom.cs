@@ -1,0 +1,72 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+using MoreMountains.NiceVibrations;
+
+/// <summary>
+/// Holds the main screen's layouts, buttons, icons, lists and tweens, all assigned in the
+/// Inspector. Nothing in this class reads or changes them, so other code sets every one of these
+/// values.
+/// </summary>
+public class MainPanelCom : MonoBehaviour
+{
+    public LayoutGroup LeftMenuLygp;
+    public LayoutGroup RightMenuLygp;
+    public LayoutGroup MainMenuLygp;
+    public LayoutGroup BuffListLygp;
+    public LayoutGroup SettingLygp;
+    public LayoutGroup ActivityLygp;
+    public Button MachineBtn;
+    public Button ManagerBtn;
+    public Button OrderBtn;
+    public Button ShopBtn;
+    public Button SuperMarketBtn;
+    public Button StaBtn;
+    public Button WSItem;
+    public Button MapBtn;
+    public Button SetBtn;
+    public Button VIPBtn;
+    public Button HelicopterBtn;
+    public LayoutGroup ActivityListLygp;
+    public Image MachineIconImg;
+    public Text MachineTitleTxt;
+    public Image ManagerIconImg;
+    public Text ManagerTitleTxt;
+    public Image OderIconImg;
+    public Text OderTitleTxt;
+    public Image ShopIconImg;
+    public Text ShopTitleTxt;
+    public Image BuildBgImg;
+    /// <summary>
+    /// BuffList and ActivityList are list adapters, separate from the layout groups above that
+    /// arrange them.
+    /// </summary>
+    public UGUIListAdapter BuffList;
+    public UGUIListAdapter ActivityList;
+    public GameObject ProgressBubble;
+    public GameObject UpGradeArrow;
+    public GameObject RewardBubble;
+    public GameObject UpGradePlugin;
+    public GameObject CanUnlockTip;
+    public GameObject Bubble;
+    public DOTweenAnimation ProgressBgTween;
+    public DOTweenAnimation OderIconTween;
+    public DOTweenAnimation CompleterTween;
+    public Image OrderProgressBar;
+    public SurpButton GiftBagButton;
+    public Image TimeBg;
+    public Text HotText;
+    public Image TouchMaskImg;
+    public Button MenuMask;
+    public Image SuperIcon;
+    public Image WSIcon;
+    public Button WSBtn;
+    public DOTweenAnimation MenuTween;
+    public DOTweenAnimation WSBtnTween;
+    public Button MenuBtn;
+
+    private void Awake()
+    {
+        
+    }
+}

@@ -1,0 +1,77 @@
+using ProtoBuf;
+using System.Data;
+
+[ProtoContract]
+public class ManagerData
+{
+
+    [ProtoMember(1)]
+    public int Id;
+
+    [ProtoMember(2)]
+    public int ManagerId;
+
+    [ProtoMember(3)]
+    public string Name;
+
+    [ProtoMember(4)]
+    public int Star;
+
+    [ProtoMember(5)]
+    public int ManagerType;
+
+    [ProtoMember(6)]
+    public int PositionId;
+
+    [ProtoMember(7)]
+    public string[] Skill;
+
+    [ProtoMember(8)]
+    public int[] UpgradeRes;
+
+    [ProtoMember(9)]
+    public int[] UpgradeCard;
+
+    [ProtoMember(10)]
+    public string[] AdvancedProperties;
+
+    /// <summary>
+    /// GetData ignores the instance it is called on. An empty cell arrives as DBNull and fails the
+    /// unboxing cast.
+    /// </summary>
+    public ManagerData GetData(DataRow r)
+    {
+        ManagerData db = new ManagerData();
+        db.Id = (int) r[nameof(Id)];
+        db.ManagerId = (int) r[nameof(ManagerId)];
+        db.Name = (string) r[nameof(Name)];
+        db.Star = (int) r[nameof(Star)];
+        db.ManagerType = (int) r[nameof(ManagerType)];
+        db.PositionId = (int) r[nameof(PositionId)];
+        // Skill and AdvancedProperties split on ';', while both upgrade lists split on ','.
+        db.Skill = TableUtility.Str2strs((string) r[nameof(Skill)], ';');
+        db.UpgradeRes = TableUtility.Str2ints((string) r[nameof(UpgradeRes)], ',');
+        db.UpgradeCard = TableUtility.Str2ints((string) r[nameof(UpgradeCard)], ',');
+        db.AdvancedProperties = TableUtility.Str2strs((string) r[nameof(AdvancedProperties)], ';');
+        return db;
+    }
+
+    /// <summary>
+    /// All four arrays are shared with the original, not copied.
+    /// </summary>
+    public ManagerData Clone()
+    {
+        ManagerData db = new ManagerData();
+        db.Id = Id;
+        db.ManagerId = ManagerId;
+        db.Name = Name;
+        db.Star = Star;
+        db.ManagerType = ManagerType;
+        db.PositionId = PositionId;
+        db.Skill = Skill;
+        db.UpgradeRes = UpgradeRes;
+        db.UpgradeCard = UpgradeCard;
+        db.AdvancedProperties = AdvancedProperties;
+        return db;
+    }
+}

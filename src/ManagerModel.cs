@@ -1,0 +1,351 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Wraps a manager's saved state (_info), its static data (_data), card sprites and skill lists.
+/// Level-dependent values come from Logic. Fixed values come from _data.
+/// </summary>
+public class ManagerModel
+{
+	private ManagerInfo _info;
+	private ManagerData _data;
+	private Sprite _card;
+	private Sprite _card_dis;
+
+	private List<SkillModel> _skills;
+
+	private List<SkillModel> _advSkill;
+
+	/// <summary>
+	/// 0–4 give that many stars (0 or negative gives ""). 5 and 6 give "★1" and "★2". Above 6 gives
+	/// "M" plus the excess, so 7 gives "M1".
+	/// </summary>
+	public string GetStarStr(int star)
+	{
+		string result = "";
+		if (star < 5)
+		{
+			for (int i = 0; i < star; i++)
+			{
+				result += "★";
+			}
+
+			return result;
+		}
+
+		if (star > 6)
+		{
+			return "M" + (star - 6);
+		}
+		else
+		{
+			return "★" + (star - 4);
+		}
+	}
+
+	public bool IsAutoOrder()
+	{
+		return _info.isAutoOrder;
+	}
+
+	public void SetAutoOrder(bool value)
+	{
+		_info.isAutoOrder = value;
+	}
+
+
+	public bool IsUnlocked()
+	{
+		return _info.isUnlocked;
+	}
+
+	public int GetUnusedCardNum()
+	{
+		return _info.unusedCardNum;
+	}
+
+	public int GetusedCardNum()
+	{
+		return _info.usedCardNum;
+	}
+
+	public void SetUnusedCardNum(int n)
+	{
+		_info.unusedCardNum = n;
+	}
+
+	public void SetUsedCardNum(int n)
+	{
+		_info.usedCardNum = n;
+	}
+
+	public int GetId()
+	{
+		return _data.id;
+	}
+
+	public int GetLv()
+	{
+		return _info.lv;
+	}
+
+	public void SetLv(int lv)
+	{
+		_info.lv = lv;
+	}
+
+	public string GetName()
+	{
+		return _data.name;
+	}
+
+	public int GetStar()
+	{
+		return _data.star;
+	}
+
+	public eManagerType GetManagerType()
+	{
+		return _data.manageType;
+	}
+
+	public eMachineType GetMachineType()
+	{
+		return _data.machineType;
+	}
+
+	public int GetPositionId()
+	{
+		return _data.positionId;
+	}
+
+	public float GetCurrentAddPlus()
+	{
+		return Logic.GetOutputPlusByLv(_info.lv);
+	}
+
+	/// <summary>
+	/// Indexes past the end clamp to the last element. An empty array or a negative index throws.
+	/// </summary>
+	private T GetValueOrLastOne<T>(T[] list, int index)
+	{
+		if (index >= list.Length)
+		{
+			return list[list.Length - 1];
+		}
+
+		return list[index];
+	}
+
+	public float GetCurrentSpdPlus()
+	{
+		return Logic.GetSpdPlusByLv(_info.lv);
+	}
+
+
+	public int GetCurrentWareHouse()
+	{
+		return _data.wareHouse;
+	}
+
+	public float GetCurrentOrderGap()
+	{
+		// Falls 0.002 per level: level 100 gives 0.8, level 500 gives 0, and higher levels go
+		// negative.
+		return 1f - 0.002f * _info.lv;
+	}
+
+	public int GetCurrentAutoOrder()
+	{
+		return _data.autoOrder;
+	}
+
+	public int GetCurrentCapacity()
+	{
+		return _data.capacity;
+	}
+
+	public int GetCurrentUpgradeCard()
+	{
+		return _data.upgradeCard;
+	}
+
+	public CostRes GetCurrentUpgradeCost()
+	{
+		return _data.upgradeCost;
+	}
+
+	public float GetSpdPlusByLv(int lv)
+	{
+		return Logic.GetSpdPlusByLv(lv);
+	}
+
+	public float GetAddPlusByLv(int lv)
+	{
+		return Logic.GetOutputPlusByLv(lv);
+	}
+
+
+	/// <summary>
+	/// Returns the same value for every level. So do GetCapacity, GetUpgradeCard and
+	/// GetUpgradeCost.
+	/// </summary>
+	public int GetWareHouseByLv(int lv)
+	{
+		return _data.wareHouse;
+	}
+
+	public float GetOrderGap(int lv)
+	{
+		return Logic.GetOrderCD(this, lv);
+	}
+
+	public int GetAutoOrder(int lv)
+	{
+		return Logic.GetOrderCDReduce(this, lv);
+	}
+
+	public int GetCapacity(int lv)
+	{
+		return _data.capacity;
+	}
+
+	public int GetUpgradeCard(int lv)
+	{
+		return _data.upgradeCard;
+	}
+
+	public CostRes GetUpgradeCost(int lv)
+	{
+		return _data.upgradeCost;
+	}
+
+	public Sprite GetCard()
+	{
+		return _card;
+	}
+
+	public Sprite GetCardDis()
+	{
+		return _card_dis;
+	}
+
+	public eAdvancedModel GetManagerAdvModel()
+	{
+		return _data.manageAdv;
+	}
+
+	/// <summary>
+	/// The advanced skill list must contain an entry of this type, because the lookup result is
+	/// used directly.
+	/// </summary>
+	public int GetCurrentLvAdvancedProperties(SkillType skillType)
+	{
+		return GetAdvancedProperties(skillType, GetAdvSkills().Find(e => { return e.skillType == skillType; }).lv);
+	}
+
+	/// <summary>
+	/// Experience uses the base formula (level 3 gives 4). Other types use per-level points,
+	/// truncated to int.
+	/// </summary>
+	public int GetAdvancedProperties(SkillType skillType, int lv)
+	{
+		if (skillType == SkillType.Experience)
+		{
+			return (int) GetParamBySkillType(skillType, lv);
+		}
+
+		else
+		{
+			return (int) GetAdvParamBySkillType(skillType, lv);
+		}
+	}
+
+	private float GetParamBySkillType(SkillType skillType, int lv)
+	{
+		if (skillType == SkillType.OutputPlus)
+		{
+			return Logic.GetOutputPlusByLv(lv);
+		}
+		else if (skillType == SkillType.SpdPlus)
+		{
+			return Logic.GetSpdPlusByLv(lv);
+		}
+		else if (skillType == SkillType.Capacity)
+		{
+			return GetCapacity(lv);
+		}
+		else if (skillType == SkillType.WareHouse)
+		{
+			return GetWareHouseByLv(lv);
+		}
+		else if (skillType == SkillType.OrderGap)
+		{
+			return GetOrderGap(lv);
+		}
+		else if (skillType == SkillType.AutoOrder)
+		{
+			return GetAutoOrder(lv);
+		}
+		else if (skillType == SkillType.Experience)
+		{
+			return 1 + 1 * lv;
+		}
+
+		return 0;
+	}
+
+	private float GetAdvParamBySkillType(SkillType skillType, int lv)
+	{
+		if (skillType == SkillType.OutputPlus)
+		{
+			// Points times level: 5 points at level 3 gives 15. Types not listed here give 0.
+			return (_data.outputCPoints * lv);
+		}
+		else if (skillType == SkillType.SpdPlus)
+		{
+			return (_data.speedCPoints * lv);
+		}
+		else if (skillType == SkillType.Capacity)
+		{
+			return (_data.capacityCPoints * lv);
+		}
+		else if (skillType == SkillType.OrderGap)
+		{
+			return (_data.orderGapCPoints * lv);
+		}
+		else if (skillType == SkillType.ManageCost)
+		{
+			return (_data.manageCostCPoints * lv);
+		}
+
+		return 0;
+	}
+
+	public List<SkillModel> GetSkills()
+	{
+		return _skills;
+	}
+
+	/// <summary>
+	/// Built on first use. An empty result is rebuilt on every call.
+	/// </summary>
+	public List<SkillModel> GetAdvSkills()
+	{
+		if (_advSkill == null || _advSkill.Count == 0)
+		{
+			_advSkill = Logic.GetManagerAdvancedSkills(this);
+		}
+
+		return _advSkill;
+	}
+
+	/// <summary>
+	/// Rebuilds both lists so they match the current data.
+	/// </summary>
+	public void UpdatSkill()
+	{
+		_skills = CSVLoader.LoadSkills(this);
+		_advSkill = Logic.GetManagerAdvancedSkills(this);
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Token: 0x020000A0 RID: 160
+public class NetWorkHttp : MonoBehaviour
+{
+}

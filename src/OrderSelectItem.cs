@@ -1,0 +1,90 @@
+using System;
+using System.Linq;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class OrderSelectItem : BaseItemAdapter
+{
+    private OrderSelectItemCom m_panel;
+    private OrderInfo orderInfo;
+    private int index = 0;
+    public override void Init(GameObject gameObject)
+    {
+        base.Init(gameObject);
+        m_panel = gameObject.GetComponent<OrderSelectItemCom>();
+    }
+
+    public override void UpdateView(int idx, object param)
+    {
+        // The index is kept so OnClickItem can map this row back to an order.
+        index = idx;
+        orderInfo = (OrderInfo)param;
+        // If an order has no prop, the row keeps whatever icon it showed before.
+        if (orderInfo.PropInfo == null)
+        {
+            return;
+        }
+
+        bool isEnough = DataManager.Instance.playerData.WareHouse.IsEnoughByPropId(orderInfo.PropInfo.prop.PropId);
+
+        var parent = m_panel.HeadIconImg.transform.parent;
+        SpriteLibrary.UseSpriteLibraryToLoadSprite(parent?.gameObject,"props",orderInfo.PropInfo.prop.PropId);
+        if (orderInfo.PropInfo.prop.PropId.StartsWith("Drinks"))
+        {
+            // Once the new-order run has ended, drink icons go back to full scale and skip the 0.8
+            // fit.
+            if (DataManager.Instance.playerData.NewOrder.IsEnd > 0)
+            {
+                var tsf = m_panel.HeadIconImg.transform.parent;
+                tsf.localScale = Vector3.one;
+                m_panel.HeadIconImg.raycastTarget = false;
+                return;
+            }
+            m_panel.HeadIconImg.type = Image.Type.Simple;
+            m_panel.HeadIconImg.preserveAspect = true;
+            m_panel.HeadIconImg.transform.parent.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+            m_panel.HeadIconImg.raycastTarget = false;
+        }
+    }
+
+    public override void SetSelect(bool isSelect)
+    {
+        m_panel.SelectImg.gameObject.SetActive(isSelect);
+        base.SetSelect(isSelect);
+    }
+
+    public override void OnClickItem()
+    {
+        // Rows list orders newest first. With 3 orders, row 0 maps to order 2.
+        var dataId = DataManager.Instance.playerData.ManualOrders.Count - 1 - index;
+        OrderInfo item;
+        if (DataManager.Instance.playerData.NewOrder.IsEnd>0)
+        {
+             item = DataManager.Instance.playerData.ManualOrders[dataId];
+        }
+        else
+        {
+           // Before the run ends, the order is matched by prop id, and the first match wins.
+           item = DataManager.Instance.playerData.ManualOrders.FirstOrDefault(e => e.PropInfo.prop.PropId == orderInfo.PropInfo.prop.PropId);
+        }
+        if (item != null)
+        {
+            UIMgr.Instance.Get<OrderSelectPanel>()?.FreeToggle();
+            // The order panel must exist before the select panel closes and InspectGuide runs on
+            // it.
+            UIMgr.Instance.Open(UIPrefab.OrderPanel, item);
+            UIMgr.Instance.Close(UIPrefab.OrderSelectPanel);
+            AudioMgr.Instance.PlayEffect("order_check.mp3");
+
+            UIMgr.Instance.Get<OrderPanel>().InspectGuide();
+            
+        }
+    }
+
+    public override void Dispose()
+    {
+        SetSelect(false);
+        base.Dispose();
+    }
+}

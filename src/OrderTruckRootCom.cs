@@ -1,0 +1,323 @@
+using DG.Tweening;
+using FluffyUnderware.Curvy;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.Events;
+
+/// <summary>
+/// Pile that feeds a delivery truck. It sums the warehouse piles into the current order's progress
+/// and swaps between two truck objects for each delivery.
+/// </summary>
+public class OrderTruckRootCom : BasePileCom
+{
+    public CurvySpline spline;
+
+    public OrderTruckCom truck;
+
+    public OrderTruckCom currentTruck;
+
+    private bool isTruckArrived;
+
+    public OrderInfo targetOrder;
+
+    public OrderForkliftCom forklift;
+
+    public List<WareHousePileCom> wareHouses = new List<WareHousePileCom>();
+
+    protected override void Start()
+    {
+        base.Start();
+        InitPiles();
+        isTruckArrived = false;
+        spline = CurvyMgrCom.Instance.orderTruckRelated.Splines[0];
+        Init();
+        InitEvts();
+    }
+
+    private void InitPiles()
+    {
+        foreach (WareHousePileCom pile in wareHouses)
+        {
+            pile.onPileNumChange += OnPileNumChange;
+        }
+    }
+
+    private void OnPileNumChange(WareHousePileCom pile)
+    {
+        // Progress is rebuilt from scratch over every warehouse pile, whatever its goods type. For
+        // example, piles holding 3 and 4 give curNum 7.
+        targetOrder.curNum = wareHouses.Sum(p => p.curCarrierNum);
+        DS<NotifyMgrCom>.I.SendNotify(LocString.UpdateOrder, targetOrder);
+    }
+
+    public void RefreshWarehouseCapacity(object[] param)
+    {
+        // Every warehouse gets the same cap: the hard box pile count when resMeshId is 1001,
+        // otherwise the crate pile count.
+        int capacity = (DM.resMeshId == 1001) ? Config.goodsInfo[Config.GoodsID_HardBox].pileCount : Config.goodsInfo[Config.GoodsID_Crate].pileCount;
+        Lib.Logger.Info("refresh capacity to " + capacity);
+        for (int i = 0; i < wareHouses.Count; i++)
+        {
+            WareHousePileCom component = wareHouses[i];
+            component.maxCarrierNum = capacity;
+        }
+        // Runs after the loop so the panel reads the new maxCarrierNum of every pile.
+        DS<PanelMgr>.I.GetPanel<PanelCentreOffice>().RefreshPileNum();
+    }
+
+    public void Init()
+    {
+        centerMachine = DS<ObjMgr>.I.futureCenterMachine.GetComponent<CenterMachineCom>();
+    }
+
+    private void InitEvts()
+    {
+        DS<NotifyMgrCom>.I.Register(LocString.ChangeWareHouseProps, ChangeWareHouseProps);
+    }
+
+    private void ChangeWareHouseProps(object[] param)
+    {
+        RestoreOrders();
+    }
+
+    private void RestoreOrders()
+    {
+    }
+
+    private void OrderNumAdd(object[] args)
+    {
+        OrderInfo orderInfo = (OrderInfo)args[0];
+        // Each pile whose type matches gets the full count, so two piles of one type both grow by
+        // item.Value.
+        foreach (KeyValuePair<int, int> item in orderInfo.goods)
+        {
+            for (int num = 0; num < wareHouses.Count; num++)
+            {
+                if (wareHouses[num].goodsType == item.Key)
+                {
+                    wareHouses[num].targetCarrierNum += item.Value;
+                }
+            }
+        }
+    }
+
+    private void CancelOrder(object[] args)
+    {
+        int num = 0;
+        OrderInfo orderInfo = (OrderInfo)args[0];
+        List<int> list = new List<int>();
+        List<int> list2 = new List<int>();
+        foreach (KeyValuePair<int, int> item in orderInfo.goods)
+        {
+            list.Add(item.Key);
+            list2.Add(item.Value);
+        }
+        // The two lists are filled in the same order, so the key's index in list finds its count
+        // in list2.
+        for (int i = 0; i < wareHouses.Count; i++)
+        {
+            if (list.Contains(wareHouses[i].goodsType))
+            {
+                num = list.IndexOf(wareHouses[i].goodsType);
+                wareHouses[i].targetCarrierNum -= list2[num];
+            }
+        }
+    }
+
+    private void FinishOrder(object[] args)
+    {
+    }
+
+    private void UpdateOrderStage(object[] args)
+    {
+        // Without an OrderInfo in args[0], this logs and returns without sending UpdateOrder.
+        if (args.Length < 1 || !(args[0] is OrderInfo orderInfo))
+        {
+            Debug.LogError("Insufficient or invalid arguments for UpdateOrderNumbersCool.");
+            return;
+        }
+        orderInfo.curNum = 0;
+        for (int i = 0; i < wareHouses.Count; i++)
+        {
+            if (!orderInfo.goods.TryGetValue(wareHouses[i].goodsType, out var value))
+            {
+                Debug.LogError("Goods type " + wareHouses[i].goodsType + " not found in order!");
+            }
+            else
+            {
+                value = wareHouses[i].targetCarrierNum;
+                // Only piles whose type appears in the order count here, unlike OnPileNumChange,
+                // which sums every pile.
+                orderInfo.curNum += wareHouses[i].curCarrierNum;
+            }
+        }
+        DS<NotifyMgrCom>.I.SendNotify(LocString.UpdateOrder, orderInfo);
+    }
+
+    private void OnWareHousePileNumChange(object[] args)
+    {
+    }
+
+    public override bool CanReceive()
+    {
+        // Stays false from TruckGo until OnTruckArrive sets it, so nothing is received while a
+        // truck is moving.
+        if (!isTruckArrived)
+        {
+            return false;
+        }
+        _ = IsTargetReached();
+        return true;
+    }
+
+    public bool IsTargetReached()
+    {
+        return true;
+    }
+
+    /// <summary>
+    /// Spawns a copy of the prop at pos, flattened to local y 0 at unit scale. If the prop id
+    /// matches an order entry, the copy flies to the truck slot with the same index.
+    /// </summary>
+    public void Receive(PropInfo prop, Vector3 pos)
+    {
+        GameObject tmpCaseObj = UnityEngine.Object.Instantiate(DS<PropMgrCom>.I.GetPropObj(prop));
+        tmpCaseObj.transform.position = pos;
+        tmpCaseObj.transform.localPosition = new Vector3(tmpCaseObj.transform.localPosition.x, 0f, tmpCaseObj.transform.localPosition.z);
+        tmpCaseObj.AddComponent<PropCom>().Init(prop);
+        tmpCaseObj.transform.localScale = Vector3.one;
+        if (targetOrder != null)
+        {
+            int propedId = prop.propedId;
+            List<int> order = targetOrder.GetOrder();
+            for (int i = 0; i < order.Count; i++)
+            {
+                if (propedId == order[i])
+                {
+                    audioPlayer.Oneshot(MyResources.Load<AudioClip>("Treasure_Droping"));
+                    TaskCCom cCom = tmpCaseObj.AddComponent<TaskCCom>();
+                    cCom.Insert(new STask(delegate
+                    {
+                        // i is captured by this closure. The break right after keeps it at the
+                        // matched index, because the loop never increments it again.
+                        cCom.commonTask.AnimMove_YOnly(truck.slots[i].transform.position, 0f, 0.3f, Ease.Linear, delegate
+                        {
+                            UnityEngine.Object.Destroy(tmpCaseObj);
+                            DS<EventMgrCom>.I.PushEvent(_2002_I.OnOrderSlotUpdate);
+                            audioPlayer.Oneshot(MyResources.Load<AudioClip>("Treasure_Pop"));
+                            cCom.Insert(new STask(delegate
+                            {
+                                DS<EventMgrCom>.I.PushEvent(_3002_I.SpecialToast, 1, UIMgr.I.mousePosition, 7);
+                                DS<EventMgrCom>.I.PushEvent(_2002_I.TruckLoaded, order.Count);
+                                UnityEngine.Object.Destroy(tmpCaseObj);
+                            }, () => false), 0.5f);
+                        });
+                    }, () => false));
+                    // Only the first matching entry is used, so each received prop fills at most
+                    // one slot.
+                    break;
+                }
+            }
+        }
+        // Plays for every received prop, matched or not.
+        audioPlayer.Oneshot(MyResources.Load<AudioClip>("Receive_Wood"));
+    }
+
+    public void TruckGo()
+    {
+        int num = 0;
+        isTruckArrived = false;
+        truck.transform.SetParent(CurvyMgrCom.Instance.orderTruckRelated.transform);
+        currentTruck.transform.SetParent(CurvyMgrCom.Instance.orderTruckRelated.transform);
+        OrderTruckCom orderTruckCom = currentTruck;
+        // Swap: the truck that was waiting becomes currentTruck, and the old current one becomes
+        // truck.
+        currentTruck = truck;
+        truck = orderTruckCom;
+        foreach (LineCom line in lines)
+        {
+            // Every line's carrier aims at the first line's point3.
+            line.curCarrierCom.dest = lines[0].pileMachinesAnimationPositions.point3.gameObject;
+            line.targetCarrierNum = 0;
+            // The first line sends the truck to z -25. Later lines use point3.z - 40 plus num *
+            // 2.8; for example, num 2 with point3.z 10 gives -24.4.
+            truck.transform.DOMove(new Vector3(line.pileMachinesAnimationPositions.point3.gameObject.transform.position.x, 0f, ((num > 0) ? (line.pileMachinesAnimationPositions.point3.gameObject.transform.position.z - 40f) : (-25f)) + num * 2.8f), 10f);
+            num++;
+        }
+        truck.transform.localPosition = new Vector3(-47f, 1.36f, -26f);
+        // Restarts from a fixed local spot, then drives linearly for 6 s. OnTruckArrive reopens
+        // receiving.
+        truck.transform.DOMove(new Vector3(-2.8f, 0f, 24.9f), 6f).SetEase(Ease.Linear).OnComplete(OnTruckArrive);
+        // Accepts five orders. Each handler is unregistered before it is registered, so it stays
+        // registered only once however often this runs.
+        for (int num2 = 0; num2 < 5; num2++)
+        {
+            OrderInfo orderInfo = DS<OrderSystemMgrCom>.I.Instance.AcceptOrder();
+            DS<NotifyMgrCom>.I.Unregister(LocString.OrderNumChange, OrderNumAdd);
+            DS<NotifyMgrCom>.I.Unregister(LocString.OrderCancel, CancelOrder);
+            DS<NotifyMgrCom>.I.Unregister(LocString.OrderFinish, FinishOrder);
+            DS<NotifyMgrCom>.I.Unregister(LocString.UpdateOrder, UpdateOrderStage);
+            DS<NotifyMgrCom>.I.Unregister(LocString.OnWarehousePileNumberChange, OnWareHousePileNumChange);
+            DS<NotifyMgrCom>.I.Register(LocString.OrderNumChange, OrderNumAdd);
+            DS<NotifyMgrCom>.I.Register(LocString.OrderCancel, CancelOrder);
+            DS<NotifyMgrCom>.I.Register(LocString.OrderFinish, FinishOrder);
+            DS<NotifyMgrCom>.I.Register(LocString.UpdateOrder, UpdateOrderStage);
+            DS<NotifyMgrCom>.I.Register(LocString.OnWarehousePileNumberChange, OnWareHousePileNumChange);
+            DS<NotifyMgrCom>.I.SendNotify(LocString.UpdateOrder, orderInfo);
+        }
+    }
+
+    public void ReceiveOrder(OrderInfo order)
+    {
+        // TruckGo runs first, so the slots set up below belong to the truck after the swap.
+        TruckGo();
+        targetOrder = order;
+        foreach (KeyValuePair<int, int> good in order.goods)
+        {
+            UnityEngine.Debug.Log("orderid:" + good.Key);
+            for (int num = 0; num < wareHouses.Count; num++)
+            {
+                if (wareHouses[num].goodsType == good.Key)
+                {
+                    wareHouses[num].targetCarrierNum += order.goods[good.Key];
+                }
+            }
+        }
+        // All slots are hidden, then one slot is shown per goods type. Slot j pairs with the j-th
+        // key and j-th value of the same dictionary. There must be at least as many slots as goods
+        // types.
+        for (int i = 0; i < truck.slots.Count; i++)
+        {
+            truck.slots[i].SetActive(value: false);
+        }
+        for (int j = 0; j < order.goods.Keys.Count; j++)
+        {
+            truck.slots[j].SetActive(value: true);
+            truck.slots[j].GetComponentInChildren<GridProgressCom>().InitTaskComplete(DS<PropMgrCom>.I.PropList[order.goods.Keys.ToList()[j]], order.goods.Values.ToList()[j]);
+        }
+        DS<PanelMgr>.I.CloseAllOpenedPanel();
+        // Camera input stays off while the view follows the truck root's nested child.
+        CameraCom.I.canMove = false;
+        DS<EventMgrCom>.I.PushEvent(_3002_I.FollowTruck, CurvyMgrCom.Instance.orderTruckRelated.transform.GetChild(1).GetChild(1));
+    }
+
+    private void OnTruckArrive()
+    {
+        UnityEngine.Debug.Log("ontruckarrive");
+        isTruckArrived = true;
+        // Moves the parent of currentTruck, then reparents the truck under the first child once
+        // the 6 s move ends.
+        currentTruck.transform.parent.DOMove(new Vector3(-30f, 0f, 3f), 6f).SetEase(Ease.Linear).OnComplete(delegate
+        {
+            currentTruck.transform.SetParent(CurvyMgrCom.Instance.orderTruckRelated.transform.GetChild(0));
+        });
+    }
+
+    private void OnDestroy()
+    {
+        DS<NotifyMgrCom>.I.Unregister(LocString.UpdateWarehouseCapacity, RefreshWarehouseCapacity);
+        DS<NotifyMgrCom>.I.Unregister(LocString.ChangeWareHouseProps, ChangeWareHouseProps);
+    }
+}

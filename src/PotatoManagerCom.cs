@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.AI;
+
+public class PotatoManagerCom : MonoBehaviour
+{
+    private string idle_anim1 = "idle_anim1";
+
+    private string idle_anim2 = "idle_anim2";
+
+    private string idle_anim3 = "idle_anim3";
+
+    private string[] randomAnims;
+
+    private string idle_default = "idle";
+
+    public GameObject currentMesh;
+
+    public List<GameObject> meshes;
+
+    public NavMeshAgent agent;
+
+    public Animation anim;
+
+    public EmojiCom emojiCom;
+
+    public string Name;
+
+    private void Start()
+    {
+    }
+
+    public void PlayRandomAnim()
+    {
+        // The int overload of Range excludes 3, so indices 0–2 are used. randomAnims needs at
+        // least three names.
+        anim.Play(randomAnims[Random.Range(0, 3)], PlayMode.StopAll);
+        emojiCom.PlayRandomEmoji();
+    }
+
+    public void PlayIdleAnim()
+    {
+        anim.Play(idle_default, PlayMode.StopAll);
+        // This stops only the emoji loop coroutine. A one-shot emoji started by PlayRandomAnim
+        // keeps playing.
+        emojiCom.StopLoopRandomEmoji();
+    }
+
+    private void OnDestroy()
+    {
+        // Checked because the notify manager may already be gone during teardown.
+        if (DS<NotifyMgrCom>.I != null)
+        {
+            DS<NotifyMgrCom>.I.Unregister(LocString.NpcPlayRandomAnim, PlayRandomAnim);
+            DS<NotifyMgrCom>.I.Unregister(LocString.NpcPlayIdleAnim, PlayIdleAnim);
+        }
+    }
+
+    public void Init(string meshName)
+    {
+        emojiCom = GetComponent<EmojiCom>();
+    }
+}

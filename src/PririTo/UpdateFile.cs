@@ -1,0 +1,18 @@
+using System;
+using System.Security.Cryptography;
+using UnityEngine;
+
+namespace PririTo
+{
+    public class UpdateFile
+    {
+        private string localPath;
+        private string webPath;
+        private ILoadManager loadMgr;
+        public void UpdateLocalFile(Action callback, Action<float> progressCb, Action<string> errCb)
+        {
+            // Fetches the load manager from Facade. None of the three callbacks is called here.
+            loadMgr = Facade.GetObj(eMEvent.LoadMgr) as ILoadManager;
+        }
+    }
+}

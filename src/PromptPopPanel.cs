@@ -1,0 +1,76 @@
+using PririTo;
+using DG.Tweening;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class PromptPopPanel : UIObject
+{
+    public PromptPopPanelCom m_panel;
+    private List<DOTweenAnimation> _tweens;
+
+
+    public PromptPopPanel()
+    {
+
+    }
+
+    public override void Init()
+    {
+        base.Init();
+    }
+
+
+
+
+    public static void ShowStr(string showStr)
+    {
+        // Any open message closes first, so only one pop-up shows at a time.
+        var pp = UIMgr.Instance.Get<PromptPopPanel>();
+        if (pp != null)
+        {
+            pp.closeUI();
+        }
+
+
+        UIMgr.Instance.OpenSync<PromptPopPanel>("PromptPopPanel", "UI", (obj) =>
+        {
+            (obj as PromptPopPanel)?.InitView(showStr);
+        });
+    }
+
+    public void InitView(string str)
+    {
+        m_panel.TipsTextTxt.text = str;
+
+        transform.localPosition = new Vector3(0, 0, 0);
+        transform.localScale = Vector3.one;
+        transform.DOPlay();
+        // The pop-up closes itself after 2 seconds.
+        DOVirtual.DelayedCall(2f, PopFinish);
+
+        // Integer halves of the screen size: 1080x1920 gives (540, 960).
+        var vec3 = new Vector3(Screen.width / 2, Screen.height / 2, 0f);
+        transform.localPosition = vec3;
+    }
+
+    private void PopFinish()
+    {
+        closeUI();
+    }
+
+    private void closeUI()
+    {
+        UIMgr.Instance.Close(UIPrefab.PromptPopPanel);
+    }
+
+    private void DestoryEvent()
+    {
+
+    }
+
+
+    public override void Close()
+    {
+        base.Close();
+    }
+}

@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+using UnityEngine.Events;
+using DG.Tweening;
+using TMPro;
+using DG.Tweening.Core;
+using MoreMountains.NiceVibrations;
+using UnityEngine.Rendering;
+
+
+/// <summary>
+/// Singleton that works out the notification dots for the manager, shop and map screens and
+/// broadcasts them as events.
+/// </summary>
+public class RedPointManager : IDisposable
+{
+    //模块实例，用于调用代码部分的方法
+    static readonly RedPointManager inst = new RedPointManager();
+
+    public static RedPointManager Inst => inst;
+
+    private eInspectRedPointType insType = eInspectRedPointType.Manager;
+
+    public void InspectAll()
+    {
+        InspectManager();
+        InspectShop();
+        InspectMap();
+
+        // The job dot appears only when the player is not entering the next chapter. The map
+        // reward level must also not exceed the current level once the full-screen guide has
+        // ended, or the base level before that.
+        if (!MapManager.Inst.GetEnterNextChapter() && MapManager.Inst.GetMapRewardLevel() <= (FullScreenGuideManager.Instance.CurGuideStep == EnumFullScreenGuideStep.End ? MapManager.Inst.GetCurLevel() : MapManager.Inst.GetBasetLevel()))
+        {
+            Job.instance.ShowRedPiont();
+        }
+
+        // Both seat events depend on the same CheckHasProduce result. When it is false, no event
+        // is sent and the dots keep their last state.
+        if(EatheringStageIntroPopMgr.Inst.CheckHasProduce())EventManager.Inst.eventRegister.Invoke_Int_String(EventId.InspectRedPoint, (int)eInspectRedPointType.SubSeat, "SubSeat");
+        if (EatheringStageIntroPopMgr.Inst.CheckHasProduce())EventManager.Inst.eventRegister.Invoke_Int_String(EventId.InspectRedPoint, (int)eInspectRedPointType.Seat, "Seat");
+
+    }
+
+
+    private void InitEvent()
+    {
+
+
+    }
+
+
+    public void InspectManager()
+    {
+        eInspectRedPointType currentType = PopLvlManager.Inst.Get_PopLvl();
+        PlayerData playerData = UserDataManager.Inst.GetData();
+        // While the guide is unfinished, pop levels from InstruTypeMin up to but not including
+        // InstruTypeLimmit skip the check without sending any event.
+        if (!playerData.IsGuideOver && currentType < playerData.InstruTypeLimmit && currentType >= playerData.InstruTypeMin)
+        {
+            return;
+        }
+        // Nothing is sent while the full-screen guide is locked or sitting on the CountChest step.
+        if (!FullScreenGuideManager.Instance.GetIsUnlockFullScreenGuide() || FullScreenGuideManager.Instance.CurGuideStep == EnumFullScreenGuideStep.CountChest)
+        {
+            return;
+        }
+        bool has = false;
+        //管理员是否有闲置
+        List<ManagerModel> ManagerModels = UserDataManager.Inst.GetData().ManagerDatas.FindAll(e => e.Unlocked);
+        for (int i = 0; i < ManagerModels.Count; i++)
+        {
+            ManagerModel man = ManagerModels[i];
+            if (man.ProductStatus == EProductStatus.Inactive)
+            {
+                has = true;
+                break;
+            }
+        }
+        EventManager.Inst.eventRegister.Invoke_Bool_String(EventId.ManagerRecend, has, string.Empty);
+
+    }
+    public void InspectShop()
+    {
+        eInspectRedPointType currentType = PopLvlManager.Inst.Get_PopLvl();
+        PlayerData playerData = UserDataManager.Inst.GetData();
+        if (!playerData.IsGuideOver && currentType < playerData.InstruTypeLimmit && currentType >= playerData.InstruTypeMin)
+        {
+            return;
+        }
+        if (!FullScreenGuideManager.Instance.GetIsUnlockFullScreenGuide() || FullScreenGuideManager.Instance.CurGuideStep == EnumFullScreenGuideStep.CountChest)
+        {
+            return;
+        }
+        SystemInfo systemInfo = new SystemInfo();
+        bool goldAd = systemInfo.IsShopAdReady(EProductStatus.HoursOut) || systemInfo.IsShopAdReady(EProductStatus.AddBouns);
+        bool giftBad = systemInfo.IsShopAdReady(EProductStatus.ProduceRate);
+        giftBad |= systemInfo.IsShopAdReady(EProductStatus.GiftInstant);
+        giftBad |= systemInfo.IsShopAdReady(EProductStatus.GiftChiliAll);
+        giftBad |= systemInfo.IsShopAdReady(EProductStatus.GiftTool);
+        giftBad |= systemInfo.IsShopAdReady(EProductStatus.GiftChiliExp);
+
+        // Free chili ads left is allowed times minus times used. Only a positive result lights the
+        // dot.
+        int chiliFreeAd = (int)(UserDataManager.Inst.GetData().AdvertisingSheetGetTimes - UserDataManager.Inst.GetData().AdvertisingSheetGetCount);
+        int chiliKelp = (int)(UserDataManager.Inst.GetData().ChiliKelpCount);
+        int chiliAlage = (int)(UserDataManager.Inst.GetData().ChiliAlgaeCount);
+
+        // Each entry lights the shop dot on its own. The thresholds are 6 algae or 8 kelp.
+        List<bool> chiliShopTypes = new List<bool>() {
+            chiliFreeAd>0,
+            chiliAlage  >= 6,
+            chiliKelp >= 8,
+        };
+
+        ShopExitPage.Inst.Ho();
+
+        EventManager.Inst.eventRegister.Invoke_Bool_String(EventId.ShopRecend, goldAd || giftBad || chiliShopTypes.Contains(true), string.Empty);
+    }
+
+    public void InspectMap()
+    {
+        eInspectRedPointType currentType = PopLvlManager.Inst.Get_PopLvl();
+        PlayerData playerData = UserDataManager.Inst.GetData();
+        if (!playerData.IsGuideOver && currentType < playerData.InstruTypeLimmit && currentType >= playerData.InstruTypeMin)
+        {
+            return;
+        }
+        if (!FullScreenGuideManager.Instance.GetIsUnlockFullScreenGuide() || FullScreenGuideManager.Instance.CurGuideStep == EnumFullScreenGuideStep.CountChest)
+        {
+            return;
+        }
+        // Once the map check passes before the guide is over, the upper limit becomes Max. From
+        // then on all three checks stay silent for every pop level from InstruTypeMin upward.
+        // InspectAll runs manager and shop first, so they are not affected in the same pass.
+        if (!playerData.IsGuideOver)
+            playerData.InstruTypeLimmit = eInspectRedPointType.Max;
+
+        SystemInfo systemInfo = new SystemInfo();
+        bool isActive = systemInfo.GetSystemActiveState(ESystems.Map);
+
+        // Unlike InspectAll, a positive EventGuideSkip also selects the current level over the
+        // base level.
+        EventManager.Inst.eventRegister.Invoke_Bool_String(EventId.RedPointCtrl, isActive && !MapManager.Inst.GetEnterNextChapter() && MapManager.Inst.GetMapRewardLevel() <= (FullScreenGuideManager.Instance.CurGuideStep == EnumFullScreenGuideStep.End || UserDataManager.Inst.GetData().EventGuideSkip > 0 ? MapManager.Inst.GetCurLevel() : MapManager.Inst.GetBasetLevel()), ESystems.Map.ToString());
+
+    }
+
+    //删除&释放
+    public void Dispose()
+    {
+
+    }
+}

@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+public class ScrollLimiterList : ScrollLimiterRect
+{
+	public int CenterIndex { get; protected set; }
+
+	public int ItemCount
+	{
+		get
+		{
+			return this.itemCount;
+		}
+		set
+		{
+			this.itemCount = value;
+		}
+	}
+
+	public override void Awake()
+	{
+		base.Awake();
+	}
+
+	protected override void Init()
+	{
+		this.UpdateAnchoredPositionList();
+		this.ItemCount = this.itemCount;
+		// Unrestricted movement lets the content move past both ends.
+		base.ScrollRect.movementType = ScrollRect.MovementType.Unrestricted;
+	}
+
+	protected void UpdateAnchoredPositionList()
+	{
+	}
+
+	[EditorButton]
+	public void Select(int index)
+	{
+		this.Select(index, null);
+	}
+
+	public void Select(int index, Action onComplete)
+	{
+		Action onFinally = null;
+		if (onComplete != null)
+		{
+			onFinally = delegate()
+			{
+				onComplete();
+			};
+		}
+		// The move always takes 0.8s; with no onComplete, null is passed on.
+		this.DOLocalMoveIndex(index, 0.8f, onFinally);
+	}
+
+	public int GetCenterItem()
+	{
+		// A Lerp with t of 0 returns its first argument, so this is the rounded
+		// verticalNormalizedPosition: 0.3 gives 0, 0.8 gives 1.
+		int num = Mathf.RoundToInt(Mathf.Lerp(base.ScrollRect.verticalNormalizedPosition, base.ScrollRect.horizontalNormalizedPosition, 0f));
+		Debug.LogWarning(num);
+		return num;
+	}
+
+	protected override void Update()
+	{
+		base.Update();
+		ScrollRect scrollRect = base.ScrollRect;
+		Vector2 anchoredPosition = this.ActivedContent.anchoredPosition;
+		// With t of 0 this is the rounded horizontalNormalizedPosition, so values run from 0 to 1
+		// within the normal range.
+		int num = Mathf.RoundToInt(Mathf.Lerp(scrollRect.horizontalNormalizedPosition, scrollRect.verticalNormalizedPosition, 0f));
+		if (this.CenterIndex != num)
+		{
+			Action<int, int> action = this.onCenterItemChanged;
+			if (action != null)
+			{
+				// The callback gets the new index first, then the old one, before CenterIndex is
+				// updated.
+				action(num, this.CenterIndex);
+			}
+			this.CenterIndex = num;
+		}
+	}
+
+	public int defaultSelect = -1;
+
+	public GameObject Item;
+
+	[SerializeField]
+	private int itemCount = 5;
+
+	private bool Initial;
+
+	private List<Vector2> anchoredPositionList = new List<Vector2>();
+
+	public Action<int, int> onCenterItemChanged;
+}

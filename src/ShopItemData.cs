@@ -1,0 +1,44 @@
+using System;
+using ProtoBuf;
+
+/// <summary>
+/// Binary fields are matched by ProtoMember number, not by name or order; keep numbers 1 to 11
+/// fixed.
+/// </summary>
+[ProtoContract]
+[Serializable]
+public class ShopItemData
+{
+	[ProtoMember(1)]
+	public int Id;
+	[ProtoMember(2)]
+	public int Type;
+	[ProtoMember(3)]
+	public float Cost;
+	[ProtoMember(4)]
+	public int Num;
+	[ProtoMember(5)]
+	public int RefreshTime;
+	[ProtoMember(6)]
+	public string Icon;
+	[ProtoMember(7)]
+	public int CostType;
+	[ProtoMember(8)]
+	public string Name;
+	[ProtoMember(9)]
+	public string Props;
+	[ProtoMember(10)]
+	public string ProductId;
+	[ProtoMember(11)]
+	public float Discount;
+
+	public ShopItemData GetData(DataRow r)
+	{
+		return null;
+	}
+
+	public ShopItemData Clone()
+	{
+		return null;
+	}
+}

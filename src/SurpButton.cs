@@ -1,0 +1,76 @@
+using DG.Tweening;
+using GameEnum;
+using MoreMountains.NiceVibrations;
+using System;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// These methods are overrides of Button, so Button's own Awake, OnEnable, OnDestroy and
+/// OnPointerClick run only if they are called through base.
+/// </summary>
+public class SurpButton : Button
+{
+	public GameObject Obj;
+
+	public Text Title;
+
+	public string AudioName;
+
+	public HapticTypes hapticTypes;
+
+	public float TrigerEvtTime;
+
+	public float ChangePer;
+
+	public ActionType AnimationType;
+
+	private Color _localColor;
+
+	private Vector3 _localV3;
+
+	private float PressTime;
+
+	private bool _isPressed;
+
+	private float _acceptTime;
+
+	private bool _isAccept;
+
+	private bool _stopClick;
+
+	public Action onClickDisModel;
+
+	protected override void Awake()
+	{
+	}
+
+	public override void OnPointerClick(PointerEventData eventData)
+	{
+	}
+
+	public void TriggerClick()
+	{
+	}
+
+	public void StopClick()
+	{
+	}
+
+	private void PlayAudio()
+	{
+	}
+
+	private void Update()
+	{
+	}
+
+	protected override void OnEnable()
+	{
+	}
+
+	protected override void OnDestroy()
+	{
+	}
+}

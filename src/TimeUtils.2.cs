@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Token: 0x020000BF RID: 191
+public class TimeUtils
+{
+}

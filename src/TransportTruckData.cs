@@ -1,0 +1,25 @@
+using System;
+using ProtoBuf;
+
+/// <summary>
+/// Stored data keys on ProtoMember numbers 1 and 2; keep them fixed.
+/// </summary>
+[ProtoContract]
+[Serializable]
+public class TransportTruckData
+{
+	[ProtoMember(1)]
+	public int Id;
+	[ProtoMember(2)]
+	public int TransportTruckId;
+
+	public TransportTruckData GetData(DataRow r)
+	{
+		return null;
+	}
+
+	public TransportTruckData Clone()
+	{
+		return null;
+	}
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using PririTo;
+using Firebase.RemoteConfig;
+using UnityEngine;
+
+public class TutorialMgr
+{
+	public static void AddNewTutorial()
+	{
+		Debug.Log("Begin NewTutorial");
+		TutorialPanel tutorialPanel = UIManager.Instance.ShowTutorial<TutorialPanel>("TutorialPanel", new Action(TutorialMgr.OnFinishNewTutorial), false, true);
+		// Capacity 7 only presizes the list; this adds a single step.
+		List<BaseTutorial> list = new List<BaseTutorial>(7);
+		list.Add(new ShowInfoTutorial
+		{
+			panel = tutorialPanel,
+			name = "Wellcome",
+			txt = "some text"
+		});
+		// DoSomething is stored as the panel's finish callback.
+		tutorialPanel.ShowTutorial(list, new Action(TutorialMgr.DoSomething));
+	}
+
+	private static void DoSomething()
+	{
+		Debug.Log("Do Something When Finish New Tutorial");
+	}
+
+	private static void OnFinishNewTutorial()
+	{
+	}
+}

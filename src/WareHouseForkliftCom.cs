@@ -1,0 +1,225 @@
+using FluffyUnderware.Curvy;
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Forklift that stacks cases on itself and moves them between lines and warehouse piles.
+/// </summary>
+public class WareHouseForkliftCom : ForkliftCom
+{
+    public List<LineCom> takeLines;
+    public List<WareHousePileCom> giveWareHousePiles;
+
+    public ePropId currentCaseType;
+    public GameObject cuttedPrefab;
+    public GameObject friedPrefab;
+    public GameObject packedPrefab;
+
+
+    protected override void Start()
+    {
+        base.Start();
+
+        InitEvent();
+    }
+
+    private void InitEvent()
+    {
+        EventHandler.RegisterEvent(EVT.CHANGE_WAREHOUSE_PROP, ChangeWareHouseProps);
+    }
+
+    private void ChangeWareHouseProps(object[] param)
+    {
+        // param[0] is the prop and param[1] the stage. The mesh on the object that TakeObj and
+        // Give clone is swapped, so later spawns use the new look. Only the fried stage also
+        // changes material.
+        ePropId currentType = (ePropId)param[0];
+        eTransformType transform = (eTransformType)param[1]; //Eg cut, fried and pack
+
+        switch (transform)
+        {
+            case eTransformType.Cutted:
+                cuttedPrefab.GetComponent<MeshFilter>().mesh = GAME_VALUE.GetPropMeshByProp(currentType);
+
+                break;
+
+            case eTransformType.Fried:
+
+                friedPrefab.GetComponent<MeshFilter>().mesh = GAME_VALUE.GetPropMeshByProp(currentType);
+                friedPrefab.GetComponent<MeshRenderer>().material = GAME_VALUE.GetPropMatByProp(currentType);
+
+                break;
+
+            case eTransformType.Packed:
+
+
+                packedPrefab.GetComponent<MeshFilter>().mesh = GAME_VALUE.GetPropMeshByProp(currentType);
+
+                break;
+        }
+   
+    }
+
+    private void DestroyEvents()
+    {
+        EventHandler.UnRegisterEvent(EVT.CHANGE_WAREHOUSE_PROP, ChangeWareHouseProps);
+    }
+
+    public override void GoToTake()
+    {
+    }
+
+    public override void GoToGive()
+    {
+    }
+
+    public void TakeObj(GameObject prefab, int num, ePropId t)
+    {
+        ePropId currentType = t;
+
+        // An unknown type yields null, and Instantiate then throws.
+        GameObject prefab2 = GetPrefabByType(currentType);
+
+
+        for (int i = 0; i < num; i++)
+        {
+            GameObject x = GameObject.Instantiate(prefab2, transform);
+            // Stacks three per row: x steps 0.3, each new row moves 0.5 back, height 0.4. The
+            // fifth item (index 4) lands at x 0.3, z -0.5.
+            int zAxisIncrease = (AddedList.Count + 0) / 3;
+
+            x.transform.localPosition = new Vector3(0.3f * ((AddedList.Count + 0) % 3),
+                0.4f, -0.5f * zAxisIncrease);
+
+            // Remembered so Give spawns the same case type.
+            currentCaseType = currentType;
+
+            AddedList.Add(x);
+        }
+
+        // Reports the whole num to the warehouse once, after spawning.
+        WorldManager.Instance.GetBestWarehouse().TakingCase(num);
+
+
+    }
+
+    public override void Take(int num)
+    {
+        for (int i = 0; i < num; i++)
+        {
+            if (AddedList.Count == 0)
+            {
+                break;
+            }
+
+            int last = AddedList.Count - 1;
+            GameObject x = AddedList[last];
+
+            AddedList.RemoveAt(last);
+
+            GameObject.Destroy(x);
+
+
+            // Pile i gets the case for loop step i, so giveWareHousePiles needs at least num
+            // entries.
+            giveWareHousePiles[i].model.caseNum += 1;
+
+            giveWareHousePiles[i].UpdateStatus();
+        }
+
+
+    }
+
+    public override void Give(int num)
+    {
+        for (int i = 0; i < num; i++)
+        {
+
+            // Holding is capped at 4 objects; the rest of num is dropped for this call.
+            if (AddedList.Count == 4)
+            {
+                //Stop give to truck piles wait until has idle place
+
+                break;
+            }
+
+            //Add to packs
+
+            GameObject prefab = GetPrefabByType(currentCaseType);
+            GameObject x = GameObject.Instantiate(prefab, transform);
+            int zAxisIncrease = (AddedList.Count + 0) / 3;
+
+            x.transform.localPosition = new Vector3(0.3f * ((AddedList.Count + 0) % 3),
+                0.4f, -0.5f * zAxisIncrease);
+
+            AddedList.Add(x);
+
+            //Remove from source
+
+            giveWareHousePiles[i].model.caseNum -= 1;
+            giveWareHousePiles[i].UpdateStatus();
+        }
+
+    }
+
+    public GameObject GetPrefabByType(ePropId t)
+    {
+        switch (t)
+        {
+            case ePropId.Cutted:
+                return cuttedPrefab;
+
+            case ePropId.Fried:
+
+                return friedPrefab;
+
+            case ePropId.Packed:
+
+                return packedPrefab;
+        }
+
+        return null;
+    }
+
+    public override int GetCurrentCaseNum()
+    {
+        // One case per 4 held objects, by integer division: 3 gives 0, 4 gives 1.
+        return AddedList.Count / 4;
+    }
+
+    public int GetMaxCasePileIndex()
+    {
+        // Returns the idx of the first idle pile in child order. If none is idle, it returns 0.
+        int id = 0;
+
+        for (int i = 0; i < WorldManager.Instance.GetWareHouse().GetComponentsInChildren<WareHousePileCom>(true).Length; i++)
+        {
+            WareHousePileCom p = WorldManager.Instance.GetWareHouse().
+                       GetComponentsInChildren<WareHousePileCom>(true)[i];
+
+            if (p.model.explandState == (int)eState.State_Idle)
+            {
+                id = p.model.idx;
+
+                break;
+            }
+        }
+
+        return id;
+    }
+
+    //Max number boxses types in one time
+
+    public int GetMaxTransportNum()
+    {
+        // If the first idle pile has idx 2, the result is 3 * MAX_FOOD_TYPE.
+        return (GetMaxCasePileIndex() + 1) * WareHousePileModel.MAX_FOOD_TYPE;
+    }
+
+    protected override void OnDestroy()
+    {
+        // Unregistering stops the event from calling into this destroyed component.
+        DestroyEvents();
+    }
+}

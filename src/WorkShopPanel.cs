@@ -1,0 +1,234 @@
+using System;
+using OBBETO;
+using Newtonsoft.Json;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using PririTo;
+using DG.Tweening;
+using Firebase.RemoteConfig;
+using UnityEngine;
+using UnityEngine.UI;
+using Random = UnityEngine.Random;
+
+
+/// <summary>
+/// Plays three reward images like a slot reel. rewardImgList, progress and imgPos each need at
+/// least three entries, because indices 0 to 2 are used directly.
+/// </summary>
+public class UIRollerAnimManager
+{
+    int id;
+    public ePropId rewardIndex;
+    int zeroIndex;
+    public List<Image> rewardImgList;
+    float[] progress;
+    float originProgress;
+    Vector3[] imgPos;
+    Vector3 originScale;
+    Vector3 targetScale;
+    float offset;
+    float duration;
+    float time;
+    bool canAutoStop;
+    public bool canStopUpdatePos;
+    public bool isReadyStop;
+    Action cb;
+    float space;
+    float AniMoveSpeed;
+    float speed;
+    float delay;
+    
+    /// <summary>
+    /// Both stop flags are cleared first so a reused instance does not stop at once because of a
+    /// previous run.
+    /// </summary>
+    public void SetAnim(float _duration,float _delay = 0, float _speed = 10)
+    {
+        canStopUpdatePos = false;
+        isReadyStop = false;
+        duration = _duration;
+        delay = _delay;
+        speed = _speed;
+        
+        Anim();
+    }
+    public void Anim()
+    {
+        
+        // This schedules a single position and scale step after delay seconds. The step is not
+        // repeated from here.
+        AdManager.AddDelayTask(() =>
+        {
+            FixedUpdateCB();
+        }, delay);
+        
+    }
+    void FixedUpdateCB()
+    {
+        rewardImgList[0].transform.localPosition = MovePosition(0);
+        rewardImgList[1].transform.localPosition = MovePosition(1);
+        rewardImgList[2].transform.localPosition = MovePosition(2);
+
+        // Scales are set after all positions because MoveScale reads the progress values that
+        // MovePosition has just stored.
+        rewardImgList[0].transform.localScale = MoveScale(0);
+        rewardImgList[1].transform.localScale = MoveScale(1);
+        rewardImgList[2].transform.localScale = MoveScale(2);
+        // When isReadyStop is set, each image tweens back to its rest position and scale over
+        // duration minus 0.2 s. Keep duration above 0.2 so the tween length stays positive.
+        if (isReadyStop)
+        {
+            rewardImgList[0].transform.DOLocalMove(imgPos[0], duration-0.2f);
+            rewardImgList[0].transform.DOScale(originScale, duration - 0.2f);
+            
+            rewardImgList[1].transform.DOLocalMove(imgPos[1], duration-0.2f);
+            rewardImgList[1].transform.DOScale(originScale, duration - 0.2f);
+
+            rewardImgList[2].transform.DOLocalMove(imgPos[2], duration-0.2f);
+            rewardImgList[2].transform.DOScale(originScale, duration - 0.2f);
+            canStopUpdatePos = true;
+        }
+       
+    }
+
+    async void Acceleration()
+    {
+        float RealTime = 0f;
+        while (RealTime <= duration)
+        {
+            RealTime += 0.01f;
+            await Task.Delay(10);
+        }
+
+        Vector3 tmp = new Vector3(0,AniMoveSpeed,0);
+        time += Time.deltaTime;
+        if (time <= speed*Time.deltaTime)
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                rewardImgList[i].transform.position += tmp * Time.time;
+            }
+        }
+        else
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                if (progress[i] < offset)
+                {
+                    rewardImgList[i].transform.position += tmp * Time.time;
+                }
+            }
+        }
+        
+
+        
+    }
+
+    /// <summary>
+    /// Returns the y the caller writes back, with x and z forced to 0. After passing offset, the
+    /// returned y is originProgress.
+    /// </summary>
+    Vector3 MovePosition(int i)
+    {
+        progress[i] = rewardImgList[i].transform.localPosition.y;
+        if (progress[i] > offset)
+        {
+            progress[i] = originProgress;
+            rewardImgList[i].transform.localPosition += new Vector3(0,-1086,0);
+        }
+
+        return new Vector3(0, progress[i], 0);
+    }
+    
+    /// <summary>
+    /// delta is half the travel between originProgress and offset. Distances are clamped to delta,
+    /// so the scale runs from 1 (far) up to 1 + 1/space (at distance 0). Example: delta 500,
+    /// distance 250, space 2 gives 0.5 / 2 + 1 = 1.25.
+    /// </summary>
+    Vector3 MoveScale(int i)
+    {
+        var delta = Mathf.Abs(originProgress - offset) / 2;
+        var origin = Mathf.Abs(rewardImgList[i].transform.localPosition.y - (delta+progress[i]));
+        if (origin >= delta)
+        {
+            origin = delta;
+        }
+        var targetScale = (1 - origin / delta) /space+1f;
+
+        return new Vector3(targetScale, targetScale, targetScale);
+    }
+    /// <summary>
+    /// Destroys the image GameObjects themselves, so the list holds destroyed objects afterwards.
+    /// </summary>
+    public void Dispose()
+    {
+        foreach (var item in rewardImgList)
+        {
+            GameObject.Destroy(item.gameObject);
+        
+        }
+    }
+}
+
+/// <summary>
+/// Each material is created once and shared by every image it is assigned to, so changing a
+/// property on it affects all of them.
+/// </summary>
+public static class UIShader
+{
+    private static Material _grayMat;
+    private static Material _vagueMat;
+
+    private static Material GetGrayMat()
+    {
+        if (_grayMat == null)
+        {
+            var shader = GameAssets.LoadAsset<Shader>("Assets/Other/Resources_moved/Shaders/UISpriteGray.shader");
+            // Nothing is cached when the shader fails to load, so the next call tries the load
+            // again and the image keeps the default UI material.
+            if (shader == null)
+            {
+                return null;
+            }
+
+            _grayMat = new Material(shader);
+        }
+
+        return _grayMat;
+    }
+
+    private static Material GetVagueMat()
+    {
+  
+        if (_vagueMat == null)
+        {
+            var shader = GameAssets.LoadAsset<Shader>("Assets/Other/Resources_moved/Shaders/UISpriteBlur.shader");
+            if (shader == null)
+            {
+                return null;
+            }
+
+            _vagueMat = new Material(shader);
+        }
+
+        return _vagueMat;
+    }
+
+    public static void SetUIGray(Image img)
+    {
+        img.material = GetGrayMat();
+    }
+
+    public static void SetUIVague(Image img)
+    {
+        img.material = GetVagueMat();
+    }
+
+    /// <summary>
+    /// A null material makes the Image fall back to its default UI material.
+    /// </summary>
+    public static void Recovery(Image img)
+    {
+        img.material = null;
+    }
+}

@@ -1,0 +1,156 @@
+namespace com.adjust.sdk
+{
+	public class AdjustSessionSuccess
+	{
+		public string Adid { get; set; }
+
+		public string Message { get; set; }
+
+		public string Timestamp { get; set; }
+
+		public System.Collections.Generic.Dictionary<string, object> JsonResponse { get; set; }
+	}
+
+	public class AdjustThirdPartySharing
+	{
+		/// <summary>
+		/// Nullable, so having no value stays distinct from both true and false.
+		/// </summary>
+		internal System.Nullable<bool> isEnabled;
+		internal System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>> granularOptions;
+	}
+}
+
+public enum ActionType : int
+{
+	None = 0,
+	Scale = 1,
+	Brightness = 2,
+}
+
+public enum ActivityType : int
+{
+	SevenDayLogin = 0,
+	GiftBag = 1,
+}
+
+public enum AdBtnState : int
+{
+	Loading = 0,
+	Complete = 1,
+	Coupon = 2,
+	Noad = 3,
+}
+
+public enum AdditionType : int
+{
+	Money = 0,
+	Star = 1,
+	Gem = 2,
+	Coupon = 3,
+	ConstructionPoints = 4,
+	MachineIncome = 5,
+	OrderMoney = 6,
+	VendingMachineMaxNum = 7,
+	ForkliftSpeed = 8,
+	Manager = 9,
+	SalesManager = 10,
+	/// <summary>
+	/// Count equals the number of types listed above it, so it can size per-type arrays or bound
+	/// loops; new types must go above it or that breaks.
+	/// </summary>
+	Count = 11,
+}
+
+public class AutoOrderExt
+{
+	public int ManagerId;
+	public float NowTime;
+	public float MaxTime;
+}
+
+public class BIEntity
+{
+	public string product_id;
+	public string package_name;
+	public string purchase_token;
+	public string adid;
+	public string dcid;
+	public string region;
+	public string language;
+	public string device_model;
+	public string os_version;
+	public string app_version;
+	public string app_version_code;
+}
+
+public abstract class BaseState
+{
+	public abstract void Enter();
+	public abstract void Execute();
+	public abstract void Exit();
+}
+
+public class BubbleInfo
+{
+	public BubbleType BType;
+	public UnityEngine.Transform Target;
+	public float Duration;
+	public int RubbleId;
+	public UnityEngine.Vector3 Offset;
+	public PropInfo Prop;
+}
+
+public enum BubbleType : int
+{
+	Progress = 0,
+	Upgrade = 1,
+	ADReward = 2,
+	UpgradePlugin = 3,
+	CanUnlock = 4,
+}
+
+public enum BuffType : int
+{
+	Default = 0,
+	Accel = 1,
+	Double = 2,
+	VIP = 3,
+	Helicopter = 4,
+}
+
+public enum ButtonTypes : int
+{
+	NotDefined = 0,
+	Previous = 1,
+	Next = 2,
+}
+
+public static class CalculationType
+{
+	/// <summary>
+	/// The values start at 1, so a zero matches none of these kinds.
+	/// </summary>
+	public const int LevelPower = 1;
+	public const int AllLevel = 2;
+	public const int Default = 3;
+}
+
+public class ChestReward
+{
+	/// <summary>
+	/// BigInteger, so the amount is not capped by the range of long or any fixed-size integer.
+	/// </summary>
+	public System.Numerics.BigInteger Money;
+	public int Star;
+	public System.Collections.Generic.List<ManagerModel> RewardManager;
+	public int RewardIndex;
+}
+
+public enum ChestType : int
+{
+	ShopPanel_GUIDE = 0,
+	ShopPanel_FREECHEST = 1,
+	ShopPanel_RARECHEST = 2,
+	ShopPanel_EPICCHEST = 3,
+}
