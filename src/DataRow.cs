@@ -1,6 +1,9 @@
+global using DataRow = System.Data.DataRow;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+
+namespace PririTo;
 
 /// <summary>
 /// Inherits List&lt;string&gt;, so Count, the indexer and Add still work on the raw cells alongside

@@ -43,9 +43,9 @@ public class GameSaveManager : PririTo.SaveManager
             recordData.recordMap = new Dictionary<int, string>();
         }
 
-        // Stored as passed. GetValue runs the stored text through Decrypt with the same key.
-        recordData.recordMap[(int)key] = value;
-        Save(eKeys.Record);
+        // Stored encrypted with the record's key. GetValue runs it through Decrypt with the same key.
+        recordData.recordMap[(int)key] = value.Encrypt(key);
+        Save(eKeys.Record, recordData);
     }
 
     public string GetValue(eRecord key)
@@ -70,7 +70,7 @@ public class GameSaveManager : PririTo.SaveManager
         {
             recordData.recordMap.Remove((int)key);
             // Saves only when an entry was actually removed.
-            Save(eKeys.Record);
+            Save(eKeys.Record, recordData);
         }
     }
 

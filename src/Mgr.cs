@@ -38,10 +38,10 @@ public class Mgr
     public static ILocalizationManager localizationMgr = null;
     public static IRemoteConfigManager remoteMgr = null;
     public static INotificationManager notificationMgr = null;
-    public static GameSceneManager sceneMgr = null;
+    public static ISceneManager sceneMgr = null;
     public static GameSaveManager saveMgr = null;
-    public static AudioManager audioMgr = null;
-    public static GameADManager adMgr = null;
+    public static IAudioManager audioMgr = null;
+    public static ADManager adMgr = null;
     public static AnalyticsManager analyMgr = null;
     public const float MAX_TIMEOUT = 5.0f;
     float loadingSec = 0;
@@ -58,18 +58,22 @@ public class Mgr
     {
         Debug.Log($"管理器数量：{mgrList.Count}");
         onInitedCb.Add(_onInitedCb);
-        // Only the first Init picks the start node. Later calls just queue another callback.
+        // Only the first Init picks the start node and initialises its manager. Later calls just
+        // queue another callback.
         if (currentNode == null)
         {
             currentNode = mgrList.First;
+            currentNode?.Value?.Init();
         }
     }
 
     /// <summary>
-    /// Initialises managers strictly one at a time, in Add order. Each call either polls the
-    /// current manager or, once it reports inited, moves to the next. Null entries are skipped.
+    /// Initialises managers strictly one at a time, in Add order: each one's Init runs when its
+    /// turn comes, then each call polls it until it reports inited, or, when it may be skipped,
+    /// until MAX_TIMEOUT seconds have passed. Null entries are skipped. The start object calls this
+    /// every frame; after the last manager the queued callbacks run once.
     /// </summary>
-    private void InitUpdate()
+    public void InitUpdate()
     {
         if ( currentNode == null )
         {
@@ -79,32 +83,54 @@ public class Mgr
         var current = currentNode.Value;
         if (current == null)
         {
-            currentNode = currentNode.Next;
+            NextNode();
             return;
         }
         if (current.IsInited())
         {
             lastInitedNode = currentNode;
-            currentNode = currentNode.Next;
-            
-            // loadingSec measures time spent on the current manager only. It uses unscaled time,
-            // so timeScale does not affect it.
-            loadingSec = 0;
+            NextNode();
+        }
+        else if (current.CanSkip() && loadingSec >= MAX_TIMEOUT)
+        {
+            Debug.Log($"管理器超时跳过：{current.GetType().Name}");
+            NextNode();
         }
         else
         {
-            current.UpdateInit();
             loadingSec += Time.unscaledDeltaTime;
         }
 
+    }
+
+    private void NextNode()
+    {
+        currentNode = currentNode.Next;
+
+        // loadingSec measures time spent on the current manager only. It uses unscaled time,
+        // so timeScale does not affect it.
+        loadingSec = 0;
+        if (currentNode != null)
+        {
+            currentNode.Value?.Init();
+            return;
+        }
+        inited = true;
+        var callbacks = onInitedCb.ToArray();
+        onInitedCb.Clear();
+        foreach (var cb in callbacks)
+        {
+            cb?.Invoke();
+        }
     }
 
     public void Dispose()
     {
         foreach ( var mgr in mgrList )
         {
-            mgr.Dispose();
+            mgr?.Dispose();
         }
         mgrList.Clear();
+        currentNode = null;
     }
 }

@@ -4,6 +4,8 @@ using UnityEngine;
 public class RecordInfo : BaseSaveInfo
 {
     public List<RecordData> datas;
+    public Dictionary<int, string> recordMap;
+    public int idNumGenerator;
 
     public override void InitDefault()
     {

@@ -173,3 +173,13 @@ using UnityEngine;
         NGUI,
         UGUI,
     }
+
+namespace PririTo
+{
+    /// <summary>
+    /// The logic of one screen. Mgr.uiMgr creates it, loads its view and opens it on its layer.
+    /// </summary>
+    public class UIObject
+    {
+    }
+}

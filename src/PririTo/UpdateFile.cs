@@ -11,8 +11,8 @@ namespace PririTo
         private ILoadManager loadMgr;
         public void UpdateLocalFile(Action callback, Action<float> progressCb, Action<string> errCb)
         {
-            // Fetches the load manager from Facade. None of the three callbacks is called here.
-            loadMgr = Facade.GetObj(eMEvent.LoadMgr) as ILoadManager;
+            // Fetches the load manager from Mgr. None of the three callbacks is called here.
+            loadMgr = Mgr.loadMgr;
         }
     }
 }

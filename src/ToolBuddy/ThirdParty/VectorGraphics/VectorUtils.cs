@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.Rendering;
-using UnityEngine.U2D;
 
 namespace ToolBuddy.ThirdParty.VectorGraphics
 {

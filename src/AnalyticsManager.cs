@@ -1,0 +1,6 @@
+/// <summary>
+/// The analytics service that Mgr.analyMgr holds.
+/// </summary>
+public class AnalyticsManager
+{
+}
