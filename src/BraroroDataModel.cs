@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DataModelBase;
 using MoreMountains.NiceVibrations;
 using System.Numerics;
 using UnityEngine;
@@ -17,6 +16,7 @@ public class OrderInfo : BaseSaveInfo
     //every batch order need set
     public bool IsAutoOrder;
     public int CD;
+    public bool IsDataInit;
     
     /// <summary>
     /// Orders default to automatic; UpdateInfo overwrites this flag on every call.
@@ -314,12 +314,12 @@ public class PropInfo : BaseSaveInfo
 
     public string GetIconUrl()
     {
-        return Name;
+        return GetItemData()?.Icon;
     }
 
     public string GetBigIconUrl()
     {
-        return Name;
+        return GetItemData()?.BigIcon;
     }
 
     public ItemData GetItemData()
@@ -328,7 +328,7 @@ public class PropInfo : BaseSaveInfo
         // For an id not defined in ePropId the lookup is skipped and the earlier cached value is
         // returned, which may be null.
         if (Enum.IsDefined(typeof(ePropId), PropId))
-            _itemData = commonBaseInfo.SOCommonItemCfg.GetInfoByPropId((int)PropId);
+            _itemData = Mgr.protoMgr.GetData().m_ItemData.Find(x => x.Id == PropId);
 
         return _itemData;
 }

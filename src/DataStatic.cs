@@ -92,7 +92,7 @@ public class DataStatic
     }
     static void SavePlayerRecord()
     {
-        player.Save();
+        playerRecord.Save();
     }
 
 

@@ -21,6 +21,16 @@ public class GameObjectPool
     protected List<Transform> spawnedObjects;
     protected int max;
 
+    public GameObjectPool(string name, GameObject prefab, int max)
+    {
+        this.name = name;
+        this.prefab = prefab;
+        this.max = max;
+        cachedObjects = new List<Transform>();
+        usingObjects = new List<Transform>();
+        spawnedObjects = new List<Transform>();
+    }
+
     /// <summary>
     /// </summary>
     /// <returns>Name of the pool.</returns>

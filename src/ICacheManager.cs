@@ -16,4 +16,14 @@ public interface ICacheManager : IMgr
 	bool IsLoadingAsset();
 
 	float GetLoadingProgress();
+
+	/// <summary>
+	/// Loads an asset on a later frame, as an asynchronous load does, keeps it and hands it to cb.
+	/// </summary>
+	void LoadAssetAsync(string name, Action<object> cb);
+
+	/// <summary>
+	/// What a click on the UI's mask reports to.
+	/// </summary>
+	IUICallBack GetUICallBack();
 }

@@ -94,7 +94,7 @@ public class LocalLoadHelper : MonoBehaviour
                 listCb.AddRange(item.cb);
                 progressListCb.AddRange(item.progressCb);
                 
-                if(type == eAssetType.SPRITE)
+                if(type == eAssetType.Texture)
                 {
                     var po = Resources.LoadAsync<Sprite>(path);
                     po.allowSceneActivation = true;
@@ -117,7 +117,7 @@ public class LocalLoadHelper : MonoBehaviour
                         onComplete?.Invoke(texture);
                     }
                 }
-                else if(type == eAssetType.AB)
+                else if(type == eAssetType.AssetBundle)
                 {
                     var www = AssetBundle.LoadFromFileAsync(path);
                     while (!www.isDone)

@@ -35,6 +35,9 @@ public class ManagerData
     [ProtoMember(10)]
     public string[] AdvancedProperties;
 
+    [ProtoMember(11)]
+    public int Priority;
+
     /// <summary>
     /// GetData ignores the instance it is called on. An empty cell arrives as DBNull and fails the
     /// unboxing cast.
@@ -53,6 +56,7 @@ public class ManagerData
         db.UpgradeRes = TableUtility.Str2ints((string) r[nameof(UpgradeRes)], ',');
         db.UpgradeCard = TableUtility.Str2ints((string) r[nameof(UpgradeCard)], ',');
         db.AdvancedProperties = TableUtility.Str2strs((string) r[nameof(AdvancedProperties)], ';');
+        db.Priority = (int) r[nameof(Priority)];
         return db;
     }
 
@@ -72,6 +76,7 @@ public class ManagerData
         db.UpgradeRes = UpgradeRes;
         db.UpgradeCard = UpgradeCard;
         db.AdvancedProperties = AdvancedProperties;
+        db.Priority = Priority;
         return db;
     }
 }

@@ -25,4 +25,6 @@ public class ManagerInfo : BaseSaveInfo
     public int usedCardNum;
 
     public bool autoOrder;
+
+    public int priority;
 }

@@ -9,5 +9,7 @@ public enum OrderStage
     /// Implicit values run from 0 to 3 in order, so Finish is 2 and Cancel is 3.
     /// </summary>
     Finish,
-    Cancel
+    Cancel,
+    None,
+    Has
 }

@@ -48,13 +48,13 @@ public class PlayerInfo : BaseSaveInfo
     /// </summary>
     public void SetManagers(List<ManagerInfo> ms)
     {
-        var managerDatas = DataHandler.GetM_Managers();
+        var managerDatas = Mgr.protoMgr.GetData().m_ManagerData;
         for (var i = 0; i < managerDatas.Count; i++)
         {
-            var manager = ms?.Find(e => e.id == managerDatas[i].id);
+            var manager = ms?.Find(e => e.id == managerDatas[i].Id);
             if (manager != null)
             {
-                manager.priority = managerDatas[i].priority;
+                manager.priority = managerDatas[i].Priority;
             }
         }
         managers = ms;

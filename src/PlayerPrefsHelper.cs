@@ -64,7 +64,7 @@ public static class PlayerPrefsHelper
     /// </summary>
     private static JsonData DeserializeObject(string pString)
     {
-        JsonData jd = JsonReader.Parse(pString);
+        JsonData jd = JsonMapper.ToObject(pString);
         return jd;
     }
 }

@@ -1,11 +1,42 @@
 using System;
 using System.Collections;
 using System.Globalization;
+using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.Networking;
 
+// Token: 0x020000BF RID: 191
 public partial class TimeUtils
 {
+	/// <summary>
+	/// The setting Resources/TimeSources.json: the network time sources (apis), the text that marks
+	/// the time in their replies (keys) and the pages tried when a reply can't be read (pages).
+	/// </summary>
+	private class TimeSources
+	{
+		public string[] apis;
+		public string[] keys;
+		public string[] pages;
+	}
+
+	private static TimeSources sources;
+
+	private static TimeSources Sources
+	{
+		get { return sources ?? (sources = JsonConvert.DeserializeObject<TimeSources>(Resources.Load<TextAsset>("TimeSources").text)); }
+	}
+
+	private static string[] apis => Sources.apis;
+
+	private static string[] keys => Sources.keys;
+
+	private static string[] pages => Sources.pages;
+
+	/// <summary>
+	/// The requests run as coroutines of the start object.
+	/// </summary>
+	private static MonoBehaviour inst => PririToMain.Instance;
+
 	/// <summary>
 	/// Shows whole hours when at least one hour, otherwise whole minutes. Under a minute yields the
 	/// same as one minute; for example, 3700 gives 1 hour.
@@ -119,10 +150,10 @@ public partial class TimeUtils
 	{
 		// This page is fetched only if parsing the first response fails. apis[2] uses a different
 		// page.
-		string netClockUrl = "https://www.trackingmore.com/tool/timer.php";
+		string netClockUrl = TimeUtils.pages[0];
 		if (url == TimeUtils.apis[2])
 		{
-			netClockUrl = "https://www.ontimenow.com/timezone/hongkong";
+			netClockUrl = TimeUtils.pages[1];
 		}
 		// The random query value makes each request URL differ.
 		UnityWebRequest unityWebRequest = UnityWebRequest.Get(url + "?a=" + ToolUtils.randDouble(100.0));

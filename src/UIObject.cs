@@ -177,9 +177,102 @@ using UnityEngine;
 namespace PririTo
 {
     /// <summary>
-    /// The logic of one screen. Mgr.uiMgr creates it, loads its view and opens it on its layer.
+    /// The logic of one screen. Mgr.uiMgr creates it with new T(), loads its view from mViewPath
+    /// (the type's name unless InitConfig names another), binds the view's m_panel Com, runs Init
+    /// and keeps it in the slot of its layer. Screens use their view as a MonoBehaviour would use
+    /// its object, through gameObject and transform.
     /// </summary>
     public class UIObject
     {
+        public eUILayer uiLayer = eUILayer.UI;
+        public string mViewPath;
+        /// <summary>
+        /// Whether the view plays the close animation before the screen closes.
+        /// </summary>
+        public bool uiAnim;
+        private UIView m_view;
+
+        public UIObject()
+        {
+            mViewPath = GetType().Name;
+        }
+
+        public UIView mView
+        {
+            get { return m_view; }
+            set
+            {
+                m_view = value;
+                // The screen's m_panel field gets the Com of its type on the view.
+                var panel = GetType().GetField("m_panel");
+                if (panel != null && m_view != null)
+                {
+                    panel.SetValue(this, m_view.GetComponent(panel.FieldType));
+                }
+            }
+        }
+
+        public UIObject m_ui_logic
+        {
+            get { return this; }
+        }
+
+        public GameObject gameObject
+        {
+            get { return m_view == null ? null : m_view.gameObject; }
+        }
+
+        public Transform transform
+        {
+            get { return m_view == null ? null : m_view.transform; }
+        }
+
+        public void InitConfig(string name)
+        {
+            mViewPath = name;
+        }
+
+        public virtual void Init()
+        {
+        }
+
+        public virtual void Close()
+        {
+        }
+
+        /// <summary>
+        /// Called when the screen above this one closes and this one is on top again.
+        /// </summary>
+        public virtual void OnResumeFocus()
+        {
+        }
+
+        /// <summary>
+        /// Pop-up screens are modal: the shared mask dims what lies below them.
+        /// </summary>
+        public virtual bool IsMask()
+        {
+            return uiLayer == eUILayer.Pop;
+        }
+
+        /// <summary>
+        /// An inner view belongs to another asset, so closing the screen does not release it.
+        /// </summary>
+        public virtual bool GetIsInner()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// The screen's own Close runs first, then its view is destroyed.
+        /// </summary>
+        public void OnUIClose(bool force)
+        {
+            Close();
+            if (m_view != null)
+            {
+                Object.Destroy(m_view.gameObject);
+            }
+        }
     }
 }

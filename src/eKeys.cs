@@ -6,4 +6,6 @@ public enum eKeys
     Record,
     PlayerInfo,
     PlayerRecordInfo,
+    TutorialInfo,
+    ShopInfo,
 }

@@ -33,13 +33,16 @@ namespace PririTo
         {
             GameObjectPool pool = GetPool(name);
             if (pool == null) return null;
-            return pool.Get();
+            return pool.Spawn();
         }
 
         public void Despawn(Transform t)
         {
-            // Passes the object's own name back, so despawning leaves the name unchanged.
-            GameObjectPool.Unspawn(t, t.name);
+            // Each pool ignores objects it did not spawn, so only the owner takes it back.
+            foreach (var pool in pools)
+            {
+                pool.Despawn(t);
+            }
         }
 
         public bool HasSpawned(Transform t)
@@ -56,7 +59,7 @@ namespace PririTo
         public GameObjectPool GetPool(string name)
         {
             // Linear search by prefabName. Only the first matching pool is ever returned.
-            return pools.Find((x) => x.prefabName == name);
+            return pools.Find((x) => x.GetName() == name);
         }
 
         public void Dispose()

@@ -10,7 +10,7 @@ namespace PririTo
     /// Keeps one open screen per eUILayer slot under a single persistent canvas root. It also moves
     /// one shared dimming mask onto a modal screen.
     /// </summary>
-    public class UIManager : IUIManager, IMgr
+    public class UIManager : IUIManager, IMgr, IUICallBack
     {
         /// <summary>
         /// Indexed by eUILayer. Init fills it with one null per layer so writes by layer index stay
@@ -92,7 +92,7 @@ namespace PririTo
 
         /// <summary>
         /// When no masked screen remains, the mask is hidden rather than destroyed so AddMask can
-        /// reuse it. Otherwise it moves to the last remaining entry.
+        /// reuse it. Otherwise it moves to the first remaining entry, the highest layer.
         /// </summary>
         public void CloseMask(UIObject uiObj)
         {
@@ -104,10 +104,12 @@ namespace PririTo
             int count = maskUIs.Count;
             if (count <= 0)
             {
+                // Back under uiRoot, so it outlives the view it sat on.
                 mask.SetActive(false);
+                mask.transform.SetParent(uiRoot.transform, false);
                 return;
             }
-            UIObject ui = maskUIs[count - 1];
+            UIObject ui = maskUIs[0];
             MoveMaskToUI(ui);
         }
 
@@ -116,11 +118,15 @@ namespace PririTo
         /// </summary>
         public void Init()
         {
-            assetMgr = Facade.GetObj(eMEvent.AssetMgr) as IAssetManager;
-            cacheMgr = Facade.GetObj(eMEvent.CacheMgr) as ICacheManager;
+            assetMgr = Mgr.assetMgr;
+            cacheMgr = Mgr.cacheMgr;
 
             CreateUGUIRoot();
-            for (int i = 0; i < (int)eUILayer.ui_layer_cnt; ++i)
+            // The shared mask is made from the Mask view, under uiRoot and hidden until a modal
+            // screen opens.
+            mask = assetMgr.LoadFromResource<GameObject>(eAssetType.UI, "Mask");
+            mask = CreateMask((int)eUILayer.Pop);
+            for (int i = 0; i < (int)eUILayer.Length; ++i)
             {
                 m_currentUI.Add(null);
             }
@@ -160,9 +166,13 @@ namespace PririTo
 
         private void CreateUGUIRoot()
         {
-            root = new GameObject();
-
+            // A leftover root is looked up before this one takes the same name.
             var uiroot = "UIRoot";
+            var r = GameObject.Find(uiroot);
+            if (r != null)
+                GameObject.Destroy(r);
+
+            root = new GameObject();
             root.name = uiroot;
 
             // The camera must exist before the canvas, because CreateCanvas assigns this.uiCam as
@@ -176,10 +186,6 @@ namespace PririTo
             CreateRoot(this.root);
             CreateGraphicRay(this.root);
             CreateEventSystem(this.root);
-
-            var r = GameObject.Find(uiroot);
-            if (r != null)
-                GameObject.Destroy(r);
 
             // Keeps the root, camera, canvases and event system across scene loads.
             GameObject.DontDestroyOnLoad(this.root);
@@ -261,7 +267,7 @@ namespace PririTo
 
             // Each layer gets its own nested canvas with sortingOrder 5*(i+1), e.g. layer 0 gives
             // 5 and layer 2 gives 15. Higher layers therefore draw above lower ones.
-            for (int i = 0; i < (int)eUILayer.ui_layer_cnt; ++i)
+            for (int i = 0; i < (int)eUILayer.Length; ++i)
             {
                 var L = new GameObject(String.Format("Layer{0}", (eUILayer)i));
                 L.transform.SetParent(uiRoot.transform, false);
@@ -315,6 +321,10 @@ namespace PririTo
                 ret.mView = go.GetComponent<UIView>();
 
                 ret.Init();
+                if (ret.IsMask())
+                {
+                    AddMask(ret);
+                }
             });
 
             if (ret.uiLayer >= 0)
@@ -397,12 +407,38 @@ namespace PririTo
 
         public T Get<T>() where T : UIObject
         {
+            foreach (var ui in m_currentUI)
+            {
+                if (ui is T t)
+                {
+                    return t;
+                }
+            }
             return null;
         }
 
         public virtual void Close<T>(bool playSound = true, bool force = false) where T : UIObject
         {
+            var ui = Get<T>();
+            if (ui != null)
+            {
+                Close(ui, force);
+            }
+        }
 
+        /// <summary>
+        /// A click on the mask closes the screen the mask sits on.
+        /// </summary>
+        public void OnClose(GameObject g, bool force)
+        {
+            foreach (var ui in m_currentUI)
+            {
+                if (ui != null && ui.mView != null && g != null && g.transform.IsChildOf(ui.mView.transform))
+                {
+                    Close(ui, force);
+                    return;
+                }
+            }
         }
 
         /// <summary>
@@ -452,7 +488,7 @@ namespace PririTo
 
             if (ui.GetIsInner() == false)
             {
-                this.cacheMgr.ReleaseAsset(ui.mViewPath);
+                this.cacheMgr.UnLoadResource(ui.mViewPath);
             }
 
             if (ui.IsMask())
@@ -464,7 +500,7 @@ namespace PririTo
         public GameObject Add(string name)
         {
             // Loads synchronously. A missing asset returns null and nothing is instantiated.
-            GameObject go = assetMgr.LoadAsset(name) as GameObject;
+            GameObject go = assetMgr.LoadFromResource<GameObject>(eAssetType.UI, name);
             if (go == null)
             {
                 return null;
@@ -478,7 +514,7 @@ namespace PririTo
 
         public GameObject Add(string name, int layer)
         {
-            GameObject go = assetMgr.LoadAsset(name) as GameObject;
+            GameObject go = assetMgr.LoadFromResource<GameObject>(eAssetType.UI, name);
             if (go == null)
             {
                 return null;
@@ -518,7 +554,7 @@ namespace PririTo
         /// </summary>
         public void ClearAll()
         {
-            for (int i = 0; i < (int)eUILayer.ui_layer_cnt; ++i)
+            for (int i = 0; i < (int)eUILayer.Length; ++i)
             {
                 HideUIByeUiLayer((eUILayer)i);
             }

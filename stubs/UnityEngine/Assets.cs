@@ -35,7 +35,12 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public float length { get; set; } = 1f;
+        public int samples { get; private set; }
+        public int frequency { get; private set; } = 44100;
+        public float length => (float)samples / frequency;
+
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
+            new AudioClip { name = name, samples = lengthSamples, frequency = frequency };
     }
 
     public class Material : Object
@@ -169,6 +174,9 @@ namespace UnityEngine
             if (types == null || !types.ContainsKey(name))
             {
                 types = new Dictionary<string, Type>();
+                foreach (var asm in AppDomain.CurrentDomain.GetAssemblies().ToArray())
+                    foreach (var reference in asm.GetReferencedAssemblies())
+                        try { Assembly.Load(reference); } catch (IOException) { }
                 foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
                 {
                     Type[] all;

@@ -64,6 +64,7 @@ namespace UnityEngine.Networking
         static readonly HttpClient client = new HttpClient();
         readonly Dictionary<string, string> headers = new Dictionary<string, string>();
         Task task;
+        int sentFrame;
 
         public UnityWebRequest() { }
         public UnityWebRequest(string url) { this.url = url; }
@@ -84,7 +85,8 @@ namespace UnityEngine.Networking
         public long responseCode { get; private set; }
         public string error { get; private set; }
         public Result result { get; private set; } = Result.InProgress;
-        public bool isDone => task != null && task.IsCompleted;
+        /// <summary>Done on a frame after the one it was sent in, as in Unity.</summary>
+        public bool isDone => task != null && task.IsCompleted && Time.frameCount > sentFrame;
         public bool isNetworkError => result == Result.ConnectionError;
         public bool isHttpError => result == Result.ProtocolError;
         public float downloadProgress => isDone ? 1f : 0f;
@@ -103,7 +105,11 @@ namespace UnityEngine.Networking
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
-            if (task == null) task = Task.Run(Run);
+            if (task == null)
+            {
+                sentFrame = Time.frameCount;
+                task = Task.Run(Run);
+            }
             return new UnityWebRequestAsyncOperation { webRequest = this };
         }
 

@@ -125,6 +125,7 @@ namespace UnityEngine
         public Vector3 ScreenToWorldPoint(Vector3 p) => p;
     }
 
+    [RequireComponent(typeof(RectTransform))]
     public class Canvas : Behaviour
     {
         public RenderMode renderMode;
@@ -224,7 +225,9 @@ namespace UnityEngine.UI
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (isActiveAndEnabled && interactable) onClick.Invoke();
+            if (!isActiveAndEnabled || !interactable) return;
+            EventSystem.current?.SetSelectedGameObject(gameObject);
+            onClick.Invoke();
         }
     }
 

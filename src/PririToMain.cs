@@ -1,0 +1,55 @@
+using PririTo;
+using UnityEngine;
+
+/// <summary>
+/// The start object: creates the managers, initialises them one by one through Mgr, and starts the
+/// game once every one is ready. It hosts the coroutines of code that is not a MonoBehaviour.
+/// </summary>
+public class PririToMain : MonoBehaviour
+{
+    public static PririToMain Instance;
+    public static bool isOpenNetWork;
+
+    private void Awake()
+    {
+        Instance = this;
+        DontDestroyOnLoad(gameObject);
+        isOpenNetWork = Application.internetReachability != NetworkReachability.NotReachable;
+
+        Mgr.assetMgr = new AssetManager();
+        Mgr.cacheMgr = new CacheManager();
+        Mgr.saveMgr = new GameSaveManager();
+        Mgr.uiMgr = new UIManager();
+        Mgr.adMgr = new ADManager();
+        Mgr.analyMgr = new AnalyticsManager();
+
+        Mgr.inst.Add(Mgr.assetMgr);
+        Mgr.inst.Add(Mgr.cacheMgr);
+        Mgr.inst.Add(Mgr.saveMgr);
+        Mgr.inst.Add(Mgr.uiMgr);
+        Mgr.inst.Add(Mgr.adMgr);
+        Mgr.inst.Init(OnInited);
+    }
+
+    private void OnInited()
+    {
+        DataStatic.Init();
+    }
+
+    private void Update()
+    {
+        Mgr.inst.InitUpdate();
+        PririToMgrProxy.Update();
+    }
+
+    private void OnApplicationQuit()
+    {
+        PlayerPrefs.Save();
+    }
+
+    private void OnDestroy()
+    {
+        DataStatic.Dispose();
+        Mgr.inst.Dispose();
+    }
+}

@@ -1,0 +1,102 @@
+using Newtonsoft.Json;
+using UnityEngine;
+
+/// <summary>
+/// A model that keeps one saved record, a BaseSaveInfo, in PlayerPrefs under its eKeys key:
+/// Load fills the model's own Info object from the save, Save writes it through Mgr.saveMgr.
+/// </summary>
+public abstract class SaveModel
+{
+    protected abstract eKeys Key { get; }
+
+    protected abstract BaseSaveInfo Info { get; }
+
+    /// <summary>
+    /// Whether PlayerPrefs holds the key; log says so in the log when it does not.
+    /// </summary>
+    public bool CheckPrefs(string key, bool log = true)
+    {
+        bool has = PlayerPrefs.HasKey(key);
+        if (!has && log)
+        {
+            Debug.Log($"没有存档：{key}");
+        }
+        return has;
+    }
+
+    /// <summary>
+    /// A record that was never saved fills as its defaults (BaseSaveInfo.Fill of null).
+    /// </summary>
+    public void Load()
+    {
+        string json = PlayerPrefs.GetString(Key.ToString());
+        Info.Fill(string.IsNullOrEmpty(json) ? null : JsonConvert.DeserializeObject(json, Info.GetType()));
+    }
+
+    public void Save()
+    {
+        Mgr.saveMgr.Save(Key, Info);
+    }
+}
+
+public class PlayerModel : SaveModel
+{
+    public PlayerInfo playerInfo;
+
+    protected override eKeys Key => eKeys.PlayerInfo;
+
+    protected override BaseSaveInfo Info => playerInfo;
+
+    public void InitNewPlayer()
+    {
+        playerInfo.InitDefault();
+        Save();
+    }
+}
+
+public class PlayerRecordModel : SaveModel
+{
+    public PlayerRecordInfo playerRecordInfo;
+
+    protected override eKeys Key => eKeys.PlayerRecordInfo;
+
+    protected override BaseSaveInfo Info => playerRecordInfo;
+
+    public void InitNewPlayerRecord()
+    {
+        playerRecordInfo.InitDefault();
+        Save();
+    }
+}
+
+public class TutorialModel : SaveModel
+{
+    public TutorialInfo tutorialInfo;
+
+    protected override eKeys Key => eKeys.TutorialInfo;
+
+    protected override BaseSaveInfo Info => tutorialInfo;
+
+    /// <summary>
+    /// A player who has no tutorial record yet is new to it.
+    /// </summary>
+    public bool IsNew()
+    {
+        return !CheckPrefs(Key.ToString(), false);
+    }
+
+    public void InitNewPlayer()
+    {
+        tutorialInfo.InitDefault();
+        Save();
+    }
+}
+
+public class ShopModel : SaveModel
+{
+    public ShopInfo shopInfo;
+
+    protected override eKeys Key => eKeys.ShopInfo;
+
+    protected override BaseSaveInfo Info => shopInfo;
+}

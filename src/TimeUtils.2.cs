@@ -1,6 +1,0 @@
-using UnityEngine;
-
-// Token: 0x020000BF RID: 191
-public class TimeUtils
-{
-}

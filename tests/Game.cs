@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using PririTo;
+using UnityEngine;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>
+    /// The game as the host runs it, in this process: the start object is created as the first
+    /// scene would, with PlayerPrefs in a folder of its own, and frames run until the game starts.
+    /// </summary>
+    public sealed class Game : IDisposable
+    {
+        public readonly string DataPath = Path.Combine(Path.GetTempPath(), "program-tests-" + Guid.NewGuid().ToString("N"));
+
+        public Game()
+        {
+            Application.persistentDataPath = DataPath;
+            Start();
+        }
+
+        public void Start()
+        {
+            var player = DataStatic.player;
+            new GameObject(nameof(PririToMain)).AddComponent<PririToMain>();
+            StepUntil(() => DataStatic.player != null && DataStatic.player != player);
+        }
+
+        /// <summary>The phone closes the game and opens it again: PlayerPrefs are read from the file.</summary>
+        public void Restart()
+        {
+            UnityEngine.Object.Destroy(PririToMain.Instance.gameObject);
+            Step();
+            Application.persistentDataPath = DataPath;
+            Start();
+        }
+
+        public static void Step(int frames = 1)
+        {
+            for (int i = 0; i < frames; i++) EngineLoop.Step(0.1f);
+        }
+
+        public static void StepUntil(Func<bool> done, int maxFrames = 600)
+        {
+            for (int i = 0; i < maxFrames && !done(); i++) EngineLoop.Step(0.1f);
+            Assert.True(done(), "not reached in " + maxFrames + " frames");
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(DataPath, true); } catch (IOException) { }
+        }
+    }
+
+    [CollectionDefinition("game")]
+    public class GameCollection : ICollectionFixture<Game>
+    {
+    }
+}
