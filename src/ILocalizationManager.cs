@@ -16,5 +16,10 @@ public interface ILocalizationManager : IMgr
 
 	string GetStr(string k);
 
+	/// <summary>
+	/// The sprite that the current language's text of k names.
+	/// </summary>
+	Sprite GetSprite(string k);
+
 	Font GetFont();
 }

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Networking;
 
-public partial class NetWorkHttp : MonoBehaviour
+// Token: 0x020000A0 RID: 160
+public class NetWorkHttp : MonoBehaviour
 {
 	#region 单例
 	/// <summary>
@@ -40,6 +41,21 @@ public partial class NetWorkHttp : MonoBehaviour
 		LoadHttp(unityWebRequest);
 	}
 	
+	/// <summary>
+	/// A GET's reply goes to the log: its text, or its error.
+	/// </summary>
+	void LoadHttp(UnityWebRequest unityWebRequest)
+	{
+		if (unityWebRequest.result == UnityWebRequest.Result.Success)
+		{
+			Debug.Log("网页返回值：" + unityWebRequest.downloadHandler.text);
+		}
+		else
+		{
+			Debug.LogError("网络出错了：" + unityWebRequest.error);
+		}
+	}
+
 	IEnumerator GetPost(UnityWebRequest unityWebRequest, System.Action<bool> postCb)
 	{
 		yield return unityWebRequest.SendWebRequest();

@@ -16,18 +16,18 @@ public class PathUtils
 		string dir = "";
 		switch(type)
 		{
-			case eAssetType.PREFAB:
+			case eAssetType.Prefab:
 				dir = "Prefabs/";
 				break;
-			case eAssetType.CSV:
+			case eAssetType.Text:
 				// Only CSV is an absolute location (persistentDataPath). The other types are
 				// relative folders.
 				dir = Application.persistentDataPath + "/";
 				break;
-			case eAssetType.IMAGE:
+			case eAssetType.Texture:
 				dir = "Images/";
 				break;
-			case eAssetType.AUDIO:
+			case eAssetType.Audio:
 				dir = "Sounds/";
 				break;
 		}
@@ -45,16 +45,16 @@ public class PathUtils
 		string dir = "";
 		switch(type)
 		{
-		case eAssetType.PREFAB:
+		case eAssetType.Prefab:
 			dir = "Prefabs/";
 			break;
-		case eAssetType.CSV:
+		case eAssetType.Text:
 			dir = "Csv/";
 			break;
-		case eAssetType.IMAGE:
+		case eAssetType.Texture:
 			dir = "Images/";
 			break;
-		case eAssetType.AUDIO:
+		case eAssetType.Audio:
 			dir = "Sounds/";
 			break;
 		}

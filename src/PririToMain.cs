@@ -15,9 +15,13 @@ public class PririToMain : MonoBehaviour
         Instance = this;
         DontDestroyOnLoad(gameObject);
         isOpenNetWork = Application.internetReachability != NetworkReachability.NotReachable;
+        JsonExtension.RegisterImporters();
 
         Mgr.assetMgr = new AssetManager();
         Mgr.cacheMgr = new CacheManager();
+        Mgr.webMgr = new WebManager();
+        Mgr.remoteMgr = new RemoteConfigManager();
+        Mgr.localizationMgr = new LocalizationManager();
         Mgr.saveMgr = new GameSaveManager();
         Mgr.uiMgr = new UIManager();
         Mgr.adMgr = new ADManager();
@@ -25,6 +29,9 @@ public class PririToMain : MonoBehaviour
 
         Mgr.inst.Add(Mgr.assetMgr);
         Mgr.inst.Add(Mgr.cacheMgr);
+        Mgr.inst.Add(Mgr.webMgr);
+        Mgr.inst.Add(Mgr.remoteMgr);
+        Mgr.inst.Add(Mgr.localizationMgr);
         Mgr.inst.Add(Mgr.saveMgr);
         Mgr.inst.Add(Mgr.uiMgr);
         Mgr.inst.Add(Mgr.adMgr);

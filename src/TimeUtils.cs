@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.Networking;
 
 // Token: 0x020000BF RID: 191
-public partial class TimeUtils
+public class TimeUtils
 {
 	/// <summary>
 	/// The setting Resources/TimeSources.json: the network time sources (apis), the text that marks

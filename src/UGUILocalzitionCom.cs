@@ -12,8 +12,8 @@ public class UGUILocalzitionCom : MonoBehaviour
         UpdateView();
 
         // Removing before adding keeps repeated enables from subscribing twice.
-        Mgr.localizationMgr.OnLocalizationChange -= UpdateView;
-        Mgr.localizationMgr.OnLocalizationChange += UpdateView;
+        AppEntry.Evt.RemoveListener(Events.ChangeLanguage, UpdateView);
+        AppEntry.Evt.AddListener(Events.ChangeLanguage, UpdateView);
     }
 
 
@@ -24,23 +24,23 @@ public class UGUILocalzitionCom : MonoBehaviour
             return;
         }
 
-        if (this.assetType == eUGUIType.SPRITE)
+        if (this.assetType == eUGUIType.Image)
         {
             GetComponent<Image>().sprite = Mgr.localizationMgr.GetSprite(key);
             // Resizes the Image to the new sprite's own size.
             GetComponent<Image>().SetNativeSize();
         }
-        else if (this.assetType == eUGUIType.TEXT)
+        else if (this.assetType == eUGUIType.Text)
         {
 
             var text = GetComponent<Text>();
-            text.text = Mgr.localizationMgr.GetText(key);
+            text.text = Mgr.localizationMgr.GetStr(key);
         }
     }
 
     void OnDestroy()
     {
-        Mgr.localizationMgr.OnLocalizationChange -= UpdateView;
+        AppEntry.Evt.RemoveListener(Events.ChangeLanguage, UpdateView);
     }
 
 }

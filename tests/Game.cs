@@ -41,9 +41,14 @@ namespace Program.Tests
             for (int i = 0; i < frames; i++) EngineLoop.Step(0.1f);
         }
 
+        /// <summary>Frames of 0.1 s, a few milliseconds apart, so that replies over the network arrive.</summary>
         public static void StepUntil(Func<bool> done, int maxFrames = 600)
         {
-            for (int i = 0; i < maxFrames && !done(); i++) EngineLoop.Step(0.1f);
+            for (int i = 0; i < maxFrames && !done(); i++)
+            {
+                EngineLoop.Step(0.1f);
+                System.Threading.Thread.Sleep(5);
+            }
             Assert.True(done(), "not reached in " + maxFrames + " frames");
         }
 

@@ -54,8 +54,8 @@ namespace PririTo
 
         public void SendWebRequest(UnityWebRequest req, Action<string> cb, Action<string> errCb)
         {
-            // Runs as a coroutine through MonoHelper, since this class is not a MonoBehaviour.
-            MonoHelper.GetInstance().AddMonoClass(SendReq(req, cb, errCb));
+            // Runs as a coroutine of the start object, since this class is not a MonoBehaviour.
+            PririToMain.Instance.StartCoroutine(SendReq(req, cb, errCb));
         }
 
         /// <summary>

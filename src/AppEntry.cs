@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// The game's event bus, keyed by Events.
+/// </summary>
+public static class AppEntry
+{
+    public static readonly EventBus Evt = new EventBus();
+}
+
+/// <summary>
+/// The handlers of each event. FireEvent calls every handler of the event with its arguments.
+/// </summary>
+public class EventBus
+{
+    private readonly Dictionary<Events, List<Action<object[]>>> handlers = new Dictionary<Events, List<Action<object[]>>>();
+
+    public void AddListener(Events e, Action<object[]> handler)
+    {
+        List<Action<object[]>> list;
+        if (!handlers.TryGetValue(e, out list))
+        {
+            handlers[e] = list = new List<Action<object[]>>();
+        }
+        list.Add(handler);
+    }
+
+    public void RemoveListener(Events e, Action<object[]> handler)
+    {
+        List<Action<object[]>> list;
+        if (handlers.TryGetValue(e, out list))
+        {
+            list.Remove(handler);
+        }
+    }
+
+    public void FireEvent(Events e, params object[] args)
+    {
+        List<Action<object[]>> list;
+        if (!handlers.TryGetValue(e, out list))
+        {
+            return;
+        }
+        foreach (var handler in list.ToArray())
+        {
+            handler(args);
+        }
+    }
+}

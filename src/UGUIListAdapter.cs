@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A scrolling list whose cells are BaseItemAdapters.
+/// </summary>
+public class UGUIListAdapter : MonoBehaviour
+{
+}

@@ -1,0 +1,59 @@
+using System;
+using Xunit;
+
+namespace Program.Tests
+{
+    [Collection("game")]
+    public class TimeTests
+    {
+        /// <summary>The time sources of Resources/TimeSources.json, on this machine.</summary>
+        const int SourcesPort = 18650;
+
+        [Fact]
+        public void NetworkTimeIsReadFromASourceOrFromItsFallbackPage()
+        {
+            var now = DateTime.Today.AddHours(10).AddMinutes(20).AddSeconds(30);
+            long ms = new DateTimeOffset(now).ToUnixTimeMilliseconds();
+            bool readable = true;
+            using (new LocalServer((req, body) =>
+            {
+                switch (req.Url.AbsolutePath)
+                {
+                    case "/time/0":
+                    case "/time/1": return (200, readable ? "{\"t\":0,\"data\":{\"t\":" + ms + "}}" : "busy");
+                    case "/time/2": return (200, readable ? "<b id=\"clock\">HK</b><b id=\"clock\">10:20:30</b>" : "busy");
+                    case "/page/0": return (200, "<input id=\"yourDateTime\" value=\"" + now.ToString("yyyy-MM-dd HH:mm:ss") + "\">");
+                    default: return (200, "<title>502 Bad Gateway</title>");
+                }
+            }, SourcesPort))
+            {
+                DateTime? got = null;
+                TimeUtils.GetNetTime(t => got = t);
+                Game.StepUntil(() => got != null);
+                Assert.Equal(now, got);
+
+                readable = false;
+                got = null;
+                TimeUtils.GetNetTime(t => got = t);
+                Game.StepUntil(() => got != null);
+                Assert.Equal(now, got);
+            }
+        }
+
+        [Fact]
+        public void DurationsAndDatesAreFormatted()
+        {
+            Assert.Equal("02:05", TimeUtils.GetTimeStrExact(125));
+            Assert.Equal("1:02:05", TimeUtils.GetTimeStrExact(3725));
+            Assert.Equal("02:05.5", TimeUtils.GetTimeStrExact(125.5, true));
+            Assert.Equal("1小時", TimeUtils.GetTimeStrChinese(3700));
+            Assert.Equal("2分", TimeUtils.GetTimeStrChinese(125));
+            Assert.Equal("1分", TimeUtils.GetTimeStrChinese(30));
+
+            var text = TimeUtils.GetDateTimeStr(new DateTime(2026, 12, 15, 8, 5, 3));
+            Assert.StartsWith("15/12/2026 ", text);
+            Assert.EndsWith("8:05:03", text);
+            Assert.Equal(new DateTime(2026, 12, 15, 8, 0, 0), TimeUtils.unixTime2Date(new DateTimeOffset(new DateTime(2026, 12, 15, 8, 0, 0)).ToUnixTimeMilliseconds()));
+        }
+    }
+}
