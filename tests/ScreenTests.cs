@@ -19,7 +19,7 @@ namespace Program.Tests
         public override void OnResumeFocus() => resumed++;
     }
 
-    public class UIPanel : LayerPanel { public UIPanel() : base(eUILayer.UI) { } }
+    public class UILayerPanel : LayerPanel { public UILayerPanel() : base(eUILayer.UI) { } }
     public class TopLayerPanel : LayerPanel { public TopLayerPanel() : base(eUILayer.Top) { } }
     public class PopPanel : LayerPanel { public PopPanel() : base(eUILayer.Pop) { } }
     public class GuideLayerPanel : LayerPanel { public GuideLayerPanel() : base(eUILayer.Guide) { } }
@@ -47,7 +47,7 @@ namespace Program.Tests
             Mgr.uiMgr.Close<LoadingPanel>();
             Assert.Null(Mgr.uiMgr.GetTopLayer());
 
-            var under = Open<UIPanel>();
+            var under = Open<UILayerPanel>();
             var pop = Open<PopPanel>();
             Assert.Equal(10, pop.gameObject.GetComponent<Canvas>().sortingOrder);
             Assert.Same(pop, Mgr.uiMgr.GetTopLayer());
