@@ -31,20 +31,22 @@ public class AssetManager : IAssetManager
 
     public void LoadFromSD(eAssetType type, string name, Action<UnityWebRequest> callback, Action<float> progressCb)
     {
-        PririToMain.Instance.StartCoroutine(Load(name, callback, progressCb));
+        var req = UnityWebRequest.Get(Path.Combine(Application.persistentDataPath, name));
+        PririToMain.Instance.StartCoroutine(Load(req.SendWebRequest(), () => callback?.Invoke(req), progressCb));
     }
 
-    private IEnumerator Load(string name, Action<UnityWebRequest> callback, Action<float> progressCb)
+    /// <summary>
+    /// Reports the load's progress each frame until it is done, then finishes it.
+    /// </summary>
+    private IEnumerator Load(AsyncOperation load, Action done, Action<float> progressCb)
     {
-        var req = UnityWebRequest.Get(Path.Combine(Application.persistentDataPath, name));
-        req.SendWebRequest();
-        while (!req.isDone)
+        while (!load.isDone)
         {
-            progressCb?.Invoke(req.downloadProgress);
+            progressCb?.Invoke(load.progress);
             yield return null;
         }
         progressCb?.Invoke(1f);
-        callback?.Invoke(req);
+        done();
     }
 
     public void LoadTextureFromSD(string name, Action<Texture2D> callback, Action<float> progressCb)
@@ -58,10 +60,8 @@ public class AssetManager : IAssetManager
 
     public void LoadAssetBundleFromSD(string name, Action<AssetBundle> callback, Action<float> progressCb)
     {
-        LoadFromSD(eAssetType.AssetBundle, name, (req) =>
-        {
-            callback(req.result == UnityWebRequest.Result.Success ? AssetBundle.LoadFromFile(Path.Combine(Application.persistentDataPath, name)) : null);
-        }, progressCb);
+        var load = AssetBundle.LoadFromFileAsync(Path.Combine(Application.persistentDataPath, name));
+        PririToMain.Instance.StartCoroutine(Load(load, () => callback(load.assetBundle), progressCb));
     }
 
     public void LoadAudioFromSD(string name, Action<AudioClip> callback, Action<float> progressCb)

@@ -75,22 +75,26 @@ namespace UnityEngine
         public void Unload(bool unloadAllLoadedObjects) => Destroy(this);
     }
 
-    public class AssetBundleCreateRequest : AsyncOperation
-    {
-        readonly int frame = Time.frameCount;
-        readonly AssetBundle bundle;
-        internal AssetBundleCreateRequest(AssetBundle bundle) { this.bundle = bundle; }
-        public override bool isDone => Time.frameCount > frame;
-        public AssetBundle assetBundle => isDone ? bundle : null;
-    }
-
-    public class ResourceRequest : AsyncOperation
+    /// <summary>A load that is done on the frame after the one it began in, as an asynchronous load is.</summary>
+    public abstract class NextFrameRequest : AsyncOperation
     {
         readonly int frame = Time.frameCount;
         readonly Object loaded;
-        internal ResourceRequest(Object loaded) { this.loaded = loaded; }
+        internal NextFrameRequest(Object loaded) { this.loaded = loaded; }
         public override bool isDone => Time.frameCount > frame;
-        public Object asset => isDone ? loaded : null;
+        protected Object result => isDone ? loaded : null;
+    }
+
+    public class AssetBundleCreateRequest : NextFrameRequest
+    {
+        internal AssetBundleCreateRequest(AssetBundle bundle) : base(bundle) { }
+        public AssetBundle assetBundle => (AssetBundle)result;
+    }
+
+    public class ResourceRequest : NextFrameRequest
+    {
+        internal ResourceRequest(Object loaded) : base(loaded) { }
+        public Object asset => result;
     }
 
     public static class Resources
@@ -252,7 +256,7 @@ namespace UnityEngine
                 else
                 {
                     to = (Component)Activator.CreateInstance(c.GetType(), true);
-                    go.AttachCopy(to);
+                    go.Attach(to);
                     if (c is Behaviour b) ((Behaviour)to).enabled = b.enabled;
                 }
                 map[c] = to;

@@ -143,7 +143,7 @@ namespace UnityEngine
             if (!asset) Scene.Add(this);
         }
 
-        void Attach(Component c)
+        internal void Attach(Component c)
         {
             c.go = this;
             components.Add(c);
@@ -188,8 +188,6 @@ namespace UnityEngine
             old.destroyed = true;
             return rt;
         }
-
-        internal void AttachCopy(Component c) => Attach(c);
 
         public T GetComponent<T>() => components.Where(Alive).OfType<T>().FirstOrDefault();
         public Component GetComponent(Type type) => components.FirstOrDefault(c => Alive(c) && type.IsInstanceOfType(c));
