@@ -18,7 +18,6 @@ public class GameObjectPool
     protected GameObject prefab;
     protected List<Transform> cachedObjects;
     protected List<Transform> usingObjects;
-    protected List<Transform> spawnedObjects;
     protected int max;
 
     public GameObjectPool(string name, GameObject prefab, int max)
@@ -28,7 +27,6 @@ public class GameObjectPool
         this.max = max;
         cachedObjects = new List<Transform>();
         usingObjects = new List<Transform>();
-        spawnedObjects = new List<Transform>();
     }
 
     /// <summary>
@@ -80,20 +78,12 @@ public class GameObjectPool
         if (t == null)
             return;
 
-        // Objects in neither list are ignored, so despawning twice or despawning a foreign object
+        // Objects not in use are ignored, so despawning twice or despawning a foreign object
         // does nothing.
         if (usingObjects.Contains(t))
         {
             t.gameObject.SetActive(false);
             usingObjects.Remove(t);
-            cachedObjects.Add(t);
-            return;
-        }
-
-        if (spawnedObjects.Contains(t))
-        {
-            t.gameObject.SetActive(false);
-            spawnedObjects.Remove(t);
             cachedObjects.Add(t);
         }
     }
@@ -105,6 +95,6 @@ public class GameObjectPool
     /// <returns>True if the given object has spawned from this pool.</returns>
     public bool HasSpawned(Transform t)
     {
-        return spawnedObjects.Contains(t);
+        return usingObjects.Contains(t);
     }
 }

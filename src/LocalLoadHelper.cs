@@ -90,9 +90,11 @@ public class LocalLoadHelper : MonoBehaviour
             listLocalRequest.Remove(path);
             // Callbacks are copied into pooled lists that are returned when the using block ends.
             using (ListPool<Action<object>>.New(out var listCb))
-            using (ListPool<Action<float>>.New(out var progressListCb)) { 
+            using (ListPool<Action<float>>.New(out var progressListCb))
+            using (ListPool<Action<string>>.New(out var errorListCb)) { 
                 listCb.AddRange(item.cb);
                 progressListCb.AddRange(item.progressCb);
+                errorListCb.AddRange(item.errorCb);
                 
                 if(type == eAssetType.Texture)
                 {
@@ -112,7 +114,11 @@ public class LocalLoadHelper : MonoBehaviour
 
                     // The as cast gives null if the asset is not a Sprite.
                     var texture = po.asset as Sprite;
-                    foreach (var onComplete in listCb)
+                    if (texture == null)
+                    {
+                        Fail(errorListCb, path);
+                    }
+                    else foreach (var onComplete in listCb)
                     {
                         onComplete?.Invoke(texture);
                     }
@@ -131,7 +137,11 @@ public class LocalLoadHelper : MonoBehaviour
                     }
 
                     var bundle = www.assetBundle;
-                    foreach (var onComplete in listCb)
+                    if (bundle == null)
+                    {
+                        Fail(errorListCb, path);
+                    }
+                    else foreach (var onComplete in listCb)
                     {
                         onComplete?.Invoke(bundle);
                     }
@@ -155,7 +165,11 @@ public class LocalLoadHelper : MonoBehaviour
                             yield return null;
                         }
 
-                        foreach (var onComplete in listCb)
+                        if (www.result != UnityWebRequest.Result.Success)
+                        {
+                            Fail(errorListCb, www.error);
+                        }
+                        else foreach (var onComplete in listCb)
                         {
                             onComplete?.Invoke(new EURLResponse()
                             {
@@ -171,6 +185,14 @@ public class LocalLoadHelper : MonoBehaviour
 
         // This runs even when the request was stopped before loading began, so Update can move on.
         isLoading = false;
+    }
+
+    private static void Fail(List<Action<string>> errorCbs, string error)
+    {
+        foreach (var onError in errorCbs)
+        {
+            onError?.Invoke(error);
+        }
     }
 
     /// <summary>

@@ -68,7 +68,7 @@ public class NetWorkHttp : MonoBehaviour
 		}
 		else
 		{
-			Debug.Log("网页返回值：" + unityWebRequest.error);
+			Debug.Log("网页返回值：" + unityWebRequest.downloadHandler.text);
 			postCb?.Invoke(true);
 		}
 	}

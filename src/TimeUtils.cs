@@ -224,8 +224,7 @@ public class TimeUtils
 				{
 					try
 					{
-						// For apis[2] the first response is parsed again, not the fallback page.
-						string text = (url == TimeUtils.apis[2]) ? unityWebRequest.downloadHandler.text : unityWebRequest2.downloadHandler.text;
+						string text = unityWebRequest2.downloadHandler.text;
 						text = text.Substring(text.IndexOf("yourDateTime") + TimeUtils.keys[2].Length);
 						text = text.Substring(text.IndexOf("value=\"") + TimeUtils.keys[2].Length);
 						text = text.Substring(0, text.IndexOf("\""));

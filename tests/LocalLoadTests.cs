@@ -40,6 +40,21 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AFileOrBundleThatDoesNotLoadGoesToTheErrorCallbacksOfEveryCaller()
+        {
+            var missing = Path.Combine(Application.persistentDataPath, "missing");
+            var errors = new List<string>();
+            bool loaded = false;
+            foreach (var type in new[] { eAssetType.Text, eAssetType.AssetBundle })
+            {
+                LocalLoadHelper.inst.StartLoad(missing + type, type, r => loaded = true, null, errors.Add);
+                LocalLoadHelper.inst.StartLoad(missing + type, type, r => loaded = true, null, errors.Add);
+            }
+            Game.StepUntil(() => errors.Count == 4);
+            Assert.False(loaded);
+        }
+
+        [Fact]
         public void ASpriteLoadsFromResources()
         {
             Sprite sprite = null;

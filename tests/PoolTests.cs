@@ -20,12 +20,14 @@ namespace Program.Tests
             Assert.NotSame(a, b);
             Assert.Equal("Crate(Clone)", a.name);
             Assert.True(pools.HasSpawned(a));
+            Assert.True(pools.GetPool("Crate").HasSpawned(a));
             Assert.Null(pools.Spawn("Crate"));
             Assert.Null(pools.Spawn("Barrel"));
 
             pools.Despawn(a);
             Assert.False(a.gameObject.activeSelf);
             Assert.False(pools.HasSpawned(a));
+            Assert.False(pools.GetPool("Crate").HasSpawned(a));
             Assert.Same(a, pools.Spawn("Crate"));
             Assert.True(a.gameObject.activeSelf);
         }

@@ -68,8 +68,8 @@ namespace Program.Tests
             var mask = ((UIManager)Mgr.uiMgr).mask;
             Assert.False(mask.activeSelf);
             var top = Open<TopLayerPanel>();
-            var pop = Open<PopPanel>();
             var guide = Open<GuideLayerPanel>();
+            var pop = Open<PopPanel>();
             Assert.True(mask.activeSelf);
             Assert.Same(guide.transform, mask.transform.parent);
 

@@ -86,6 +86,7 @@ namespace Program.Tests
                     Game.StepUntil(() => ok != null);
                     Assert.True(ok);
                     Assert.Contains("POST name=Potato+Co&level=3", posted);
+                    Assert.Contains("网页返回值：served /form", logged);
 
                     NetWorkHttp.Instance.Get(server.Url + "page");
                     Game.StepUntil(() => logged.Contains("网页返回值：served /page"));

@@ -14,16 +14,19 @@ namespace Program.Tests
         {
             var now = DateTime.Today.AddHours(10).AddMinutes(20).AddSeconds(30);
             long ms = new DateTimeOffset(now).ToUnixTimeMilliseconds();
-            bool readable = true;
+            // 0: every source readable; 1: the timestamp sources unreadable and the clock down; 2: the clock unreadable and the others down.
+            int mode = 0;
+            const string down = "<title>502 Bad Gateway</title>";
             using (new LocalServer((req, body) =>
             {
                 switch (req.Url.AbsolutePath)
                 {
                     case "/time/0":
-                    case "/time/1": return (200, readable ? "{\"t\":0,\"data\":{\"t\":" + ms + "}}" : "busy");
-                    case "/time/2": return (200, readable ? "<b id=\"clock\">HK</b><b id=\"clock\">10:20:30</b>" : "busy");
+                    case "/time/1": return (200, mode == 0 ? "{\"t\":0,\"data\":{\"t\":" + ms + "}}" : mode == 1 ? "busy" : down);
+                    case "/time/2": return (200, mode == 0 ? "<b id=\"clock\">HK</b><b id=\"clock\">10:20:30</b>" : mode == 2 ? "busy" : down);
                     case "/page/0": return (200, "<input id=\"yourDateTime\" value=\"" + now.ToString("yyyy-MM-dd HH:mm:ss") + "\">");
-                    default: return (200, "<title>502 Bad Gateway</title>");
+                    case "/page/1": return (200, "<input id=\"yourDateTime\" value=\"" + now.AddHours(1).ToString("yyyy-MM-dd HH:mm:ss") + "\">");
+                    default: return (200, down);
                 }
             }, SourcesPort))
             {
@@ -32,11 +35,18 @@ namespace Program.Tests
                 Game.StepUntil(() => got != null);
                 Assert.Equal(now, got);
 
-                readable = false;
+                mode = 1;
                 got = null;
                 TimeUtils.GetNetTime(t => got = t);
                 Game.StepUntil(() => got != null);
                 Assert.Equal(now, got);
+
+                // The clock source's own page, once the others answer nothing readable.
+                got = null;
+                mode = 2;
+                TimeUtils.GetNetTime(t => got = t);
+                Game.StepUntil(() => got != null);
+                Assert.Equal(now.AddHours(1), got);
             }
         }
 

@@ -39,9 +39,8 @@ namespace PririTo
         public List<UIObject> maskUIs = new List<UIObject>();
 
         /// <summary>
-        /// Screens with a negative layer never get the mask. The mask is parented to the new screen
-        /// at once, whatever its rank in the list. Example: layers [5,3] plus a layer 4 screen
-        /// gives [5,4,3].
+        /// Screens with a negative layer never get the mask. The mask goes to the top masked screen,
+        /// whatever the order of opening. Example: layers [5,3] plus a layer 4 screen gives [5,4,3].
         /// </summary>
         public void AddMask(UIObject uiObj)
         {
@@ -69,7 +68,7 @@ namespace PririTo
                 }
             }
             maskUIs.Insert(idx, uiObj);
-            MoveMaskToUI(uiObj);
+            MoveMaskToUI(maskUIs[0]);
         }
         /// <summary>
         /// Parents the shared mask under the view and resets its offset and scale so it covers that
