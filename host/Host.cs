@@ -1,7 +1,8 @@
 // The example that does Unity's part for the game, and no more: it runs the game's
 // [RuntimeInitializeOnLoadMethod] methods as Unity does, creates the start object (PririToMain) as
 // the first scene would, and advances frames in real time until Application.Quit is called (or the
-// process is interrupted). PlayerPrefs live in Application.persistentDataPath (README).
+// process is interrupted). PlayerPrefs live in Application.persistentDataPath (README). With
+// `export <folder>` it runs the table export instead.
 using System;
 using System.Diagnostics;
 using System.Linq;
@@ -11,8 +12,14 @@ using UnityEngine;
 
 public static class Host
 {
-    public static void Main()
+    public static void Main(string[] args)
     {
+        // `export <folder>`: the table export (TableExport.cs) instead of the game.
+        if (args.Length == 2 && args[0] == "export")
+        {
+            TableExport.Run(args[1]);
+            return;
+        }
         Console.CancelKeyPress += (sender, e) =>
         {
             e.Cancel = true;

@@ -29,11 +29,31 @@ public class ItemData
 
     public ItemData GetData(DataRow r)
     {
-        return null;
+        ItemData db = new ItemData();
+        db.Id = (int) r[nameof(Id)];
+        db.Name = (string) r[nameof(Name)];
+        db.Type = (int) r[nameof(Type)];
+        db.Type2 = (int) r[nameof(Type2)];
+        db.Icon = (string) r[nameof(Icon)];
+        db.BigIcon = (string) r[nameof(BigIcon)];
+        db.Desc = (string) r[nameof(Desc)];
+        db.Skills = TableUtility.Str2strs((string) r[nameof(Skills)], ';');
+        db.ExtItem = TableUtility.Str2strs((string) r[nameof(ExtItem)], ';');
+        return db;
     }
 
     public ItemData Clone()
     {
-        return null;
+        ItemData db = new ItemData();
+        db.Id = Id;
+        db.Name = Name;
+        db.Type = Type;
+        db.Type2 = Type2;
+        db.Icon = Icon;
+        db.BigIcon = BigIcon;
+        db.Desc = Desc;
+        db.Skills = Skills;
+        db.ExtItem = ExtItem;
+        return db;
     }
 }

@@ -18,6 +18,7 @@ public class PririToMain : MonoBehaviour
         JsonExtension.RegisterImporters();
 
         Mgr.assetMgr = new AssetManager();
+        Mgr.protoMgr = new ProtoManager();
         Mgr.cacheMgr = new CacheManager();
         Mgr.webMgr = new WebManager();
         Mgr.remoteMgr = new RemoteConfigManager();
@@ -28,6 +29,7 @@ public class PririToMain : MonoBehaviour
         Mgr.analyMgr = new AnalyticsManager();
 
         Mgr.inst.Add(Mgr.assetMgr);
+        Mgr.inst.Add(Mgr.protoMgr);
         Mgr.inst.Add(Mgr.cacheMgr);
         Mgr.inst.Add(Mgr.webMgr);
         Mgr.inst.Add(Mgr.remoteMgr);
