@@ -6,6 +6,14 @@ public class Bezier
     private Vector3 m_start;
     private Vector3 m_end;
     private float m_time;
+
+    public Bezier(Vector3 start, Vector3 middle, Vector3 end, float time)
+    {
+        m_start = start;
+        m_middle = middle;
+        m_end = end;
+        m_time = time;
+    }
     
     /// <summary>
     /// Quadratic Bezier built from nested Lerps, with t = sec / m_time. Mathf.Lerp clamps t, so

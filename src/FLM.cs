@@ -45,7 +45,7 @@ public class FLM : LinkedList<FLMTask>
     }
 
     /// <summary>
-    /// Only the first task with this callback is removed. The cursors are cleared if they pointed
+    /// Only the first task with this callback is removed. The cursors move past it if they pointed
     /// at it.
     /// </summary>
     public void Remove(Action cb)
@@ -55,13 +55,13 @@ public class FLM : LinkedList<FLMTask>
         {
             if (node.Value.cb == cb)
             {
-                Remove(node);
-
                 if (currentTask == node)
-                    currentTask = null;
+                    currentTask = node.Next;
                 
                 if (lastTask == node)
-                    lastTask = null;
+                    lastTask = node.Previous;
+
+                Remove(node);
 
                 break;
             }
@@ -147,11 +147,14 @@ public class FLM : LinkedList<FLMTask>
     {
         if (currentTask != null)
         {
-            // Only one overdue task fires per call, even when several are overdue.
+            // Only one overdue task fires per call, even when several are overdue. A fired task
+            // leaves the list.
             if (Time.time - startTime > currentTask.Value.endTime)
             {
+                var fired = currentTask;
                 currentTask.Value.cb();
                 currentTask = currentTask.Next;
+                Remove(fired);
             }
         }
 

@@ -41,10 +41,9 @@ public static partial class NumberUtils
 	
 	public static float DivideToFloat(this BigInteger d1, BigInteger d2)
 	{
-		var a = MultiplyReverse(d1, d2);
-		var b = MathUtils.Abs(d2 * 1000);
-		float y = (float)BigInteger.Divide(a, b);
-		float result = y / 1000000;
+		// |d1/d2| to six decimals.
+		var a = MathUtils.Abs(d1 * 1000000 / d2);
+		float result = (float)a / 1000000;
 		return result;
 	}
 
@@ -75,5 +74,23 @@ public static partial class NumberUtils
 		}
 
 		return result;
+	}
+
+	/// <summary>
+	/// x times 10^ten, truncated to a whole number.
+	/// </summary>
+	public static BigInteger float2bigint(float x, long ten)
+	{
+		return double2bigint(x, (int)ten);
+	}
+
+	public static BigInteger double2bigint(double x, int ten)
+	{
+		decimal d = (decimal)x;
+		for (int i = 0; i < ten; i++)
+		{
+			d *= 10;
+		}
+		return new BigInteger(decimal.Truncate(d));
 	}
 }

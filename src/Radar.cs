@@ -22,7 +22,7 @@ public class Radar : MathPath
 
         // Solves end.y = start.y + v*T - G*T²/2 for v. Example: equal heights, T 2 and G 10 give v
         // 10.
-        m_yspeed = (m_end.y - m_start.y - G * time * time / 2) / m_time;
+        m_yspeed = (m_end.y - m_start.y + G * time * time / 2) / m_time;
 
         
 
@@ -93,8 +93,8 @@ public class Radar : MathPath
     public float GetSecAroundY(float p)
     {
 		float g = G;
-    	float t1 = -m_yspeed / G + Mathf.Sqrt((m_yspeed * m_yspeed - 4 * g * (m_start.y - p)) / (g * g));
-        float t2 = -m_yspeed / G - Mathf.Sqrt((m_yspeed * m_yspeed - 4 * g * (m_start.y - p)) / (g * g));
+    	float t1 = -m_yspeed / G + Mathf.Sqrt((m_yspeed * m_yspeed + 2 * g * (m_start.y - p)) / (g * g));
+        float t2 = -m_yspeed / G - Mathf.Sqrt((m_yspeed * m_yspeed + 2 * g * (m_start.y - p)) / (g * g));
 
         var time = Mathf.Max(t1, t2) * -1;
         return time;
@@ -102,7 +102,7 @@ public class Radar : MathPath
     
     public Vector3 GetVertex()
     {
-    	float t = -m_yspeed / G;
+    	float t = m_yspeed / G;
 		return GetPointAt(t);
 	}
 }

@@ -38,7 +38,7 @@ namespace PririTo
             // of integrating further.
             if (Time.time - m_pathStartTime > m_totalTime)
             {
-                transform.localPosition = new Vector3(transform.localPosition.x + m_loss.x * m_totalTime, m_targetPos.y, transform.localPosition.z + m_loss.z * m_totalTime);
+                transform.localPosition = new Vector3(transform.localPosition.x, m_targetPos.y, transform.localPosition.z);
                 return;
             }
             transform.localPosition = new Vector3(transform.localPosition.x + m_loss.x * Time.deltaTime, transform.localPosition.y + m_averSpeed.y * Time.deltaTime + m_timePlus, transform.localPosition.z + m_loss.z * Time.deltaTime);
@@ -81,27 +81,29 @@ namespace PririTo
         public void FlyTo(Vector3 p, float sec, float startTime = 0)
         {
             m_pathStartTime = Time.time + startTime;
-            m_currentPath = new Radar(m_pathStartTime, transform.localPosition, p, GRAVITY);
+            m_currentPath = new Radar(transform.localPosition, p, sec, GRAVITY);
             m_targetPos = p;
-            m_averSpeed.x = (transform.localPosition.x - p.x) / sec;
+            m_averSpeed.x = (p.x - transform.localPosition.x) / sec;
             m_loss.x = m_averSpeed.x;
+            m_averSpeed.z = (p.z - transform.localPosition.z) / sec;
+            m_loss.z = m_averSpeed.z;
             m_averSpeed.y = -1f * (transform.localPosition.y - p.y) / (sec * 2) - 0.5f * GRAVITY * sec;
             m_timePlus = 0;
         }
 
         public float GetCurrentTime()
         {
-            return m_currentPath.GetLocalT();
+            return Time.time - m_pathStartTime;
         }
 
         public float GetTimeAtY(float y)
         {
-            return m_currentPath.GetTimeAtY(y, m_timePlus);
+            return m_currentPath.GetSecAroundY(y);
         }
 
         public float GetFullTime()
         {
-            return m_currentPath.totalTime;
+            return m_currentPath.GetFullTime();
         }
 
         public float GetPathStartTime()
@@ -114,7 +116,7 @@ namespace PririTo
         /// </summary>
         public float GetRadarPercent()
         {
-            return m_currentPath.GetLocalT() / m_currentPath.totalTime;
+            return GetCurrentTime() / GetFullTime();
         }
 
         private void OnDestroy()

@@ -28,6 +28,9 @@ namespace UnityEngine
         public bool isActiveAndEnabled => m_enabled && go != null && go.activeInHierarchy;
     }
 
+    /// <summary>Plays nothing: no animation runs here.</summary>
+    public class Animator : Behaviour { }
+
     public class MonoBehaviour : Behaviour
     {
         public bool useGUILayout { get; set; } = true;
@@ -169,7 +172,7 @@ namespace UnityEngine
                 if (ret is IEnumerator e && c is MonoBehaviour mb && (name == "Start" || name == "OnEnable" || name == "Awake")) return Start(mb, e);
                 return ret;
             }
-            catch (TargetInvocationException ex)
+            catch (TargetInvocationException ex) when (!(ex.InnerException is Diagnostics.ForcedCrashException))
             {
                 Debug.LogException(ex.InnerException ?? ex);
                 return null;
@@ -317,7 +320,7 @@ namespace UnityEngine
                 var e = c.stack.Peek();
                 bool more;
                 try { more = e.MoveNext(); }
-                catch (Exception ex)
+                catch (Exception ex) when (!(ex is Diagnostics.ForcedCrashException))
                 {
                     Debug.LogException(ex);
                     more = false;

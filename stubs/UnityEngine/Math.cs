@@ -39,6 +39,10 @@ namespace UnityEngine
         public override string ToString() => $"({x:F2}, {y:F2})";
     }
 
+    /// <summary>No physics runs here: rays and hits only hold their values.</summary>
+    public struct Ray { public Vector3 origin, direction; }
+    public struct RaycastHit { public Vector3 point; }
+
     public struct Vector3 : IEquatable<Vector3>
     {
         public float x, y, z;

@@ -216,3 +216,20 @@ namespace UnityEngine
         public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, options);
     }
 }
+
+namespace UnityEngine.Diagnostics
+{
+    public enum ForcedCrashCategory { AccessViolation, FatalError, Abort, PureVirtualFunction, MonoAbort }
+
+    /// <summary>The crash a forced crash brings: the frame loop lets it through, so the program ends.</summary>
+    public class ForcedCrashException : Exception
+    {
+        public readonly ForcedCrashCategory category;
+        public ForcedCrashException(ForcedCrashCategory category) : base("Forced crash: " + category) { this.category = category; }
+    }
+
+    public static class Utils
+    {
+        public static void ForceCrash(ForcedCrashCategory crashCategory) => throw new ForcedCrashException(crashCategory);
+    }
+}
