@@ -15,4 +15,9 @@ public interface IAudioManager : IMgr
 	void EnableSound(bool flag);
 
 	void EnableBgm(bool flag);
+
+	/// <summary>
+	/// The loop that plays under bullet time; its volume follows how far time is slowed.
+	/// </summary>
+	AudioSource SlowDown { get; }
 }

@@ -32,7 +32,7 @@ public class LongPressButton : Button
 		}
 		if (!string.IsNullOrEmpty(this.AudioNameStr))
 		{
-			GameCore.Instance.PlaySound(this.AudioNameStr, 1f, false, 5);
+			Mgr.audioMgr.PlaySound(this.AudioNameStr, 1f, false);
 		}
 	}
 

@@ -25,6 +25,7 @@ public class PririToMain : MonoBehaviour
         Mgr.localizationMgr = new LocalizationManager();
         Mgr.saveMgr = new GameSaveManager();
         Mgr.uiMgr = new UIManager();
+        Mgr.audioMgr = new AudioManager();
         Mgr.adMgr = new ADManager();
         Mgr.analyMgr = new AnalyticsManager();
 
@@ -36,6 +37,7 @@ public class PririToMain : MonoBehaviour
         Mgr.inst.Add(Mgr.localizationMgr);
         Mgr.inst.Add(Mgr.saveMgr);
         Mgr.inst.Add(Mgr.uiMgr);
+        Mgr.inst.Add(Mgr.audioMgr);
         Mgr.inst.Add(Mgr.adMgr);
         Mgr.inst.Init(OnInited);
     }

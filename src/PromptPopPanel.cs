@@ -14,9 +14,12 @@ public class PromptPopPanel : UIObject
 
     }
 
+    private string showStr;
+
     public override void Init()
     {
         base.Init();
+        InitView(showStr);
     }
 
 
@@ -25,17 +28,15 @@ public class PromptPopPanel : UIObject
     public static void ShowStr(string showStr)
     {
         // Any open message closes first, so only one pop-up shows at a time.
-        var pp = UIMgr.Instance.Get<PromptPopPanel>();
+        var pp = Mgr.uiMgr.Get<PromptPopPanel>();
         if (pp != null)
         {
             pp.closeUI();
         }
 
 
-        UIMgr.Instance.OpenSync<PromptPopPanel>("PromptPopPanel", "UI", (obj) =>
-        {
-            (obj as PromptPopPanel)?.InitView(showStr);
-        });
+        // The view loads on a later frame; Init shows the text then.
+        Mgr.uiMgr.Add<PromptPopPanel>().showStr = showStr;
     }
 
     public void InitView(string str)
@@ -60,7 +61,7 @@ public class PromptPopPanel : UIObject
 
     private void closeUI()
     {
-        UIMgr.Instance.Close(UIPrefab.PromptPopPanel);
+        Mgr.uiMgr.Close<PromptPopPanel>();
     }
 
     private void DestoryEvent()

@@ -6,10 +6,7 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
 using DG.Tweening;
-using TMPro;
-using DG.Tweening.Core;
 using MoreMountains.NiceVibrations;
-using UnityEngine.Rendering;
 
 
 /// <summary>

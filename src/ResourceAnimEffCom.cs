@@ -49,7 +49,7 @@ public class ResourceAnimEffCom
         // path.
         Vector3 randomTargetPos = GetRandomAroundPos(pos, 66);     // 设置货币飞行到cash时随机的角度
         Vector3 randomTargetPos2 = GetRandomAroundPos(pos, 175);     // 设置货币飞行到cash时随机的角度2
-        Transform parent = Random.Range(0, 1f) > 0.5f ? UISroller.instance.scrollerTf : UISroller.instance.scrollerTf;
+        Transform parent = Random.Range(0, 1f) > 0.5f ? Mgr.uiMgr.GetUIRoot().transform : Mgr.uiMgr.GetUIRoot().transform;
         resource.transform.SetParent(parent);
         resource.transform.localScale = Vector3.one;
 

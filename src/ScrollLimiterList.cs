@@ -60,9 +60,8 @@ public class ScrollLimiterList : ScrollLimiterRect
 
 	public int GetCenterItem()
 	{
-		// A Lerp with t of 0 returns its first argument, so this is the rounded
-		// verticalNormalizedPosition: 0.3 gives 0, 0.8 gives 1.
-		int num = Mathf.RoundToInt(Mathf.Lerp(base.ScrollRect.verticalNormalizedPosition, base.ScrollRect.horizontalNormalizedPosition, 0f));
+		// A Lerp with t of 0 returns its first argument: the item at the horizontal position.
+		int num = base.IndexAt(Mathf.Lerp(base.ScrollRect.horizontalNormalizedPosition, base.ScrollRect.verticalNormalizedPosition, 0f));
 		Debug.LogWarning(num);
 		return num;
 	}
@@ -72,9 +71,8 @@ public class ScrollLimiterList : ScrollLimiterRect
 		base.Update();
 		ScrollRect scrollRect = base.ScrollRect;
 		Vector2 anchoredPosition = this.ActivedContent.anchoredPosition;
-		// With t of 0 this is the rounded horizontalNormalizedPosition, so values run from 0 to 1
-		// within the normal range.
-		int num = Mathf.RoundToInt(Mathf.Lerp(scrollRect.horizontalNormalizedPosition, scrollRect.verticalNormalizedPosition, 0f));
+		// With t of 0 this is the horizontalNormalizedPosition, as an item index.
+		int num = base.IndexAt(Mathf.Lerp(scrollRect.horizontalNormalizedPosition, scrollRect.verticalNormalizedPosition, 0f));
 		if (this.CenterIndex != num)
 		{
 			Action<int, int> action = this.onCenterItemChanged;

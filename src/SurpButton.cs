@@ -1,5 +1,4 @@
 using DG.Tweening;
-using GameEnum;
 using MoreMountains.NiceVibrations;
 using System;
 using UnityEngine;
@@ -48,6 +47,7 @@ public class SurpButton : Button
 
 	public override void OnPointerClick(PointerEventData eventData)
 	{
+		base.OnPointerClick(eventData);
 	}
 
 	public void TriggerClick()

@@ -37,11 +37,11 @@ public class TimeScaleTweenCom : MonoBehaviour
 			if (targetSpd < 0.5f)
 			{
 				// For example, a target of 0.2 sets the volume to 0.8.
-				SoundController.instance.SlowDown.volume = 1f - targetSpd;
+				Mgr.audioMgr.SlowDown.volume = 1f - targetSpd;
 			}
 			else
 			{
-				SoundController.instance.SlowDown.volume = 0f;
+				Mgr.audioMgr.SlowDown.volume = 0f;
 			}
 			// This clears inst before the callback, so a callback that calls ChangeTimeScale gets
 			// a fresh instance.
@@ -86,7 +86,7 @@ public class TimeScaleTweenCom : MonoBehaviour
 			UnityEngine.Object.Destroy(inst.gameObject);
 			inst = null;
 		}
-		SoundController.instance.SlowDown.volume = 0f;
+		Mgr.audioMgr.SlowDown.volume = 0f;
 	}
 
 	public static bool IsTimeScaleing()

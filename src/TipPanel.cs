@@ -39,7 +39,7 @@ public class TipPanel : UIObject
     /// </summary>
     public static void Show(string info)
     {
-        var item = ResourcesUtil.LoadGameObject(ResourcesUtil.ResPath.GAME_UI, "PanelTip", GameManager.Ins.Canvas);
+        var item = Mgr.uiMgr.Add("PanelTip");
         var com = item.GetComponent<TipPanelCom>();
 
         Extend.SetValueToAllComponentChildren(com.InfoRoot, info);
@@ -100,7 +100,7 @@ public class TipPanel : UIObject
     /// </summary>
     public static void Show(string info, float time)
     {
-        var item = ResourcesUtil.LoadGameObject(ResourcesUtil.ResPath.GAME_UI, "PanelTip", GameManager.Ins.Canvas);
+        var item = Mgr.uiMgr.Add("PanelTip");
         var com = item.GetComponent<TipPanelCom>();
 
 

@@ -64,14 +64,14 @@ public class UIMultiClickButton : MonoBehaviour
 			{
 				lastTriggerTime = Time.unscaledTime;
 				currentGap = 0.5f;
-				AudioManager.instance.PlaySoundEffect(1);
+				Mgr.audioMgr.PlaySound("1", 1f);
 				PlayEffect();
 				callback();
 			}
 			return;
 		}
 		isLongTap = false;
-		AudioManager.instance.PlaySoundEffect(1);
+		Mgr.audioMgr.PlaySound("1", 1f);
 		currentGap = 0.5f;
 		GetComponent<Animator>().SetBool("guideLongTap", value: false);
 		if (DOTween.IsTweening(this))
@@ -131,7 +131,7 @@ public class UIMultiClickButton : MonoBehaviour
 		if (Time.unscaledTime - lastTriggerTime >= currentGap)
 		{
 			lastTriggerTime = Time.unscaledTime;
-			AudioManager.instance.PlaySoundEffect(1);
+			Mgr.audioMgr.PlaySound("1", 1f);
 			PlayEffect();
 			if (!isLongTap)
 			{

@@ -190,6 +190,10 @@ namespace PririTo
         /// Whether the view plays the close animation before the screen closes.
         /// </summary>
         public bool uiAnim;
+        /// <summary>
+        /// Whether the screen is open: set by screens in Init and cleared in Close.
+        /// </summary>
+        public bool activeState;
         private UIView m_view;
 
         public UIObject()
@@ -225,6 +229,11 @@ namespace PririTo
         public Transform transform
         {
             get { return m_view == null ? null : m_view.transform; }
+        }
+
+        protected static void Destroy(Object obj)
+        {
+            Object.Destroy(obj);
         }
 
         public void InitConfig(string name)

@@ -25,6 +25,11 @@ public static class UnityExtension
 
 	private static Vector2 p2;
 
+	public static void DestroyGameObject(this GameObject go)
+	{
+		UnityEngine.Object.Destroy(go);
+	}
+
 	public static void SetX(this Transform trans, float x)
 	{
 	}

@@ -44,7 +44,7 @@ namespace Program.Tests
             try
             {
                 var first = RunHost(dataPath);
-                Assert.Contains("管理器数量：9", first);
+                Assert.Contains("管理器数量：10", first);
                 Assert.Contains("管理器超时跳过：ADManager", first);
                 Assert.DoesNotContain("Exception", first);
                 var prefs = Path.Combine(dataPath, "PlayerPrefs.json");

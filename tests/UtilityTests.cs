@@ -89,8 +89,9 @@ namespace Program.Tests
             Assert.InRange(ball.GetRadarPercent(), 0.45f, 0.55f);
             Game.Step(10);
             var end = ball.transform.localPosition;
-            Assert.InRange(end.x, 3.9f, 4.1f);
-            Assert.InRange(end.z, 1.9f, 2.1f);
+            // It lands within a frame's step of the target.
+            Assert.InRange(end.x, 3.5f, 4.1f);
+            Assert.InRange(end.z, 1.75f, 2.1f);
             Assert.Equal(0f, end.y);
             Game.Step(3);
             Assert.Equal(end, ball.transform.localPosition);

@@ -8,8 +8,12 @@ using UnityEngine;
 namespace DG.Tweening
 {
     public delegate void TweenCallback();
+    public delegate T DOGetter<out T>();
+    public delegate void DOSetter<in T>(T pNewValue);
 
-    public enum Ease { Unset, Linear, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, OutBack }
+    public delegate void TweenCallback<in T>(T value);
+    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, OutBack }
+    public enum PathType { Linear, CatmullRom }
     public enum LoopType { Restart, Yoyo, Incremental }
 
     public class Tween
@@ -21,7 +25,7 @@ namespace DG.Tweening
         internal Ease ease = Ease.OutQuad;
         internal UnityEngine.Object target;
         internal Action<float> apply = _ => { };
-        internal TweenCallback onComplete, onUpdate, onKill;
+        internal TweenCallback onComplete, onUpdate, onKill, onStepComplete;
         public bool active { get; internal set; } = true;
         public object id;
 
@@ -50,7 +54,7 @@ namespace DG.Tweening
             onComplete?.Invoke();
         }
 
-        internal void Advance(float unscaled, float scaled)
+        internal virtual void Advance(float unscaled, float scaled)
         {
             if (!active || paused) return;
             if (target is object && !target) { active = false; return; }
@@ -72,6 +76,7 @@ namespace DG.Tweening
             bool back = loopType == LoopType.Yoyo && loopsDone % 2 == 0;
             apply(back ? 0f : 1f);
             onUpdate?.Invoke();
+            onStepComplete?.Invoke();
             if (loops < 0 || loopsDone < loops)
             {
                 elapsed = 0f;
@@ -88,6 +93,9 @@ namespace DG.Tweening
             switch (ease)
             {
                 case Ease.Linear: return t;
+                case Ease.InSine: return 1f - Mathf.Cos(t * Mathf.PI / 2f);
+                case Ease.OutSine: return Mathf.Sin(t * Mathf.PI / 2f);
+                case Ease.InOutSine: return -(Mathf.Cos(Mathf.PI * t) - 1f) / 2f;
                 case Ease.InQuad: return t * t;
                 case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
                 case Ease.InCubic: return t * t * t;
@@ -101,11 +109,48 @@ namespace DG.Tweening
 
     public class Tweener : Tween { }
 
+    /// <summary>Tweens run one after another (Append) or together (Join), as one tween.</summary>
+    public class Sequence : Tween
+    {
+        readonly List<(Tween tween, float start)> items = new List<(Tween, float)>();
+        float lastStart, time;
+
+        internal Sequence() { }
+
+        static float Length(Tween t) => t.delay + t.duration * Math.Max(1, t.loops);
+
+        Sequence Add(Tween t, float start)
+        {
+            DOTween.Remove(t);
+            items.Add((t, start));
+            lastStart = start;
+            duration = Math.Max(duration, start + Length(t));
+            return this;
+        }
+
+        public Sequence Append(Tween t) => Add(t, duration);
+        public Sequence Join(Tween t) => Add(t, lastStart);
+
+        internal override void Advance(float unscaled, float scaled)
+        {
+            if (!active || paused) return;
+            float dt = ignoreTimeScale ? unscaled : scaled;
+            time += dt;
+            foreach (var (tween, start) in items)
+                if (time > start && tween.active)
+                    tween.Advance(Math.Min(dt, time - start), Math.Min(dt, time - start));
+            if (time < duration) return;
+            active = false;
+            onComplete?.Invoke();
+        }
+    }
+
     public static class TweenSettingsExtensions
     {
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
         public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
         public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
+        public static T OnStepComplete<T>(this T t, TweenCallback action) where T : Tween { t.onStepComplete = action; return t; }
         public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
         public static T SetLoops<T>(this T t, int loops, LoopType loopType = LoopType.Restart) where T : Tween { t.loops = loops; t.loopType = loopType; return t; }
@@ -125,6 +170,27 @@ namespace DG.Tweening
             void Update() => Tick();
         }
 
+        public static Sequence Sequence() => new Sequence();
+
+        static bool Matches(Tween t, object targetOrId) => t.active && (Equals(t.id, targetOrId) || ReferenceEquals(t.target, targetOrId));
+        public static bool IsTweening(object targetOrId) => tweens.Any(t => Matches(t, targetOrId) && !t.paused);
+
+        public static int Kill(object targetOrId, bool complete = false)
+        {
+            var found = tweens.Where(t => Matches(t, targetOrId)).ToList();
+            foreach (var t in found) t.Kill(complete);
+            return found.Count;
+        }
+
+        internal static int Play(object target)
+        {
+            var found = tweens.Where(t => Matches(t, target)).ToList();
+            foreach (var t in found) t.Play();
+            return found.Count;
+        }
+
+        internal static void Remove(Tween t) => tweens.Remove(t);
+
         internal static void Add(Tween t)
         {
             if (driver == null)
@@ -139,6 +205,16 @@ namespace DG.Tweening
         {
             foreach (var t in tweens.ToArray()) t.Advance(Time.unscaledDeltaTime, Time.deltaTime);
             tweens.RemoveAll(t => !t.active);
+        }
+
+        public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
+        {
+            float? from = null;
+            return Make(null, duration, k =>
+            {
+                if (from == null) from = getter();
+                setter(Mathf.LerpUnclamped(from.Value, endValue, k));
+            });
         }
 
         internal static Tweener Make(UnityEngine.Object target, float duration, Action<float> apply) =>
@@ -158,6 +234,9 @@ namespace DG.Tweening
 
     public static class DOVirtual
     {
+        public static Tweener Float(float from, float to, float duration, TweenCallback<float> onVirtualUpdate) =>
+            DOTween.Make(null, duration, k => onVirtualUpdate(Mathf.LerpUnclamped(from, to, k)));
+
         public static Tween DelayedCall(float delay, TweenCallback callback, bool ignoreTimeScale = true) =>
             DOTween.Make(null, 0f, _ => { }).SetDelay(delay).SetUpdate(ignoreTimeScale).OnComplete(callback);
     }
@@ -167,10 +246,57 @@ namespace DG.Tweening
         public static Tweener DOScale(this Transform t, Vector3 endValue, float duration) =>
             DOTween.Vector(t, () => t.localScale, v => t.localScale = v, endValue, duration);
         public static Tweener DOScale(this Transform t, float endValue, float duration) => t.DOScale(Vector3.one * endValue, duration);
+        public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration)
+        {
+            float? from = null;
+            return DOTween.Make(t, duration, k =>
+            {
+                if (from == null) from = t.localPosition.y;
+                t.localPosition = new Vector3(t.localPosition.x, Mathf.LerpUnclamped(from.Value, endValue, k), t.localPosition.z);
+            });
+        }
+
+        /// <summary>From where it stands through the waypoints; CatmullRom curves through them.</summary>
+        public static Tweener DOLocalPath(this Transform t, Vector3[] path, float duration, PathType pathType = PathType.Linear)
+        {
+            List<Vector3> points = null;
+            return DOTween.Make(t, duration, k =>
+            {
+                if (points == null) points = new[] { t.localPosition }.Concat(path).ToList();
+                float f = Mathf.Clamp01(k) * (points.Count - 1);
+                int i = Math.Min((int)f, points.Count - 2);
+                float u = f - i;
+                Vector3 p0 = points[Math.Max(i - 1, 0)], p1 = points[i], p2 = points[i + 1], p3 = points[Math.Min(i + 2, points.Count - 1)];
+                t.localPosition = pathType == PathType.Linear ? Vector3.Lerp(p1, p2, u)
+                    : 0.5f * (2f * p1 + (p2 - p0) * u + (2f * p0 - 5f * p1 + 4f * p2 - p3) * u * u + (3f * p1 - p0 - 3f * p2 + p3) * u * u * u);
+            });
+        }
+
+        public static int DOPlay(this Component target) => DOTween.Play(target);
+
+        public static Tweener DOFade(this CanvasGroup g, float endValue, float duration)
+        {
+            float? from = null;
+            return DOTween.Make(g, duration, k =>
+            {
+                if (from == null) from = g.alpha;
+                g.alpha = Mathf.LerpUnclamped(from.Value, endValue, k);
+            });
+        }
     }
 
     public static class DOTweenModuleUI
     {
+        public static Tweener DOFade(this UnityEngine.UI.Graphic g, float endValue, float duration)
+        {
+            float? from = null;
+            return DOTween.Make(g, duration, k =>
+            {
+                if (from == null) from = g.color.a;
+                g.color = new Color(g.color.r, g.color.g, g.color.b, Mathf.LerpUnclamped(from.Value, endValue, k));
+            });
+        }
+
         public static Tweener DOAnchorPosY(this RectTransform t, float endValue, float duration)
         {
             float? from = null;

@@ -28,8 +28,33 @@ namespace UnityEngine
         public bool isActiveAndEnabled => m_enabled && go != null && go.activeInHierarchy;
     }
 
-    /// <summary>Plays nothing: no animation runs here.</summary>
-    public class Animator : Behaviour { }
+    /// <summary>Plays nothing: an animator remembers its parameters and the state it was told to play.</summary>
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        public void SetBool(string name, bool value) => parameters[name] = value;
+        public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && (bool)v;
+    }
+
+    /// <summary>Makes no sound: an audio source knows its clip, its volume and whether it plays.</summary>
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1f;
+        public bool loop;
+        public bool isPlaying { get; private set; }
+        public void Play() => isPlaying = true;
+        public void Stop() => isPlaying = false;
+        public void Pause() => isPlaying = false;
+    }
+
+    /// <summary>Draws nothing: a particle system only knows whether it plays.</summary>
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+    }
 
     public class MonoBehaviour : Behaviour
     {
@@ -227,8 +252,25 @@ namespace UnityEngine
                 if (Object.Alive(mb) && mb.isActiveAndEnabled) Call(mb, message, args);
         }
 
+        /// <summary>Awaits resume in the frame loop, on the thread that runs it, as Unity's do.</summary>
+        sealed class MainThreadContext : System.Threading.SynchronizationContext
+        {
+            internal readonly List<(System.Threading.SendOrPostCallback, object)> posted = new List<(System.Threading.SendOrPostCallback, object)>();
+            public override void Post(System.Threading.SendOrPostCallback d, object state) { lock (posted) posted.Add((d, state)); }
+        }
+
+        static readonly MainThreadContext context = new MainThreadContext();
+
+        static void RunPosted()
+        {
+            (System.Threading.SendOrPostCallback, object)[] now;
+            lock (context.posted) { now = context.posted.ToArray(); context.posted.Clear(); }
+            foreach (var (d, state) in now) d(state);
+        }
+
         internal static void Step(float dt)
         {
+            if (System.Threading.SynchronizationContext.Current != context) System.Threading.SynchronizationContext.SetSynchronizationContext(context);
             Time.frameCount++;
             Time.unscaledDeltaTime = dt;
             Time.unscaledTime += dt;
@@ -243,6 +285,7 @@ namespace UnityEngine
                 }
             Each(live, "FixedUpdate");
             Each(live, "Update");
+            RunPosted();
             RunLater();
             RunInvokes();
             Resume(false);

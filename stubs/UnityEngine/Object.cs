@@ -111,6 +111,9 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
 
+    [AttributeUsage(AttributeTargets.Class)]
+    public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
+
     [AttributeUsage(AttributeTargets.Field)]
     public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 

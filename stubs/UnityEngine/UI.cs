@@ -52,6 +52,8 @@ namespace UnityEngine.EventSystems
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
+    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
 
     public class BaseEventData
     {
@@ -71,7 +73,13 @@ namespace UnityEngine.EventSystems
         public GameObject pointerEnter { get; set; }
     }
 
-    public class UIBehaviour : MonoBehaviour { }
+    public class UIBehaviour : MonoBehaviour
+    {
+        protected virtual void Awake() { }
+        protected virtual void OnEnable() { }
+        protected virtual void OnDisable() { }
+        protected virtual void OnDestroy() { }
+    }
 
     public class EventSystem : UIBehaviour
     {
@@ -79,7 +87,7 @@ namespace UnityEngine.EventSystems
         public GameObject currentSelectedGameObject { get; private set; }
         public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
         public bool IsPointerOverGameObject() => false;
-        void OnEnable() { current = this; }
+        protected override void OnEnable() { current = this; }
     }
 
     public abstract class BaseInputModule : UIBehaviour { }
@@ -203,7 +211,8 @@ namespace UnityEngine.UI
 
     public class Text : MaskableGraphic
     {
-        public string text = "";
+        protected string m_Text = "";
+        public virtual string text { get => m_Text; set => m_Text = value; }
         public Font font;
         public int fontSize = 14;
         public TextAnchor alignment;
@@ -216,6 +225,8 @@ namespace UnityEngine.UI
         public bool interactable = true;
         public Graphic targetGraphic;
         public bool IsInteractable() => interactable;
+        /// <summary>The target graphic, by default the selectable's own, as a new button's is.</summary>
+        public Image image { get => (targetGraphic != null ? targetGraphic : targetGraphic = GetComponent<Graphic>()) as Image; set => targetGraphic = value; }
     }
 
     public class Button : Selectable, IPointerClickHandler
@@ -288,6 +299,8 @@ namespace UnityEngine.UI
     public class ScrollRect : UIBehaviour
     {
         public class ScrollRectEvent : UnityEvent<Vector2> { }
+        public enum MovementType { Unrestricted, Elastic, Clamped }
+        public MovementType movementType = MovementType.Elastic;
         public RectTransform content;
         public RectTransform viewport;
         public bool horizontal = true;
