@@ -3,4 +3,12 @@
 /// </summary>
 public class AnalyticsManager
 {
+	/// <summary>
+	/// Reports a player's action on a scene object. The analytics SDK is not part of the game:
+	/// the report goes to the log.
+	/// </summary>
+	public void AddUnitAct(UnitData data)
+	{
+		UnityEngine.Debug.Log("统计：" + data.activityType + " " + data.unitType + " " + data.levelNum);
+	}
 }

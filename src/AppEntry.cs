@@ -15,6 +15,26 @@ public static class AppEntry
 public class EventBus
 {
     private readonly Dictionary<Events, List<Action<object[]>>> handlers = new Dictionary<Events, List<Action<object[]>>>();
+    private readonly Dictionary<(Events, Action), Action<object[]>> plainHandlers = new Dictionary<(Events, Action), Action<object[]>>();
+
+    /// <summary>
+    /// A handler that takes no arguments.
+    /// </summary>
+    public void AddListener(Events e, Action handler)
+    {
+        Action<object[]> wrapped = args => handler();
+        plainHandlers[(e, handler)] = wrapped;
+        AddListener(e, wrapped);
+    }
+
+    public void RemoveListener(Events e, Action handler)
+    {
+        Action<object[]> wrapped;
+        if (plainHandlers.Remove((e, handler), out wrapped))
+        {
+            RemoveListener(e, wrapped);
+        }
+    }
 
     public void AddListener(Events e, Action<object[]> handler)
     {

@@ -1,7 +1,6 @@
 using System;
+using System.Collections.Generic;
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using UnityEngine;
 
 /// <summary>
@@ -56,8 +55,15 @@ public class BaseMachineCom : ReceiverCom
 		this.targetDuration = d;
 	}
 
+	/// <summary>
+	/// Input reaching the mesh starts its work cycle, unless it is already working.
+	/// </summary>
 	public override void Receive(int num, Vector3 pos)
 	{
+		if (!this.isWorking)
+		{
+			this.PlayAnim();
+		}
 	}
 
 	private void PlayEnterAnim()
@@ -84,7 +90,7 @@ public class BaseMachineCom : ReceiverCom
 		// Output goes to the out pile before destruction. Destroy takes effect at frame end, so
 		// the upper-machine call below still runs.
 		case "exit_end":
-			this.outPile.GetComponent<ReceiverCom>().SetReceiveResNum(ePropId.PACK);
+			this.outPile.GetComponent<ReceiverCom>().SetReceiveResNum(ePropId.Packed);
 			this.outPile.GetComponent<OutPileCom>().ToSend();
 			this.CollisionsCom.Release();
 			UnityEngine.Object.Destroy(this.gameObject);
@@ -102,7 +108,7 @@ public class BaseMachineCom : ReceiverCom
 		case "wash_open":
 			if (this.SoapEffect == null)
 			{
-				Managers.audio.PlaySFX(107);
+				Mgr.audioMgr.PlaySound("107", 1f);
 			}
 			break;
 		case "wash_close":
@@ -112,7 +118,7 @@ public class BaseMachineCom : ReceiverCom
 			}
 			break;
 		case "cut_4":
-			Managers.audio.PlaySFX(72);
+			Mgr.audioMgr.PlaySound("72", 1f);
 			// cut_4 through cut_1 light effObjects 0 through 3, and missing slots are skipped.
 			// cut_collection hides them all.
 			if (this.effObjects.Count > 0 && this.effObjects[0] != null)
@@ -121,31 +127,31 @@ public class BaseMachineCom : ReceiverCom
 			}
 			break;
 		case "cut_3":
-			Managers.audio.PlaySFX(72);
+			Mgr.audioMgr.PlaySound("72", 1f);
 			if (this.effObjects.Count > 1 && this.effObjects[1] != null)
 			{
 				this.effObjects[1].SetActive(true);
 			}
 			break;
 		case "cut_2":
-			Managers.audio.PlaySFX(72);
+			Mgr.audioMgr.PlaySound("72", 1f);
 			if (this.effObjects.Count > 2 && this.effObjects[2] != null)
 			{
 				this.effObjects[2].SetActive(true);
 			}
 			break;
 		case "cut_1":
-			Managers.audio.PlaySFX(72);
+			Mgr.audioMgr.PlaySound("72", 1f);
 			if (this.effObjects.Count > 3 && this.effObjects[3] != null)
 			{
 				this.effObjects[3].SetActive(true);
 			}
 			break;
 		case "cut_crush":
-			Managers.audio.PlaySFX(73);
+			Mgr.audioMgr.PlaySound("73", 1f);
 			break;
 		case "cut_collection":
-			Managers.audio.PlaySFX(76);
+			Mgr.audioMgr.PlaySound("76", 1f);
 			for (int i = 0; i < this.effObjects.Count; i++)
 			{
 				if (this.effObjects[i] != null)
@@ -157,7 +163,7 @@ public class BaseMachineCom : ReceiverCom
 		default:
 			if (this.upperMachine != null && (evt == "work_goto_diamond" || evt == "washroll_aloneAction"))
 			{
-				AppDebug.Log(string.Concat(new string[]
+				SoLogger.Log(string.Concat(new string[]
 				{
 					"LogicCom Work! time:",
 					Time.time.ToString(),
@@ -178,7 +184,7 @@ public class BaseMachineCom : ReceiverCom
 			}
 			break;
 		}
-		AppDebug.Log(string.Concat(new string[]
+		SoLogger.Log(string.Concat(new string[]
 		{
 			" anim evt:",
 			evt,
@@ -237,7 +243,7 @@ public class BaseMachineCom : ReceiverCom
 		}
 		if (this.anim == null)
 		{
-			AppDebug.LogError("anim error" + base.name, null);
+			SoLogger.LogError("anim error" + base.name, null);
 			return;
 		}
 		// The counter is visible only while working.
@@ -267,11 +273,11 @@ public class BaseMachineCom : ReceiverCom
 
 	public float targetDuration;
 
-	private string enterAnim;
+	public string enterAnim;
 
-	private string workAnim;
+	public string workAnim;
 
-	private string exitAnim;
+	public string exitAnim;
 
 	public const string ENTER_ANIM_END_EVT = "enter_end";
 
@@ -282,4 +288,31 @@ public class BaseMachineCom : ReceiverCom
 	public Action<BaseMachineCom> onCreateProductCb;
 
 	public Action onStartPlayAnimCb;
+
+	/// <summary>
+	/// The machine this mesh belongs to, and the one told when the mesh is done.
+	/// </summary>
+	public MachineCom parentCom;
+
+	public MachineCom upperMachine;
+
+	public CollisionsCom CollisionsCom;
+
+	public GameObject CleanEffect;
+
+	public GameObject SoapEffect;
+
+	public List<GameObject> effObjects;
+
+	public Transform loopWorkerCounter;
+
+	private bool isUnlocked;
+
+	/// <summary>
+	/// The mesh works to its machine's model.
+	/// </summary>
+	public MachineModel model
+	{
+		get { return this.parentCom.model; }
+	}
 }

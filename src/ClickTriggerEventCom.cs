@@ -1,12 +1,15 @@
-using FenraroLibrary;
 using UnityEngine;
 
 public class ClickTriggerEventCom : MonoBehaviour
 {
     public Events triggerEvent;
 
+    /// <summary>
+    /// A tap on the object reaches OnClick through its pointer forwarder.
+    /// </summary>
     void Start()
     {
+        gameObject.AddComponent<UGUIEventTriggerCom>().onPointerClick = OnClick;
     }
 
     // Update is called once per frame
@@ -19,7 +22,7 @@ public class ClickTriggerEventCom : MonoBehaviour
     /// </summary>
     private void OnClick()
     {
-        AppEntry.Main.SoundMgr.Play(eAudioId.ClickTwo);
+        Mgr.audioMgr.PlaySound("ClickTwo", 1f);
         AppEntry.Evt.FireEvent(triggerEvent);
     }
 }

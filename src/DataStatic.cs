@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 public class DataStatic
 {
     static float lastSaveTime;
@@ -29,6 +31,19 @@ public class DataStatic
     public static int SuperMarketUnlockTime;
     public static int WorkShopUnlockTime;
     public static bool clickCouponBubble = false;
+
+    /// <summary>
+    /// The machines of the saved chapters, the day's task and day, and the pile machine's level.
+    /// </summary>
+    public static List<MachineModel> machines = new List<MachineModel>();
+    public static eGameTaskType currentTaskType;
+    public static int currentDay;
+    public static int pileMachineLevel = 1;
+
+    public static MachineModel FindMachineById(int id)
+    {
+        return machines.Find(m => m.id == id);
+    }
 
     /// <summary>
     /// Each Info object is attached to its model before Load or initialisation runs on that model.
@@ -74,6 +89,14 @@ public class DataStatic
         shop = new ShopModel();
         shop.shopInfo = shopInfo;
         shop.Load();
+        machines = new List<MachineModel>();
+        foreach (var chapter in playerInfo.chapters ?? new List<ChapterInfo>())
+        {
+            foreach (var machine in chapter.machines ?? new List<MachineInfo>())
+            {
+                machines.Add(new MachineModel(machine));
+            }
+        }
     }
 
     public static void Dispose()

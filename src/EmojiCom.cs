@@ -48,4 +48,16 @@ public partial class EmojiCom : MonoBehaviour
     {
         StopAllCoroutines();
     }
+
+    /// <summary>
+    /// A random emoji every three seconds.
+    /// </summary>
+    private System.Collections.IEnumerator LoopRandomEmoji()
+    {
+        while (true)
+        {
+            yield return new WaitForSeconds(3f);
+            PlayRandomEmoji();
+        }
+    }
 }

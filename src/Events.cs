@@ -99,5 +99,7 @@ public enum Events
 	OnFinishRewardVideo,
 	OnRewardVideoReady,
 	GMPanelOpen,
-	ChangeLanguage
+	ChangeLanguage,
+	NpcPlayRandomAnim,
+	NpcPlayIdleAnim
 }

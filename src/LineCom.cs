@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using FluffyUnderware.Curvy;
 using UnityEngine;
 
 public class LineCom : MonoBehaviour
@@ -21,4 +22,24 @@ public class LineCom : MonoBehaviour
 	}
 
 	public List<MachineCom> machines;
+
+	public int id;
+
+	/// <summary>
+	/// The line's conveyor, the points the pile machine's boxes go to, and how many boxes wait
+	/// at point1 for a carrier.
+	/// </summary>
+	public CurvySpline currentSpline;
+
+	public PileMachinesAnimationPositions pileMachinesAnimationPositions;
+
+	public int curCarrierNum;
+}
+
+[System.Serializable]
+public class PileMachinesAnimationPositions
+{
+	public GameObject point1;
+
+	public GameObject point3;
 }

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using FluffyUnderware.Curvy.Controllers;
-using DG.Tweening.Plugins.Options;
 
 /// <summary>
 /// Scene component for one production-line machine. It drives its child meshes' animation speed,
@@ -13,7 +11,7 @@ using DG.Tweening.Plugins.Options;
 public class MachineCom : BaseObjectCom
 {
 	/// <summary>
-	/// The model is set here, and RefreshUnlock and InitSpeed read it, so run this first.
+	/// The model is set here, and RefreshUnlock and InitSpeed read it, so they run after it.
 	/// </summary>
 	public virtual void Init(MachineModel m, bool canUnlock)
 	{
@@ -21,6 +19,8 @@ public class MachineCom : BaseObjectCom
 		this.canUnlockInThisChapter = canUnlock;
 		this.InitMesh();
 		this.InitEvts();
+		this.InitSpeed();
+		this.RefreshUnlock();
 	}
 
 	/// <summary>
@@ -38,8 +38,17 @@ public class MachineCom : BaseObjectCom
 			Transform child = base.transform.GetChild(i);
 			if (child.gameObject.GetComponent<BaseMachineCom>() != null)
 			{
-				this.machineMeshs.Add(child.gameObject.GetComponent<BaseMachineCom>());
+				// Each mesh reports to this machine: its start sound and its products.
+				BaseMachineCom mesh = child.gameObject.GetComponent<BaseMachineCom>();
+				mesh.parentCom = this;
+				mesh.onStartPlayAnimCb = this.OnStartPlayAnim;
+				mesh.onCreateProductCb = this.OnCreateProduct;
+				this.machineMeshs.Add(mesh);
 			}
+		}
+		if (this.machineMeshs.Count > 0)
+		{
+			this.ActiveMesh(0);
 		}
 		// The out pile comes from this GameObject itself, not from a child.
 		this.outPile = base.GetComponent<BasePileCom>();
@@ -63,24 +72,24 @@ public class MachineCom : BaseObjectCom
 	private void InitEvts()
 	{
 		// Each registration is paired with a removal in OnDestroy, so keep the two lists in step.
-		Managers.evt.AddEvtCb("EVT_CAN_SPEED_EVOLVE", new Action<object[]>(this.OnCanSpeedEvolve));
-		Managers.evt.AddEvtCb("EVT_MACHINE_OFFLINE_SPEED_CHANGE", new Action<object[]>(this.OnMachineSpeedLvChange));
-		Managers.evt.AddEvtCb("EVT_MACHINE_OFFLINE_LV_CHANGE", new Action<object[]>(this.OnMachineLvChange));
-		Managers.evt.AddEvtCb("EVT_UNLOCK_CHAPTER_GROUND", new Action<object[]>(this.OnUnlockManager));
-		Managers.evt.AddEvtCb("EVT_GAME_SYSTEM_BUFF_CHANGE", new Action<object[]>(this.UpdateBuffInfo));
-		Managers.evt.AddEvtCb("EVT_OFFLINE_MACHINE_UNLOCKED", new Action<object[]>(this.OnMachineUnlocked));
+		AppEntry.Evt.AddListener(Events.OnCanSpeedEvolve, new Action<object[]>(this.OnCanSpeedEvolve));
+		AppEntry.Evt.AddListener(Events.OnMachineSpeedLvChange, new Action<object[]>(this.OnMachineSpeedLvChange));
+		AppEntry.Evt.AddListener(Events.OnMachineLvChange, new Action<object[]>(this.OnMachineLvChange));
+		AppEntry.Evt.AddListener(Events.OnUnlockManager, new Action<object[]>(this.OnUnlockManager));
+		AppEntry.Evt.AddListener(Events.UpdateBuffInfo, new Action<object[]>(this.UpdateBuffInfo));
+		AppEntry.Evt.AddListener(Events.OnMachineUnlocked, new Action<object[]>(this.OnMachineUnlocked));
 	}
 
 	private void OnDestroy()
 	{
 		// A fresh delegate still removes the callback because C# delegate equality compares target
 		// and method.
-		Managers.evt.RemoveEvtCb("EVT_CAN_SPEED_EVOLVE", new Action<object[]>(this.OnCanSpeedEvolve));
-		Managers.evt.RemoveEvtCb("EVT_MACHINE_OFFLINE_SPEED_CHANGE", new Action<object[]>(this.OnMachineSpeedLvChange));
-		Managers.evt.RemoveEvtCb("EVT_MACHINE_OFFLINE_LV_CHANGE", new Action<object[]>(this.OnMachineLvChange));
-		Managers.evt.RemoveEvtCb("EVT_UNLOCK_CHAPTER_GROUND", new Action<object[]>(this.OnUnlockManager));
-		Managers.evt.RemoveEvtCb("EVT_GAME_SYSTEM_BUFF_CHANGE", new Action<object[]>(this.UpdateBuffInfo));
-		Managers.evt.RemoveEvtCb("EVT_OFFLINE_MACHINE_UNLOCKED", new Action<object[]>(this.OnMachineUnlocked));
+		AppEntry.Evt.RemoveListener(Events.OnCanSpeedEvolve, new Action<object[]>(this.OnCanSpeedEvolve));
+		AppEntry.Evt.RemoveListener(Events.OnMachineSpeedLvChange, new Action<object[]>(this.OnMachineSpeedLvChange));
+		AppEntry.Evt.RemoveListener(Events.OnMachineLvChange, new Action<object[]>(this.OnMachineLvChange));
+		AppEntry.Evt.RemoveListener(Events.OnUnlockManager, new Action<object[]>(this.OnUnlockManager));
+		AppEntry.Evt.RemoveListener(Events.UpdateBuffInfo, new Action<object[]>(this.UpdateBuffInfo));
+		AppEntry.Evt.RemoveListener(Events.OnMachineUnlocked, new Action<object[]>(this.OnMachineUnlocked));
 	}
 
 	private void OnCanSpeedEvolve(object[] param)
@@ -102,7 +111,7 @@ public class MachineCom : BaseObjectCom
 	public void PlayUpgradeEff()
 	{
 		this.upgradeEff.Play();
-		Managers.audio.PlaySFX(112);
+		Mgr.audioMgr.PlaySound("112", 1f);
 		if (this.unlockEff != null && !this.unlockEff.isPlaying)
 		{
 			this.unlockEff.Play();
@@ -115,7 +124,7 @@ public class MachineCom : BaseObjectCom
 		if (this.model.speedLv > 1)
 		{
 			this.speedEvolveEff.Play();
-			Managers.audio.PlaySFX(113);
+			Mgr.audioMgr.PlaySound("113", 1f);
 		}
 	}
 
@@ -144,7 +153,7 @@ public class MachineCom : BaseObjectCom
 
 	private void UpdateBuffInfo(object[] args)
 	{
-		this.effectManager.UpdateSpeedBuffInfo(this.GetId());
+		this.InitSpeed();
 		this.UpdateClassifications();
 	}
 
@@ -161,7 +170,7 @@ public class MachineCom : BaseObjectCom
 		// manager of the saved machine whose id is managerId.
 		if (this.model.isManagerMachine)
 		{
-			MachineModel machine = Managers.gameSaving.FindMachineById(this.model.managerId);
+			MachineModel machine = DataStatic.FindMachineById(this.model.managerId);
 			if (machine != null)
 			{
 				this.CheckIfUnlockManagerByManagerModel(machine.managers[0]);
@@ -180,7 +189,7 @@ public class MachineCom : BaseObjectCom
 
 	private void RefreshManager()
 	{
-		AppDebug.Log("update manager");
+		SoLogger.Log("update manager");
 		for (int i = 0; i < this.model.managers.Count; i++)
 		{
 			BasePotatoManagerCom basePotatoManagerCom = UnityEngine.Object.Instantiate<BasePotatoManagerCom>(this.managerCom, base.transform);
@@ -232,7 +241,7 @@ public class MachineCom : BaseObjectCom
 		this.accDuration = dur;
 		this.startAccTime = Time.time;
 		this.isAccing = true;
-		AppDebug.Log("on set acc:" + dur, "acc");
+		SoLogger.Log("on set acc:" + dur, "acc");
 		this.SetMachineMeshAnimSpeed(spd);
 		this.SetMachineMeshAnimDuration(1f);
 		this.accEff.gameObject.SetActive(true);
@@ -298,13 +307,13 @@ public class MachineCom : BaseObjectCom
 
 	public BaseMachineCom GetCurrentMesh()
 	{
-		return null;
+		return this.currentMesh;
 	}
 
 	public void RefreshUnlock()
 	{
-		// Both the level template and the saved model must report unlocked.
-		if (this.model.GetLvTemplate().IsUnlocked && this.model.unlocked)
+		// The machine needs its config row and the saved unlock.
+		if (this.model.GetLvTemplate() != null && this.model.unlocked)
 		{
 			this.hasUnlocked = true;
 			this.SetChildMachineType();
@@ -338,14 +347,59 @@ public class MachineCom : BaseObjectCom
 		return line.machines[this.model.siblingIndex - 1].model.unlocked;
 	}
 
+	/// <summary>
+	/// Shows mesh index alone and makes it the current one.
+	/// </summary>
 	public virtual void ActiveMesh(int index)
 	{
+		for (int i = 0; i < this.machineMeshs.Count; i++)
+		{
+			this.machineMeshs[i].gameObject.SetActive(i == index);
+		}
+		this.currentMesh = this.machineMeshs[index];
+	}
+
+	/// <summary>
+	/// A product of the item leaves the machine onto its out pile.
+	/// </summary>
+	private void CreateProduct(int itemId)
+	{
+		if (this.outPile != null)
+		{
+			this.outPile.SetReceiveResNum((ePropId)itemId);
+			this.outPile.Receive(1, base.transform.position);
+		}
+	}
+
+	/// <summary>
+	/// The current mesh has finished and gone: the next one, if any, takes its place.
+	/// </summary>
+	public void OnCurrentMachineDestroy()
+	{
+		this.machineMeshs.RemoveAll(m => m == null || m == this.currentMesh);
+		this.currentMesh = this.machineMeshs.Count > 0 ? this.machineMeshs[0] : null;
+	}
+
+	/// <summary>
+	/// The machine drops a diamond: one gem to the player.
+	/// </summary>
+	public void CreateFortune()
+	{
+		DataStatic.player.playerInfo.SetGem(DataStatic.player.playerInfo.GetGem() + 1);
+	}
+
+	public void PlayUnlockEff()
+	{
+		if (this.unlockEff != null)
+		{
+			this.unlockEff.Play();
+		}
 	}
 
 	private void OnCreateProduct(BaseMachineCom m)
 	{
-		AppDebug.Log("Create product");
-		int itemByChapterId = (int)Managers.data.FindProductionData(this.GetCurrentMesh().model.lvTableId).itemByChapterId;
+		SoLogger.Log("Create product");
+		int itemByChapterId = Mgr.protoMgr.GetData().m_MachineData.Find(d => d.Id == this.GetCurrentMesh().model.lvTableId).OutPropType;
 		this.CreateProduct(itemByChapterId);
 	}
 
@@ -359,67 +413,67 @@ public class MachineCom : BaseObjectCom
 		{
 			if (this.machineType == eMachineType.Cut)
 			{
-				Managers.audio.PlaySFX(89);
+				Mgr.audioMgr.PlaySound("89", 1f);
 				return;
 			}
 			if (this.machineType == eMachineType.Foundry)
 			{
-				Managers.audio.PlaySFX(92);
+				Mgr.audioMgr.PlaySound("92", 1f);
 				return;
 			}
 			if (this.machineType == eMachineType.Draffing)
 			{
-				Managers.audio.PlaySFX(93);
+				Mgr.audioMgr.PlaySound("93", 1f);
 				return;
 			}
 			if (this.machineType == eMachineType.Shaping)
 			{
-				Managers.audio.PlaySFX(94);
+				Mgr.audioMgr.PlaySound("94", 1f);
 				return;
 			}
 			if (this.machineType == eMachineType.Form)
 			{
-				Managers.audio.PlaySFX(95);
+				Mgr.audioMgr.PlaySound("95", 1f);
 				return;
 			}
 			if (this.machineType == eMachineType.Pack)
 			{
-				Managers.audio.PlaySFX(96);
+				Mgr.audioMgr.PlaySound("96", 1f);
 				return;
 			}
 			if (this.machineType == eMachineType.Chips)
 			{
-				Managers.audio.PlaySFX(97);
+				Mgr.audioMgr.PlaySound("97", 1f);
 				return;
 			}
 			if (this.machineType == eMachineType.Fry)
 			{
-				Managers.audio.PlaySFX(98);
+				Mgr.audioMgr.PlaySound("98", 1f);
 				return;
 			}
 			if (this.machineType == eMachineType.Spice)
 			{
-				Managers.audio.PlaySFX(99);
+				Mgr.audioMgr.PlaySound("99", 1f);
 				return;
 			}
 			if (this.machineType == eMachineType.Dip)
 			{
-				Managers.audio.PlaySFX(100);
+				Mgr.audioMgr.PlaySound("100", 1f);
 				return;
 			}
 			if (this.machineType == eMachineType.Boil)
 			{
-				Managers.audio.PlaySFX(99);
+				Mgr.audioMgr.PlaySound("99", 1f);
 				return;
 			}
 			if (this.machineType == eMachineType.Pure)
 			{
-				Managers.audio.PlaySFX(97);
+				Mgr.audioMgr.PlaySound("97", 1f);
 				return;
 			}
 			if (this.machineType == eMachineType.Wash)
 			{
-				Managers.audio.PlaySFX(94);
+				Mgr.audioMgr.PlaySound("94", 1f);
 			}
 		}
 	}
@@ -459,7 +513,7 @@ public class MachineCom : BaseObjectCom
 			}
 			else
 			{
-				this.unlockSignal.SetActive(Managers.gameSaving.currentTaskType == eGameTaskType.ChainsawTask);
+				this.unlockSignal.SetActive(DataStatic.currentTaskType == eGameTaskType.ChainsawTask);
 			}
 		}
 		else
@@ -471,29 +525,28 @@ public class MachineCom : BaseObjectCom
 
 	public override void OnClick()
 	{
-		AppDebug.Log("[ClickMachine]click:", "QTF");
+		SoLogger.Log("[ClickMachine]click:", "QTF");
 		// Each first-click tip is shown once per device, remembered in PlayerPrefs as "OK".
 		if (this.machineType == eMachineType.Wash && PlayerPrefs.GetString("clickWash") != "OK")
 		{
-			Managers.ui.OpenPopUp("Tip3", eUIDepth.TOP, "nct_gx_3_20_click_Washing", 2f);
+			PromptPopPanel.ShowStr(Mgr.localizationMgr.GetStr("nct_gx_3_20_click_Washing"));
 			PlayerPrefs.SetString("clickWash", "OK");
 		}
 		if (this.machineType == eMachineType.Foundry && PlayerPrefs.GetString("click_Foundry2") != "OK")
 		{
-			Managers.ui.OpenPopUp("Tip3", eUIDepth.TOP, "nct_gx_3_20_click_Foundry", 2f);
+			PromptPopPanel.ShowStr(Mgr.localizationMgr.GetStr("nct_gx_3_20_click_Foundry"));
 			PlayerPrefs.SetString("click_Foundry2", "OK");
 		}
-		Managers.ui.SetMask(true);
 		if (Managers.gameDaily.playagain)
 		{
-			Managers.audio.PlaySFX(53);
+			Mgr.audioMgr.PlaySound("53", 1f);
 			LineCom lineById = Managers.level.GetLineById(this.model.currentLineDay);
 			// Only the first machine of line day 0 shows the shopping bubble. This needs worker
 			// and progressBubbleCom to be set.
 			if (this.model.currentLineDay == 0 && lineById.machines.IndexOf(this) == 0)
 			{
 				this.progressBubbleCom.SetData(this.worker.model.shoppingBubble, -1);
-				AppDebug.Log("day1 cutting machine is here , show shopping bubble!", "gx");
+				SoLogger.Log("day1 cutting machine is here , show shopping bubble!", "gx");
 			}
 			this.CameraFocusSelf();
 			// levelNum offsets the day by 1000, so day 3 reports 1003.
@@ -503,12 +556,12 @@ public class MachineCom : BaseObjectCom
 				activityType = "MachineClick",
 				positionType = "Update",
 				levelType = "Active",
-				levelNum = Managers.gameSaving.currentDay + 1000,
+				levelNum = DataStatic.currentDay + 1000,
 				side = "Front",
 				unitType = this.machineType.ToString()
 			};
-			Managers.adjust.AddUnitAct(data);
-			AppDebug.Log("unitType:" + this.machineType.ToString(), "加油");
+			Mgr.analyMgr.AddUnitAct(data);
+			SoLogger.Log("unitType:" + this.machineType.ToString(), "加油");
 			return;
 		}
 		// Outside replay only the cutting machine reacts. Its click is queued as a FRAME_SYNC
@@ -565,4 +618,14 @@ public class MachineCom : BaseObjectCom
 	private float startAccTime;
 
 	private bool isAccing;
+
+	private bool isWarpOutAnimPlaying;
+
+	private bool isWarpInAnimPlaying;
+
+	private MachineSpeedManager speedMgr;
+
+	public GameObject defEffContrainer;
+
+	public ProgressBubbleCom progressBubbleCom;
 }

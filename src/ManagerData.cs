@@ -38,6 +38,36 @@ public class ManagerData
     [ProtoMember(11)]
     public int Priority;
 
+    [ProtoMember(12)]
+    public int MachineType;
+
+    [ProtoMember(13)]
+    public int WareHouse;
+
+    [ProtoMember(14)]
+    public int AutoOrder;
+
+    [ProtoMember(15)]
+    public int Capacity;
+
+    [ProtoMember(16)]
+    public int ManageAdv;
+
+    [ProtoMember(17)]
+    public int OutputCPoints;
+
+    [ProtoMember(18)]
+    public int SpeedCPoints;
+
+    [ProtoMember(19)]
+    public int CapacityCPoints;
+
+    [ProtoMember(20)]
+    public int OrderGapCPoints;
+
+    [ProtoMember(21)]
+    public int ManageCostCPoints;
+
     /// <summary>
     /// GetData ignores the instance it is called on. An empty cell arrives as DBNull and fails the
     /// unboxing cast.
@@ -57,6 +87,16 @@ public class ManagerData
         db.UpgradeCard = TableUtility.Str2ints((string) r[nameof(UpgradeCard)], ',');
         db.AdvancedProperties = TableUtility.Str2strs((string) r[nameof(AdvancedProperties)], ';');
         db.Priority = (int) r[nameof(Priority)];
+        db.MachineType = (int) r[nameof(MachineType)];
+        db.WareHouse = (int) r[nameof(WareHouse)];
+        db.AutoOrder = (int) r[nameof(AutoOrder)];
+        db.Capacity = (int) r[nameof(Capacity)];
+        db.ManageAdv = (int) r[nameof(ManageAdv)];
+        db.OutputCPoints = (int) r[nameof(OutputCPoints)];
+        db.SpeedCPoints = (int) r[nameof(SpeedCPoints)];
+        db.CapacityCPoints = (int) r[nameof(CapacityCPoints)];
+        db.OrderGapCPoints = (int) r[nameof(OrderGapCPoints)];
+        db.ManageCostCPoints = (int) r[nameof(ManageCostCPoints)];
         return db;
     }
 
@@ -77,6 +117,16 @@ public class ManagerData
         db.UpgradeCard = UpgradeCard;
         db.AdvancedProperties = AdvancedProperties;
         db.Priority = Priority;
+        db.MachineType = MachineType;
+        db.WareHouse = WareHouse;
+        db.AutoOrder = AutoOrder;
+        db.Capacity = Capacity;
+        db.ManageAdv = ManageAdv;
+        db.OutputCPoints = OutputCPoints;
+        db.SpeedCPoints = SpeedCPoints;
+        db.CapacityCPoints = CapacityCPoints;
+        db.OrderGapCPoints = OrderGapCPoints;
+        db.ManageCostCPoints = ManageCostCPoints;
         return db;
     }
 }

@@ -24,7 +24,9 @@ public class ManagerInfo : BaseSaveInfo
 
     public int usedCardNum;
 
-    public bool autoOrder;
+    public bool isAutoOrder;
+
+    public bool isUnlocked;
 
     public int priority;
 }

@@ -9,6 +9,31 @@ public class ManagerModel
 {
 	private ManagerInfo _info;
 	private ManagerData _data;
+
+	/// <summary>
+	/// One saved manager with its ManagerData row (by id).
+	/// </summary>
+	public ManagerModel(ManagerInfo info)
+	{
+		_info = info;
+		_data = Mgr.protoMgr.GetData().m_ManagerData.Find(d => d.Id == info.id);
+	}
+
+	public int id
+	{
+		get { return _info.id; }
+	}
+
+	/// <summary>
+	/// Takes over another model of the same manager: its saved state and row.
+	/// </summary>
+	public void Update(ManagerModel other)
+	{
+		_info = other._info;
+		_data = other._data;
+		_skills = null;
+		_advSkill = null;
+	}
 	private Sprite _card;
 	private Sprite _card_dis;
 
@@ -81,7 +106,7 @@ public class ManagerModel
 
 	public int GetId()
 	{
-		return _data.id;
+		return _data.Id;
 	}
 
 	public int GetLv()
@@ -96,27 +121,27 @@ public class ManagerModel
 
 	public string GetName()
 	{
-		return _data.name;
+		return _data.Name;
 	}
 
 	public int GetStar()
 	{
-		return _data.star;
+		return _data.Star;
 	}
 
 	public eManagerType GetManagerType()
 	{
-		return _data.manageType;
+		return (eManagerType)_data.ManagerType;
 	}
 
 	public eMachineType GetMachineType()
 	{
-		return _data.machineType;
+		return (eMachineType)_data.MachineType;
 	}
 
 	public int GetPositionId()
 	{
-		return _data.positionId;
+		return _data.PositionId;
 	}
 
 	public float GetCurrentAddPlus()
@@ -145,7 +170,7 @@ public class ManagerModel
 
 	public int GetCurrentWareHouse()
 	{
-		return _data.wareHouse;
+		return _data.WareHouse;
 	}
 
 	public float GetCurrentOrderGap()
@@ -157,22 +182,22 @@ public class ManagerModel
 
 	public int GetCurrentAutoOrder()
 	{
-		return _data.autoOrder;
+		return _data.AutoOrder;
 	}
 
 	public int GetCurrentCapacity()
 	{
-		return _data.capacity;
+		return _data.Capacity;
 	}
 
 	public int GetCurrentUpgradeCard()
 	{
-		return _data.upgradeCard;
+		return GetUpgradeCard(_info.lv);
 	}
 
 	public CostRes GetCurrentUpgradeCost()
 	{
-		return _data.upgradeCost;
+		return GetUpgradeCost(_info.lv);
 	}
 
 	public float GetSpdPlusByLv(int lv)
@@ -187,12 +212,11 @@ public class ManagerModel
 
 
 	/// <summary>
-	/// Returns the same value for every level. So do GetCapacity, GetUpgradeCard and
-	/// GetUpgradeCost.
+	/// Returns the same value for every level. So does GetCapacity.
 	/// </summary>
 	public int GetWareHouseByLv(int lv)
 	{
-		return _data.wareHouse;
+		return _data.WareHouse;
 	}
 
 	public float GetOrderGap(int lv)
@@ -207,17 +231,17 @@ public class ManagerModel
 
 	public int GetCapacity(int lv)
 	{
-		return _data.capacity;
+		return _data.Capacity;
 	}
 
 	public int GetUpgradeCard(int lv)
 	{
-		return _data.upgradeCard;
+		return GetValueOrLastOne(_data.UpgradeCard, lv);
 	}
 
 	public CostRes GetUpgradeCost(int lv)
 	{
-		return _data.upgradeCost;
+		return new CostRes { num = GetValueOrLastOne(_data.UpgradeRes, lv) };
 	}
 
 	public Sprite GetCard()
@@ -232,7 +256,7 @@ public class ManagerModel
 
 	public eAdvancedModel GetManagerAdvModel()
 	{
-		return _data.manageAdv;
+		return (eAdvancedModel)_data.ManageAdv;
 	}
 
 	/// <summary>
@@ -263,11 +287,11 @@ public class ManagerModel
 
 	private float GetParamBySkillType(SkillType skillType, int lv)
 	{
-		if (skillType == SkillType.OutputPlus)
+		if (skillType == SkillType.Outputplus)
 		{
 			return Logic.GetOutputPlusByLv(lv);
 		}
-		else if (skillType == SkillType.SpdPlus)
+		else if (skillType == SkillType.SpeedPlus)
 		{
 			return Logic.GetSpdPlusByLv(lv);
 		}
@@ -275,7 +299,7 @@ public class ManagerModel
 		{
 			return GetCapacity(lv);
 		}
-		else if (skillType == SkillType.WareHouse)
+		else if (skillType == SkillType.WarehouseCapacity)
 		{
 			return GetWareHouseByLv(lv);
 		}
@@ -297,26 +321,26 @@ public class ManagerModel
 
 	private float GetAdvParamBySkillType(SkillType skillType, int lv)
 	{
-		if (skillType == SkillType.OutputPlus)
+		if (skillType == SkillType.Outputplus)
 		{
 			// Points times level: 5 points at level 3 gives 15. Types not listed here give 0.
-			return (_data.outputCPoints * lv);
+			return (_data.OutputCPoints * lv);
 		}
-		else if (skillType == SkillType.SpdPlus)
+		else if (skillType == SkillType.SpeedPlus)
 		{
-			return (_data.speedCPoints * lv);
+			return (_data.SpeedCPoints * lv);
 		}
 		else if (skillType == SkillType.Capacity)
 		{
-			return (_data.capacityCPoints * lv);
+			return (_data.CapacityCPoints * lv);
 		}
 		else if (skillType == SkillType.OrderGap)
 		{
-			return (_data.orderGapCPoints * lv);
+			return (_data.OrderGapCPoints * lv);
 		}
 		else if (skillType == SkillType.ManageCost)
 		{
-			return (_data.manageCostCPoints * lv);
+			return (_data.ManageCostCPoints * lv);
 		}
 
 		return 0;

@@ -1,6 +1,5 @@
 using DG.Tweening;
 using FluffyUnderware.Curvy;
-using Lib;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -32,12 +31,12 @@ public class PileMachineCom : ReceiverCom
     protected override void Start()
     {
         base.Start();
-        DS<NotifyMgrCom>.I.Register(LocString.MachineUnlocked, OnMachineUnlocked);
+        AppEntry.Evt.AddListener(Events.OnMachineUnlocked, OnMachineUnlocked);
     }
 
     private void OnDestroy()
     {
-        DS<NotifyMgrCom>.I.Unregister(LocString.MachineUnlocked, OnMachineUnlocked);
+        AppEntry.Evt.RemoveListener(Events.OnMachineUnlocked, OnMachineUnlocked);
     }
 
     private void OnMachineUnlocked(object[] args)
@@ -52,7 +51,7 @@ public class PileMachineCom : ReceiverCom
 
     public void CreateCaseAndSendToSpline()
     {
-        GameObject go = UnityEngine.Object.Instantiate(DS<PropMgrCom>.I.GetPropObj(PropMgrCom.BOX_ID));
+        GameObject go = UnityEngine.Object.Instantiate(Mgr.assetMgr.LoadFromResource<GameObject>(eAssetType.Prefab, ePropId.BoxPotato.ToString()));
         int num = 0;
         CurvySpline targetSpline = GetTargetSpline();
         go.transform.SetParent(targetSpline.transform);
@@ -66,9 +65,10 @@ public class PileMachineCom : ReceiverCom
 
     public override bool CanReceive()
     {
-        // num is always 0, so this is true whenever the max pile number is positive.
+        // num is always 0, so this is true whenever the max pile number is positive. The pile
+        // machine holds as many piles as its level.
         int num = 0;
-        int maxPileNum = DS<EntranceMgrCom>.I.Instance.GetMaxPileNum();
+        int maxPileNum = DataStatic.pileMachineLevel;
         return num < maxPileNum;
     }
 
@@ -78,13 +78,16 @@ public class PileMachineCom : ReceiverCom
         {
             // Mesh i shows when i is below the level: level 2 shows meshes 0 and 1, and level 0
             // shows none.
-            lvMeshs[i].SetActive(i < DM.pileMachineLevel);
+            lvMeshs[i].SetActive(i < DataStatic.pileMachineLevel);
         }
     }
 
+    /// <summary>
+    /// One of the current level's splines, at random.
+    /// </summary>
     public CurvySpline GetTargetSpline()
     {
-        return null;
+        return currentSplines[UnityEngine.Random.Range(0, currentSplines.Count)];
     }
 
     private void OnSplineFinish(GameObject go)
@@ -101,9 +104,9 @@ public class PileMachineCom : ReceiverCom
                 // The count rises only after the 1.3 s move ends and the marker is gone.
                 lines[0].curCarrierNum++;
                 go.transform.SetParent(lines[0].pileMachinesAnimationPositions.point1.transform);
-                Lib.Logger.Info("go local position of parent " + go.transform.parent.parent.name);
+                SoLogger.Log("go local position of parent " + go.transform.parent.parent.name);
                 go.tag = "Props";
-                go.GetComponent<PropCom>().Init(DM.currentPropManager.PropList[PropMgrCom.BOX_ID]);
+                go.GetComponent<PropCom>().Init(Mgr.protoMgr.GetData().m_ItemData.Find(item => item.Id == (int)ePropId.BoxPotato));
                 // The box then tracks point1, sitting 1.7 above it at unit scale with no rotation.
                 go.AddComponent<FollowObjectUpdate>().Init(lines[0].pileMachinesAnimationPositions.point1.transform);
                 go.transform.localPosition = new Vector3(0f, 1.7f, 0f);

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.AI;
 
-public class PotatoManagerCom : MonoBehaviour
+public class PotatoManagerCom : BasePotatoManagerCom
 {
     private string idle_anim1 = "idle_anim1";
 
@@ -48,12 +48,8 @@ public class PotatoManagerCom : MonoBehaviour
 
     private void OnDestroy()
     {
-        // Checked because the notify manager may already be gone during teardown.
-        if (DS<NotifyMgrCom>.I != null)
-        {
-            DS<NotifyMgrCom>.I.Unregister(LocString.NpcPlayRandomAnim, PlayRandomAnim);
-            DS<NotifyMgrCom>.I.Unregister(LocString.NpcPlayIdleAnim, PlayIdleAnim);
-        }
+        AppEntry.Evt.RemoveListener(Events.NpcPlayRandomAnim, PlayRandomAnim);
+        AppEntry.Evt.RemoveListener(Events.NpcPlayIdleAnim, PlayIdleAnim);
     }
 
     public void Init(string meshName)

@@ -96,7 +96,14 @@ public enum SkillType {
     /// </summary>
     VendingMachineNumAdd,
     /// <summary>
-    /// Count is 22, one past the last skill, and must stay the final member.
+    /// The manager values the manager model reads by skill type.
+    /// </summary>
+    Capacity,
+    AutoOrder,
+    Experience,
+    ManageCost,
+    /// <summary>
+    /// Count is one past the last skill, and must stay the final member.
     /// </summary>
     Count
 }

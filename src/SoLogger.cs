@@ -6,4 +6,17 @@ public static class SoLogger
     {
         Debug.Log(msg);
     }
+
+    /// <summary>
+    /// A message of one kind, named by its tag.
+    /// </summary>
+    public static void Log(string msg, string tag)
+    {
+        Debug.Log("[" + tag + "] " + msg);
+    }
+
+    public static void LogError(string msg, Object context)
+    {
+        Debug.LogError(msg, context);
+    }
 }

@@ -25,6 +25,11 @@ public static class UnityExtension
 
 	private static Vector2 p2;
 
+	public static T Random<T>(this List<T> list)
+	{
+		return list[UnityEngine.Random.Range(0, list.Count)];
+	}
+
 	public static void DestroyGameObject(this GameObject go)
 	{
 		UnityEngine.Object.Destroy(go);

@@ -20,4 +20,16 @@ public enum eMachineType {
     /// 播种机
     /// </summary>
     Farm = 7,
+    /// <summary>
+    /// Types that MachineCom's start sounds and tips name; no line of this game builds them.
+    /// </summary>
+    Foundry,
+    Draffing,
+    Shaping,
+    Form,
+    Chips,
+    Spice,
+    Dip,
+    Boil,
+    Pure,
 }

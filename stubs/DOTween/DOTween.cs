@@ -173,7 +173,7 @@ namespace DG.Tweening
         public static Sequence Sequence() => new Sequence();
 
         static bool Matches(Tween t, object targetOrId) => t.active && (Equals(t.id, targetOrId) || ReferenceEquals(t.target, targetOrId));
-        public static bool IsTweening(object targetOrId) => tweens.Any(t => Matches(t, targetOrId) && !t.paused);
+        public static bool IsTweening(object targetOrId, bool alsoCheckIfIsPlaying = false) => tweens.Any(t => Matches(t, targetOrId) && (!alsoCheckIfIsPlaying || !t.paused));
 
         public static int Kill(object targetOrId, bool complete = false)
         {
@@ -246,6 +246,8 @@ namespace DG.Tweening
         public static Tweener DOScale(this Transform t, Vector3 endValue, float duration) =>
             DOTween.Vector(t, () => t.localScale, v => t.localScale = v, endValue, duration);
         public static Tweener DOScale(this Transform t, float endValue, float duration) => t.DOScale(Vector3.one * endValue, duration);
+        public static Tweener DOMove(this Transform t, Vector3 endValue, float duration) =>
+            DOTween.Vector(t, () => t.position, v => t.position = v, endValue, duration);
         public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration)
         {
             float? from = null;

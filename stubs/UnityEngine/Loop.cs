@@ -36,6 +36,46 @@ namespace UnityEngine
         public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && (bool)v;
     }
 
+    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+
+    public class AnimationState
+    {
+        public string name;
+        public float speed = 1f;
+        public float time;
+        public float length = 1f;
+    }
+
+    /// <summary>Plays nothing: the legacy animation knows its clips' states and which one it was told to play.</summary>
+    public class Animation : Behaviour
+    {
+        readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+        public string playing { get; private set; }
+        public bool isPlaying => playing != null;
+
+        public AnimationState this[string name]
+        {
+            get
+            {
+                if (name == null) return null;
+                if (!states.TryGetValue(name, out var state)) states[name] = state = new AnimationState { name = name };
+                return state;
+            }
+        }
+
+        public bool Play(string animation) => Play(animation, PlayMode.StopSameLayer);
+        public bool Play(string animation, PlayMode mode)
+        {
+            if (animation == null) return false;
+            playing = animation;
+            this[animation].time = 0f;
+            return true;
+        }
+        public bool IsPlaying(string name) => playing == name;
+        public void Stop() => playing = null;
+        public void Sample() { }
+    }
+
     /// <summary>Makes no sound: an audio source knows its clip, its volume and whether it plays.</summary>
     public class AudioSource : Behaviour
     {
@@ -52,7 +92,9 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
+        public float time;
         public void Play() { isPlaying = true; }
+        public void Play(bool withChildren) { isPlaying = true; }
         public void Stop() { isPlaying = false; }
     }
 
@@ -446,6 +488,54 @@ namespace UnityEngine
                 CancelInvoke(mb, null);
             }
             c.OnDestroyed();
+        }
+    }
+}
+
+namespace UnityEngine.AI
+{
+    /// <summary>No navigation mesh here: an agent walks straight toward its destination at its speed each frame.</summary>
+    public class NavMeshAgent : MonoBehaviour
+    {
+        public float speed = 3.5f;
+        public float stoppingDistance;
+        public bool isStopped;
+        public bool isOnNavMesh => true;
+        public bool hasPath { get; private set; }
+        Vector3 target;
+        public Vector3 velocity { get; private set; }
+
+        public Vector3 destination
+        {
+            get => hasPath ? target : transform.position;
+            set => SetDestination(value);
+        }
+
+        public bool SetDestination(Vector3 target)
+        {
+            this.target = target;
+            hasPath = true;
+            return true;
+        }
+
+        public float remainingDistance => hasPath ? Vector3.Distance(transform.position, target) : 0f;
+
+        public void ResetPath() { hasPath = false; velocity = Vector3.zero; }
+
+        void Update()
+        {
+            if (!hasPath || isStopped) { velocity = Vector3.zero; return; }
+            Vector3 to = target - transform.position;
+            float step = speed * Time.deltaTime;
+            if (to.magnitude <= Mathf.Max(step, stoppingDistance))
+            {
+                transform.position = to.magnitude <= step ? target : transform.position;
+                velocity = Vector3.zero;
+                if (to.magnitude <= step) hasPath = false;
+                return;
+            }
+            velocity = to.normalized * speed;
+            transform.position += velocity * Time.deltaTime;
         }
     }
 }

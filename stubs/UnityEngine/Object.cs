@@ -171,9 +171,25 @@ namespace UnityEngine
                 if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             if (typeof(RectTransform) == type) return ToRectTransform();
             var c = (Component)Activator.CreateInstance(type, true);
+            InitSerialized(c);
             Attach(c);
             if (!isAsset) Loop.Added(c);
             return c;
+        }
+
+        /// <summary>Unity's serializer gives a new script's serialized lists and arrays empty values and its strings "".</summary>
+        static void InitSerialized(Component c)
+        {
+            if (c.GetType().Assembly == typeof(Object).Assembly) return;
+            for (var t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
+                foreach (var f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                {
+                    var ft = f.FieldType;
+                    if (f.IsInitOnly || f.IsNotSerialized || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.GetValue(c) != null) continue;
+                    if (ft == typeof(string)) f.SetValue(c, "");
+                    else if (ft.IsArray && ft.GetArrayRank() == 1) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
+                }
         }
 
         RectTransform ToRectTransform()

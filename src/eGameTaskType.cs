@@ -1,0 +1,5 @@
+public enum eGameTaskType
+{
+	None,
+	ChainsawTask
+}
