@@ -3,18 +3,29 @@ using UnityEngine;
 public delegate void AnimEvtCb(string evt);
 
 /// <summary>
-/// Sits beside an Animation: the clips' events call AnimEvt with their name, which goes on to
-/// whoever listens.
+/// Sits beside an Animation: PlayAnim plays a clip of it, and the clips' events call AnimEvt with
+/// their name, which goes on to whoever listens.
 /// </summary>
 public class AnimCom : MonoBehaviour
 {
 	public AnimEvtCb onAnimEvtCb;
+
+	public event System.Action<string> OnAnimEvent;
+
+	public void PlayAnim(string clip)
+	{
+		GetComponent<Animation>().Play(clip);
+	}
 
 	public void AnimEvt(string evt)
 	{
 		if (onAnimEvtCb != null)
 		{
 			onAnimEvtCb(evt);
+		}
+		if (OnAnimEvent != null)
+		{
+			OnAnimEvent(evt);
 		}
 	}
 }

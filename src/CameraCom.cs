@@ -7,6 +7,11 @@ public class CameraCom : MonoBehaviour
 {
 	public Component followTarget;
 
+	/// <summary>
+	/// Whether the player may move the camera.
+	/// </summary>
+	public bool canMove = true;
+
 	private Vector3 offset;
 
 	private void Awake()

@@ -101,5 +101,11 @@ public enum Events
 	GMPanelOpen,
 	ChangeLanguage,
 	NpcPlayRandomAnim,
-	NpcPlayIdleAnim
+	NpcPlayIdleAnim,
+	ForkliftDebugCamInfo,
+	OrderNumChange,
+	OnOrderSlotUpdate,
+	TruckLoaded,
+	SpecialToast,
+	FollowTruck
 }

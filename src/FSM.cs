@@ -39,36 +39,39 @@ public class FSM
 	
 	public void StopCurrentState()
 	{
-		SoLogger.Log("StopCallState m_currentState=" + (m_currentState != null ? m_currentState.gameObject.name : "null"), Color.blue);
+		SoLogger.Log("StopCallState m_currentState=" + (m_currentState != null ? m_currentState.GetType().Name : "null"), Color.blue);
 		m_currentState = null;
 	}
 
 	public void Update()
 	{
-		// With no current state, Update returns early, so a pending next state is not entered
-		// here.
-		if(m_currentState == null)
+		// With no state current or requested there is nothing to run; the first request is entered
+		// whatever its priority.
+		if(m_currentState == null && m_nextState == null)
 		{
 			return;
 		}
 		
 		// The current state gets one more Update before any switch in the same frame.
-		m_currentState.Update(); 
+		m_currentState?.Execute(); 
 
 		if(m_nextState != null)
 		{
 			// A lower-priority request stays pending and is checked again on every Update until
 			// something replaces it.
-			if(IsPriEqualOrThanCurrent(m_nextPriority))
+			if(m_currentState == null || IsPriEqualOrThanCurrent(m_nextPriority))
 			{
-				SoLogger.Log("Change State from m_currentState=" + (m_currentState != null ? m_currentState.gameObject.name : "null"), Color.blue);
+				SoLogger.Log("Change State from m_currentState=" + (m_currentState != null ? m_currentState.GetType().Name : "null"), Color.blue);
 				
 				// Exit and the exit listeners run against the old state. Enter and the enter
 				// listeners run after the swap.
-				m_currentState.Exit();
-				stateExits.ForEach(ba => ba(m_currentState));
+				if (m_currentState != null)
+				{
+					m_currentState.Exit();
+					stateExits.ForEach(ba => ba(m_currentState));
+				}
 
-				SoLogger.Log("Change State to m_nextState=" + (m_nextState != null ? m_nextState.gameObject.name : "null"), Color.blue);
+				SoLogger.Log("Change State to m_nextState=" + (m_nextState != null ? m_nextState.GetType().Name : "null"), Color.blue);
 				m_currentState = m_nextState;
 				m_currentPriority = m_nextPriority;
 				ClearNextState();

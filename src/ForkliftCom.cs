@@ -137,11 +137,13 @@ public class ForkliftCom : BaseCarCom
 
     private void InitEvts()
     {
+        AppEntry.Evt.AddListener(Events.OnForkliftUnlock, OnForkliftUnlock);
     }
 
     protected override void OnDestroy()
     {
         base.OnDestroy();
+        AppEntry.Evt.RemoveListener(Events.OnForkliftUnlock, OnForkliftUnlock);
     }
 
     private void OnForkliftUnlock(object[] args)
@@ -268,7 +270,7 @@ public class ForkliftCom : BaseCarCom
         var p = other.gameObject.GetComponent<BasePileCom>();
         if (p != null)
         {
-            if (p.val.unlocked)
+            if (p.isLock)
             {
                 return;
             }
@@ -315,6 +317,6 @@ public class ForkliftCom : BaseCarCom
 
         info.camdir = new Vector3(-0.1f, -0.985f, 0.126f);
         info.campos = info.playerModelPos + new Vector3(3.03f, 2.68f, -2.76f);
-        Game.Instance.EventDispatcher.Broadcast(eEvent.ForkliftDebugCamInfo, info);
+        AppEntry.Evt.FireEvent(Events.ForkliftDebugCamInfo, info);
     }
 }

@@ -37,11 +37,39 @@ public class ForkliftData
 
     public ForkliftData GetData(DataRow r)
     {
-        return null;
+        ForkliftData db = new ForkliftData();
+        db.Id = (int) r[nameof(Id)];
+        db.ForkliftId = (int) r[nameof(ForkliftId)];
+        db.Name = (string) r[nameof(Name)];
+        db.Speed = (float) r[nameof(Speed)];
+        db.SpeedPlus = (float) r[nameof(SpeedPlus)];
+        db.Capacity = (int) r[nameof(Capacity)];
+        db.CapacityPlus = (int) r[nameof(CapacityPlus)];
+        db.UpgradeCost = (string) r[nameof(UpgradeCost)];
+        db.UpgradeCostPlus = (float) r[nameof(UpgradeCostPlus)];
+        db.MaxNum = (int) r[nameof(MaxNum)];
+        db.NumCost = (string) r[nameof(NumCost)];
+        db.MaxLv = (int) r[nameof(MaxLv)];
+        db.ManagerId = (int) r[nameof(ManagerId)];
+        return db;
     }
 
     public ForkliftData Clone()
     {
-        return null;
+        ForkliftData db = new ForkliftData();
+        db.Id = Id;
+        db.ForkliftId = ForkliftId;
+        db.Name = Name;
+        db.Speed = Speed;
+        db.SpeedPlus = SpeedPlus;
+        db.Capacity = Capacity;
+        db.CapacityPlus = CapacityPlus;
+        db.UpgradeCost = UpgradeCost;
+        db.UpgradeCostPlus = UpgradeCostPlus;
+        db.MaxNum = MaxNum;
+        db.NumCost = NumCost;
+        db.MaxLv = MaxLv;
+        db.ManagerId = ManagerId;
+        return db;
     }
 }

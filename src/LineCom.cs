@@ -34,6 +34,21 @@ public class LineCom : MonoBehaviour
 	public PileMachinesAnimationPositions pileMachinesAnimationPositions;
 
 	public int curCarrierNum;
+
+	/// <summary>
+	/// The line's carrier of boxes and how many boxes it is to carry.
+	/// </summary>
+	public CarrierCom curCarrierCom;
+
+	public int targetCarrierNum;
+}
+
+/// <summary>
+/// A carrier of boxes: where it takes them.
+/// </summary>
+public class CarrierCom : MonoBehaviour
+{
+	public GameObject dest;
 }
 
 [System.Serializable]

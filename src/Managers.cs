@@ -4,8 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// The chapter scene's services that have no other home in the game: the camera that follows a
-/// tapped object, the production lines by day, the replay flag, the guide flag and the backend
-/// event queue. Events, sound, screens, analytics, the save and the tables are AppEntry.Evt,
+/// tapped object, the production lines by day, the replay flag, the guide flag, the backend
+/// event queue, the packed-box collection and the stage. Events, sound, screens, analytics, the save and the tables are AppEntry.Evt,
 /// Mgr.audioMgr, Mgr.uiMgr, Mgr.analyMgr, DataStatic and Mgr.protoMgr.
 /// </summary>
 public static class Managers
@@ -19,6 +19,36 @@ public static class Managers
 	public static readonly GuideService guide = new GuideService();
 
 	public static readonly BackendEventService backendEvt = new BackendEventService();
+
+	public static readonly HarvestService harvest = new HarvestService();
+
+	public static readonly StageService stage = new StageService();
+}
+
+public class HarvestService
+{
+	public readonly PackContainer packContainer = new PackContainer();
+}
+
+/// <summary>
+/// Where packed boxes are collected: the scene's box collection, set when it wakes.
+/// </summary>
+public class PackContainer
+{
+	public PackPropCollectionCom commonBoxCollectionCom;
+}
+
+public class StageService
+{
+	public readonly Stage currentStage = new Stage();
+}
+
+/// <summary>
+/// The stage being played, by index.
+/// </summary>
+public class Stage
+{
+	public int index;
 }
 
 public class CameraService

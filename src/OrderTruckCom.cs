@@ -25,7 +25,7 @@ public class OrderTruckCom : CurvySplineRunerCom
 	{
 		// The count is replaced, not added to. Only PACK collects boxes.
 		this.caseNum = n;
-		if (t == ePropId.PACK)
+		if (t == ePropId.Packed)
 		{
 			PackPropCollectionCom commonBoxCollectionCom = Managers.harvest.packContainer.commonBoxCollectionCom;
 			commonBoxCollectionCom.SetCollectionNumber(1, true);
@@ -119,14 +119,14 @@ public class OrderTruckCom : CurvySplineRunerCom
 			}
 			PackPropCollectionCom commonBoxCollectionCom = Managers.harvest.packContainer.commonBoxCollectionCom;
 			commonBoxCollectionCom.RemoveAll();
-			Managers.gameSave.SetNumberData(commonBoxCollectionCom.GetPropInfoDataKey(), 0, 0);
+			PlayerPrefs.SetInt(commonBoxCollectionCom.GetPropInfoDataKey(), 0);
 		}
 	}
 
 	/// <summary>
 	/// Ignored once the order is finished, on stage index 7, or when the door is already open.
 	/// </summary>
-	private void OnClick()
+	public override void OnClick()
 	{
 		if (this.finisheOrder)
 		{
@@ -140,10 +140,9 @@ public class OrderTruckCom : CurvySplineRunerCom
 		{
 			return;
 		}
-		Managers.audio.PlaySFX(46);
+		Mgr.audioMgr.PlaySound("46", 1f);
 		this.PlayOpenDoorAnim();
-		UILobbyCom uilobbyCom = Managers.ui.current as UILobbyCom;
-		uilobbyCom.commonBoxCollectCom.go.SetActive(false);
+		Managers.harvest.packContainer.commonBoxCollectionCom.gameObject.SetActive(false);
 	}
 
 	public AnimCom animCom;

@@ -40,7 +40,7 @@ public class OrderTruckRootCom : BasePileCom
     {
         foreach (WareHousePileCom pile in wareHouses)
         {
-            pile.onPileNumChange += OnPileNumChange;
+            pile.onPileNumChangeCb += OnPileNumChange;
         }
     }
 
@@ -48,33 +48,32 @@ public class OrderTruckRootCom : BasePileCom
     {
         // Progress is rebuilt from scratch over every warehouse pile, whatever its goods type. For
         // example, piles holding 3 and 4 give curNum 7.
-        targetOrder.curNum = wareHouses.Sum(p => p.curCarrierNum);
-        DS<NotifyMgrCom>.I.SendNotify(LocString.UpdateOrder, targetOrder);
+        targetOrder.Value = wareHouses.Sum(p => p.curCarrierNum);
+        AppEntry.Evt.FireEvent(Events.UpdateOrderStage, targetOrder);
     }
 
     public void RefreshWarehouseCapacity(object[] param)
     {
-        // Every warehouse gets the same cap: the hard box pile count when resMeshId is 1001,
-        // otherwise the crate pile count.
-        int capacity = (DM.resMeshId == 1001) ? Config.goodsInfo[Config.GoodsID_HardBox].pileCount : Config.goodsInfo[Config.GoodsID_Crate].pileCount;
-        Lib.Logger.Info("refresh capacity to " + capacity);
+        // Every warehouse gets the same cap, the one the event carries.
+        int capacity = (int)param[0];
+        SoLogger.Log("refresh capacity to " + capacity);
         for (int i = 0; i < wareHouses.Count; i++)
         {
             WareHousePileCom component = wareHouses[i];
-            component.maxCarrierNum = capacity;
+            component.SetCapacity(capacity);
         }
         // Runs after the loop so the panel reads the new maxCarrierNum of every pile.
-        DS<PanelMgr>.I.GetPanel<PanelCentreOffice>().RefreshPileNum();
+        AppEntry.Evt.FireEvent(Events.OnWareHousePileNumChange);
     }
 
     public void Init()
     {
-        centerMachine = DS<ObjMgr>.I.futureCenterMachine.GetComponent<CenterMachineCom>();
+        centerMachine = UnityEngine.Object.FindObjectOfType<CenterMachineCom>();
     }
 
     private void InitEvts()
     {
-        DS<NotifyMgrCom>.I.Register(LocString.ChangeWareHouseProps, ChangeWareHouseProps);
+        AppEntry.Evt.AddListener(Events.ChangeWareHouseProps, ChangeWareHouseProps);
     }
 
     private void ChangeWareHouseProps(object[] param)
@@ -91,7 +90,7 @@ public class OrderTruckRootCom : BasePileCom
         OrderInfo orderInfo = (OrderInfo)args[0];
         // Each pile whose type matches gets the full count, so two piles of one type both grow by
         // item.Value.
-        foreach (KeyValuePair<int, int> item in orderInfo.goods)
+        foreach (KeyValuePair<int, int> item in Goods(orderInfo))
         {
             for (int num = 0; num < wareHouses.Count; num++)
             {
@@ -109,7 +108,7 @@ public class OrderTruckRootCom : BasePileCom
         OrderInfo orderInfo = (OrderInfo)args[0];
         List<int> list = new List<int>();
         List<int> list2 = new List<int>();
-        foreach (KeyValuePair<int, int> item in orderInfo.goods)
+        foreach (KeyValuePair<int, int> item in Goods(orderInfo))
         {
             list.Add(item.Key);
             list2.Add(item.Value);
@@ -132,16 +131,17 @@ public class OrderTruckRootCom : BasePileCom
 
     private void UpdateOrderStage(object[] args)
     {
-        // Without an OrderInfo in args[0], this logs and returns without sending UpdateOrder.
+        // Without an OrderInfo in args[0], this logs and returns. It counts the update it hears
+        // and sends none of its own, or each update would call itself again.
         if (args.Length < 1 || !(args[0] is OrderInfo orderInfo))
         {
             Debug.LogError("Insufficient or invalid arguments for UpdateOrderNumbersCool.");
             return;
         }
-        orderInfo.curNum = 0;
+        orderInfo.Value = 0;
         for (int i = 0; i < wareHouses.Count; i++)
         {
-            if (!orderInfo.goods.TryGetValue(wareHouses[i].goodsType, out var value))
+            if (!Goods(orderInfo).TryGetValue(wareHouses[i].goodsType, out var value))
             {
                 Debug.LogError("Goods type " + wareHouses[i].goodsType + " not found in order!");
             }
@@ -150,10 +150,9 @@ public class OrderTruckRootCom : BasePileCom
                 value = wareHouses[i].targetCarrierNum;
                 // Only piles whose type appears in the order count here, unlike OnPileNumChange,
                 // which sums every pile.
-                orderInfo.curNum += wareHouses[i].curCarrierNum;
+                orderInfo.Value += wareHouses[i].curCarrierNum;
             }
         }
-        DS<NotifyMgrCom>.I.SendNotify(LocString.UpdateOrder, orderInfo);
     }
 
     private void OnWareHousePileNumChange(object[] args)
@@ -183,20 +182,20 @@ public class OrderTruckRootCom : BasePileCom
     /// </summary>
     public void Receive(PropInfo prop, Vector3 pos)
     {
-        GameObject tmpCaseObj = UnityEngine.Object.Instantiate(DS<PropMgrCom>.I.GetPropObj(prop));
+        GameObject tmpCaseObj = UnityEngine.Object.Instantiate(Mgr.assetMgr.LoadFromResource<GameObject>(eAssetType.Prefab, prop.GetPropId().ToString()));
         tmpCaseObj.transform.position = pos;
         tmpCaseObj.transform.localPosition = new Vector3(tmpCaseObj.transform.localPosition.x, 0f, tmpCaseObj.transform.localPosition.z);
         tmpCaseObj.AddComponent<PropCom>().Init(prop);
         tmpCaseObj.transform.localScale = Vector3.one;
         if (targetOrder != null)
         {
-            int propedId = prop.propedId;
-            List<int> order = targetOrder.GetOrder();
+            int propedId = prop.PropId;
+            List<int> order = Goods(targetOrder).Keys.ToList();
             for (int i = 0; i < order.Count; i++)
             {
                 if (propedId == order[i])
                 {
-                    audioPlayer.Oneshot(MyResources.Load<AudioClip>("Treasure_Droping"));
+                    Mgr.audioMgr.PlaySound("Treasure_Droping", 1f);
                     TaskCCom cCom = tmpCaseObj.AddComponent<TaskCCom>();
                     cCom.Insert(new STask(delegate
                     {
@@ -204,13 +203,12 @@ public class OrderTruckRootCom : BasePileCom
                         // matched index, because the loop never increments it again.
                         cCom.commonTask.AnimMove_YOnly(truck.slots[i].transform.position, 0f, 0.3f, Ease.Linear, delegate
                         {
-                            UnityEngine.Object.Destroy(tmpCaseObj);
-                            DS<EventMgrCom>.I.PushEvent(_2002_I.OnOrderSlotUpdate);
-                            audioPlayer.Oneshot(MyResources.Load<AudioClip>("Treasure_Pop"));
+                            AppEntry.Evt.FireEvent(Events.OnOrderSlotUpdate);
+                            Mgr.audioMgr.PlaySound("Treasure_Pop", 1f);
                             cCom.Insert(new STask(delegate
                             {
-                                DS<EventMgrCom>.I.PushEvent(_3002_I.SpecialToast, 1, UIMgr.I.mousePosition, 7);
-                                DS<EventMgrCom>.I.PushEvent(_2002_I.TruckLoaded, order.Count);
+                                AppEntry.Evt.FireEvent(Events.SpecialToast, 1, Input.mousePosition, 7);
+                                AppEntry.Evt.FireEvent(Events.TruckLoaded, order.Count);
                                 UnityEngine.Object.Destroy(tmpCaseObj);
                             }, () => false), 0.5f);
                         });
@@ -222,7 +220,7 @@ public class OrderTruckRootCom : BasePileCom
             }
         }
         // Plays for every received prop, matched or not.
-        audioPlayer.Oneshot(MyResources.Load<AudioClip>("Receive_Wood"));
+        Mgr.audioMgr.PlaySound("Receive_Wood", 1f);
     }
 
     public void TruckGo()
@@ -254,34 +252,35 @@ public class OrderTruckRootCom : BasePileCom
         // registered only once however often this runs.
         for (int num2 = 0; num2 < 5; num2++)
         {
-            OrderInfo orderInfo = DS<OrderSystemMgrCom>.I.Instance.AcceptOrder();
-            DS<NotifyMgrCom>.I.Unregister(LocString.OrderNumChange, OrderNumAdd);
-            DS<NotifyMgrCom>.I.Unregister(LocString.OrderCancel, CancelOrder);
-            DS<NotifyMgrCom>.I.Unregister(LocString.OrderFinish, FinishOrder);
-            DS<NotifyMgrCom>.I.Unregister(LocString.UpdateOrder, UpdateOrderStage);
-            DS<NotifyMgrCom>.I.Unregister(LocString.OnWarehousePileNumberChange, OnWareHousePileNumChange);
-            DS<NotifyMgrCom>.I.Register(LocString.OrderNumChange, OrderNumAdd);
-            DS<NotifyMgrCom>.I.Register(LocString.OrderCancel, CancelOrder);
-            DS<NotifyMgrCom>.I.Register(LocString.OrderFinish, FinishOrder);
-            DS<NotifyMgrCom>.I.Register(LocString.UpdateOrder, UpdateOrderStage);
-            DS<NotifyMgrCom>.I.Register(LocString.OnWarehousePileNumberChange, OnWareHousePileNumChange);
-            DS<NotifyMgrCom>.I.SendNotify(LocString.UpdateOrder, orderInfo);
+            OrderInfo orderInfo = AcceptOrder();
+            AppEntry.Evt.RemoveListener(Events.OrderNumChange, OrderNumAdd);
+            AppEntry.Evt.RemoveListener(Events.CancelOrder, CancelOrder);
+            AppEntry.Evt.RemoveListener(Events.FinishOrder, FinishOrder);
+            AppEntry.Evt.RemoveListener(Events.UpdateOrderStage, UpdateOrderStage);
+            AppEntry.Evt.RemoveListener(Events.OnWareHousePileNumChange, OnWareHousePileNumChange);
+            AppEntry.Evt.AddListener(Events.OrderNumChange, OrderNumAdd);
+            AppEntry.Evt.AddListener(Events.CancelOrder, CancelOrder);
+            AppEntry.Evt.AddListener(Events.FinishOrder, FinishOrder);
+            AppEntry.Evt.AddListener(Events.UpdateOrderStage, UpdateOrderStage);
+            AppEntry.Evt.AddListener(Events.OnWareHousePileNumChange, OnWareHousePileNumChange);
+            AppEntry.Evt.FireEvent(Events.UpdateOrderStage, orderInfo);
         }
     }
 
     public void ReceiveOrder(OrderInfo order)
     {
-        // TruckGo runs first, so the slots set up below belong to the truck after the swap.
-        TruckGo();
+        // TruckGo runs first, so the slots set up below belong to the truck after the swap; it
+        // accepts the order being received.
         targetOrder = order;
-        foreach (KeyValuePair<int, int> good in order.goods)
+        TruckGo();
+        foreach (KeyValuePair<int, int> good in Goods(order))
         {
             UnityEngine.Debug.Log("orderid:" + good.Key);
             for (int num = 0; num < wareHouses.Count; num++)
             {
                 if (wareHouses[num].goodsType == good.Key)
                 {
-                    wareHouses[num].targetCarrierNum += order.goods[good.Key];
+                    wareHouses[num].targetCarrierNum += Goods(order)[good.Key];
                 }
             }
         }
@@ -292,15 +291,32 @@ public class OrderTruckRootCom : BasePileCom
         {
             truck.slots[i].SetActive(value: false);
         }
-        for (int j = 0; j < order.goods.Keys.Count; j++)
+        for (int j = 0; j < Goods(order).Keys.Count; j++)
         {
             truck.slots[j].SetActive(value: true);
-            truck.slots[j].GetComponentInChildren<GridProgressCom>().InitTaskComplete(DS<PropMgrCom>.I.PropList[order.goods.Keys.ToList()[j]], order.goods.Values.ToList()[j]);
+            truck.slots[j].GetComponentInChildren<GridProgressCom>().InitTaskComplete(Mgr.protoMgr.GetData().m_ItemData.Find(item => item.Id == Goods(order).Keys.ToList()[j]), Goods(order).Values.ToList()[j]);
         }
-        DS<PanelMgr>.I.CloseAllOpenedPanel();
+        Mgr.uiMgr.ClearAll();
         // Camera input stays off while the view follows the truck root's nested child.
-        CameraCom.I.canMove = false;
-        DS<EventMgrCom>.I.PushEvent(_3002_I.FollowTruck, CurvyMgrCom.Instance.orderTruckRelated.transform.GetChild(1).GetChild(1));
+        Managers.camera.camCom.canMove = false;
+        AppEntry.Evt.FireEvent(Events.FollowTruck, CurvyMgrCom.Instance.orderTruckRelated.transform.GetChild(1).GetChild(1));
+    }
+
+    /// <summary>
+    /// The order being received is accepted: its stage becomes Has.
+    /// </summary>
+    private OrderInfo AcceptOrder()
+    {
+        targetOrder.IsDataInit = true;
+        return targetOrder;
+    }
+
+    /// <summary>
+    /// The goods of an order by prop id: its target prop and how many.
+    /// </summary>
+    private static Dictionary<int, int> Goods(OrderInfo order)
+    {
+        return new Dictionary<int, int> { { order.TargetProp.PropId, order.TargetProp.PropNum } };
     }
 
     private void OnTruckArrive()
@@ -317,7 +333,7 @@ public class OrderTruckRootCom : BasePileCom
 
     private void OnDestroy()
     {
-        DS<NotifyMgrCom>.I.Unregister(LocString.UpdateWarehouseCapacity, RefreshWarehouseCapacity);
-        DS<NotifyMgrCom>.I.Unregister(LocString.ChangeWareHouseProps, ChangeWareHouseProps);
+        AppEntry.Evt.RemoveListener(Events.RefreshWarehouseCapacity, RefreshWarehouseCapacity);
+        AppEntry.Evt.RemoveListener(Events.ChangeWareHouseProps, ChangeWareHouseProps);
     }
 }

@@ -7,12 +7,12 @@ public class OutPileCom : BasePileCom
 
 	public void ToSend()
 	{
-		if (currentNum <= 0 || target == null || !target.CanReceive())
+		if (val.currentNum <= 0 || target == null || !target.CanReceive())
 		{
 			return;
 		}
 		target.SetReceiveResNum(resType);
-		target.Receive(currentNum, transform.position);
-		currentNum = 0;
+		target.Receive(val.currentNum, transform.position);
+		val.currentNum = 0;
 	}
 }

@@ -11,4 +11,9 @@ public class PropCom : MonoBehaviour
 	{
 		this.item = item;
 	}
+
+	public void Init(PropInfo prop)
+	{
+		this.item = prop.GetItemData();
+	}
 }

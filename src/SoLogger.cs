@@ -15,6 +15,11 @@ public static class SoLogger
         Debug.Log("[" + tag + "] " + msg);
     }
 
+    public static void Log(string msg, Color color)
+    {
+        Debug.Log("<color=#" + ((int)(color.r * 255)).ToString("X2") + ((int)(color.g * 255)).ToString("X2") + ((int)(color.b * 255)).ToString("X2") + ">" + msg + "</color>");
+    }
+
     public static void LogError(string msg, Object context)
     {
         Debug.LogError(msg, context);

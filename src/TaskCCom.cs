@@ -4,16 +4,14 @@ using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
-/// Runs its object's tasks one after another: a task starts when the one before it is done.
-/// commonTask holds the moves a task may start.
+/// Runs its object's tasks in the order they were inserted, each when it is due (at once, or after
+/// its delay), unless it is to be skipped by then. commonTask holds the moves a task may start.
 /// </summary>
 public class TaskCCom : MonoBehaviour
 {
 	public CommonTask commonTask;
 
-	private readonly Queue<STask> tasks = new Queue<STask>();
-
-	private STask current;
+	private readonly Queue<KeyValuePair<float, STask>> tasks = new Queue<KeyValuePair<float, STask>>();
 
 	private void Awake()
 	{
@@ -22,36 +20,40 @@ public class TaskCCom : MonoBehaviour
 
 	public void Insert(STask task)
 	{
-		tasks.Enqueue(task);
+		Insert(task, 0f);
+	}
+
+	public void Insert(STask task, float delay)
+	{
+		tasks.Enqueue(new KeyValuePair<float, STask>(Time.time + delay, task));
 	}
 
 	private void Update()
 	{
-		if (current != null && current.isDone())
+		while (tasks.Count > 0 && tasks.Peek().Key <= Time.time)
 		{
-			current = null;
-		}
-		if (current == null && tasks.Count > 0)
-		{
-			current = tasks.Dequeue();
-			current.start();
+			STask task = tasks.Dequeue().Value;
+			if (!task.skip())
+			{
+				task.run();
+			}
 		}
 	}
 }
 
 /// <summary>
-/// A task: what starts it, and when it is done.
+/// A task: what it does, and when it is to be skipped instead.
 /// </summary>
 public class STask
 {
-	public readonly Action start;
+	public readonly Action run;
 
-	public readonly Func<bool> isDone;
+	public readonly Func<bool> skip;
 
-	public STask(Action start, Func<bool> isDone)
+	public STask(Action run, Func<bool> skip)
 	{
-		this.start = start;
-		this.isDone = isDone;
+		this.run = run;
+		this.skip = skip;
 	}
 }
 
@@ -71,5 +73,13 @@ public class CommonTask
 	{
 		owner.position = from;
 		owner.DOMove(to, sec).SetEase(ease).OnComplete(() => cb());
+	}
+
+	/// <summary>
+	/// Moves the owner to a point raised by y, over sec seconds, then calls cb.
+	/// </summary>
+	public void AnimMove_YOnly(Vector3 to, float y, float sec, Ease ease, Action cb)
+	{
+		owner.DOMove(new Vector3(to.x, to.y + y, to.z), sec).SetEase(ease).OnComplete(() => cb());
 	}
 }

@@ -25,6 +25,29 @@ public static class UnityExtension
 
 	private static Vector2 p2;
 
+	public static Vector3 kSetY(this Vector3 v, float y)
+	{
+		return new Vector3(v.x, y, v.z);
+	}
+
+	public static void kSetscale(this GameObject go, float x, float y, float z)
+	{
+		go.transform.localScale = new Vector3(x, y, z);
+	}
+
+	/// <summary>
+	/// A random item of the list, taken out of it when remove is set.
+	/// </summary>
+	public static T GetRandFromList<T>(this List<T> list, bool remove)
+	{
+		T item = list.Random();
+		if (remove)
+		{
+			list.Remove(item);
+		}
+		return item;
+	}
+
 	public static T Random<T>(this List<T> list)
 	{
 		return list[UnityEngine.Random.Range(0, list.Count)];

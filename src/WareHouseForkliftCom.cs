@@ -26,7 +26,7 @@ public class WareHouseForkliftCom : ForkliftCom
 
     private void InitEvent()
     {
-        EventHandler.RegisterEvent(EVT.CHANGE_WAREHOUSE_PROP, ChangeWareHouseProps);
+        AppEntry.Evt.AddListener(Events.ChangeWareHouseProps, ChangeWareHouseProps);
     }
 
     private void ChangeWareHouseProps(object[] param)
@@ -63,7 +63,7 @@ public class WareHouseForkliftCom : ForkliftCom
 
     private void DestroyEvents()
     {
-        EventHandler.UnRegisterEvent(EVT.CHANGE_WAREHOUSE_PROP, ChangeWareHouseProps);
+        AppEntry.Evt.RemoveListener(Events.ChangeWareHouseProps, ChangeWareHouseProps);
     }
 
     public override void GoToTake()

@@ -30,30 +30,30 @@ public class WareHousePileCom : BasePileCom
 	/// </summary>
 	private void HandleCasePos()
 	{
-		int count = this.GetCaseNum(global::ePropId.package_cut);
-		int count2 = this.GetCaseNum(global::ePropId.package_fry);
-		int count3 = this.GetCaseNum(global::ePropId.package_package);
+		int count = this.GetCaseNum(global::ePropId.Cutted);
+		int count2 = this.GetCaseNum(global::ePropId.Fried);
+		int count3 = this.GetCaseNum(global::ePropId.Packed);
 		for (int i = 0; i < count; i++)
 		{
-			this.pileCases[global::ePropId.package_cut][i].transform.localPosition = Vector3.zero;
+			this.pileCases[global::ePropId.Cutted][i].transform.localPosition = Vector3.zero;
 		}
 		for (int j = 0; j < count2; j++)
 		{
-			this.pileCases[global::ePropId.package_fry][j].transform.localPosition = Vector3.zero;
+			this.pileCases[global::ePropId.Fried][j].transform.localPosition = Vector3.zero;
 		}
 		for (int k = 0; k < count3; k++)
 		{
-			this.pileCases[global::ePropId.package_package][k].transform.localPosition = Vector3.zero;
+			this.pileCases[global::ePropId.Packed][k].transform.localPosition = Vector3.zero;
 		}
-		if (count != 0 && this.pileCases.ContainsKey(global::ePropId.package_cut))
+		if (count != 0 && this.pileCases.ContainsKey(global::ePropId.Cutted))
 		{
 			this.PropTransform[0].localPosition = Vector3.up * 0.07f * (float)count;
 		}
-		if (count2 != 0 && this.pileCases.ContainsKey(global::ePropId.package_fry))
+		if (count2 != 0 && this.pileCases.ContainsKey(global::ePropId.Fried))
 		{
 			this.PropTransform[1].localPosition = Vector3.up * 0.07f * (float)count2;
 		}
-		if (count3 != 0 && this.pileCases.ContainsKey(global::ePropId.package_package))
+		if (count3 != 0 && this.pileCases.ContainsKey(global::ePropId.Packed))
 		{
 			this.PropTransform[2].localPosition = Vector3.up * 0.07f * (float)count3;
 		}
@@ -63,11 +63,11 @@ public class WareHousePileCom : BasePileCom
 	{
 		switch (t)
 		{
-		case global::ePropId.package_cut:
+		case global::ePropId.Cutted:
 			return this.cuttedPrefab;
-		case global::ePropId.package_fry:
+		case global::ePropId.Fried:
 			return this.friedPrefab;
-		case global::ePropId.package_package:
+		case global::ePropId.Packed:
 			return this.packedPrefab;
 		default:
 			return this.packagePrefab;
@@ -86,7 +86,7 @@ public class WareHousePileCom : BasePileCom
 		foreach (Transform transform in this.PropTrans)
 		{
 			Vector3 position = transform.position;
-			float num2 = Vector3.Distance(position, base.CurPlayer.pickUpPos.position);
+			float num2 = Vector3.Distance(position, this.PropTrans.position);
 			// The first transform is always taken. Later ones replace it only if closer and under
 			// 2 units.
 			if (zero == Vector3.zero || (num2 < num && num2 < 2f))
@@ -107,7 +107,7 @@ public class WareHousePileCom : BasePileCom
 		float num = 100f;
 		foreach (Transform transform in this.PropTransform)
 		{
-			float num2 = Vector3.Distance(transform.position, base.CurPlayer.transform.position);
+			float num2 = Vector3.Distance(transform.position, base.transform.position);
 			if (result == null || num2 < num)
 			{
 				num = num2;
@@ -134,9 +134,9 @@ public class WareHousePileCom : BasePileCom
 		this.Sort();
 		yield return new WaitForSeconds(0.05f);
 		ePropId eprop = t;
-		if (eprop == global::ePropId.package_package)
+		if (eprop == global::ePropId.Packed)
 		{
-			FacadeMediator.Audio.Play("Packaged");
+			Mgr.audioMgr.PlaySound("Packaged", 1f);
 		}
 		if (this.onPileNumChangeCb != null)
 		{
@@ -156,7 +156,7 @@ public class WareHousePileCom : BasePileCom
 			GameObject prefabByType = this.GetPrefabByType(t);
 			// The case is parented under the player's pickUpPos, placed at startPos in world
 			// space, then lifted to local y 1.3 and spun over 0.3 s.
-			GameObject gameObject = global::UnityEngine.Object.Instantiate<GameObject>(prefabByType, base.CurPlayer.pickUpPos);
+			GameObject gameObject = global::UnityEngine.Object.Instantiate<GameObject>(prefabByType, this.PropTrans);
 			gameObject.transform.position = startPos;
 			if (this.pileCases.ContainsKey(t))
 			{
@@ -178,8 +178,12 @@ public class WareHousePileCom : BasePileCom
 
 	public int GetCaseNum()
 	{
-		// Counts the player's carryBag, not this pile.
-		return base.CurPlayer.carryBag.Count;
+		int count = 0;
+		foreach (List<GameObject> cases in this.pileCases.Values)
+		{
+			count += cases.Count;
+		}
+		return count;
 	}
 
 	public int GetCaseNum(ePropId t)
@@ -203,7 +207,7 @@ public class WareHousePileCom : BasePileCom
 	public List<GameObject> WareHouseTakeAway(PropInfo prop, Vector3 endPos, Action cb, List<GameObject> awayObjs)
 	{
 		// With Num 0, cb runs at once and the result is null.
-		if (prop.Num == 0)
+		if (prop.PropNum == 0)
 		{
 			if (cb != null)
 			{
@@ -211,12 +215,12 @@ public class WareHousePileCom : BasePileCom
 			}
 			return null;
 		}
-		GameObject randFromList = this.pileCases[prop.Type].GetRandFromList(false);
+		GameObject randFromList = this.pileCases[prop.GetPropId()].GetRandFromList(false);
 		if (awayObjs == null)
 		{
 			awayObjs = new List<GameObject>();
 		}
-		this.pileCases[prop.Type].Remove(randFromList);
+		this.pileCases[prop.GetPropId()].Remove(randFromList);
 		awayObjs.Add(randFromList);
 		randFromList.transform.DOLocalMove(new Vector3(0.5f, 0f, 0f), 0.2f, false).OnComplete(delegate()
 		{
@@ -226,7 +230,7 @@ public class WareHousePileCom : BasePileCom
 				// sits 0.21 up and index 2 sits 0.07 up.
 				gameObject.transform.position = endPos + Vector3.up * 0.07f * (float)(awayObjs.Count - awayObjs.IndexOf(gameObject));
 			}
-			prop.Num--;
+			prop.PropNum--;
 			if (this.onPileNumChangeCb != null)
 			{
 				this.onPileNumChangeCb(this);
@@ -244,7 +248,7 @@ public class WareHousePileCom : BasePileCom
 		// otherwise the result is null.
 		foreach (GameObject gameObject in this.pileCases[p])
 		{
-			float num2 = Vector3.Distance(gameObject.transform.position, base.CurPlayer.transform.position);
+			float num2 = Vector3.Distance(gameObject.transform.position, base.transform.position);
 			if ((result == null || num2 < num) && num2 < 1f)
 			{
 				num = num2;
@@ -312,7 +316,7 @@ public class WareHousePileCom : BasePileCom
 		for (int i = list.Count - 1; i >= 0; i--)
 		{
 			GameObject gameObject = list[i];
-			GameObject gameObject2 = global::UnityEngine.Object.Instantiate<GameObject>(this.GetPrefabByType(tar), base.CurPlayer.pickUpPos);
+			GameObject gameObject2 = global::UnityEngine.Object.Instantiate<GameObject>(this.GetPrefabByType(tar), this.PropTrans);
 			gameObject2.transform.position = gameObject.transform.position;
 			if (this.pileCases.ContainsKey(tar))
 			{
@@ -345,4 +349,46 @@ public class WareHousePileCom : BasePileCom
 	public int capacity = 6;
 
 	public Action<WareHousePileCom> onPileNumChangeCb;
+
+	/// <summary>
+	/// Set while any warehouse pile adds a case.
+	/// </summary>
+	private static bool isBusy;
+
+	/// <summary>
+	/// The cases the warehouse keeps on this pile, apart from the ones shown.
+	/// </summary>
+	public WareHousePileModel model = new WareHousePileModel();
+
+	/// <summary>
+	/// The pile's carriers follow its model, and its listeners hear of it.
+	/// </summary>
+	public void UpdateStatus()
+	{
+		this.curCarrierNum = this.model.caseNum;
+		if (this.onPileNumChangeCb != null)
+		{
+			this.onPileNumChangeCb(this);
+		}
+	}
+}
+
+public class WareHousePileModel
+{
+	/// <summary>
+	/// The kinds of case a pile holds: cut, fried and packed.
+	/// </summary>
+	public const int MAX_FOOD_TYPE = 3;
+
+	public int caseNum;
+
+	public int explandState;
+
+	public int idx;
+}
+
+public enum eState
+{
+	State_Idle,
+	State_Busy
 }

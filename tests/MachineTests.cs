@@ -86,14 +86,14 @@ namespace Program.Tests
 
                 scene.mesh.animCom.AnimEvt("case");
                 scene.mesh.animCom.AnimEvt("case");
-                Assert.Equal(2, scene.outPile.currentNum);
+                Assert.Equal(2, scene.outPile.val.currentNum);
                 Assert.Equal(ePropId.Washed, scene.outPile.resType);
                 scene.mesh.animCom.AnimEvt("cut_4");
                 Assert.True(scene.mesh.effObjects[0].activeSelf);
                 Assert.True(Playing("72"));
 
                 scene.mesh.animCom.AnimEvt("exit_end");
-                Assert.Equal(2, scene.next.currentNum);
+                Assert.Equal(2, scene.next.val.currentNum);
                 Assert.Equal(ePropId.Packed, scene.next.resType);
                 Assert.Null(scene.machine.GetCurrentMesh());
                 Game.Step();

@@ -8,7 +8,7 @@ using UnityEngine;
 
 namespace FluffyUnderware.Curvy
 {
-    public class CurvySpline : MonoBehaviour
+    public partial class CurvySpline : MonoBehaviour
     {
         List<Vector3> Points()
         {
@@ -42,6 +42,15 @@ namespace FluffyUnderware.Curvy
                 distance -= d;
             }
             return p[0];
+        }
+
+        /// <summary>The distance along the spline of control point index.</summary>
+        public float DistanceAt(int index)
+        {
+            var p = Points();
+            float distance = 0f;
+            for (int i = 1; i <= index && i < p.Count; i++) distance += Vector3.Distance(p[i - 1], p[i]);
+            return distance;
         }
 
         public Vector3 Interpolate(float tf) => InterpolateByDistance(TFToDistance(tf));

@@ -14,6 +14,7 @@ namespace DG.Tweening
     public delegate void TweenCallback<in T>(T value);
     public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, OutBack }
     public enum PathType { Linear, CatmullRom }
+    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
     public enum LoopType { Restart, Yoyo, Incremental }
 
     public class Tween
@@ -129,6 +130,8 @@ namespace DG.Tweening
         }
 
         public Sequence Append(Tween t) => Add(t, duration);
+        public Sequence AppendInterval(float interval) { duration += interval; lastStart = duration; return this; }
+        public Sequence AppendCallback(TweenCallback callback) => Add(DOVirtual.DelayedCall(0f, callback, false), duration);
         public Sequence Join(Tween t) => Add(t, lastStart);
 
         internal override void Advance(float unscaled, float scaled)
@@ -137,7 +140,7 @@ namespace DG.Tweening
             float dt = ignoreTimeScale ? unscaled : scaled;
             time += dt;
             foreach (var (tween, start) in items)
-                if (time > start && tween.active)
+                if (time >= start && tween.active)
                     tween.Advance(Math.Min(dt, time - start), Math.Min(dt, time - start));
             if (time < duration) return;
             active = false;
@@ -248,7 +251,21 @@ namespace DG.Tweening
         public static Tweener DOScale(this Transform t, float endValue, float duration) => t.DOScale(Vector3.one * endValue, duration);
         public static Tweener DOMove(this Transform t, Vector3 endValue, float duration) =>
             DOTween.Vector(t, () => t.position, v => t.position = v, endValue, duration);
-        public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration)
+        public static Tweener DOLocalMove(this Transform t, Vector3 endValue, float duration, bool snapping = false) =>
+            DOTween.Vector(t, () => t.localPosition, v => t.localPosition = v, endValue, duration);
+
+        /// <summary>To the Euler angles given; FastBeyond360 turns the whole way, past 360.</summary>
+        public static Tweener DOLocalRotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        {
+            Vector3? from = null;
+            return DOTween.Make(t, duration, k =>
+            {
+                if (from == null) from = t.localEulerAngles;
+                t.localEulerAngles = Vector3.LerpUnclamped(from.Value, endValue, k);
+            });
+        }
+
+        public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration, bool snapping = false)
         {
             float? from = null;
             return DOTween.Make(t, duration, k =>

@@ -44,6 +44,7 @@ namespace UnityEngine
         public float speed = 1f;
         public float time;
         public float length = 1f;
+        public bool enabled = true;
     }
 
     /// <summary>Plays nothing: the legacy animation knows its clips' states and which one it was told to play.</summary>

@@ -154,12 +154,37 @@ namespace UnityEngine
         public bool blocksRaycasts = true;
     }
 
+    public class Mesh : Object { }
+
+    public class MeshFilter : Component
+    {
+        public Mesh mesh;
+        public Mesh sharedMesh { get => mesh; set => mesh = value; }
+    }
+
+    /// <summary>No physics runs here: colliders mark what a trigger or tap would meet.</summary>
+    public class Collider : Component
+    {
+        public bool enabled = true;
+        public bool isTrigger;
+    }
+
+    public class BoxCollider : Collider { }
+
+    /// <summary>No input device here: the pointer stays where a test puts it.</summary>
+    public static class Input
+    {
+        public static Vector3 mousePosition { get; set; }
+    }
+
     public class Renderer : Component
     {
         public bool enabled = true;
         public Material material = new Material();
         public int sortingOrder;
     }
+
+    public class MeshRenderer : Renderer { }
 
     public class SpriteRenderer : Renderer
     {

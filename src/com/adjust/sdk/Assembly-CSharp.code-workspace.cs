@@ -86,9 +86,21 @@ public class BIEntity
 
 public abstract class BaseState
 {
-	public abstract void Enter();
-	public abstract void Execute();
-	public abstract void Exit();
+	public virtual void Enter() { }
+	public virtual void Execute() { }
+	public virtual void Exit() { }
+
+	protected void Log(string msg)
+	{
+		SoLogger.Log(msg, GetType().Name);
+	}
+}
+
+/// <summary>
+/// The state of a car that has stopped where it is.
+/// </summary>
+public class BaseStopState : BaseState
+{
 }
 
 public class BubbleInfo

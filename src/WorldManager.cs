@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// The chapter scene's warehouse, found in the scene.
+/// </summary>
+public class WorldManager
+{
+	public static readonly WorldManager Instance = new WorldManager();
+
+	public WareHouseCom GetBestWarehouse()
+	{
+		return Object.FindObjectOfType<WareHouseCom>();
+	}
+
+	public GameObject GetWareHouse()
+	{
+		return GetBestWarehouse().gameObject;
+	}
+}
