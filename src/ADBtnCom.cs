@@ -1,6 +1,4 @@
 using DG.Tweening;
-using GameEnum;
-using GFramework;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

@@ -12,6 +12,24 @@ public class AnimCom : MonoBehaviour
 
 	public event System.Action<string> OnAnimEvent;
 
+	/// <summary>
+	/// Named parts of the animated object (t2: the one a clip shows).
+	/// </summary>
+	public System.Collections.Generic.List<AnimItem> anims = new System.Collections.Generic.List<AnimItem>();
+
+	[System.Serializable]
+	public class AnimItem
+	{
+		public string name;
+
+		public Transform t2;
+	}
+
+	public AnimItem GetAnim(string name)
+	{
+		return anims.Find(a => a.name == name);
+	}
+
 	public void PlayAnim(string clip)
 	{
 		GetComponent<Animation>().Play(clip);

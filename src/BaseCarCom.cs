@@ -24,6 +24,47 @@ public class BaseCarCom : BaseObjectCom
 
 	private BaseState state;
 
+	/// <summary>
+	/// The spline the car drives now, the point it chases along it, and how close it keeps to
+	/// that point.
+	/// </summary>
+	public CurvySpline Spline;
+
+	public float CONFIG_DIST_FOLLOW_TARGET = 1f;
+
+	[SerializeField]
+	private SplineCtrlCom splineCtrl;
+
+	public SplineCtrlCom SplineCtrlCom
+	{
+		get
+		{
+			if (splineCtrl != null)
+			{
+				splineCtrl.car = this;
+			}
+			return splineCtrl;
+		}
+		set
+		{
+			splineCtrl = value;
+		}
+	}
+
+	/// <summary>
+	/// The car's state: setting it exits the old one and enters the new one.
+	/// </summary>
+	public BaseState StateObj
+	{
+		get { return state; }
+		set { SetState(value); }
+	}
+
+	public void LookChasingTarget()
+	{
+		transform.LookAt(SplineCtrlCom.transform);
+	}
+
 	private bool unlocked;
 
 	private bool backward;
@@ -61,7 +102,7 @@ public class BaseCarCom : BaseObjectCom
 				OnReachPoint(i);
 			}
 		}
-		if (backward ? distance <= 0f : distance >= length)
+		if (moving && (backward ? distance <= 0f : distance >= length))
 		{
 			moving = false;
 			Action<BaseCarCom> finish = onFinish;

@@ -95,6 +95,19 @@ public class HarvesterCom : BaseCarCom
 	{
 	}
 
+	public int idx
+	{
+		get { return harvesterModel.id; }
+	}
+
+	/// <summary>
+	/// The harvester tips its potatoes into the truck that came for it.
+	/// </summary>
+	public void UnloadPotato()
+	{
+		currentTruck.model.currentPotatoNum += harvesterModel.currentPotatoNum;
+	}
+
 	public void CurrentLineReborn(int lineId)
 	{
 	}

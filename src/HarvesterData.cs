@@ -25,11 +25,27 @@ public class HarvesterData
 
     public HarvesterData GetData(DataRow r)
     {
-        return null;
+        HarvesterData db = new HarvesterData();
+        db.Id = (int) r[nameof(Id)];
+        db.HarvesterId = (int) r[nameof(HarvesterId)];
+        db.IncomeCost = (string) r[nameof(IncomeCost)];
+        db.IncomeCostPlus = (float) r[nameof(IncomeCostPlus)];
+        db.Income = (string) r[nameof(Income)];
+        db.IncomePlus = (float) r[nameof(IncomePlus)];
+        db.fillSec = (float) r[nameof(fillSec)];
+        return db;
     }
 
     public HarvesterData Clone()
     {
-        return null;
+        HarvesterData db = new HarvesterData();
+        db.Id = Id;
+        db.HarvesterId = HarvesterId;
+        db.IncomeCost = IncomeCost;
+        db.IncomeCostPlus = IncomeCostPlus;
+        db.Income = Income;
+        db.IncomePlus = IncomePlus;
+        db.fillSec = fillSec;
+        return db;
     }
 }

@@ -7,7 +7,6 @@ using System.Collections;
 using System.Collections.Generic;
 using BigInteger = System.Numerics.BigInteger;
 using Random = UnityEngine.Random;
-using DG.Tweening.Plugins.Options;
 
 public class HelicopterCom : MonoBehaviour
 {

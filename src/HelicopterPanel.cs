@@ -1,11 +1,8 @@
 using System.Numerics;
-using ADInternal;
 using PririTo;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using CloudABTest;
-using SolbeRio.Platfrom;
 
 public class HelicopterPanel : UIObject
 {
@@ -24,15 +21,16 @@ public class HelicopterPanel : UIObject
 
     static public void OpenUI()
     {
-        HelicopterPanel panel = UIManager.Instance.OpenUI<HelicopterPanel>(GUI.HELICOPTER, false) as HelicopterPanel;
-        panel.InitView();
-        UIManager.AddADView(panel.m_tf);
+        // The view loads on a later frame; Init sets it up.
+        Mgr.uiMgr.Add<HelicopterPanel>();
     }
 
     public override void Init()
     {
         base.Init();
         ADInit();
+        InitView();
+        UIManager.AddADView(m_tf);
     }
 
     private void InitView()
@@ -65,7 +63,7 @@ public class HelicopterPanel : UIObject
 
     private void CloseUI()
     {
-        UIManager.Instance.CloseUI<HelicopterPanel>(GUI.HELICOPTER);
+        Mgr.uiMgr.Close<HelicopterPanel>();
     }
 
     private void DestroyEvent()

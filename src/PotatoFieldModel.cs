@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Numerics;
-using System.Text.RegularExpressions;
 
 public class PotatoFieldModel
 {
@@ -10,6 +9,17 @@ public class PotatoFieldModel
 	public HarvesterModel harvester;
 	private BigInteger _unlockPrice;
 	private List<int> UnlockChapter;
+
+	/// <summary>
+	/// One saved field with its PotatoFieldData row (by id), its harvester and its unlock price.
+	/// </summary>
+	public PotatoFieldModel(PotatoFieldInfo info)
+	{
+		this.info = info;
+		data = Mgr.protoMgr.GetData().m_PotatoFieldData.Find(d => d.Id == info.id);
+		harvester = new HarvesterModel(info.harvester ?? new HarvesterInfo { id = info.id });
+		_unlockPrice = BigInteger.Parse(data.UnlockPrice);
+	}
 
 	public List<float> GetPercents()
 	{
@@ -46,27 +56,27 @@ public class PotatoFieldModel
 
 	public string GetName()
 	{
-		return data.name;
+		return data.Name;
 	}
 
 	public string GetArea()
 	{
-		return data.area;
+		return data.Area;
 	}
 
 	public string GetProduceQuantity()
 	{
-		return data.produceQuantity;
+		return data.ProduceQuantity;
 	}
 
 	public int GetId()
 	{
-		return data.id;
+		return data.Id;
 	}
 
 	public int GetPotatoFieldId()
 	{
-		return data.potatoFieldId;
+		return data.PotatoFieldId;
 	}
 
 	public BigInteger GetUnlockPrice()
@@ -80,6 +90,6 @@ public class PotatoFieldModel
 	/// </summary>
 	public List<int> GetUnlockChapter()
 	{
-		return UnlockChapter = Regex.Replace(data.unlockChapter, @"[^0-9\-\,]", "").Split(',').Select(int.Parse).ToList();
+		return UnlockChapter = data.UnlockChapter.ToList();
 	}
 }

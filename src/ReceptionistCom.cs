@@ -16,6 +16,14 @@ public class ReceptionistCom : BasePersonCom
     {
     }
 
+    /// <summary>
+    /// The receptionist greets the VIP: an emoji shows.
+    /// </summary>
+    public void PlayVIPAppearedAnim()
+    {
+        PlayEmoji();
+    }
+
     public void PlayEmoji()
     {
         emoji.PlayRandomEmoji();

@@ -56,6 +56,10 @@ public class TransportTruckCom : BaseCarCom
     public void Init(TransportTruckModel m)
     {
         model = m;
+        if (targetHarvester != null)
+        {
+            targetHarvester.currentTruck = this;
+        }
 
         // The model must be set before the state is built, because the states read the truck's
         // data.
@@ -64,9 +68,9 @@ public class TransportTruckCom : BaseCarCom
 
     public void ChasingHarvester(int id)
     {
-        SplineCtrlCom.Spline = GetCurrentSpline();
+        SplineCtrlCom.Spline = Spline;
 
-        SetFieldAndGoToEnterPos(targetHarvester.currentField, id);
+        SetFieldAndGoToEnterPos(targetHarvester.@field, id);
     }
 
     public void UnloadPotatos(CurvySplineSegment p, CurvySpline spl)
@@ -147,7 +151,7 @@ public class TransportTruckCom : BaseCarCom
 
         // Counts as full one potato early: with maxPotatoNum 10, full at 9. With no target
         // harvester it is never full.
-        return targetHarvester.model.currentPotatoNum >= targetHarvester.model.maxPotatoNum - 1;
+        return targetHarvester.harvesterModel.currentPotatoNum >= targetHarvester.harvesterModel.maxPotatoNum - 1;
     }
 
 

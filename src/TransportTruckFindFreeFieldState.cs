@@ -20,6 +20,7 @@ public class TransportTruckFindFreeFieldState : BaseState
     public override void Enter()
     {
         startEnterField = false;
+        truck.onReachPointCb = OnReachPoint;
 
         //Hack
         //Thannsport straigh to comapny
@@ -80,8 +81,6 @@ public class TransportTruckFindFreeFieldState : BaseState
             // of the enter point finds one.
             if (targetExitPosIndex != -1)
             {
-                truck.SetFieldAndGoToEnterPos(truck.currentField);
-
                 startEnterField = true;
 
                 // The harvester unloads only after a spot is reserved for this truck.

@@ -17,6 +17,7 @@ public class TransportTruckGoOutFieldState : BaseState
 
     public override void Enter()
     {
+        truck.onReachPointCb = OnReachPoint;
         // Leaves the field along the same line it came in on.
         truck.Spline = truck.currentField.liners[lastDrivedLineId].Spline;
 

@@ -28,6 +28,8 @@ public class TransportTruckUnloadPotatoState : BaseState
         unloadFollow.transform.rotation = enterPos.transform.rotation;
 
         truck.followCar = unloadFollow;
+        truck.onReachPointCb = OnReachPoint;
+        truck.animCom.OnAnimEvent += OnAnimEvt;
     }
 
     public void StartMove()
@@ -71,7 +73,7 @@ public class TransportTruckUnloadPotatoState : BaseState
     private void OnAnimEvt(string evt)
     {
         // Without a harvester both the count and the coin label are 0.
-        int num = truck.targetHarvester == null ? 0 : truck.targetHarvester.model.currentPotatoNum;
+        int num = truck.targetHarvester == null ? 0 : truck.targetHarvester.harvesterModel.currentPotatoNum;
         int moneyFloor = truck.targetHarvester == null ? 0 : GAME_VALUE.GetCoinAddToPotatoFloor(truck.targetHarvester.idx, num);
 
         RectUI followCarText = truck.followCar.GetComponentInChildren<RectUI>(true);
@@ -103,20 +105,21 @@ public class TransportTruckUnloadPotatoState : BaseState
 
                 // With UNLOAD_POTATO_SEC at 2, the first term is always 4. Each pass hides after 4
                 // + (delay-1)*speed seconds; delay 0 or 1 gives 4 s.
-                FunctionTimer.Create(() =>
+                SupportBehavior.inst.AddCbAfter(Mathf.Max(TransportTruckCom.UNLOAD_POTATO_SEC * 2,
+                TransportTruckCom.UNLOAD_POTATO_SEC / Mathf.Max(1, (delay))) + Mathf.Max(0, delay - 1) * GAME_VALUE. ANIMATION_BULLET_SPAWN_SPEED, () =>
                 {
                     item.t2.gameObject.SetActive(false);
 
                     if(truck.currentField.factory.factoryCartPos !=null)
                     truck.currentField.factory.factoryCartPos.gameObject.SetActive(false);
 
-                }, Mathf.Max(TransportTruckCom.UNLOAD_POTATO_SEC * 2,
-                TransportTruckCom.UNLOAD_POTATO_SEC / Mathf.Max(1, (delay))) + Mathf.Max(0, delay - 1) * GAME_VALUE. ANIMATION_BULLET_SPAWN_SPEED);
+                });
             }
         }
     }
 
     public override void Exit()
     {
+        truck.animCom.OnAnimEvent -= OnAnimEvt;
     }
 }

@@ -231,6 +231,27 @@ namespace PririTo
             get { return m_view == null ? null : m_view.transform; }
         }
 
+        public Transform m_tf
+        {
+            get { return transform; }
+        }
+
+        /// <summary>
+        /// A screen that shows ads: ADInit readies it, ADRelease takes its view off the ad views.
+        /// </summary>
+        protected void ADInit()
+        {
+            adScreen = true;
+        }
+
+        protected void ADRelease()
+        {
+            adScreen = false;
+            UIManager.RemoveADView(m_tf);
+        }
+
+        public bool adScreen;
+
         protected static void Destroy(Object obj)
         {
             Object.Destroy(obj);

@@ -39,8 +39,25 @@ public class VIPPanel : UIObject
 		return default(bool);
 	}
 
+	/// <summary>
+	/// Set by whoever opens the panel to buy at once: the buy button is pressed once it is up.
+	/// </summary>
+	public bool buyOnOpen;
+
 	public override void Init()
 	{
+		if (buyOnOpen)
+		{
+			ClickBuyBut(null);
+		}
+	}
+
+	/// <summary>
+	/// A press of the buy button: the confirm handler.
+	/// </summary>
+	public void ClickBuyBut(object sender)
+	{
+		ConfirmCB();
 	}
 
 	public void InitView(bool noMoney)

@@ -24,14 +24,14 @@ public class VipCarCom : CurvySplineRunerCom
 		base.AfterStartEvent += this.OnVIPArrivedCar;
 		base.ArrivedEndEvent += this.OnVIPArrivedStandPos;
 		// 2021 (panel closed) sends the VIP to the stand position. 2025 starts a drive-in.
-		FacadeMediator.UI.AddEvent<object[]>(2021, new Action<object[]>(this.OnCloseVIPPanel));
-		FacadeMediator.UI.AddEvent<object[]>(2025, new Action<object[]>(this.OnShowVIPCar));
+		AppEntry.Evt.AddListener(Events.OnCloseVIPPanel, new Action<object[]>(this.OnCloseVIPPanel));
+		AppEntry.Evt.AddListener(Events.OnShowVIPCar, new Action<object[]>(this.OnShowVIPCar));
 	}
 
 	private void OnDestroy()
 	{
-		FacadeMediator.UI.RemoveEvent<object[]>(2021, new Action<object[]>(this.OnCloseVIPPanel));
-		FacadeMediator.UI.RemoveEvent<object[]>(2025, new Action<object[]>(this.OnShowVIPCar));
+		AppEntry.Evt.RemoveListener(Events.OnCloseVIPPanel, new Action<object[]>(this.OnCloseVIPPanel));
+		AppEntry.Evt.RemoveListener(Events.OnShowVIPCar, new Action<object[]>(this.OnShowVIPCar));
 		base.AfterStartEvent -= this.OnVIPArrivedCar;
 		base.ArrivedEndEvent -= this.OnVIPArrivedStandPos;
 	}
@@ -122,7 +122,7 @@ public class VipCarCom : CurvySplineRunerCom
 	{
 		this.onStop(this._curSplineId);
 		this.SetIsDriving(false);
-		SingletonMono<AstarManager>.Instance.Seeker.StartPath(this.carAstarNode.position, this.carAstarEnd.position);
+		AstarManager.inst.Seeker.StartPath(this.carAstarNode.position, this.carAstarEnd.position);
 	}
 
 	private void OnCloseVIPPanel(params object[] args)

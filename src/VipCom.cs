@@ -14,10 +14,10 @@ public class VipCom : BasePersonCom
 	protected void InitEvent()
 	{
 		// Subscribed in Awake and removed in OnDestroy through DestroyEvent.
-		FacadeMediator.UI.AddEvent<object[]>(2022, new Action<object[]>(this.OnVipLeave));
+		AppEntry.Evt.AddListener(Events.OnVipLeave, new Action<object[]>(this.OnVipLeave));
 	}
 
-	public void OnClick()
+	public override void OnClick()
 	{
 		// hasClicked blocks repeat clicks until PlayWalkAnim or VipGoToPos clears it. It is set
 		// even when no panel can open.
@@ -27,17 +27,11 @@ public class VipCom : BasePersonCom
 		}
 		this.hasClicked = true;
 		this.emoji.gameObject.SetActive(false);
-		if (SlideUIPanel.view == null)
+		if (Mgr.uiMgr.Get<VIPPanel>() == null)
 		{
 			// The buy button is pressed as soon as the panel loads, so this click goes straight to
 			// purchase.
-			FacadeMediator.UI.LoadUI(PanelCallCode.VipBeforeBuyCost.ToString(), delegate(UIPanelShowInfo info)
-			{
-				if (info != null)
-				{
-					info.selfPanel.ClickBuyBut(null);
-				}
-			});
+			Mgr.uiMgr.Add<VIPPanel>().buyOnOpen = true;
 		}
 	}
 
@@ -45,7 +39,7 @@ public class VipCom : BasePersonCom
 	{
 		// Returns early while VIP_Idle is already set, so the emoji is refreshed only on entering
 		// idle.
-		if (this.GetAnimatorBool("VIP_Idle"))
+		if (this.GetAnimatorBool(this.idleAnim))
 		{
 			return;
 		}
@@ -71,7 +65,7 @@ public class VipCom : BasePersonCom
 	{
 		if (this.emoji != null)
 		{
-			this.emoji.PlayEmoji();
+			this.emoji.PlayRandomEmoji();
 		}
 	}
 
@@ -83,7 +77,7 @@ public class VipCom : BasePersonCom
 	{
 		if (this.emoji != null)
 		{
-			this.emoji.StopEmoji();
+			this.emoji.StopLoopRandomEmoji();
 		}
 		// The 5 s delay keeps the VIP alive for its leave sequence after the event.
 		global::UnityEngine.Object.Destroy(base.gameObject, 5f);
@@ -91,7 +85,7 @@ public class VipCom : BasePersonCom
 
 	protected void DestroyEvent()
 	{
-		FacadeMediator.UI.RemoveEvent<object[]>(2022, new Action<object[]>(this.OnVipLeave));
+		AppEntry.Evt.RemoveListener(Events.OnVipLeave, new Action<object[]>(this.OnVipLeave));
 	}
 
 	protected override void OnDestroy()

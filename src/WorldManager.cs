@@ -7,9 +7,9 @@ public class WorldManager
 {
 	public static readonly WorldManager Instance = new WorldManager();
 
-	public WareHouseCom GetBestWarehouse()
+	public WarehouseCom GetBestWarehouse()
 	{
-		return Object.FindObjectOfType<WareHouseCom>();
+		return Object.FindObjectOfType<WarehouseCom>();
 	}
 
 	public GameObject GetWareHouse()

@@ -126,7 +126,7 @@ namespace Program.Tests
         [Fact]
         public void TheWarehouseForkliftStacksCasesMovesThemIntoThePilesTakesSomeBackAndSwapsTheirLook()
         {
-            var warehouse = new GameObject("WareHouse").AddComponent<WareHouseCom>();
+            var warehouse = new GameObject("WareHouse").AddComponent<WarehouseCom>();
             var forklift = Forklift<WareHouseForkliftCom>(0);
             forklift.cuttedPrefab = new GameObject("Cut");
             forklift.friedPrefab = new GameObject("Fry");

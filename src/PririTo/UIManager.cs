@@ -39,6 +39,37 @@ namespace PririTo
         public List<UIObject> maskUIs = new List<UIObject>();
 
         /// <summary>
+        /// The views of the screens that show ads, while they are open.
+        /// </summary>
+        public static readonly List<Transform> adViews = new List<Transform>();
+
+        public static void AddADView(Transform view)
+        {
+            if (view != null && !adViews.Contains(view))
+            {
+                adViews.Add(view);
+            }
+        }
+
+        public static void RemoveADView(Transform view)
+        {
+            adViews.Remove(view);
+        }
+
+        /// <summary>
+        /// Shows or hides a part of a screen; a shown button calls cb when pressed.
+        /// </summary>
+        public static void Show(GameObject go, bool show, object anim, Action cb)
+        {
+            go.SetActive(show);
+            var button = go.GetComponent<Button>();
+            if (show && button != null && cb != null)
+            {
+                button.onClick.AddListener(() => cb());
+            }
+        }
+
+        /// <summary>
         /// Screens with a negative layer never get the mask. The mask goes to the top masked screen,
         /// whatever the order of opening. Example: layers [5,3] plus a layer 4 screen gives [5,4,3].
         /// </summary>

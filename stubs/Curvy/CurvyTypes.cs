@@ -41,6 +41,10 @@ namespace FluffyUnderware.Curvy
     public class CurvySplineSegment : MonoBehaviour
     {
         public float Distance;
+        public Vector3 Position => transform.position;
+        public Vector3 globalPosition { get => transform.position; set => transform.position = value; }
+        public Quaternion globalOrientation { get => transform.rotation; set => transform.rotation = value; }
+        public Quaternion LocalRotation { get => transform.localRotation; set => transform.localRotation = value; }
         public readonly Dictionary<int, Generator.ControlPointOption> Options = new Dictionary<int, Generator.ControlPointOption>();
         public readonly Dictionary<string, object> Metadata = new Dictionary<string, object>();
 
@@ -55,8 +59,9 @@ namespace FluffyUnderware.Curvy
         {
             get
             {
-                var segment = transform.GetChild(index).GetComponent<CurvySplineSegment>();
-                if (segment != null) segment.Distance = DistanceAt(index);
+                var point = transform.GetChild(index).gameObject;
+                var segment = point.GetComponent<CurvySplineSegment>() ?? point.AddComponent<CurvySplineSegment>();
+                segment.Distance = DistanceAt(index);
                 return segment;
             }
         }

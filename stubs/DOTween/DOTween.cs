@@ -12,7 +12,7 @@ namespace DG.Tweening
     public delegate void DOSetter<in T>(T pNewValue);
 
     public delegate void TweenCallback<in T>(T value);
-    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, OutBack }
+    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, OutQuart, OutBack, InOutBack }
     public enum PathType { Linear, CatmullRom }
     public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
     public enum LoopType { Restart, Yoyo, Incremental }
@@ -20,7 +20,7 @@ namespace DG.Tweening
     public class Tween
     {
         internal float duration, elapsed, delay;
-        internal bool ignoreTimeScale, paused, autoKill = true;
+        internal bool ignoreTimeScale, paused, autoKill = true, relative;
         internal int loops = 1, loopsDone;
         internal LoopType loopType;
         internal Ease ease = Ease.OutQuad;
@@ -102,6 +102,8 @@ namespace DG.Tweening
                 case Ease.InCubic: return t * t * t;
                 case Ease.OutCubic: return 1f - (1f - t) * (1f - t) * (1f - t);
                 case Ease.InOutCubic: return t < 0.5f ? 4f * t * t * t : 1f - 4f * (1f - t) * (1f - t) * (1f - t);
+                case Ease.OutQuart: return 1f - (1f - t) * (1f - t) * (1f - t) * (1f - t);
+                case Ease.InOutBack: { float c = 1.70158f * 1.525f; return t < 0.5f ? (2f * t) * (2f * t) * ((c + 1f) * 2f * t - c) / 2f : ((2f * t - 2f) * (2f * t - 2f) * ((c + 1f) * (t * 2f - 2f) + c) + 2f) / 2f; }
                 case Ease.OutBack: { float c = 1.70158f, u = t - 1f; return 1f + (c + 1f) * u * u * u + c * u * u; }
                 default: return 1f - (1f - t) * (1f - t);
             }
@@ -160,6 +162,8 @@ namespace DG.Tweening
         public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.ignoreTimeScale = isIndependentUpdate; return t; }
         public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween { t.autoKill = autoKillOnCompletion; return t; }
         public static T SetId<T>(this T t, object id) where T : Tween { t.id = id; return t; }
+        /// <summary>The end value is taken as an offset from where the tween starts.</summary>
+        public static T SetRelative<T>(this T t) where T : Tween { t.relative = true; return t; }
         public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target as UnityEngine.Object; return t; }
     }
 
@@ -258,11 +262,13 @@ namespace DG.Tweening
         public static Tweener DOLocalRotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
             Vector3? from = null;
-            return DOTween.Make(t, duration, k =>
+            Tweener tween = null;
+            tween = DOTween.Make(t, duration, k =>
             {
                 if (from == null) from = t.localEulerAngles;
-                t.localEulerAngles = Vector3.LerpUnclamped(from.Value, endValue, k);
+                t.localEulerAngles = Vector3.LerpUnclamped(from.Value, tween.relative ? from.Value + endValue : endValue, k);
             });
+            return tween;
         }
 
         public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration, bool snapping = false)

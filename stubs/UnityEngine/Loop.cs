@@ -36,6 +36,14 @@ namespace UnityEngine
         public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && (bool)v;
     }
 
+    /// <summary>No physics runs here: a rigidbody holds its settings.</summary>
+    public class Rigidbody : Component
+    {
+        public bool useGravity = true;
+        public bool isKinematic;
+        public Vector3 velocity;
+    }
+
     public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
 
     public class AnimationState

@@ -1,0 +1,70 @@
+using System.Collections.Generic;
+using FluffyUnderware.Curvy;
+using UnityEngine;
+
+/// <summary>
+/// A potato field of the chapter: the lines trucks drive in it, the point where a truck turns in,
+/// the exit places trucks reserve (each reservation also queues that place as the truck's unload
+/// place at the warehouse, bossTruckIds) and the field's factory.
+/// </summary>
+public class PotatoFieldCom : MonoBehaviour
+{
+	public int id;
+
+	public List<FieldLiner> liners = new List<FieldLiner>();
+
+	public FieldEnterPos truckEnterPos;
+
+	public int exitPosCount;
+
+	public List<int> bossTruckIds = new List<int>();
+
+	public FactoryCom factory;
+
+	private readonly Dictionary<int, TransportTruckCom> reserved = new Dictionary<int, TransportTruckCom>();
+
+	/// <summary>
+	/// The first free exit place, now the truck's; -1 when every one is taken.
+	/// </summary>
+	public int GetFreeExitPosIndex(TransportTruckCom truck)
+	{
+		for (int i = 0; i < exitPosCount; i++)
+		{
+			if (!reserved.ContainsKey(i))
+			{
+				reserved[i] = truck;
+				bossTruckIds.Add(i);
+				return i;
+			}
+		}
+		return -1;
+	}
+}
+
+[System.Serializable]
+public class FieldLiner
+{
+	public CurvySpline Spline;
+}
+
+/// <summary>
+/// The point where trucks turn into the field: its place, and the index of the control point of
+/// the road where they do.
+/// </summary>
+public class FieldEnterPos : MonoBehaviour
+{
+	public int indexInCurve;
+
+	public Vector3 localPosition
+	{
+		get { return transform.localPosition; }
+	}
+}
+
+/// <summary>
+/// A field's factory: the cart that shows while potatoes come in.
+/// </summary>
+public class FactoryCom : MonoBehaviour
+{
+	public Transform factoryCartPos;
+}
