@@ -222,6 +222,54 @@ public class PropInfo : BaseSaveInfo
 
     int _extNum; // not save
 
+    /// <summary>
+    /// A supermarket good: whether its shelf slot still shows a random kind, the time it has to
+    /// produce and what it has put out, how long that takes, whether its shelf slot just grew and
+    /// its time limit.
+    /// </summary>
+    public bool isRand;
+    public int ProduceTime;
+    public int outstockCount;
+    public float OutStockTime;
+    public bool isCapacity;
+    public int LimitTime;
+
+    public PropInfo()
+    {
+    }
+
+    public PropInfo(ePropId id, int num, bool isRand)
+    {
+        PropId = (int)id;
+        PropNum = num;
+        this.isRand = isRand;
+    }
+
+    public PropInfo(ePropId id, int produceTime)
+    {
+        PropId = (int)id;
+        ProduceTime = produceTime;
+    }
+
+    /// <summary>
+    /// One more unit on its shelf slot, which shows it grew.
+    /// </summary>
+    public void AddInStockTime(int num)
+    {
+        PropNum += num;
+        isCapacity = true;
+    }
+
+    /// <summary>
+    /// Its production is over: nothing left to produce or put out.
+    /// </summary>
+    public void Clear()
+    {
+        ProduceTime = 0;
+        outstockCount = 0;
+        OutStockTime = 0;
+    }
+
 
     private ItemData _itemData = null;
 

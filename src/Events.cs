@@ -107,5 +107,11 @@ public enum Events
 	OnOrderSlotUpdate,
 	TruckLoaded,
 	SpecialToast,
-	FollowTruck
+	FollowTruck,
+	GameFactoryLvChange,
+	ReplaceProps,
+	CreateCoinAddToNumFly,
+	PlayTouchParticle,
+	CompleteGuideEvent,
+	CreateRewards
 }

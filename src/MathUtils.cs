@@ -18,6 +18,14 @@ public static class MathUtils
 		return n;
 	}
 
+	/// <summary>
+	/// The coins a reward of a model gives for count: 100 a count.
+	/// </summary>
+	public static BigInteger CoinFormula(int rewardModelId, int count)
+	{
+		return new BigInteger(100) * count;
+	}
+
 	public static BigInteger Abs(BigInteger n)
 	{
 		return BigInteger.Abs(n);

@@ -1,4 +1,3 @@
-using Company;
 using UnityEngine;
 
 /// <summary>

@@ -45,6 +45,8 @@ public class PririToMain : MonoBehaviour
     private void OnInited()
     {
         DataStatic.Init();
+        // The supermarket sets itself up on first use.
+        _ = SupermarketManager.Inst;
     }
 
     private void Update()

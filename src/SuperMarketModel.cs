@@ -8,15 +8,34 @@ public class SuperMarketModel
 	private DateTime _unlockTime;
 	ForkliftModel _supermarketForkliftModel;
 
-	private int _freeSlot;
 	private int _freeSlotCD;
+
+	/// <summary>
+	/// The player's supermarket record (PlayerInfo.supermarketInfo), its forklift and the unlock
+	/// under way.
+	/// </summary>
+	public SuperMarketModel(SupermarketInfo info)
+	{
+		_info = info;
+		if (info.forkliftInfo != null)
+		{
+			_supermarketForkliftModel = new ForkliftModel(info.forkliftInfo);
+		}
+		if (!string.IsNullOrEmpty(info.UnlockTimeStr))
+		{
+			SetUnlockTimeStr(info.UnlockTimeStr);
+		}
+	}
 
 	public void StartUnlock()
 	{
+		_unlockTime = DateTime.Now;
+		_info.UnlockTimeStr = GetUnlockTimeStr();
 	}
 
 	public void Unlocked()
 	{
+		SetUnlocked(true);
 	}
 
 	/// <summary>
@@ -33,62 +52,62 @@ public class SuperMarketModel
 
 	public void SetInStockProps(List<PropInfo> propInfos)
 	{
-		_info.inStockProps = propInfos;
+		_info.InStockProps = propInfos;
 	}
 
 	public List<PropInfo> GetInStockProps()
 	{
-		return _info.inStockProps;
+		return _info.InStockProps;
 	}
 
 	public void SetCapacityProps(List<PropInfo> propInfos)
 	{
-		_info.capacityProps = propInfos;
+		_info.CapacityProps = propInfos;
 	}
 
 	public List<PropInfo> GetCapacityProps()
 	{
-		return _info.capacityProps;
+		return _info.CapacityProps;
 	}
 
 	public List<PropInfo> GetOrderProps()
 	{
-		return _info.orderProps;
+		return _info.OrderProps;
 	}
 
 	public void SetOrderProps(List<PropInfo> propInfos)
 	{
-		_info.orderProps = propInfos;
+		_info.OrderProps = propInfos;
 	}
 
 	public int GetCurCPoints()
 	{
-		return _info.curCPoints;
+		return _info.CurConstructionPoints;
 	}
 
 	public void SetCurCPoints(int value)
 	{
-		_info.curCPoints = value;
+		_info.CurConstructionPoints = value;
 	}
 
 	public string GetSupermProduceLastTime()
 	{
-		return _info.lastProduceTime;
+		return _info.ProduceLastTime;
 	}
 
 	public void SetSupermProduceLastTime(string timeStr)
 	{
-		_info.lastProduceTime = timeStr;
+		_info.ProduceLastTime = timeStr;
 	}
 
 	public void SetUnlocked(bool Unlocked)
 	{
-		_info.isUnlocked = Unlocked;
+		_info.IsUnlocked = Unlocked;
 	}
 
 	public bool IsUnlocked()
 	{
-		return _info.isUnlocked;
+		return _info.IsUnlocked;
 	}
 
 	/// <summary>
@@ -96,12 +115,12 @@ public class SuperMarketModel
 	/// </summary>
 	public void SetAccelTime(int time)
 	{
-		_info.clocktime += time;
+		_info.AccelTime += time;
 	}
 
 	public int GetAccelTime()
 	{
-		return _info.clocktime;
+		return _info.AccelTime;
 	}
 
 	/// <summary>
@@ -126,52 +145,39 @@ public class SuperMarketModel
 
 	public int GetMaxUnlockTime()
 	{
-		return GameService.superInitUnlockTime;
+		return DataStatic.SuperMarketUnlockTime;
 	}
 
-	/// <summary>
-	/// Before any record exists, returns the current time.
-	/// </summary>
+	// The free-slot counters are the supermarket manager's, kept under its dated keys, so a new
+	// day starts at 0.
 	public DateTime GetLastFreeSlotTime()
 	{
-		string timeStr = PlayerPrefs.GetString("LastFreeSlotTime");
-		if (timeStr == null || timeStr == "")
-		{
-			DateTime now = DateTime.Now;
-			return now;
-		}
-
-		return DateTime.Parse(timeStr);
+		return SupermarketManager.Inst.GetLastFreeSlotTime();
 	}
 
 	public void RecordLastFreeSlotTime()
 	{
-		string timeStr = DateTime.Now.ToString();
-		PlayerPrefs.SetString("LastFreeSlotTime", timeStr);
+		SupermarketManager.Inst.RecordLastFreeSlotTime();
 	}
 
 	public int GetFreeSlot()
 	{
-		return _freeSlot;
+		return SupermarketManager.Inst.GetFreeSlot();
 	}
 
-	/// <summary>
-	/// Kept in PlayerPrefs and reads 0 until first set. Nothing here resets it at day change;
-	/// callers must call ResetUsedFreeSlotToday.
-	/// </summary>
 	public int GetUsedFreeSlotToday()
 	{
-		return PlayerPrefs.GetInt("UsedFreeSlot");
+		return SupermarketManager.Inst.GetUsedFreeSlotToday();
 	}
 
 	public void ResetUsedFreeSlotToday()
 	{
-		PlayerPrefs.SetInt("UsedFreeSlot", 0);
+		SupermarketManager.Inst.ResetUsedFreeSlotToday();
 	}
 
 	public void AddUsedFreeSlotToday()
 	{
-		PlayerPrefs.SetInt("UsedFreeSlot", GetUsedFreeSlotToday() + 1);
+		SupermarketManager.Inst.AddUsedFreeSlotToday();
 	}
 
 	public void SetFreeSlotCD(int cd)

@@ -1,12 +1,6 @@
-using Business;
 using PririTo;
-using PririTo.Utils;
 using DG.Tweening;
 using UnityEngine;
-using Task=TaskInCastle.Task;
-using DefaultNamespace.Machines.AdVideo;
-using UnityEngine.Purchasing;
-using DefaultNamespace.Machines.UnitePass;
 using UnityEngine.UI;
 
 /// <summary>

@@ -14,7 +14,7 @@ public class SupermarketManager : IDisposable
         Inst.Init();
     }
 
-    private int _maxConstructionPoints = 0;
+    private int _maxConstructionPoints = StaticGlobalDataManager.Max_Construction_Points;
     public int MaxConstructionPoints
     {
         get { return _maxConstructionPoints; }
@@ -26,10 +26,15 @@ public class SupermarketManager : IDisposable
         get { return _curConstructionPoints; }
     }
 
-    private eSupermarketOrderStage _supermarketOrderStage;
+    // A finished order stands first, so the first CreateOrder rolls one.
+    private eSupermarketOrderStage _supermarketOrderStage = eSupermarketOrderStage.DoneOrder;
+    /// <summary>
+    /// The order's stage; whoever sees the customer's order succeed or fail sets it.
+    /// </summary>
     public eSupermarketOrderStage SupermarketOrderStage
     {
         get { return _supermarketOrderStage; }
+        set { _supermarketOrderStage = value; }
     }
 
     private List<PropInfo> _inStockProps = null;
@@ -55,7 +60,7 @@ public class SupermarketManager : IDisposable
         for (int i = 0; i < StaticGlobalDataManager.Max_Shelf_Display_Num; ++i)
         {
             ePropId shelfDisplayInit = StaticGlobalDataManager.Shelf_Display_Init_Prop_Ids[i];
-            bool isRand = shelfDisplayInit == ePropId.UnKnown;
+            bool isRand = shelfDisplayInit == ePropId.None;
             _capacityProps.Add(new PropInfo(isRand ? ePropId.Supermarker_Rand_Goods : shelfDisplayInit, 0, isRand));
         }
         // 按道具等級道具3個
@@ -66,8 +71,9 @@ public class SupermarketManager : IDisposable
             PropInfo TempInfo = new PropInfo(StaticGlobalDataManager.SupermarketPropIds[j], StaticGlobalDataManager.InstockInitNum, false);
             if (prop < 100)
             {
-                --_capacityProps[prop].count;
-                if ((int)StaticGlobalDataManager.SupermarketPropIds[j] == StaticGlobalDataManager.Max_Shelf_Display_Num)
+                --_capacityProps[prop].PropNum;
+                // A full shelf gives up the slot's old good for the new one.
+                if (_capacityProps.Count == StaticGlobalDataManager.Max_Shelf_Display_Num)
                 {
                     _capacityProps.RemoveAt(prop);
                 }
@@ -90,7 +96,7 @@ public class SupermarketManager : IDisposable
     private void InitUnlocked()
     {
         _unlockTime = -1;
-        var seconds = LocalSaveManager.SupermarketData.Unlock;
+        var seconds = SupermarketData.Unlock;
         var requestConstructTime = 21000.0f * seconds / StaticGlobalDataManager.SupermarketGlobalData.SupermarketUnLockCost;
         var incomePropPerMinute = 16061.0f / StaticGlobalDataManager.SupermarketGlobalData.SupermarketUnLockProfit;
 
@@ -108,7 +114,7 @@ public class SupermarketManager : IDisposable
             var productDur = (int)(refPropData.produceSec + refPropData.produceMin * 60.0f);
             productDur = ((int)(0.8f * productDur) / 5) * 5;
             productDur = Mathf.Max(productDur, 5);
-            var requireTime = Mathf.Max(1, (int)((1 - 0.05f * Mathf.Log(4.0f * Mathf.Pow(propGrowth, n) - 1.0f)) * requestConstructTime / refPropData.conversion));
+            var requireTime = Mathf.Max(1, (int)((1 - 0.05f * Mathf.Log(Mathf.Abs(4.0f * Mathf.Pow(propGrowth, n) - 1.0f))) * requestConstructTime / refPropData.conversion));
             var profitPerMinute = incomePropPerMinute * refPropData.conversion;
             requireTime *= n;
             profitPerMinute *= profit;
@@ -133,18 +139,18 @@ public class SupermarketManager : IDisposable
         }
         _inStockProps.Sort((PropInfo pa, PropInfo pb) =>
         {
-            var propDataA = StaticGlobalDataManager.GetPropData(pa.propId);
-            var propDataB = StaticGlobalDataManager.GetPropData(pb.propId);
-            var pricePerSecondA = propDataA.conversion * Mathf.Pow(propGrowth * Mathf.Max(1, pa.propId - ePropId.Christmas_Gold_Foil), n) * propDataA.price;
-            var pricePerSecondB = propDataB.conversion * Mathf.Pow(propGrowth * Mathf.Max(1, pb.propId - ePropId.Christmas_Gold_Foil), n) * propDataB.price;
+            var propDataA = StaticGlobalDataManager.GetPropData(pa.GetPropId());
+            var propDataB = StaticGlobalDataManager.GetPropData(pb.GetPropId());
+            var pricePerSecondA = propDataA.conversion * Mathf.Pow(propGrowth * Mathf.Max(1, pa.GetPropId() - ePropId.Christmas_Gold_Foil), n) * propDataA.price;
+            var pricePerSecondB = propDataB.conversion * Mathf.Pow(propGrowth * Mathf.Max(1, pb.GetPropId() - ePropId.Christmas_Gold_Foil), n) * propDataB.price;
             return pricePerSecondA < pricePerSecondB ? -1 : (pricePerSecondA > pricePerSecondB ? 1 : 0);
         });
     }
 
     private void InitEvent()
     {
-        EventDispatcher.Inst.AddEvnetListener(eGameEvents.GameFactoryLvChange, ManagerLvChange);
-        EventDispatcher.Inst.AddEvnetListener(eGameEvents.ReplaceProps, ChangeWareHouseProps);
+        AppEntry.Evt.AddListener(Events.GameFactoryLvChange, ManagerLvChange);
+        AppEntry.Evt.AddListener(Events.ReplaceProps, ChangeWareHouseProps);
     }
 
     public void CreateOrder()
@@ -159,13 +165,13 @@ public class SupermarketManager : IDisposable
             for (int indexProp = 0; indexProp < randNum; indexProp++)
             {
                 ePropId id = StaticGlobalDataManager.GetSpecialPropId(MiscData.GetPropLv(), out MiscData.OrderProps);
-                if (id == ePropId.UnKnown)
+                if (id == ePropId.None)
                     continue;
 
                 PropInfo[] instock = _inStockProps.ToArray();
-                var produceProp = Array.Find(instock, e => e.propId == id);
-                bool isContain = _orderProps.Find(e => e.propId == id) != null;
-                if (!isContain && produceProp != null && produceProp.count > 0)
+                var produceProp = Array.Find(instock, e => e.GetPropId() == id);
+                bool isContain = _orderProps.Find(e => e.GetPropId() == id) != null;
+                if (!isContain && produceProp != null && produceProp.PropNum > 0)
                 {
                     PropData prop = StaticGlobalDataManager.GetPropData(id);
                     int num = 4;
@@ -190,10 +196,6 @@ public class SupermarketManager : IDisposable
                     } while (--num > 0);
                     break;
                 }
-                else
-                    indexProp--;
-                if (indexProp < 0)
-                    indexProp = 0;
             }
 
 
@@ -212,19 +214,24 @@ public class SupermarketManager : IDisposable
             for (int index = 0; index < _orderProps.Count; ++index)
             {
                 var prop = _orderProps[index];
-                var refProp = Array.Find(_inStockProps.ToArray(), e => e.propId == prop.propId);
+                var refProp = Array.Find(_inStockProps.ToArray(), e => e.GetPropId() == prop.GetPropId());
                 if (refProp != null)
-                    refProp.count -= prop.count;
+                    refProp.PropNum -= prop.PropNum;
             }
         }
         CreateOrder();
     }
 
+    /// <summary>
+    /// The main screen's view.
+    /// </summary>
+    private const string MAIN_MENU = "MainPanel";
+
     private void ManagerLvChange(params object[] param)
     {
-        if (GlobalMenuManager.Inst.NowMenuPanelType != eUIMenuType.MainMenu)
+        if (Mgr.uiMgr.GetTopLayer() == null || Mgr.uiMgr.GetTopLayer().mViewPath != MAIN_MENU)
         {
-            ManagerUI.Inst.TryToCachePanel(eUIMenuType.MainMenu);
+            Mgr.cacheMgr.LoadAssetAsync(MAIN_MENU, null);
         }
     }
 
@@ -243,7 +250,7 @@ public class SupermarketManager : IDisposable
         double fullWarehouseTime = 0;
         var pps = new List<PropInfo>(_inStockProps);
         var fullTime = GetFullWarehouseTime(out bool isFull);
-        if (isFull)
+        if (isFull && fullTime > 0)
         {
             fullWarehouseTime = MiscData.OfflineTime / fullTime;
             MiscData.OfflineTime = MiscData.OfflineTime % fullTime;
@@ -261,27 +268,27 @@ public class SupermarketManager : IDisposable
             if (bonusProduceTime > StaticGlobalDataManager.Order_Bonus_Produce_Time_Max_Second)
                 bonusProduceTime = StaticGlobalDataManager.Order_Bonus_Produce_Time_Max_Second;
 
-            var canInStocks = pps.FindAll(e => e.count > 0);
+            var canInStocks = pps.FindAll(e => e.PropNum > 0);
             if (canInStocks == null || canInStocks.Count == 0)
             {
                 break;
             }
 
-            PropInfo produceProp = Utils.Random(canInStocks);
-            var tagre = infos.Find(e => e.propId == produceProp.propId);
+            PropInfo produceProp = RandomUtils.GetRand(canInStocks);
+            var tagre = infos.Find(e => e.GetPropId() == produceProp.GetPropId());
             if (tagre != null)
                 tagre.ProduceTime += bonusProduceTime;
             else
-                infos.Add(new PropInfo(produceProp.propId, bonusProduceTime));
+                infos.Add(new PropInfo(produceProp.GetPropId(), bonusProduceTime));
 
-            produceProp.count--;
+            produceProp.PropNum--;
             if (MiscData.OfflineTime <= 0)
             {
                 break;
             }
         }
 
-        if (isFull)
+        if (isFull && fullTime > 0)
         {
             foreach (var info in infos)
                 info.ProduceTime = (int)(info.ProduceTime * fullWarehouseTime);
@@ -290,7 +297,7 @@ public class SupermarketManager : IDisposable
         for (var i = 0; i < infos.Count; ++i)
         {
             var buff = infos[i];
-            var outBuff = _inStockProps.Find(e => e.propId == buff.propId);
+            var outBuff = _inStockProps.Find(e => e.GetPropId() == buff.GetPropId());
             if (outBuff != null)
                 outBuff.outstockCount += buff.ProduceTime;
         }
@@ -298,10 +305,10 @@ public class SupermarketManager : IDisposable
 
     private void UpdateStage()
     {
-        SaveManager.Inst.stage = Mathf.Max(1, SaveManager.Inst.stage);
-        if (MiscData.OrderStage < SaveManager.Inst.stage)
+        MiscData.stage = Mathf.Max(1, MiscData.stage);
+        if (MiscData.OrderStage < MiscData.stage)
         {
-            int targetStage = SaveManager.Inst.stage;
+            int targetStage = MiscData.stage;
             for (int indexStage = MiscData.OrderStage; indexStage < targetStage; indexStage++)
             {
                 List<PropInfo> bonus = null;
@@ -332,12 +339,12 @@ public class SupermarketManager : IDisposable
                 for (int index = bonus.Count - 1; index >= 0; index--)
                 {
                     PropInfo prop = bonus[index];
-                    ePropId targetPropId = prop.propId + propLevelPlus;
+                    ePropId targetPropId = prop.GetPropId() + propLevelPlus;
                     int targetProduceAmount = (int)prop.OutStockTime + produceAmountPlus;
-                    var p = _inStockProps.Find(a => a.propId == targetPropId);
+                    var p = _inStockProps.Find(a => a.GetPropId() == targetPropId);
                     if (p != null)
                     {
-                        p.Count += targetProduceAmount;
+                        p.PropNum += targetProduceAmount;
                     }
                     else break;
 
@@ -345,11 +352,11 @@ public class SupermarketManager : IDisposable
                     {
                         int levelTopUp = (indexStage / 30) * 6;
                         if (indexStage % 30 == 0)
-                            _inStockProps[(int)targetPropId - levelTopUp].Count += targetProduceAmount;
+                            _inStockProps[(int)targetPropId - levelTopUp].PropNum += targetProduceAmount;
                         if (indexStage % 30 == 1 && levelTopUp <= 6)
-                            _inStockProps[(int)targetPropId - (levelTopUp + 6)].Count += targetProduceAmount;
+                            _inStockProps[(int)targetPropId - (levelTopUp + 6)].PropNum += targetProduceAmount;
                         if (indexStage % 30 == 2 && levelTopUp <= 12)
-                            _inStockProps[(int)targetPropId - (levelTopUp + 12)].Count += targetProduceAmount;
+                            _inStockProps[(int)targetPropId - (levelTopUp + 12)].PropNum += targetProduceAmount;
                     }
                 }
 
@@ -376,15 +383,12 @@ public class SupermarketManager : IDisposable
         {
             offLineBonus = 0;
             totalNum = 0;
-            Logger.LogError(
-                eDebugSwitch.Supermaket_Debug,
-                $"Now supermarket stage = {_supermarketOrderStage}"
-            );
+            SoLogger.Log($"Now supermarket stage = {_supermarketOrderStage}", "Supermaket_Debug");
         }
 
         for (int index = 0; index < num; ++index)
         {
-            PropInfo produceProp = Utils.Random(_inStockProps.FindAll(e => e.count > 0));
+            PropInfo produceProp = RandomUtils.GetRand(_inStockProps.FindAll(e => e.PropNum > 0));
             if (produceProp == null)
             {
                 break;
@@ -409,13 +413,13 @@ public class SupermarketManager : IDisposable
                     produceProp.ProduceTime += (int)(time / totalNum);
                 }
             }
-            produceProp.count--;
+            produceProp.PropNum--;
 
             OnUpdate();
-            EventDispatcher.Inst.DispatchEvent(eGameEvents.CreateCoinAddToNumFly, 10, 1);
+            AppEntry.Evt.FireEvent(Events.CreateCoinAddToNumFly, 10, 1);
         }
 
-        SaveManager.Inst.SetDirty();
+        DataStatic.player.Save();
         _supermarketOrderStage = eSupermarketOrderStage.Inproduce;
         _time = 0;
     }
@@ -440,7 +444,7 @@ public class SupermarketManager : IDisposable
                     //shelf
                     if (PropViewManager.Inst.CapacityUpObject != null)
                     {
-                        var parent = PropViewManager.Inst.CapacityUpObject.transform.Find($"{eUIFactoryAnimElement.container}_Prop_{(int)prop.propId}");
+                        var parent = PropViewManager.Inst.CapacityUpObject.transform.Find($"{eUIFactoryAnimElement.container}_Prop_{(int)prop.GetPropId()}");
                         if (parent != null)
                         {
                             var text = parent.GetComponentInChildren<UnityEngine.UI.Text>();
@@ -451,15 +455,15 @@ public class SupermarketManager : IDisposable
                                 animator.CrossFade(eUIFactoryAnimElement.container_up, 0, 0);
                         }
                         if (parent != null)
-                            EventDispatcher.Inst.DispatchEvent(eGameEvents.PlayTouchParticle, 68, parent.gameObject, eTouchParticleOriginTrans.Self, new Vector2(0, 0));
-                        AudioManager.Inst.PlayEffectSound(eAudioEffectTpye.Sound_butten_container_up);
+                            AppEntry.Evt.FireEvent(Events.PlayTouchParticle, 68, parent.gameObject, eTouchParticleOriginTrans.Self, new Vector2(0, 0));
+                        Mgr.audioMgr.PlaySound("Sound_butten_container_up", 1f);
                     }
-                    PropViewManager.Inst.CapacityUpObject = PropViewManager.Inst.PropsStrCapacityObject.Find($"Capacity_{(int)prop.propId}").gameObject;
+                    PropViewManager.Inst.CapacityUpObject = PropViewManager.Inst.PropsStrCapacityObject.Find($"Capacity_{(int)prop.GetPropId()}").gameObject;
                     PropViewManager.Inst.CapacityUpObject.GetComponent<UnityEngine.UI.Image>().enabled = true;
                     foreach (Transform trans in PropViewManager.Inst.CapacityUpObject.transform)
                         trans.gameObject.SetActive(true);
 
-                    var capacityParent = PropViewManager.Inst.CapacityUpObject.transform.Find($"{eUIFactoryAnimElement.Capacity}_Prop_{(int)prop.propId}");
+                    var capacityParent = PropViewManager.Inst.CapacityUpObject.transform.Find($"{eUIFactoryAnimElement.Capacity}_Prop_{(int)prop.GetPropId()}");
                     if (capacityParent != null)
                     {
                         var animator = capacityParent.GetComponent<Animator>();
@@ -472,7 +476,7 @@ public class SupermarketManager : IDisposable
                     }
 
                     var order = PropViewManager.Inst.PropsStrOrderObject
-                        .Find($"{eUIFactoryAnimElement.Order}_Prop_{(int)prop.propId}");
+                        .Find($"{eUIFactoryAnimElement.Order}_Prop_{(int)prop.GetPropId()}");
                     if (order)
                     {
                         order.gameObject.SetActive(false);
@@ -497,7 +501,7 @@ public class SupermarketManager : IDisposable
     {
 #if !UNITY_EDITOR
         NetSocketClient.Me.Send(new ReqCompleteNewbieGuideTask(EGuideScriptID.EGameGuideShelfFullBar));
-        EventDispatcher.Inst.DispatchEvent(eGameEvents.CompleteGuideEvent, EGuideScriptID.EGameGuideShelfFullBar);
+        AppEntry.Evt.FireEvent(Events.CompleteGuideEvent, EGuideScriptID.EGameGuideShelfFullBar);
 #endif
     }
 
@@ -508,16 +512,16 @@ public class SupermarketManager : IDisposable
 
     private void Save()
     {
-        SaveManager.Inst.SetDirty();
+        DataStatic.player.Save();
     }
 
     public bool IsMaxLimit()
     {
-        int[] limit = LocalSaveManager.SupermarketData.Limit;
+        int[] limit = SupermarketData.Limit;
         var add = StaticGlobalDataManager.SupermarketGlobalData.SupermarketMaxProp;
         for (int index = 0; index < _capacityProps.Count; ++index)
         {
-            if (_capacityProps[index].count + limit[index] + add < StaticGlobalDataManager.Max_Per_RepositoryGrid_Has_Count)
+            if (_capacityProps[index].PropNum + limit[index] + add < StaticGlobalDataManager.Max_Per_RepositoryGrid_Has_Count)
                 return false;
         }
 
@@ -528,12 +532,12 @@ public class SupermarketManager : IDisposable
     {
         if (IsMaxLimit())
         {
-            EventDispatcher.Inst.DispatchEvent(eGameEvents.PlayTouchParticle, 37);
+            AppEntry.Evt.FireEvent(Events.PlayTouchParticle, 37);
             return;
         }
-        if (addProp.propId != ePropId.UnKnown)
+        if (addProp.GetPropId() != ePropId.None)
         {
-            var prop = _capacityProps.Find(e => e.propId == addProp.propId);
+            var prop = _capacityProps.Find(e => e.GetPropId() == addProp.GetPropId());
             if (prop != null)
             {
                 prop.AddInStockTime(1);
@@ -545,7 +549,7 @@ public class SupermarketManager : IDisposable
         ePropId[] probabilityPropIds = null;
         for (var i = 0; i < StaticGlobalDataManager.SupermarketPropIds.Length; ++i)
         {
-            if (StaticGlobalDataManager.SupermarketPropIds[i] == addProp.propId)
+            if (StaticGlobalDataManager.SupermarketPropIds[i] == addProp.GetPropId())
             {
                 var t = StaticGlobalDataManager.SupermarketInStockRepoInitIndex;
                 if (t[i > 2 ? (i + 1) : i] >= 100)
@@ -581,7 +585,7 @@ public class SupermarketManager : IDisposable
         {
             bool isRandPropSaves = false;
             PropInfo cursorProp = _capacityProps[index];
-            if (cursorProp.propId == addProp.propId)
+            if (cursorProp.GetPropId() == addProp.GetPropId())
             {
                 cursorProp.AddInStockTime(1);
                 break;
@@ -591,7 +595,7 @@ public class SupermarketManager : IDisposable
             {
                 for (int indexRand = 0; indexRand < probabilityPropIds.Length; indexRand++)
                 {
-                    if (probabilityPropIds[indexRand] == cursorProp.propId)
+                    if (probabilityPropIds[indexRand] == cursorProp.GetPropId())
                     {
                         isRandPropSaves = true;
                     }
@@ -603,32 +607,32 @@ public class SupermarketManager : IDisposable
                 int attributeRand20 = UnityEngine.Random.Range(0, 100);
                 if (attributeRand20 < StaticGlobalDataManager.Repository_Rand_Prop_Ratio)
                 {
-                    cursorProp.propId = addProp.propId;
+                    cursorProp.PropId = addProp.PropId;
                     cursorProp.AddInStockTime(1);
                     cursorProp.isRand = false;
                     assingCapacityProp.Add(cursorProp);
                     break;
                 }
             }
-            else if (addProp.propId != ePropId.UnKnown && addProp.propId == cursorProp.propId)
+            else if (addProp.GetPropId() != ePropId.None && addProp.GetPropId() == cursorProp.GetPropId())
             {
                 cursorProp.AddInStockTime(1);
                 break;
             }
-            else if (cursorProp.count <= 0)
+            else if (cursorProp.PropNum <= 0)
             {
-                cursorProp.propId = addProp.propId;
+                cursorProp.PropId = addProp.PropId;
                 cursorProp.AddInStockTime(1);
                 break;
             }
 
         }
 
-        PropInfo rangeCapacityProp = new PropInfo(ePropId.UnKnown, 0, false);
+        PropInfo rangeCapacityProp = new PropInfo(ePropId.None, 0, false);
         if (assingCapacityProp.Count > 0)
         {
 
-            rangeCapacityProp = Utils.Random(assingCapacityProp);
+            rangeCapacityProp = RandomUtils.GetRand(assingCapacityProp);
         }
 
         for (int index = 0; index < _capacityProps.Count; index++)
@@ -642,7 +646,7 @@ public class SupermarketManager : IDisposable
 
             for (int indexProbability = 1; indexProbability < probabilityPropIds.Length; indexProbability++)
             {
-                if (probabilityPropIds[indexProbability] == assingCapacityCursor.propId)
+                if (probabilityPropIds[indexProbability] == assingCapacityCursor.GetPropId())
                 {
                     assingCapacityCursor.isRand = true;
                     break;
@@ -661,7 +665,7 @@ public class SupermarketManager : IDisposable
         {
             return 0 == _bonusProduceTime;
         }
-        return (null != System.Array.Find(_inStockProps.ToArray(), e => e.count > 0f));
+        return (null != System.Array.Find(_inStockProps.ToArray(), e => e.PropNum > 0f));
     }
 
     public void GetBonus()
@@ -669,10 +673,10 @@ public class SupermarketManager : IDisposable
         Reward r = new Reward
         {
             type = eRewardType.coin,
-            num = Utils.UICoinNum((int)MathUtils.CoinFormula(MiscData.Coin_RewardModel_Consumetion_Container_Id, 1))
+            num = (int)MathUtils.CoinFormula(MiscData.Coin_RewardModel_Consumetion_Container_Id, 1)
         };
-        EventDispatcher.Inst.DispatchEvent(eGameEvents.CreateRewards, r);
-        AudioManager.Inst.PlayEffectSound(eAudioEffectTpye.Sound_rewards_choose_b);
+        AppEntry.Evt.FireEvent(Events.CreateRewards, r);
+        Mgr.audioMgr.PlaySound("Sound_rewards_choose_b", 1f);
     }
 
     public float GetProduceProgress()
@@ -687,13 +691,13 @@ public class SupermarketManager : IDisposable
         for (int index = 0; index < _inStockProps.Count; ++index)
         {
             var label = _inStockProps[index];
-            if (label != null && label.count > 0)
+            if (label != null && label.PropNum > 0)
             {
                 inStockProps += (label.outstockCount < 0)
                     ? -label.outstockCount
                     : label.outstockCount;
 
-                total += label.count * StaticGlobalDataManager.Order_Bonus_Produce_Time_Init_Second;
+                total += label.PropNum * StaticGlobalDataManager.Order_Bonus_Produce_Time_Init_Second;
             }
         }
         isFull = total > 0;
@@ -731,7 +735,7 @@ public class SupermarketManager : IDisposable
         bool isFind = false;
         for (int capacity = 0; capacity < _capacityProps.Count; capacity++)
         {
-            if (cur == _capacityProps[capacity].propId)
+            if (cur == _capacityProps[capacity].GetPropId())
             {
                 _capacityProps[capacity].SetPropId(targetId);
                 isFind = true;
@@ -743,7 +747,7 @@ public class SupermarketManager : IDisposable
         {
             PropInfo addProp = _inStockProps.Find((e) =>
             {
-                return e.propId == cur;
+                return e.GetPropId() == cur;
             });
 
             if (addProp != null)
@@ -762,14 +766,20 @@ public class SupermarketManager : IDisposable
 
     public DateTime GetLastFreeSlotTime()
     {
-        string key = string.Format("{0}_{1}_{2}", "supermarket_LastFreeSlotTime", ServerTimestampManager.Inst.NowTimestamps.Year, ServerTimestampManager.Inst.NowTimestamps.Month);
-        return SavePlayerPrefs.GetDateTime(key, ServerTimestampManager.Inst.NowTimestamps);
+        string key = string.Format("{0}_{1}_{2}", "supermarket_LastFreeSlotTime", TimeUtils.GetDateTime().Year, TimeUtils.GetDateTime().Month);
+        return SavePlayerPrefs.GetDateTime(key, TimeUtils.GetDateTime());
     }
 
     public int GetUsedFreeSlotToday()
     {
-        string keyDay = $"supermarket_UsedFreeSlot_{ServerTimestampManager.Inst.NowTimestamps.Year}_{ServerTimestampManager.Inst.NowTimestamps.Month}_{ServerTimestampManager.Inst.NowTimestamps.Day}";
+        string keyDay = $"supermarket_UsedFreeSlot_{TimeUtils.GetDateTime().Year}_{TimeUtils.GetDateTime().Month}_{TimeUtils.GetDateTime().Day}";
         return SavePlayerPrefs.GetInt(keyDay, 0);
+    }
+
+    public void ResetUsedFreeSlotToday()
+    {
+        string keyDay = $"supermarket_UsedFreeSlot_{TimeUtils.GetDateTime().Year}_{TimeUtils.GetDateTime().Month}_{TimeUtils.GetDateTime().Day}";
+        SavePlayerPrefs.SetInt(keyDay, 0);
     }
 
     public int GetFreeSlot()
@@ -779,14 +789,14 @@ public class SupermarketManager : IDisposable
 
     public void AddUsedFreeSlotToday()
     {
-        string key = $"supermarket_UsedFreeSlot_{ServerTimestampManager.Inst.NowTimestamps.Year}_{ServerTimestampManager.Inst.NowTimestamps.Month}_{ServerTimestampManager.Inst.NowTimestamps.Day}";
+        string key = $"supermarket_UsedFreeSlot_{TimeUtils.GetDateTime().Year}_{TimeUtils.GetDateTime().Month}_{TimeUtils.GetDateTime().Day}";
         SavePlayerPrefs.SetInt(key, GetUsedFreeSlotToday() + 1);
     }
 
     public void RecordLastFreeSlotTime()
     {
-        var key = $"supermarket_LastFreeSlotTime_{ServerTimestampManager.Inst.NowTimestamps.Year}_{ServerTimestampManager.Inst.NowTimestamps.Month}";
-        SavePlayerPrefs.SetDateTime(key, ServerTimestampManager.Inst.NowTimestamps);
+        var key = $"supermarket_LastFreeSlotTime_{TimeUtils.GetDateTime().Year}_{TimeUtils.GetDateTime().Month}";
+        SavePlayerPrefs.SetDateTime(key, TimeUtils.GetDateTime());
         SavePlayerPrefs.Save();
     }
 }

@@ -43,13 +43,30 @@ using UnityEngine;
         OfflineMan = 16,
         OfflineBonus = 17,
         ManagerSoul = 18,
+        /// <summary>
+        /// The supermarket's goods: the random kinds a shelf slot starts as, and the goods from
+        /// Christmas_Gold_Foil (the base, not sold) through Cat_Crown.
+        /// </summary>
+        Supermarker_Rand_Goods = 90,
+        Supermarker_Rand_White = 91,
+        Supermarker_Rand_Pink = 92,
+        Supermarker_Rand_Purple = 93,
+        Supermarker_Rand_Orange = 94,
+        Christmas_Gold_Foil = 100,
+        Wooden_short_Pants = 101,
+        Cat_Crown = 106,
         None = -1
     }
     public enum eSupermarketOrderStage
     {
         InStock,
         Open,
-        SellOut
+        SellOut,
+        Inproduce,
+        Success,
+        Fail,
+        DoneOrder,
+        FaileOrder
     }
     public enum eSupermarketMenueType
     {

@@ -34,6 +34,9 @@ namespace UnityEngine
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public void SetBool(string name, bool value) => parameters[name] = value;
         public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && (bool)v;
+        public string playing { get; private set; }
+        public void Play(string stateName) => playing = stateName;
+        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer) => playing = stateName;
     }
 
     /// <summary>No physics runs here: a rigidbody holds its settings.</summary>

@@ -1,0 +1,206 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Program.Tests
+{
+    [Collection("game")]
+    public class SupermarketTests
+    {
+        readonly Game game;
+
+        public SupermarketTests(Game game)
+        {
+            this.game = game;
+        }
+
+        static SupermarketManager Fresh(bool unlockedHoursAgo = false)
+        {
+            var info = DataStatic.player.playerInfo.supermarketInfo;
+            info.IsUnlocked = unlockedHoursAgo;
+            info.UnlockTimeStr = DateTime.Now.AddHours(-3).ToString();
+            MiscData.OfflineTime = 0;
+            MiscData.OrderStage = 0;
+            MiscData.stage = 0;
+            SupermarketManager.Inst.Init();
+            info.IsUnlocked = false;
+            return SupermarketManager.Inst;
+        }
+
+        static int[] Ids(List<PropInfo> props) => props.Select(p => p.PropId).ToArray();
+
+        [Fact]
+        public void TheStartSetsUpTheShelfSlotsAndTheStockAndUnlockedGoodsJoinTheStock()
+        {
+            var market = Fresh();
+            Assert.Equal(new[] { 101, 103, 90, 90 }, Ids(market.GetCapacityProps()));
+            Assert.Equal(new[] { 5, 5, 0, 0 }, market.GetCapacityProps().Select(p => p.PropNum));
+            Assert.True(market.GetCapacityProps()[2].isRand);
+            Assert.Equal(new[] { 102 }, Ids(market.GetInStockProps()));
+
+            market = Fresh(unlockedHoursAgo: true);
+            Assert.Equal(new[] { 102, 104, 105, 106 }, Ids(market.GetInStockProps()));
+        }
+
+        [Fact]
+        public void OrdersAskForGoodsInStockAndAFailedOneTakesItsGoodsOffTheStock()
+        {
+            var market = Fresh();
+            MiscData.propLv = 2;
+            try
+            {
+                for (int i = 0; i < 50 && market.GetOrderProps().Count == 0; i++)
+                {
+                    market.SupermarketOrderStage = eSupermarketOrderStage.DoneOrder;
+                    market.CreateOrder();
+                }
+                Assert.Equal(eSupermarketOrderStage.Inproduce, market.SupermarketOrderStage);
+                var ordered = market.GetOrderProps().Single();
+                Assert.Equal(ePropId.Wooden_short_Pants + 1, ordered.GetPropId());
+                // A coat of 40 s takes two to three times that.
+                Assert.InRange(ordered.PropNum, 80, 120);
+
+                market.GetInStockProps()[0].PropNum = 100;
+                market.SupermarketOrderStage = eSupermarketOrderStage.Fail;
+                market.AcceptOrder();
+                Assert.Equal(100 - ordered.PropNum, market.GetInStockProps()[0].PropNum);
+                // The next order is rolled at once.
+                Assert.Equal(eSupermarketOrderStage.Inproduce, market.SupermarketOrderStage);
+                market.SupermarketOrderStage = eSupermarketOrderStage.Success;
+                market.AcceptOrder();
+                Assert.Equal(eSupermarketOrderStage.Inproduce, market.SupermarketOrderStage);
+                market.CancelOrder();
+                Assert.Empty(market.GetOrderProps());
+            }
+            finally
+            {
+                MiscData.propLv = StaticGlobalDataManager.SupermarketPropIds.Length;
+            }
+        }
+
+        [Fact]
+        public void AProductionBonusGivesTheStockProduceTimeThatTicksIntoGoodsOut()
+        {
+            var market = Fresh();
+            int flights = 0;
+            Action<object[]> fly = args => flights++;
+            AppEntry.Evt.AddListener(Events.CreateCoinAddToNumFly, fly);
+            try
+            {
+                MiscData.OfflineTime = 100;
+                MiscData.stage = 1;
+                market.ProduceBonus(1);
+            }
+            finally
+            {
+                AppEntry.Evt.RemoveListener(Events.CreateCoinAddToNumFly, fly);
+                MiscData.OfflineTime = 0;
+            }
+            var good = market.GetInStockProps()[0];
+            // Four offline rounds and the bonus each take one out of the stock of 5.
+            Assert.Equal(0, good.PropNum);
+            Assert.Equal(1, MiscData.OrderStage);
+            Assert.Equal(11f, good.OutStockTime);
+            Assert.Equal(24, good.ProduceTime);
+            Assert.True(good.outstockCount > 0);
+            Assert.Equal(1, flights);
+            Assert.Equal(eSupermarketOrderStage.Inproduce, market.SupermarketOrderStage);
+        }
+
+        [Fact]
+        public void AGoodGoesToItsShelfSlotOrAnEmptyOneUntilEverySlotIsFull()
+        {
+            var market = Fresh();
+            market.AddCapacityProp(new PropInfo(ePropId.Wooden_short_Pants, 1, false));
+            Assert.Equal(6, market.GetCapacityProps()[0].PropNum);
+            market.AddCapacityProp(new PropInfo((ePropId)104, 1, false));
+            Assert.Equal(104, market.GetCapacityProps()[2].PropId);
+            Assert.Equal(1, market.GetCapacityProps()[2].PropNum);
+            Assert.False(market.IsMaxLimit());
+
+            foreach (var slot in market.GetCapacityProps()) slot.PropNum = 10;
+            Assert.True(market.IsMaxLimit());
+            market.AddCapacityProp(new PropInfo(ePropId.Wooden_short_Pants, 1, false));
+            Assert.Equal(10, market.GetCapacityProps()[0].PropNum);
+        }
+
+        [Fact]
+        public void ReplacedPropsChangeOnTheShelfOrInStockAndALevelChangeCachesTheMainMenu()
+        {
+            var market = Fresh();
+            AppEntry.Evt.FireEvent(Events.ReplaceProps, ePropId.Wooden_short_Pants, (ePropId)105);
+            Assert.Equal(105, market.GetCapacityProps()[0].PropId);
+            AppEntry.Evt.FireEvent(Events.ReplaceProps, (ePropId)102, (ePropId)106);
+            Assert.Equal(106, market.GetInStockProps()[0].PropId);
+
+            Game.Step(3);
+            AppEntry.Evt.FireEvent(Events.GameFactoryLvChange);
+            Assert.True(((CacheManager)Mgr.cacheMgr).IsLoadingAsset());
+            Game.Step(3);
+        }
+
+        [Fact]
+        public void PassingTheBuildFillsThePointsAndABonusHandsOutCoins()
+        {
+            var market = Fresh();
+            market.PassBuild();
+            Assert.Equal(StaticGlobalDataManager.Max_Construction_Points, market.CurConstructionPoints);
+            Reward reward = null;
+            Action<object[]> take = args => reward = (Reward)args[0];
+            AppEntry.Evt.AddListener(Events.CreateRewards, take);
+            market.GetBonus();
+            AppEntry.Evt.RemoveListener(Events.CreateRewards, take);
+            Assert.Equal(eRewardType.coin, reward.type);
+            Assert.Equal(100, reward.num);
+        }
+
+        [Fact]
+        public void FreeSlotsAreTheDailyLimitLessTodaysUseAndKeepAcrossARestart()
+        {
+            var market = SupermarketManager.Inst;
+            market.ResetUsedFreeSlotToday();
+            Assert.Equal(3, market.GetFreeSlot());
+            market.AddUsedFreeSlotToday();
+            market.RecordLastFreeSlotTime();
+            game.Restart();
+            Assert.Equal(2, SupermarketManager.Inst.GetFreeSlot());
+            Assert.InRange((DateTime.Now - SupermarketManager.Inst.GetLastFreeSlotTime()).TotalMinutes, 0, 5);
+            var model = new SuperMarketModel(DataStatic.player.playerInfo.supermarketInfo);
+            Assert.Equal(1, model.GetUsedFreeSlotToday());
+            model.ResetUsedFreeSlotToday();
+            Assert.Equal(3, market.GetFreeSlot());
+        }
+
+        [Fact]
+        public void TheSaveModelKeepsThePlayersSupermarketAndCountsItsUnlockDown()
+        {
+            var info = DataStatic.player.playerInfo.supermarketInfo;
+            var model = new SuperMarketModel(info);
+            var goods = new List<PropInfo> { new PropInfo((ePropId)102, 3, false) };
+            model.SetInStockProps(goods);
+            model.SetCurCPoints(40);
+            model.SetAccelTime(5);
+            model.SetAccelTime(5);
+            Assert.Same(goods, info.InStockProps);
+            Assert.Equal(40, info.CurConstructionPoints);
+            Assert.Equal(10, model.GetAccelTime());
+
+            DataStatic.SuperMarketUnlockTime = 600;
+            try
+            {
+                model.StartUnlock();
+                Assert.InRange(model.GetUnlockCompleteTime(), 590, 600);
+                Assert.InRange(new SuperMarketModel(info).GetUnlockCompleteTime(), 590, 600);
+                model.Unlocked();
+                Assert.True(info.IsUnlocked);
+            }
+            finally
+            {
+                DataStatic.SuperMarketUnlockTime = 0;
+                info.IsUnlocked = false;
+            }
+        }
+    }
+}
