@@ -53,6 +53,24 @@ public class ADBtnCom : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// Whether the button waits for an ad to load, and until when.
+	/// </summary>
+	public bool isLoading;
+
+	public float loadingUntil;
+
+	public void StopLoading()
+	{
+		isLoading = false;
+	}
+
+	public void startLoading(float seconds)
+	{
+		isLoading = true;
+		loadingUntil = Time.time + seconds;
+	}
+
 	public void SetTitle(string title)
 	{
 	}

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DG.Tweening;
-using OBBETO;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -33,7 +32,42 @@ public class AcceleratePanel : UIObject
 
     public AcceleratePanel()
     {
-        _path = "Assets/Other/Resources_moved/UI/Main/WorkShop/AcceleratePanel.prefab";
+        InitConfig(System.IO.Path.GetFileNameWithoutExtension("Assets/Other/Resources_moved/UI/Main/WorkShop/AcceleratePanel.prefab"));
+    }
+
+    /// <summary>
+    /// Whether the boost reward screen opens after this one closes.
+    /// </summary>
+    private bool boostState;
+
+    /// <summary>
+    /// The manager screen of the framework this panel came from is not open here: what follows
+    /// its close runs at once.
+    /// </summary>
+    private void CloseManagerPanel(System.Action afterClose)
+    {
+        afterClose();
+    }
+
+    /// <summary>
+    /// The time still to wait for the workshop, in the description.
+    /// </summary>
+    private void ShowCurrentTime()
+    {
+        m_panel.DesTxt.text = TimeUtils.GetTimeStrExact(WorkshopManager.Inst.GetMaxUnlockTime());
+    }
+
+    private float GetRemainTime()
+    {
+        return UICoinController.Inst.GetReuseTime();
+    }
+
+    /// <summary>
+    /// The boost can be reused at once again.
+    /// </summary>
+    private void SetMaxReuseBoost()
+    {
+        UICoinController.Inst.ReUseTime = 0;
     }
 
     public override void Init()
@@ -43,6 +77,10 @@ public class AcceleratePanel : UIObject
 
     void AddEvent()
     {
+        m_panel.CloseBtn.onClick.AddListener(OnClickCloseBtn);
+        m_panel.CancelBtn.onClick.AddListener(OnClickCancelBtn);
+        m_panel.ConfirmBtn.onClick.AddListener(OnClickConfirmBtn);
+        m_panel.RewardButton.OnClickCB = () => Mgr.adMgr.ShowRewardVideoAD("boost", OnRewardResult, null);
     }
 
     void RemoveEvent()
@@ -66,11 +104,11 @@ public class AcceleratePanel : UIObject
             // StartUnlock reads AccelTime to build maxTime, so it must run before SetAccelTime(0).
             WorkshopManager.Inst.StartUnlock();
             WorkshopManager.Inst.SetAccelTime(0);
-            Close();
+            Mgr.uiMgr.Close(this);
             UpdateManagerFire.singleton.Emit(eUpdateId.AccelerateDone);
             ManagerPool.GetManager<StatisticsManager>(
                 eManagerList.StatisticsManager).AcceConsumeSpend(data);
-            CM.Post(MsgId.OpenWSAccFun, 1);
+            AppEntry.Evt.FireEvent(Events.OpenWSAccFun, 1);
         }))
         {
             StatisticManager.Inst.UploadSpend("18",
@@ -114,11 +152,11 @@ public class AcceleratePanel : UIObject
                 }
             );
 
-            CM.Post(MsgId.NotifySpeedText,
+            AppEntry.Evt.FireEvent(Events.NotifySpeedText,
                 "/" + ConfigUtils.getMinuteOrHourAndTime((int) UICoinController.Inst.m_koinSpeedUITxt));
-            CM.Post(MsgId.NotifySpeedText, UICoinController.Inst.m_koinSpeedUITxt + " /5M");
+            AppEntry.Evt.FireEvent(Events.NotifySpeedText, UICoinController.Inst.m_koinSpeedUITxt + " /5M");
 
-            CM.Post(MsgId.NotifySeeBoostReuseTime, UICoinController.Inst.GetReuseTime());
+            AppEntry.Evt.FireEvent(Events.NotifySeeBoostReuseTime, UICoinController.Inst.GetReuseTime());
         }
 
         ;
@@ -126,9 +164,9 @@ public class AcceleratePanel : UIObject
 
     void OnClickCloseBtn()
     {
-        CM.Post(MsgId.MenuBtnEnable);
+        AppEntry.Evt.FireEvent(Events.MenuBtnEnable);
         CManager.RemoveModels<ManagerModel>(e => e.type == GOEdit.ReleaseType.UI);
-        Services.UI.CloseUI<AcceleratePanel>(m_optionFlags);
+        Mgr.uiMgr.Close<AcceleratePanel>();
     }
 
     void OnClickCancelBtn()
@@ -146,19 +184,19 @@ public class AcceleratePanel : UIObject
             CManager.AddModel(new WorkShopSuccessModel());
         }
 
-        CM.Post(MsgId.NotifySpeedText,
+        AppEntry.Evt.FireEvent(Events.NotifySpeedText,
             "/" + ConfigUtils.getMinuteOrHourAndTime((int) UICoinController.Inst.m_koinSpeedUITxt));
         ShowCurrentTime();
-        CM.Post(MsgId.NotifySpeedText, UICoinController.Inst.m_koinSpeedUITxt + " /5M");
+        AppEntry.Evt.FireEvent(Events.NotifySpeedText, UICoinController.Inst.m_koinSpeedUITxt + " /5M");
 
 
-        CM.Post(MsgId.MenuBtnEnable);
+        AppEntry.Evt.FireEvent(Events.MenuBtnEnable);
         // Same order as on confirm: StartUnlock before AccelTime is cleared.
         WorkshopManager.Inst.StartUnlock();
         WorkshopManager.Inst.SetAccelTime(0);
-        Close();
+        Mgr.uiMgr.Close(this);
         UpdateManagerFire.singleton.Emit(eUpdateId.AccelerateDone);
-        CM.Post(MsgId.OpenWSAccFun, 1);
+        AppEntry.Evt.FireEvent(Events.OpenWSAccFun, 1);
         StatisticsManager manager =
             ManagerPool.GetManager<StatisticsManager>(eManagerList.StatisticsManager);
         // Expects a Boost df_1_bean model to exist.
@@ -173,11 +211,11 @@ public class AcceleratePanel : UIObject
 
     public override void Close()
     {
-        SoundUtils.PlaySoundExtra(eSound.BUTTON_COMMON_CLICK);
+        Mgr.audioMgr.PlaySound("BUTTON_COMMON_CLICK", 1f);
 
         // When the manager panel finishes closing, the boost cost is added to the per-scene
         // RewardBoostCost and BoostHour goes up by one and is saved.
-        Services.UI.CloseUI<UIManagerPanel>(m_optionFlags, () =>
+        CloseManagerPanel(() =>
         {
             var model = CManager.GetModel<df_1_bean>(e => e.CoinType == UI_CoinType.Boost);
             CPlayerPrefs.SetInt("RewardBoostCost" + CollectdataForALGA.GetBoostScenes(),
@@ -200,13 +238,13 @@ public class AcceleratePanel : UIObject
         // Boosts only while the reward panel is closed and either serviceBoostReward is off or
         // reBoostReward is on. reBoostReward is cleared so that path fires once; otherwise the
         // reuse time is posted.
-        if (Services.UI.IsOpened<UIBoostRewardPanel>() == false &&
+        if (Mgr.uiMgr.Get<UIBoostRewardPanel>() == null &&
             ((UIBase) ManagerPool.GetManager<UICoinController>(eManagerList.UICoinController))
             .serviceBoostReward == false)
         {
             GameClient.Inst.BoostGame();
         }
-        else if (Services.UI.IsOpened<UIBoostRewardPanel>() == false &&
+        else if (Mgr.uiMgr.Get<UIBoostRewardPanel>() == null &&
                  ((UIBase) ManagerPool.GetManager<UICoinController>(eManagerList.UICoinController)).reBoostReward ==
                  true)
         {
@@ -215,10 +253,10 @@ public class AcceleratePanel : UIObject
         }
         else
         {
-            CM.Post(MsgId.SetSpeedTimeBonus, UICoinController.Inst.ReUseTime);
+            AppEntry.Evt.FireEvent(Events.SetSpeedTimeBonus, UICoinController.Inst.ReUseTime);
         }
 
-        if (Services.UI.IsOpened<UIBoostRewardPanel>() == false && CPlayerPrefs.GetBool("DepartureClose?"))
+        if (Mgr.uiMgr.Get<UIBoostRewardPanel>() == null && CPlayerPrefs.GetBool("DepartureClose?"))
         {
             // Needs at least two countdown timers when BonusTroller? is set, because list[1] is
             // read only then. Otherwise at least one is needed.
@@ -252,12 +290,12 @@ public class AcceleratePanel : UIObject
         if (boostState)
         {
             boostState = false;
-            Services.UI.ShowUI<UIBoostRewardPanel>(UIPanelLayer.Main);
+            Mgr.uiMgr.Add<UIBoostRewardPanel>();
         }
 
         if (UICoinController.Inst.m_boostList.Count > 0)
         {
-            CPlayerPrefs.SetDouble(KeyUtils.BoostCountDown, CTime.Makeup.GetDoubleSysSecondTimeStamp());
+            CPlayerPrefs.SetDouble(KeyUtils.BoostCountDown, TimeUtils.GetNowSec());
             // Stores AccelTime × 60. Example: 5 stores 300.
             CPlayerPrefs.SetFloat(KeyUtils.BoostCountTime, WorkshopManager.Inst.GetAccelTime() * 60);
         }
@@ -272,7 +310,7 @@ public class AcceleratePanel : UIObject
         }
 
         m_panel.RewardButton.StopLoading();
-        if (Services.UI.IsOpened<UICoinUnlockPanel>() == false)
+        if (Mgr.uiMgr.Get<UICoinUnlockPanel>() == null)
         {
             // The current scene's CostBoost is copied to AegisBoostCost, BoostPlacements goes up
             // by one, and that scene's RewardBoostCost is reset to 0.
@@ -295,10 +333,10 @@ public class AcceleratePanel : UIObject
             int currentUnlock = (int) X_GameTools.i_BoostCount - 1;
             CollectdataForALGA.BoostUnclockNum = (int) X_GameTools.i_BoostCount;
             model.CoinValue = price;
-            model.CostType = ePropId.Diamond;
+            model.CostType = ePropId.Gem;
             model.CoinType = UI_CoinType.Boost;
             model.UnlockCount = currentUnlock;
-            Services.UI.ShowUI<UICoinUnlockPanel>(UIPanelLayer.Main, 100, coinModelList: model, CAction.New(() =>
+            Mgr.uiMgr.Add<UICoinUnlockPanel>().Show(model, () =>
             {
                 GameClient.Inst.BoostGame();
                 // UnlockCount is BoostCount − 1, so this index is BoostCount − 2.
@@ -306,21 +344,21 @@ public class AcceleratePanel : UIObject
                 CampTreeManager.Inst.GainCampDice((int) MenuType.Boost, 6);
 
                 ShowCurrentTime();
-                CM.Post(MsgId.NotifyBoostRedTip, "redTipBoost");
-                CM.Post(MsgId.NotifySpeedText,
+                AppEntry.Evt.FireEvent(Events.NotifyBoostRedTip, "redTipBoost");
+                AppEntry.Evt.FireEvent(Events.NotifySpeedText,
                     "/" + ConfigUtils.getMinuteOrHourAndTime((int) UICoinController.Inst.m_koinSpeedUITxt));
                 UICoinController.Inst.coinPrice = UICoinController.Inst.unlockPriceNum;
-                CM.Post(MsgId.NotifyBackCoin, UICoinController.Inst.m_koinSpeedUITxt);
-                CM.Post(MsgId.NotifySpeedText, UICoinController.Inst.m_koinSpeedUITxt + " /5M");
-                CM.Post(MsgId.AddCoin, 0 + UICoinController.Inst.m_koinSpeedUITxt);
-                CM.Post(MsgId.NotifyCoinValueType, "/" + MainUIViewController.Inst.coinTypeString);
-                CM.Post(MsgId.NotifyCoinValueText, "+" + UICoinController.Inst.m_koinSpeedUITxt.ToString("f2"));
-                CM.Post(MsgId.EliminateCoin, UICoinController.Inst.coinSpeed);
+                AppEntry.Evt.FireEvent(Events.NotifyBackCoin, UICoinController.Inst.m_koinSpeedUITxt);
+                AppEntry.Evt.FireEvent(Events.NotifySpeedText, UICoinController.Inst.m_koinSpeedUITxt + " /5M");
+                AppEntry.Evt.FireEvent(Events.AddCoin, 0 + UICoinController.Inst.m_koinSpeedUITxt);
+                AppEntry.Evt.FireEvent(Events.NotifyCoinValueType, "/" + MainUIViewController.Inst.coinTypeString);
+                AppEntry.Evt.FireEvent(Events.NotifyCoinValueText, "+" + UICoinController.Inst.m_koinSpeedUITxt.ToString("f2"));
+                AppEntry.Evt.FireEvent(Events.EliminateCoin, UICoinController.Inst.coinSpeed);
 
-                CM.Post(MsgId.NotifyBoostCountValue);
-                CM.Post(MsgId.MainEffectClose, BuildingType.SuperCoinMachine, 1f);
-                CM.Post(MsgId.NotifySeeBoostReuseTime, UICoinController.Inst.GetReuseTime());
-            }));
+                AppEntry.Evt.FireEvent(Events.NotifyBoostCountValue);
+                AppEntry.Evt.FireEvent(Events.MainEffectClose, BuildingType.SuperCoinMachine, 1f);
+                AppEntry.Evt.FireEvent(Events.NotifySeeBoostReuseTime, UICoinController.Inst.GetReuseTime());
+            });
             m_panel.CloseBtn.interactable = true;
             PlayerEvent.SendBoostSuccess();
             if (PlayerEvent.GetAEVoucherData()?.voucher_id == "1")
@@ -344,7 +382,7 @@ public class AcceleratePanel : UIObject
 
 
 
-        Services.UI.ShowUI<UIBoostRewardPanel>(UIPanelLayer.Main);
+        Mgr.uiMgr.Add<UIBoostRewardPanel>();
 
         CPlayerPrefs.SetInt("IsShowMoneyAd", 1);
         m_panel.RewardButton.startLoading(GetRemainTime());

@@ -18,6 +18,13 @@ public class BaseItemAdapter
     {
     }
 
+    /// <summary>
+    /// A tap on the cell.
+    /// </summary>
+    public virtual void OnClickItem()
+    {
+    }
+
     public virtual void Dispose()
     {
     }

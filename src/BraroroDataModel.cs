@@ -445,6 +445,16 @@ public class WorkShopInfo : BaseSaveInfo
     public List<WorkShopItemInfo> ShowWSItems;
 
     public List<WorkShopItemInfo> WSItems;
+
+    /// <summary>
+    /// The workshop model's unlock: how long it takes (TimeStr1), how many unlocks are done
+    /// (UnlockTime), the new items, the first draw, and the stage.
+    /// </summary>
+    public string TimeStr1;
+    public int UnlockTime;
+    public List<int> ItemNews = new List<int>();
+    public bool IsFirst = true;
+    public int WshopStage;
     
     public override void InitDefault()
     {
@@ -460,6 +470,32 @@ public class WorkShopItemInfo : BaseSaveInfo
     public string timeStr;//countdown
 
     public int Lv;
+
+    /// <summary>
+    /// From its config row: its group (0 unlock, 1 shown, 2 queued, 4 output), work seconds, draw
+    /// and upgrade weights, colour, the output that shows its bonus and the coins a unit is worth.
+    /// </summary>
+    public int group;
+    public int workTime;
+    public int Refresh_Weight;
+    public int Upgrade_Weight;
+    public int Color;
+    public float leastOutput;
+    public float money;
+
+    public static WorkShopItemInfo FromData(WorkShopItemData data)
+    {
+        return new WorkShopItemInfo
+        {
+            Id = data.Id, group = data.Group, workTime = data.WorkTime, Refresh_Weight = data.Probability,
+            Upgrade_Weight = data.UpgradeWeight, Color = data.Color, leastOutput = data.LeastOutput, money = data.Money
+        };
+    }
+
+    public object Clone()
+    {
+        return MemberwiseClone();
+    }
 
     public override void InitDefault()
     {

@@ -7,5 +7,9 @@ public enum MachineStage {
     /// Values are 0, 1 and 2 in declaration order, so inserting a member shifts the ones after it.
     /// </summary>
     Unlocking,
-    Unlock
+    Unlock,
+    /// <summary>
+    /// The first unlocked stage of the workshop model's count of unlocks.
+    /// </summary>
+    Stage1 = Unlocking
 }

@@ -19,6 +19,11 @@ public class ManagerModel
 		_data = Mgr.protoMgr.GetData().m_ManagerData.Find(d => d.Id == info.id);
 	}
 
+	/// <summary>
+	/// Kept for a screen or for the scene, when it stands in CManager.
+	/// </summary>
+	public GOEdit.ReleaseType type;
+
 	public int id
 	{
 		get { return _info.id; }

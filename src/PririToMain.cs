@@ -47,6 +47,7 @@ public class PririToMain : MonoBehaviour
         DataStatic.Init();
         // The supermarket sets itself up on first use.
         _ = SupermarketManager.Inst;
+        WorkshopManager.Inst.Init();
     }
 
     private void Update()

@@ -16,23 +16,34 @@ public class WorkShopModel
     public MachineStage Stage { get; private set; } //主机阶段（6个解锁阶段）
 
     /// <summary>
+    /// The player's workshop record (PlayerInfo.workShopInfo): the stage follows its unlocks.
+    /// </summary>
+    public WorkShopModel(WorkShopInfo info)
+    {
+        _info = info;
+        _showWSItems = new List<WorkShopItemModel>();
+        _wSItems = new List<WorkShopItemModel>();
+        UpdateStage();
+    }
+
+    /// <summary>
     /// Only starts when no unlock is running. TimeStr1 stores the full duration in seconds as a
-    /// compressed string, and TimeStr stores the start time.
+    /// compressed string, and UnlockTimeStr stores the start time.
     /// </summary>
     public void StartUnlock() //开始解锁并计算时间
     {
-        if (_info.IsUnlock == false)
+        if (_info.IsUnlocked == false)
         {
             _info.TimeStr1 = GetMaxUnlockTime() + ""; //当前解锁用时
             _info.TimeStr1 = Helper.ZipStr(_info.TimeStr1); //压缩
-            _info.TimeStr = Helper.GetNowTimeStr();
-            _info.IsUnlock = true;
+            _info.UnlockTimeStr = Helper.GetNowTimeStr();
+            _info.IsUnlocked = true;
         }
     }
 
     public void Unlocked()
     {
-        if (_info.IsUnlock == true)
+        if (_info.IsUnlocked == true)
         {
             // Analytics is sent only for levels 0 to 4; later levels still advance.
             if (_info.UnlockTime < 5)
@@ -40,7 +51,7 @@ public class WorkShopModel
                 AnalyticsHelperCs.WorkshopUpgrade((int)_info.UnlockTime);
             }
          
-            _info.IsUnlock = false;
+            _info.IsUnlocked = false;
             _info.UnlockTime++; //解锁等级
             UpdateStage(); //更新主机阶段
         }
@@ -54,7 +65,7 @@ public class WorkShopModel
 
     public void RefreshWSItems()
     {
-        Klicker.Inst.StartCoroutine(RefreshItem());
+        PririToMain.Instance.StartCoroutine(RefreshItem());
     }
 
     /// <summary>
@@ -70,12 +81,12 @@ public class WorkShopModel
         for (int i = 0; i < probNum; i++)
         {
             WorkShopItemInfo itemInfo = GetRadomItem(pros, 0);
-            _info.ItemNews.Add(itemInfo.ItemID);
+            _info.ItemNews.Add(itemInfo.Id);
             yield return null;
-            WorkShopItemModel item = _wSItems.Find(e => e.Id == itemInfo.ItemID);
+            WorkShopItemModel item = _wSItems.Find(e => e.Id == itemInfo.Id);
             if (item == null)
             {
-                item = new WorkShopItemModel(itemInfo.ItemID);
+                item = new WorkShopItemModel(itemInfo.Id);
                 _wSItems.Add(item);
             }
 
@@ -96,7 +107,7 @@ public class WorkShopModel
         if (Stage == MachineStage.Stage1 || isOpenBox) //第一级或者是宝箱解锁
             itemInfos = ConfigManager.Levels;
         else
-            itemInfos = ConfigManager.Levels.Where((item => item.ItemID != 21)).ToArray();
+            itemInfos = ConfigManager.Levels.Where((item => item.Id != 21)).ToArray();
 
         // Builds a running total of normalized weights; weights 1 and 3 give 0.25 and 1.0. The
         // weight total must be positive. Item 21 is left out except at Stage1 or when opening a
@@ -174,7 +185,7 @@ public class WorkShopModel
     {
         if (_showWSItems.Contains(wsModel)) // 装备可见
         {
-            Klicker.Inst.OnOneWorkItemChanged(wsModel);
+            AppEntry.Evt.FireEvent(Events.RefreshWorkShopItems, wsModel);
             return;
         }
 
@@ -185,17 +196,17 @@ public class WorkShopModel
         {
             List<WorkShopItemInfo> infos = ConfigManager.Levels.Where((e => e.Upgrade_Weight != 0)).ToList();
             // Holds an ItemID, not a weight.
-            int nextWeight = infos.Min(e => e.ItemID);
+            int nextWeight = infos.Min(e => e.Id);
             if (nextWeight > wsModel.Id)
             {
-                Klicker.Inst.OnWorkLockItemUnlock(wsModel, nextWeight);
+                AppEntry.Evt.FireEvent(Events.RefreshWorkShopItems, wsModel, nextWeight);
             }
 
             return;
         }
 
         _wSItems.Add(wsModel); //创建并刷新装备
-        Klicker.Inst.OnWorkItemReplaced(wsModel);
+        AppEntry.Evt.FireEvent(Events.RefreshWorkShopItems, wsModel);
     }
 
     /// <summary>
@@ -205,10 +216,10 @@ public class WorkShopModel
     public double GetUnlockCompleteTime()
     {
         double unlockTime = 0;
-        if (_info.IsUnlock) //第一次解锁
+        if (_info.IsUnlocked) //第一次解锁
         {
             DateTime nowTime = DateTime.Now;
-            DateTime unlockTakeTime = Helper.GetUnlockDataTime(_info.TimeStr, Stage);
+            DateTime unlockTakeTime = Helper.GetUnlockDataTime(_info.UnlockTimeStr, Stage);
             double second = (nowTime - unlockTakeTime).TotalSeconds;
             unlockTime = GetMaxUnlockTime() - second; //剩余解锁时间
         }
@@ -220,7 +231,7 @@ public class WorkShopModel
     public double GetRefreshTime()
     {
         DateTime nowTime = DateTime.Now;
-        TimeSpan time = _info.ItemNews.Count == 0 ? new TimeSpan(0, 0, 0) : nowTime - _info.RefurbishTime;
+        TimeSpan time = _info.ItemNews.Count == 0 ? new TimeSpan(0, 0, 0) : nowTime - DateTime.Parse(_info.RefreshTime);
         // 28800 seconds is eight hours. With no ItemNews, the full eight hours is returned.
         double second = 28800 - time.TotalSeconds; //剩余商店刷新时间
         return second;
@@ -262,7 +273,7 @@ public class WorkShopModel
                 {
                     workItem.SkillTime.Item2 = 0;
                     workItem.UnLock = true;
-                    MsgCenter.SendMsg(GameMsgConst.E_WsItemUnLock, this); //更新
+                    AppEntry.Evt.FireEvent(Events.WsItemUnLock, this); //更新
                     ItemUpgradeEnd(workItem.Id);
                 }
             }
@@ -285,12 +296,12 @@ public class WorkShopModel
 
     public bool IsUnlocked()
     {
-        return _info.IsUnlock;
+        return _info.IsUnlocked;
     }
 
     public void SetUnlocked(bool value)
     {
-        _info.IsUnlock = value;
+        _info.IsUnlocked = value;
     }
 
     public int GetMaxUnlockTime()
@@ -313,7 +324,7 @@ public class WorkShopModel
 
     public void SetUnlockTimeStr(string timeStr) //设置工作台解锁时间 字符串
     {
-        _info.TimeStr = timeStr;
+        _info.UnlockTimeStr = timeStr;
     }
 
     public void ClearItems()
@@ -323,7 +334,7 @@ public class WorkShopModel
 
     public void ClearItemNew(int id) //清除装备新标识
     {
-        WorkShopItemInfo itemInfo = ConfigManager.Levels.FirstOrDefault(info => info.ItemID == id);
+        WorkShopItemInfo itemInfo = ConfigManager.Levels.FirstOrDefault(info => info.Id == id);
         // Only Color 3 items lose their new flag here, and only the first matching entry is
         // removed.
         if (itemInfo != null && _info.ItemNews.Contains(id) && itemInfo.Color == 3)
@@ -343,14 +354,14 @@ public class WorkShopModel
     {
         foreach (WorkShopItemInfo info in ConfigManager.Levels)
         {
-            WorkShopItemModel model = _wSItems.Find(m => m.Id == info.ItemID);
+            WorkShopItemModel model = _wSItems.Find(m => m.Id == info.Id);
             if (model == null)
             {
-                model = new WorkShopItemModel(info.ItemID);
+                model = new WorkShopItemModel(info.Id);
                 _wSItems.Add(model);
             }
 
-            _info.ItemNews.Remove(info.ItemID);
+            _info.ItemNews.Remove(info.Id);
             if (!_showWSItems.Contains(model))
                 _showWSItems.Add(model);
         }
@@ -358,6 +369,6 @@ public class WorkShopModel
 
     public void InspectShowItem()
     {
-        Klicker.Inst.Workshop.CreateShowWorkItems();
+        AppEntry.Evt.FireEvent(Events.RefreshWorkShop);
     }
 }

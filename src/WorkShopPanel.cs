@@ -1,5 +1,4 @@
 using System;
-using OBBETO;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -42,6 +41,38 @@ public class UIRollerAnimManager
     /// Both stop flags are cleared first so a reused instance does not stop at once because of a
     /// previous run.
     /// </summary>
+    /// <summary>
+    /// Reel id of three images that roll between originProgress (their lowest place, taken from
+    /// the first) and offset, growing toward the middle as space sets; they rest where they stand.
+    /// </summary>
+    public UIRollerAnimManager(int id, List<Image> images, float offset, float space)
+    {
+        this.id = id;
+        rewardImgList = images;
+        this.offset = offset;
+        this.space = space;
+        progress = new float[images.Count];
+        imgPos = images.ConvertAll(image => image.transform.localPosition).ToArray();
+        originScale = images[0].transform.localScale;
+        originProgress = images[0].transform.localPosition.y;
+    }
+
+    /// <summary>
+    /// Stopped once the images went back to rest.
+    /// </summary>
+    public bool IsStop
+    {
+        get { return canStopUpdatePos; }
+    }
+
+    /// <summary>
+    /// The reel shows its own one of the rewards.
+    /// </summary>
+    public void SetRewardId(List<ePropId> rewardIds)
+    {
+        rewardIndex = rewardIds[id];
+    }
+
     public void SetAnim(float _duration,float _delay = 0, float _speed = 10)
     {
         canStopUpdatePos = false;
@@ -55,12 +86,12 @@ public class UIRollerAnimManager
     public void Anim()
     {
         
-        // This schedules a single position and scale step after delay seconds. The step is not
-        // repeated from here.
-        AdManager.AddDelayTask(() =>
+        // This schedules a position and scale step after delay seconds; each step schedules the
+        // next until the reel is told to stop.
+        SupportBehavior.inst.AddCbAfter(delay, () =>
         {
             FixedUpdateCB();
-        }, delay);
+        });
         
     }
     void FixedUpdateCB()
@@ -88,7 +119,10 @@ public class UIRollerAnimManager
             rewardImgList[2].transform.DOScale(originScale, duration - 0.2f);
             canStopUpdatePos = true;
         }
-       
+        else
+        {
+            Anim();
+        }
     }
 
     async void Acceleration()
@@ -183,7 +217,7 @@ public static class UIShader
     {
         if (_grayMat == null)
         {
-            var shader = GameAssets.LoadAsset<Shader>("Assets/Other/Resources_moved/Shaders/UISpriteGray.shader");
+            var shader = Mgr.assetMgr.LoadFromResource<Shader>(eAssetType.Prefab, "Shaders/UISpriteGray");
             // Nothing is cached when the shader fails to load, so the next call tries the load
             // again and the image keeps the default UI material.
             if (shader == null)
@@ -202,7 +236,7 @@ public static class UIShader
   
         if (_vagueMat == null)
         {
-            var shader = GameAssets.LoadAsset<Shader>("Assets/Other/Resources_moved/Shaders/UISpriteBlur.shader");
+            var shader = Mgr.assetMgr.LoadFromResource<Shader>(eAssetType.Prefab, "Shaders/UISpriteBlur");
             if (shader == null)
             {
                 return null;

@@ -1,14 +1,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using BM;
 using PririTo;
 using DG.Tweening;
-using OBBETO.Excel;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
-using OBBETO;
 using Random = UnityEngine.Random;
 
 /// <summary>
@@ -30,6 +27,11 @@ public class WorkshopManager : IDisposable
     public void Init()
     {
         WorkShopConfig.LoadAll();
+        // The boost's price stands from the start; the speed-up dialog reads it.
+        if (CManager.IsExistModel<df_1_bean>() == false)
+        {
+            CManager.AddModel(ConfigCenter.Inst.GetApDataConfig().getPriceList("Boost", true));
+        }
 
         InitUnlocked();
         InitEvents();
@@ -41,7 +43,7 @@ public class WorkshopManager : IDisposable
         // Retries every second until item models exist, so this may be called early at startup.
         if (CManager.IsExistModel<WorkShopItemModel>() == false)
         {
-            AdManager.AddDelayTask(() => { StartUnlock(); }, 1f);
+            SupportBehavior.inst.AddCbAfter(1f, () => { StartUnlock(); });
             return;
         }
 
@@ -50,7 +52,7 @@ public class WorkshopManager : IDisposable
         {
             // maxTime is the remaining AccelTime plus the time left until unlock completion.
             // Example: AccelTime 300 and completion 600 ahead of now gives 900.
-            int maxTime = GetAccelTime() + (int) (GetUnlockCompleteTime() - CTime.Makeup.ToTimeStamp());
+            int maxTime = GetAccelTime() + (int) (GetUnlockCompleteTime() - TimeUtils.GetNowSec());
             foreach (var item in items)
             {
                 // Each item is set to complete minus its workTime minus 1, and is capped at the
@@ -59,7 +61,7 @@ public class WorkshopManager : IDisposable
                 item.unlockTime = (int) ((GetUnlockCompleteTime() - item.info.workTime) - 1);
                 if (maxTime < item.unlockTime)
                 {
-                    item.unlockTime = (int) (GetUnlockCompleteTime() - CTime.Makeup.ToTimeStamp());
+                    item.unlockTime = (int) (GetUnlockCompleteTime() - TimeUtils.GetNowSec());
                 }
 
                 item.time = GetUnlockCompleteTime();
@@ -81,17 +83,17 @@ public class WorkshopManager : IDisposable
         var items = CManager.GetModels<WorkShopItemModel>(e => e.info.group == 0);
         if (items != null && items.Count > 0)
         {
-            CM.Call(MsgId.CloseDeliveryPanel);
+            AppEntry.Evt.FireEvent(Events.CloseDeliveryPanel);
 
-            Services.UI.ShowUI<UIWorkShopUnlockAnim>(UIPanelLayer.Main, 100, items, CAction.New(() =>
+            Mgr.uiMgr.Add<UIWorkShopUnlockAnim>().Play(items, () =>
             {
-                CManager.GetModel<WorkShopItemModel>(e => e.info.id == items[0].info.id)
+                CManager.GetModel<WorkShopItemModel>(e => e.info.Id == items[0].info.Id)
                     .time = GetUnlockCompleteTime();
-                CM.Post(MsgId.NotifyAccelSeekBar, 100f);
-                CM.Post(MsgId.NotifyUnlockItem, 1);
+                AppEntry.Evt.FireEvent(Events.NotifyAccelSeekBar, 100f);
+                AppEntry.Evt.FireEvent(Events.NotifyUnlockItem, 1);
                 RefreshWSItems();
-                AdManager.AddDelayTask(() => { StartUnlock(); }, 1f);
-            }));
+                SupportBehavior.inst.AddCbAfter(1f, () => { StartUnlock(); });
+            });
         }
     }
 
@@ -107,9 +109,9 @@ public class WorkshopManager : IDisposable
             return;
         }
 
-        int time = (int) (GetUnlockCompleteTime() - CTime.Makeup.ToTimeStamp());
-        var item = CManager.GetModel<WorkShopItemModel>(e => e.info.id == id);
-        var itemIndex = items.FindIndex(e => e.info.id == id);
+        int time = (int) (GetUnlockCompleteTime() - TimeUtils.GetNowSec());
+        var item = CManager.GetModel<WorkShopItemModel>(e => e.info.Id == id);
+        var itemIndex = items.FindIndex(e => e.info.Id == id);
 
 
         int accTime = GetAccelTime();
@@ -126,8 +128,7 @@ public class WorkshopManager : IDisposable
         UnityEngine.Debug.Log(item.info.workTime);
         CampTreeManager.Inst.GainCampDice(2, 7);
 
-        Services.UI.ShowUI<UIWorkShopAccAnim>(UIPanelLayer.Main, 100, new List<WorkShopItemModel>() {item},
-            CAction.New(() =>
+        Mgr.uiMgr.Add<UIWorkShopAccAnim>().Play(new List<WorkShopItemModel>() {item}, () =>
         {
             for (var i = 0; i < items.Count; i++)
             {
@@ -145,9 +146,9 @@ public class WorkshopManager : IDisposable
                 }
             }
 
-            CM.Post(MsgId.NotifyAccelSeekBar, 0.0);
+            AppEntry.Evt.FireEvent(Events.NotifyAccelSeekBar, 0.0);
             RefreshWSItems();
-        }));
+        });
     }
 
     /// <summary>
@@ -160,7 +161,7 @@ public class WorkshopManager : IDisposable
         if (accTime == 0)
         {
             Debug.Log("接取奖励");
-            int getCoin = CManager.GetModel<WorkShopItemModel>(e => e.info.id == 4025).GetMoneyCount();
+            int getCoin = CManager.GetModel<WorkShopItemModel>(e => e.info.Id == 4025).GetMoneyCount();
             // Divides by 1.8 and truncates. Example: 100 becomes 55.
             getCoin = (int) (getCoin * 1 / (1 + 0.8f));
             BalloonStarManager.Inst.AddPlayerCurBalloonActionValue(getCoin);
@@ -168,11 +169,11 @@ public class WorkshopManager : IDisposable
             BalloonStarManager.Inst.AddPlayerCostValue(getCoin);
             DynamicAudio.Inst.CalculateOnlyCoinNum(getCoin);
             ManualMainManager.GetBonusList.Emit(getCoin);
-            UICoinFrame.TryAddRes(new ADRewardBean((int) ePropId.Coin, getCoin), null, 1);
+            UICoinFrame.TryAddRes(new ADRewardBean((int) ePropId.Money, getCoin), null, 1);
             UICoinController.Inst.myWorkshopSpeedList.Clear();
             UICoinController.Inst.WorkShopBoostSpeed = 1f;
 
-            CM.Post(MsgId.NotifySpeedText, UICoinController.Inst.m_koinSpeedUITxt + " /5M");
+            AppEntry.Evt.FireEvent(Events.NotifySpeedText, UICoinController.Inst.m_koinSpeedUITxt + " /5M");
 
             _time = 0;
             RefreshWSItems();
@@ -182,7 +183,7 @@ public class WorkshopManager : IDisposable
     public void SkilUpgrade(int id)
     {
         var skillLevelConfig =
-            SkillLevelConfig.GetConfigById(CManager.GetModel<WorkShopItemModel>(e => e.skillId == id).info.id);
+            SkillLevelConfig.GetConfigById(CManager.GetModel<WorkShopItemModel>(e => e.skillId == id).info.Id);
         // For non-negative levels the result stays in 16 to 35. Example: 5 becomes 21, and 21
         // becomes 17.
         skillLevelConfig.Level = (skillLevelConfig.Level % 20) + 16;
@@ -220,7 +221,7 @@ public class WorkshopManager : IDisposable
             });
         }
 
-        CM.Post(MsgId.NotifyWSItems);
+        AppEntry.Evt.FireEvent(Events.NotifyWSItems);
     }
 
     /// <summary>
@@ -308,15 +309,20 @@ public class WorkshopManager : IDisposable
             CPlayerPrefs.Save();
         }
 
+        if (CPlayerPrefs.HasJObject<ReadyLevelUpInfo>() == false)
+        {
+            CPlayerPrefs.SetJObject<ReadyLevelUpInfo>(new JObject {{"index", 0}});
+        }
+
         if (CPlayerPrefs.HasJObject<WorkShopReuseTimer>() == false)
         {
             // RefreshTime starts 3600 after the first-run timestamp, while each later refresh adds
             // 86400000.
             JObject jo = new JObject
             {
-                {"UnlockCompleteTime", CTime.Makeup.ToTimeStamp()},
+                {"UnlockCompleteTime", TimeUtils.GetNowSec()},
                 {"AccelTime", 0},
-                {"RefreshTime", CTime.Makeup.ToTimeStamp() + 3600f},
+                {"RefreshTime", TimeUtils.GetNowSec() + 3600f},
             };
 
             CPlayerPrefs.SetJObject<WorkShopReuseTimer>(jo);
@@ -329,9 +335,9 @@ public class WorkshopManager : IDisposable
         // Once RefreshTime has passed, three items are rolled from info ranges 0–5, 6–11 and
         // 12–17, with skill ids 1–6 (the integer Random.Range max is exclusive). RefreshTime then
         // advances by exactly one 86400000 step, however far behind it is.
-        if (refTime < CTime.Makeup.ToTimeStamp())
+        if (refTime < TimeUtils.GetNowSec())
         {
-            double space = CTime.Makeup.ToTimeStamp() - refTime;
+            double space = TimeUtils.GetNowSec() - refTime;
             CManager.AddModel(new WorkShopItemModel()
             {
                 id = 4000,
@@ -355,7 +361,7 @@ public class WorkshopManager : IDisposable
             });
             // count is the number of whole 86400000 periods in the time since RefreshTime plus the
             // time since AwayCheckTime.
-            int count = (int) ((space + (CTime.Makeup.ToTimeStamp() - CPlayerPrefs.GetDataTime("AwayCheckTime"))) /
+            int count = (int) ((space + (TimeUtils.GetNowSec() - CPlayerPrefs.GetDataTime("AwayCheckTime"))) /
                                86400000);
             var jObject = CPlayerPrefs.GetJObject<ReadyLevelUpInfo>();
             // Adds 3 per period plus 5, then either 1–3 (when the 0–100 roll is 50 or more, 51 of
@@ -386,7 +392,7 @@ public class WorkshopManager : IDisposable
         float specialTime = (float) specialInfo["time"];
         int itemId = (int) specialInfo["id"];
         int accTime = GetAccelTime();
-        var currItem = items.Find(e => e.info.id == itemId);
+        var currItem = items.Find(e => e.info.Id == itemId);
         if (specialTime > 0)
         {
             if (accTime > 0)
@@ -419,7 +425,9 @@ public class WorkshopManager : IDisposable
     /// </summary>
     private void InitEvents()
     {
-        CM.AddListener(MsgId.InitAddtion, UpdateAddition);
+        PririToMgrProxy.RemoveUpdateListener(AddAllItem);
+        PririToMgrProxy.AddUpdateListener(AddAllItem);
+        AppEntry.Evt.AddListener(Events.InitAddtion, UpdateAddition);
     }
 
     /// <summary>
@@ -445,7 +453,7 @@ public class WorkshopManager : IDisposable
     private void UpdateAddition()
     {
         BalloonStarManager.Inst.SetDepartPackageBonus(GetAdditionByType(AdditionType.Departure));
-        Services.TopRightView.UpdateDepartIcon();
+        AppEntry.Evt.FireEvent(Events.UpdateDepartIcon);
     }
 
     public float GetAdditionByType(AdditionType type)
@@ -459,9 +467,9 @@ public class WorkshopManager : IDisposable
         var newId = type == eMachineType.CashMachine ? 4014 : 4015;
 
 
-        var item = CManager.GetModel<WorkShopItemModel>(e => e.info.id == newId).skillId;
+        var item = CManager.GetModel<WorkShopItemModel>(e => e.info.Id == newId).skillId;
         var skillLevelConfig = SkillLevelConfig.GetConfigById(CManager.GetModel<WorkShopItemModel>(e => e.skillId == item)
-            .info.id);
+            .info.Id);
 
         // Row id is skillId × 100 + level. Example: skill 3 at level 17 gives 317.
         var id = item * 100 + skillLevelConfig.Level;
@@ -488,13 +496,13 @@ public class WorkshopManager : IDisposable
         {
             foreach (var item in CManager.GetModels<WorkShopItemModel>(e => e.info.group == 4))
             {
-                CM.Post(MsgId.NotifyWSItems);
-                UnityEngine.Debug.Log("累加 => " + item.info.id + "累加前 =》" + item.count);
+                AppEntry.Evt.FireEvent(Events.NotifyWSItems);
+                UnityEngine.Debug.Log("累加 => " + item.info.Id + "累加前 =》" + item.count);
                 item.count += 1f;
-                UnityEngine.Debug.Log("累加 => " + item.info.id + "累加后 =》" + item.count);
+                UnityEngine.Debug.Log("累加 => " + item.info.Id + "累加后 =》" + item.count);
             }
 
-            CM.Post(MsgId.NotifyBonusRenderer);
+            AppEntry.Evt.FireEvent(Events.NotifyBonusRenderer);
             _time = 0f;
         }
 
@@ -517,8 +525,8 @@ public class WorkshopManager : IDisposable
             {
                 if (model.count >= model.leastOutput)
                 {
-                    CM.Post(MsgId.ShowBonusObj);
-                    MainUIViewController.Inst.StartCoroutine(WaitInMainPanel());
+                    AppEntry.Evt.FireEvent(Events.ShowBonusObj);
+                    PririToMain.Instance.StartCoroutine(WaitInMainPanel());
                     break;
                 }
             }
@@ -549,7 +557,7 @@ public class WorkshopManager : IDisposable
         GuideManager.Inst.RemoveManualNode(ManualEnum.SUPREME_GUIDE);
 
         GuideManager.Inst.AddGuideNodeAtTopShow(ManualEnum.WORKSHOP_TIP);
-        CM.Post(MsgId.NotifyGuide, ManualEnum.WORKSHOP_TIP);
+        AppEntry.Evt.FireEvent(Events.NotifyGuide, ManualEnum.WORKSHOP_TIP);
     }
 
     /// <summary>
@@ -561,7 +569,7 @@ public class WorkshopManager : IDisposable
         // The panel check happens before the wait. Because InspectShowItem restarts this
         // coroutine, the check repeats every 10 s while the panel stays closed and output is
         // ready.
-        if (Services.UI.IsOpened<UIWorkShopPanel>() == false)
+        if (Mgr.uiMgr.Get<WorkShopPanel>() == null)
         {
             yield return new WaitForSeconds(10);
             InspectShowItem();

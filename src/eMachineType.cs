@@ -32,4 +32,6 @@ public enum eMachineType {
     Dip,
     Boil,
     Pure,
+    CashMachine,
+    ArenaMachine,
 }

@@ -57,15 +57,18 @@ namespace Program.Tests
                     market.CreateOrder();
                 }
                 Assert.Equal(eSupermarketOrderStage.Inproduce, market.SupermarketOrderStage);
-                var ordered = market.GetOrderProps().Single();
+                // The first good is one in stock; more may follow from the order's choices.
+                var ordered = market.GetOrderProps()[0];
+                Assert.All(market.GetOrderProps(), p => Assert.Contains(p.GetPropId(), MiscData.OrderProps));
                 Assert.Equal(ePropId.Wooden_short_Pants + 1, ordered.GetPropId());
                 // A coat of 40 s takes two to three times that.
                 Assert.InRange(ordered.PropNum, 80, 120);
 
                 market.GetInStockProps()[0].PropNum = 100;
                 market.SupermarketOrderStage = eSupermarketOrderStage.Fail;
+                int taken = market.GetOrderProps().Where(p => p.PropId == ordered.PropId).Sum(p => p.PropNum);
                 market.AcceptOrder();
-                Assert.Equal(100 - ordered.PropNum, market.GetInStockProps()[0].PropNum);
+                Assert.Equal(100 - taken, market.GetInStockProps()[0].PropNum);
                 // The next order is rolled at once.
                 Assert.Equal(eSupermarketOrderStage.Inproduce, market.SupermarketOrderStage);
                 market.SupermarketOrderStage = eSupermarketOrderStage.Success;

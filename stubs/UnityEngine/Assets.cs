@@ -45,6 +45,9 @@ namespace UnityEngine
 
     public class Material : Object
     {
+        public Material() { }
+        public Material(Shader shader) { this.shader = shader; name = shader.name; }
+        public Shader shader;
         public Color color { get; set; } = Color.white;
     }
 

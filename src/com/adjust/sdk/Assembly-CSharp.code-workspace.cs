@@ -55,11 +55,12 @@ public enum AdditionType : int
 	ForkliftSpeed = 8,
 	Manager = 9,
 	SalesManager = 10,
+	Departure = 11,
 	/// <summary>
 	/// Count equals the number of types listed above it, so it can size per-type arrays or bound
 	/// loops; new types must go above it or that breaks.
 	/// </summary>
-	Count = 11,
+	Count = 12,
 }
 
 public class AutoOrderExt

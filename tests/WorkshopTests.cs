@@ -1,0 +1,252 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Newtonsoft.Json.Linq;
+using PririTo;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Program.Tests
+{
+    [Collection("game")]
+    public class WorkshopTests
+    {
+        readonly Game game;
+
+        public WorkshopTests(Game game)
+        {
+            this.game = game;
+        }
+
+        static WorkshopManager Workshop => WorkshopManager.Inst;
+
+        static WorkShopItemModel Item(int modelId, int infoId) =>
+            CManager.AddModel(new WorkShopItemModel { id = modelId, info = WorkShopConfig.Configs[infoId], time = 0 });
+
+        static void Clear() => CManager.RemoveModels<WorkShopItemModel>(m => true);
+
+        [Fact]
+        public void TheStartWritesTheTimersAndAPassedRefreshRollsThreeItemsAndKeepsAcrossARestart()
+        {
+            Assert.False(Workshop.IsUnlocked());
+            Assert.InRange(TimeUtils.GetNowSec() - Workshop.GetUnlockCompleteTime(), 0, 600);
+            Clear();
+            var timer = CPlayerPrefs.GetJObject<WorkShopReuseTimer>();
+            double due = TimeUtils.GetNowSec() - 10;
+            timer["RefreshTime"] = due;
+            CPlayerPrefs.SetJObject<WorkShopReuseTimer>(timer);
+            Workshop.Init();
+            var rolled = CManager.GetModels<WorkShopItemModel>(m => true);
+            Assert.Equal(new[] { 4000, 4003, 4006 }, rolled.Select(m => m.id));
+            Assert.Equal(new[] { 2, 1, 0 }, rolled.Select(m => m.info.group));
+            Assert.Equal(due + 86400000, Workshop.GetRefreshhTime());
+
+            Workshop.SetAccelTime(30);
+            game.Restart();
+            Assert.Equal(30, Workshop.GetAccelTime());
+            Assert.Equal(due + 86400000, Workshop.GetRefreshhTime());
+            Workshop.SetAccelTime(0);
+            Clear();
+        }
+
+        [Fact]
+        public void TheUnlockQueueIsScheduledAndABoughtItemMovesTheOthersWhenItsAnimationEnds()
+        {
+            Clear();
+            var first = Item(1, 4000);
+            var bought = Item(2, 4001);
+            var last = Item(3, 4002);
+            Item(4003, 4006);
+            Workshop.SetAccelTime(500);
+            Workshop.StartUnlock();
+            double complete = Workshop.GetUnlockCompleteTime();
+            // Its unlock at the completion less its work is past the queue's time, so it is held to the
+            // time left.
+            Assert.InRange(first.unlockTime, (int)(complete - TimeUtils.GetNowSec()) - 1, (int)(complete - TimeUtils.GetNowSec()));
+            Assert.Equal(complete, last.time);
+
+            Workshop.BuyItem(4001);
+            Assert.NotNull(Mgr.uiMgr.Get<UIWorkShopAccAnim>());
+            Assert.Equal(complete, first.time);
+            Game.StepUntil(() => Mgr.uiMgr.Get<UIWorkShopAccAnim>() == null, 30);
+            Assert.Equal(complete - 120, first.time);
+            Assert.Equal(complete, bought.time);
+            Assert.Equal(complete - (500 - 120), last.time);
+            Assert.Equal(3, Workshop.GetShowWorkShopItem().Count);
+
+            Item(4006, 4012);
+            Workshop.UnlockWorkShop();
+            Game.StepUntil(() => Mgr.uiMgr.Get<UIWorkShopUnlockAnim>() == null, 30);
+            Assert.Equal(complete, CManager.GetModel<WorkShopItemModel>(m => m.info.Id == 4012).time);
+            Workshop.SetAccelTime(0);
+            Clear();
+        }
+
+        [Fact]
+        public void TheBonusItemPaysItsCoinsAndOutputGrowsUntilTheBonusShows()
+        {
+            Clear();
+            var output = Item(4025, 4025);
+            output.count = 50;
+            Item(4003, 4006);
+            Reward paid = null;
+            int shown = 0;
+            Action<object[]> pay = args => paid = (Reward)args[0];
+            Action<object[]> show = args => shown++;
+            AppEntry.Evt.AddListener(Events.CreateRewards, pay);
+            AppEntry.Evt.AddListener(Events.ShowBonusObj, show);
+            try
+            {
+                Workshop.CheckItem();
+                Assert.Equal(55, paid.num);
+                output.count = 9f;
+                Game.Step();
+                Assert.Equal(0, shown);
+                Game.StepUntil(() => shown > 0, 15);
+                Assert.Equal(10f, output.count);
+            }
+            finally
+            {
+                AppEntry.Evt.RemoveListener(Events.CreateRewards, pay);
+                AppEntry.Evt.RemoveListener(Events.ShowBonusObj, show);
+                Clear();
+            }
+        }
+
+        static AcceleratePanel OpenSpeedUp()
+        {
+            var panel = Mgr.uiMgr.Add<AcceleratePanel>();
+            Game.StepUntil(() => panel.m_panel != null);
+            return panel;
+        }
+
+        [Fact]
+        public void TheSpeedUpDialogPaysGemsOrUsesTheFreeBoostAndAnAdPricesTheNextBoost()
+        {
+            Clear();
+            Item(1, 4000);
+            Item(2, 4001);
+            var player = DataStatic.player.playerInfo;
+            player.SetGem(200);
+            Workshop.SetAccelTime(100);
+            int boosts = 0;
+            Action<object[]> boost = args => boosts++;
+            AppEntry.Evt.AddListener(Events.OnAccelBuffBegin, boost);
+            try
+            {
+                var panel = OpenSpeedUp();
+                panel.m_panel.ConfirmBtn.OnPointerClick(null);
+                // The queued work: 60 s and 120 s.
+                Assert.Equal(20, player.GetGem());
+                Assert.Equal(0, Workshop.GetAccelTime());
+                Assert.Null(Mgr.uiMgr.Get<AcceleratePanel>());
+                Assert.Equal(1, boosts);
+                Game.Step();
+
+                Workshop.SetAccelTime(100);
+                panel = OpenSpeedUp();
+                panel.m_panel.ConfirmBtn.OnPointerClick(null);
+                Assert.Equal(20, player.GetGem());
+                Assert.NotNull(Mgr.uiMgr.Get<AcceleratePanel>());
+                panel.m_panel.CancelBtn.OnPointerClick(null);
+                Assert.True((bool)CPlayerPrefs.GetJObject<WorkShopBoostFreeInfo>()["isUsedFree"]);
+                Assert.Equal(0, Workshop.GetAccelTime());
+                Assert.Null(Mgr.uiMgr.Get<AcceleratePanel>());
+                Game.Step();
+
+                panel = OpenSpeedUp();
+                float count = X_GameTools.i_BoostCount;
+                typeof(AcceleratePanel).GetMethod("OnRewardResult", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { true });
+                Assert.Equal(count + 1, X_GameTools.i_BoostCount);
+                Assert.Equal((int)count + 1, PlayerPrefs.GetInt("BoostCount"));
+                Assert.Equal((int)count + 1, CollectdataForALGA.BoostUnclockNum);
+                CampTreeManager.Inst.dice.TryGetValue((int)MenuType.Boost, out int dice);
+                // The unlock screen's boost runs once its view is up.
+                Game.StepUntil(() => boosts >= 3);
+                Assert.Equal(dice + 6, CampTreeManager.Inst.dice[(int)MenuType.Boost]);
+                Mgr.uiMgr.Close<AcceleratePanel>();
+                Mgr.uiMgr.Close<UICoinUnlockPanel>();
+                Mgr.uiMgr.Close<UIBoostRewardPanel>();
+                Game.Step();
+            }
+            finally
+            {
+                AppEntry.Evt.RemoveListener(Events.OnAccelBuffBegin, boost);
+                Workshop.SetAccelTime(0);
+                Clear();
+            }
+        }
+
+        [Fact]
+        public void TheWorkshopModelCountsItsUnlockDrawsFourItemsAndLevelsThem()
+        {
+            var info = new WorkShopInfo();
+            var model = new WorkShopModel(info);
+            model.StartUnlock();
+            Assert.True(model.IsUnlocked());
+            Assert.InRange(model.GetUnlockCompleteTime(), 590, 600);
+            model.Unlocked();
+            Assert.False(model.IsUnlocked());
+            Assert.Equal(1, info.UnlockTime);
+            Assert.Equal(MachineStage.Stage1, model.Stage);
+
+            model.RefreshWSItems();
+            Game.StepUntil(() => !info.IsFirst, 20);
+            Assert.Equal(4, model.GetShowWorkShopItems().Count);
+            Assert.Equal(4, info.ItemNews.Count);
+            var item = model.GetShowWorkShopItems()[0];
+            model.SkilUpgrade(item.Id);
+            Assert.Equal(1, item.info.Lv);
+
+            item.SkillTime = (DateTime.Now.AddSeconds(-5), 2);
+            int unlocked = 0;
+            Action<object[]> count = args => unlocked++;
+            AppEntry.Evt.AddListener(Events.WsItemUnLock, count);
+            model.CheckItemUpgradeEnd();
+            model.CheckItemUpgradeEnd();
+            AppEntry.Evt.RemoveListener(Events.WsItemUnLock, count);
+            Assert.True(item.UnLock);
+            Assert.Equal(1, unlocked);
+        }
+
+        [Fact]
+        public void ReelsStepTheirImagesAndToldToStopGoBackToRest()
+        {
+            var images = new List<Image>();
+            foreach (var y in new[] { 0f, 50f, 120f })
+            {
+                var image = new GameObject("Reel").AddComponent<Image>();
+                image.transform.localPosition = new Vector3(0, y, 0);
+                images.Add(image);
+            }
+            var reel = new UIRollerAnimManager(0, images, 100f, 2f);
+            UIRollerAnimList.Add(7, reel);
+            reel.SetAnim(0.5f);
+            Game.Step(2);
+            Assert.Equal(0f, images[2].transform.localPosition.y);
+            Assert.False(UIRollerAnimList.IsStop(7));
+            images[2].transform.localPosition = new Vector3(0, 120, 0);
+            reel.isReadyStop = true;
+            Game.Step(6);
+            Assert.True(UIRollerAnimList.IsStop(7));
+            Assert.Equal(new Vector3(0, 50, 0), images[1].transform.localPosition);
+            UIRollerAnimList.SetRewardId(new List<ePropId> { ePropId.Gem, ePropId.Money, ePropId.Star });
+            Assert.Equal(ePropId.Gem, reel.rewardIndex);
+            UIRollerAnimList.Remove(7);
+            reel.Dispose();
+
+            var gray = new GameObject("Gray").AddComponent<Image>();
+            UIShader.SetUIGray(gray);
+            var material = gray.material;
+            Assert.Equal("UISpriteGray", material.name);
+            UIShader.SetUIVague(gray);
+            Assert.Equal("UISpriteBlur", gray.material.name);
+            UIShader.SetUIGray(gray);
+            Assert.Same(material, gray.material);
+            UIShader.Recovery(gray);
+            Assert.Null(gray.material);
+        }
+    }
+}
