@@ -1,3 +1,4 @@
+using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
@@ -17,5 +18,37 @@ public class BaseObjectCom : MonoBehaviour
 
 	public virtual void OnClick()
 	{
+	}
+
+	/// <summary>
+	/// A locked object: it is not unlocked until something unlocks it.
+	/// </summary>
+	public void SetLock()
+	{
+		hasUnlocked = false;
+	}
+
+	/// <summary>
+	/// The unlocked building springs back from double size.
+	/// </summary>
+	protected void BackEffAni(GameObject go)
+	{
+		go.transform.localScale = Vector3.one * 2f;
+		go.transform.DOScale(1f, 0.25f);
+	}
+
+	/// <summary>
+	/// The object shows and grows from nothing.
+	/// </summary>
+	protected void ShowEffAni(GameObject go)
+	{
+		go.SetActive(true);
+		OpenAniWork(go.transform);
+	}
+
+	protected void OpenAniWork(Transform t)
+	{
+		t.localScale = Vector3.zero;
+		t.DOScale(1f, 0.25f);
 	}
 }

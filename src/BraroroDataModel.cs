@@ -222,6 +222,46 @@ public class PropInfo : BaseSaveInfo
 
     int _extNum; // not save
 
+    [Newtonsoft.Json.JsonIgnore]
+    public Sprite Icon; // not save
+
+    /// <summary>
+    /// A prop shown on a map (ZsgId) waiting for a helper: where it is and whether it is picked.
+    /// </summary>
+    [Newtonsoft.Json.JsonIgnore]
+    public int ZsgId; // not save
+
+    [Newtonsoft.Json.JsonIgnore]
+    public UnityEngine.Vector3 Position; // not save
+
+    [Newtonsoft.Json.JsonIgnore]
+    public STATUS_NODE Sta; // not save
+
+    public STATUS_NODE GetStatus()
+    {
+        return Sta;
+    }
+
+    /// <summary>
+    /// A picked prop goes where its helper goes.
+    /// </summary>
+    public void UpdateObj(Transform holder)
+    {
+        if (Sta == STATUS_NODE.PICKED)
+        {
+            Position = holder.position;
+        }
+    }
+
+    /// <summary>
+    /// The prop leaves the map.
+    /// </summary>
+    public void Destory()
+    {
+        Sta = STATUS_NODE.NONE;
+        PropShowPool.I.ShowList.TryRemove(this);
+    }
+
     /// <summary>
     /// A supermarket good: whether its shelf slot still shows a random kind, the time it has to
     /// produce and what it has put out, how long that takes, whether its shelf slot just grew and

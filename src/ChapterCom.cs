@@ -1,7 +1,6 @@
 using System;
 using System.CodeDom;
 using System.Collections.Generic;
-using FenraroLibrary;
 using UnityEngine;
 using Random = UnityEngine.Random;
 
@@ -70,11 +69,11 @@ public class ChapterCom : MonoBehaviour
         InitManagers();
 
         InitSupermarket(chapterModel.superMarket);
-        AppEntry.Evt.AddListener(Events.CHANGE_WAREHOUSE_PROPS, ChangeWareHouseProps);
+        AppEntry.Evt.AddListener(Events.ChangeWareHouseProps, ChangeWareHouseProps);
         
         InitWorkShop(chapterModel.workShop);
         
-        AppEntry.Evt.AddListener(Events.UPDATE_VENDING_MACHINES, UpdateVendingMachines);
+        AppEntry.Evt.AddListener(Events.UpdateVendingMachines, UpdateVendingMachines);
     }
 
     /// <summary>
@@ -84,7 +83,7 @@ public class ChapterCom : MonoBehaviour
     {
         if (!chapterModel.isLock)
         {
-            orderTruckRoot.InitPiles(chapterModel.orderTruckRoot);
+            orderTruckRoot.InitPiles();
             pileMachine.InitPiles(chapterModel.pileMachine as PileModel);
             foreach (var line in lineMachines)
             {
@@ -99,7 +98,7 @@ public class ChapterCom : MonoBehaviour
 
     private void InitOrderTruckRoot()
     {
-        orderTruckRoot.Init(chapterModel.orderTruckRoot);
+        orderTruckRoot.Init();
     }
 
     /// <summary>
@@ -161,11 +160,11 @@ public class ChapterCom : MonoBehaviour
                 t.InitEvt();
             }
 
-            AppEntry.Evt.AddListener(Events.UNLOCK_MACHINE, OnMachineUnlocked);
-            AppEntry.Evt.AddListener(Events.MONEY_EFFECT, OnMoneyEff);
-            AppEntry.Evt.AddListener(Events.CLICK_MANAGER_ROOM, OnClickManagerRoom);
-            AppEntry.Evt.AddListener(Events.CLICK_WAREHOUSE, OnClickWareHouse);
-            AppEntry.Evt.AddListener(Events.UNLOCK_MANAGER, OnUnlockManager);
+            AppEntry.Evt.AddListener(Events.OnMachineUnlocked, OnMachineUnlocked);
+            AppEntry.Evt.AddListener(Events.OnMoneyEff, OnMoneyEff);
+            AppEntry.Evt.AddListener(Events.OnClickManagerRoom, OnClickManagerRoom);
+            AppEntry.Evt.AddListener(Events.OnClickWareHouse, OnClickWareHouse);
+            AppEntry.Evt.AddListener(Events.OnUnlockManager, OnUnlockManager);
         }
     }
 
@@ -221,13 +220,13 @@ public class ChapterCom : MonoBehaviour
             t.DestroyEvts();
         }
 
-        AppEntry.Evt.RemoveListener(Events.MONEY_EFFECT, OnMoneyEff);
-        AppEntry.Evt.RemoveListener(Events.UNLOCK_MACHINE, OnMachineUnlocked);
-        AppEntry.Evt.RemoveListener(Events.CLICK_MANAGER_ROOM, OnClickManagerRoom);
-        AppEntry.Evt.RemoveListener(Events.CLICK_WAREHOUSE, OnClickWareHouse);
-        AppEntry.Evt.RemoveListener(Events.CHANGE_WAREHOUSE_PROPS, ChangeWareHouseProps);
-        AppEntry.Evt.RemoveListener(Events.UPDATE_VENDING_MACHINES, UpdateVendingMachines);
-        AppEntry.Evt.RemoveListener(Events.UNLOCK_MANAGER, OnUnlockManager);
+        AppEntry.Evt.RemoveListener(Events.OnMoneyEff, OnMoneyEff);
+        AppEntry.Evt.RemoveListener(Events.OnMachineUnlocked, OnMachineUnlocked);
+        AppEntry.Evt.RemoveListener(Events.OnClickManagerRoom, OnClickManagerRoom);
+        AppEntry.Evt.RemoveListener(Events.OnClickWareHouse, OnClickWareHouse);
+        AppEntry.Evt.RemoveListener(Events.ChangeWareHouseProps, ChangeWareHouseProps);
+        AppEntry.Evt.RemoveListener(Events.UpdateVendingMachines, UpdateVendingMachines);
+        AppEntry.Evt.RemoveListener(Events.OnUnlockManager, OnUnlockManager);
     }
 
     /// <summary>
@@ -258,7 +257,7 @@ public class ChapterCom : MonoBehaviour
         }
 
         // The cooling machine stays hidden while the supermarket is locked.
-        if (chapterModel.superMarket.isLocked)
+        if (!chapterModel.superMarket.IsUnlocked())
         {
             warehouseManager.HideCoolingMachine();
         }
@@ -298,10 +297,10 @@ public class ChapterCom : MonoBehaviour
         {
             for (int i = 0; i < cleanMachines.Count; i++)
             {
-                if (chapterModel.machines[i].machine <= machineId && cleanMachines[i].lockable.isLock == true)
+                if (chapterModel.machines[i].id <= machineId && !cleanMachines[i].model.unlocked)
                 {
                     cleanMachines[i].Lock(false);
-                    cleanMachines[i].machine.ChangeMachine(chapterModel.machines[i].machine);
+                    cleanMachines[i].ChangeMachine(chapterModel.machines[i].id);
                 }
             }
         }
@@ -394,20 +393,20 @@ public class ChapterCom : MonoBehaviour
     /// </summary>
     public void InitMachines(List<MachineModel> ms)
     {
-        ms.Sort(delegate(MachineModel m1, MachineModel m2) { return m1.machineId - m2.machineId; });
+        ms.Sort(delegate(MachineModel m1, MachineModel m2) { return m1.id - m2.id; });
 
         // After the sort the last entry has the highest machineId. Its machine value is applied to
         // every clean machine first.
-        int usingMachineId = ms[ms.Count - 1].machine;
+        int usingMachineId = ms[ms.Count - 1].id;
         for (int i = 0; i < cleanMachines.Count; i++)
         {
-            cleanMachines[i].machine.ChangeMachine(usingMachineId);
+            cleanMachines[i].ChangeMachine(usingMachineId);
             if (ms[i] == null)
             {
                 Debug.LogError("machine error " + i);
             }
 
-            cleanMachines[i].Init(ms[i]);
+            cleanMachines[i].Init(ms[i], !chapterModel.isLock);
 
             // Only the first machine in a run of new ones plays the unlock animation. Example:
             // isNew [false, true, true] animates index 1 only.
@@ -416,12 +415,12 @@ public class ChapterCom : MonoBehaviour
                 if (i <= 0 || ms[i - 1].isNew == false)
                 {
                     // Caps the shown machine at the chapter's configured level for that slot.
-                    if (ms[i].machine > chapterModel.machines[i].machine)
+                    if (ms[i].id > chapterModel.machines[i].id)
                     {
-                        cleanMachines[i].machine.ChangeMachine(chapterModel.machines[i].machine);
+                        cleanMachines[i].ChangeMachine(chapterModel.machines[i].id);
                     }
 
-                    cleanMachines[i].UnlockOpenAni();
+                    cleanMachines[i].PlayUnlockEff();
                 }
             }
         }
@@ -434,7 +433,7 @@ public class ChapterCom : MonoBehaviour
     {
         foreach (var c in cleanMachines)
         {
-            if (c.id == id)
+            if (c.GetId() == id)
             {
                 return c;
             }
@@ -479,7 +478,7 @@ public class ChapterCom : MonoBehaviour
     {
         foreach (var forkliftCom in step1forklifts)
         {
-            if (forkliftCom.forkliftModel.forklift == forkliftId)
+            if (forkliftCom.GetId() == forkliftId)
             {
                 return forkliftCom;
             }
@@ -487,7 +486,7 @@ public class ChapterCom : MonoBehaviour
 
         foreach (var forkliftCom in step2forklifts)
         {
-            if (forkliftCom.forkliftModel.forklift == forkliftId)
+            if (forkliftCom.GetId() == forkliftId)
             {
                 return forkliftCom;
             }
@@ -495,7 +494,7 @@ public class ChapterCom : MonoBehaviour
 
         foreach (var forkliftCom in wareHouse1forklifts)
         {
-            if (forkliftCom.forkliftModel.forklift == forkliftId)
+            if (forkliftCom.GetId() == forkliftId)
             {
                 return forkliftCom;
             }
@@ -503,7 +502,7 @@ public class ChapterCom : MonoBehaviour
 
         foreach (var forkliftCom in wareHouse2forklifts)
         {
-            if (forkliftCom.forkliftModel.forklift == forkliftId)
+            if (forkliftCom.GetId() == forkliftId)
             {
                 return forkliftCom;
             }
@@ -556,7 +555,7 @@ public class ChapterCom : MonoBehaviour
         SetLock(potatoFields);
         for (int i = 0; i < potatoFields.Count; i++)
         {
-            potatoFields[i].Init(potatos[i], vipCar.vipModel);
+            potatoFields[i].Init(potatos[i]);
         }
     }
 

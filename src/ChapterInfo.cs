@@ -22,11 +22,13 @@ public class ChapterInfo : BaseSaveInfo
     /// </summary>
     public BigInteger GetMoney()
     {
-        return default(BigInteger);
+        BigInteger m;
+        return BigInteger.TryParse(money, out m) ? m : default(BigInteger);
     }
 
     public void SetMoney(BigInteger m)
     {
+        money = m.ToString();
     }
 
     /// <summary>
@@ -34,6 +36,7 @@ public class ChapterInfo : BaseSaveInfo
     /// </summary>
     public void SetMoney(string m)
     {
+        money = m;
     }
 
     // Token: 0x04000C89 RID: 3209

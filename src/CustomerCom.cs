@@ -1,5 +1,4 @@
 using FluffyUnderware.Curvy.Controllers;
-using FenraroLibrary;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -14,7 +13,7 @@ public class CustomerCom : MonoBehaviour
 {
     private float carSpeed;
     private List<GameObject> customCars;
-    private List<FluffyUnderware.Curvy.CurvySpline> shopCurvys;
+    public List<FluffyUnderware.Curvy.CurvySpline> shopCurvys;
     private List<int> curvyIndexList;
     private List<GameObject> customers;
     private Vector3 enterPos;
@@ -49,10 +48,6 @@ public class CustomerCom : MonoBehaviour
         curvyIndexList = new List<int>();
         enterPos = Vector3.zero;
         customerCarCD = 0.0f;
-        // These lists replace any values set in the inspector. Customers are then handed these
-        // same lists.
-        customerTarget = new List<GoodsShelvesCom>();
-        shopWorkerList = new List<ShopWorkerCom>();
         planeNavMesh = FindObjectOfType<NavMeshSurface>();
         InitEvent();
     }
@@ -69,7 +64,7 @@ public class CustomerCom : MonoBehaviour
             shopCurvys[i].Events.OnMoveEnd.AddListener(ReachSupermarketEvent);
         }
 
-        AppEntry.Evt.AddListener(Events.CUSTOMER_CAR_MOVE_BACK, OnCustomerCarMoveBack);
+        AppEntry.Evt.AddListener(Events.OnCustomerCarMoveBack, OnCustomerCarMoveBack);
     }
 
     void Update()
@@ -196,7 +191,7 @@ public class CustomerCom : MonoBehaviour
             }
             Vector3 customV = customers[i].transform.position;
             customV.y = 0f;
-            if (AppEntry.Main.MatMgr.IsCustomerFinishedShopping(customV))
+            if (Managers.market.IsCustomerFinishedShopping(customV))
             {
                 customers[i].GetComponent<CustomerShoppingCom>().ForceMoveCounter();
             }
@@ -228,7 +223,7 @@ public class CustomerCom : MonoBehaviour
         {
             // All car splines stop advancing automatically. Cars go back at speed 15.
             shopCurvys[curvyIndexList[i]].MoveFirst = false;
-            if (AppEntry.Main.MatMgr.IsCustomerHasCar(enterPos))
+            if (Managers.market.IsCustomerHasCar(enterPos))
             {
                 customCars[i].GetComponent<FluffyUnderware.Curvy.CurvySplineMove>().MoveTo(backCurvys[curvyIndexList[i]], 15);
             }
@@ -257,7 +252,7 @@ public class CustomerCom : MonoBehaviour
         {
             shopCurvys[i].Events.OnMoveEnd.RemoveListener(ReachSupermarketEvent);
         }
-        AppEntry.Evt.RemoveListener(Events.CUSTOMER_CAR_MOVE_BACK, OnCustomerCarMoveBack);
+        AppEntry.Evt.RemoveListener(Events.OnCustomerCarMoveBack, OnCustomerCarMoveBack);
     }
 
     private void OnDestroy()

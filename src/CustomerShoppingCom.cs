@@ -189,6 +189,17 @@ public class CustomerShoppingCom : MonoBehaviour
         }
     }
 
+    public bool IsFinished => count >= target.Count;
+
+    /// <summary>
+    /// The shopper stops shopping and goes to the counter.
+    /// </summary>
+    public void ForceMoveCounter()
+    {
+        count = target.Count;
+        agent.SetDestination(checkoutCounterPos);
+    }
+
     /// <summary>
     /// Does nothing once every shelf has been passed. The destination is the shop's offset plus the
     /// shelf position.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.AI;
 using DG.Tweening;
-using Com;
 
 public class DaoCaoRen : MonoBehaviour
 {
@@ -19,8 +18,8 @@ public class DaoCaoRen : MonoBehaviour
     }
     void InitEvent()
     {
-        BinderCtrl.I.RegistenEvent(EventDefineIds.MachineLvChange, this.OnMachineLvChange);
-        BinderCtrl.I.RegistenEvent(EventDefineIds.ClickBubble, this.ClickBubble);
+        AppEntry.Evt.AddListener(Events.OnMachineLvChange, this.OnMachineLvChange);
+        AppEntry.Evt.AddListener(Events.OnClickBubble, this.ClickBubble);
     }
     void InitPos()
     {
@@ -28,7 +27,7 @@ public class DaoCaoRen : MonoBehaviour
     }
     void OnMachineLvChange(object[] param)
     {
-        if ((int)param[0] > CD)
+        if (((MachineModel)param[0]).info.lv > CD)
         {
             UpdateProp();
         }
@@ -90,7 +89,7 @@ public class DaoCaoRen : MonoBehaviour
 
         if (_propInfo != null)
         {
-            _propInfo.UpdateObj(FactoryHelper.I.FactoryDaoCaoRen.ahj);
+            _propInfo.UpdateObj(transform);
 
             var status = _propInfo.GetStatus();
 
@@ -104,14 +103,7 @@ public class DaoCaoRen : MonoBehaviour
                     if (this._time > 8f)
                     {
                         _isShow = true;
-                        GameSvc.I.ShowUI(E_UI_Panel.UIHelperTipsRemindPanel, new HelperTipData()
-                        {
-                            helper = this,
-                            des = "小助手们正在努力收集农田中成厚的甘蔗，请玩家再努力赚钱提高工具等级获取更高收益",
-                            showtime = 5,
-                            enable = true,
-                            panelname = E_UI_Panel.UIBossStage,
-                        }, false);
+                        TipPanel.Show("小助手们正在努力收集农田中成厚的甘蔗，请玩家再努力赚钱提高工具等级获取更高收益");
                     }
                 }
             }
@@ -132,8 +124,8 @@ public class DaoCaoRen : MonoBehaviour
     {
         // Listeners are removed so the binder stops calling this destroyed object; a held item is
         // destroyed with it.
-        BinderCtrl.I.RemoveListen(EventDefineIds.MachineLvChange, OnMachineLvChange);
-        BinderCtrl.I.RemoveListen(EventDefineIds.ClickBubble, this.ClickBubble);
+        AppEntry.Evt.RemoveListener(Events.OnMachineLvChange, OnMachineLvChange);
+        AppEntry.Evt.RemoveListener(Events.OnClickBubble, this.ClickBubble);
         if (_propInfo != null)
         {
             _propInfo.Destory();

@@ -137,5 +137,6 @@ public enum Events
 	ShowBonusObj,
 	WsItemUnLock,
 	AccelerateDone,
-	UpdateDepartIcon
+	UpdateDepartIcon,
+	UpdateVendingMachines
 }

@@ -135,14 +135,21 @@ public class ForkliftCom : BaseCarCom
         InitEvts();
     }
 
-    private void InitEvts()
+    public void InitEvts()
     {
+        // Init and the chapter both call this; the handler is registered once.
+        DestroyEvts();
         AppEntry.Evt.AddListener(Events.OnForkliftUnlock, OnForkliftUnlock);
     }
 
     protected override void OnDestroy()
     {
         base.OnDestroy();
+        AppEntry.Evt.RemoveListener(Events.OnForkliftUnlock, OnForkliftUnlock);
+    }
+
+    public void DestroyEvts()
+    {
         AppEntry.Evt.RemoveListener(Events.OnForkliftUnlock, OnForkliftUnlock);
     }
 

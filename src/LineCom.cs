@@ -21,6 +21,63 @@ public class LineCom : MonoBehaviour
 		return null;
 	}
 
+	/// <summary>
+	/// The line takes its id from the chapter's lines, by its place among them.
+	/// </summary>
+	public void Init(int index, List<int> lines)
+	{
+		this.id = lines[index];
+	}
+
+	/// <summary>
+	/// The piles of the line's machines open with an unlocked chapter.
+	/// </summary>
+	public void InitPiles(ChapterModel m)
+	{
+		foreach (MachineCom machine in this.machines)
+		{
+			foreach (BasePileCom pile in machine.GetComponentsInChildren<BasePileCom>())
+			{
+				pile.val.unlocked = !m.isLock;
+			}
+		}
+	}
+
+	public void InitEvts()
+	{
+	}
+
+	public void Destroy()
+	{
+	}
+
+	/// <summary>
+	/// The line's truck drives its model; a line without one has no truck.
+	/// </summary>
+	public void InitTransportTruck(TransportTruckModel m)
+	{
+		this.transportTruckCom.gameObject.SetActive(m != null);
+		if (m != null)
+		{
+			this.transportTruckCom.Init(m);
+		}
+	}
+
+	/// <summary>
+	/// The money effect plays on the lines it names.
+	/// </summary>
+	public void DoMoneyEff(int[] lineIds)
+	{
+		if (System.Array.IndexOf(lineIds, this.id) >= 0)
+		{
+			this.moneyEff.Play();
+		}
+	}
+
+	public TransportTruckCom transportTruckCom;
+
+	public ParticleSystem moneyEff;
+
 	public List<MachineCom> machines;
 
 	public int id;

@@ -69,9 +69,12 @@ public class MachineCom : BaseObjectCom
 		Managers.camera.camCom.SetFollowTarget(this.CollisionsCom);
 	}
 
-	private void InitEvts()
+	public void InitEvts()
 	{
-		// Each registration is paired with a removal in OnDestroy, so keep the two lists in step.
+		// Init and the chapter both call this: what is already registered goes first, so each
+		// handler is registered once. Each registration is paired with a removal in OnDestroy, so
+		// keep the two lists in step.
+		this.DestroyEvts();
 		AppEntry.Evt.AddListener(Events.OnCanSpeedEvolve, new Action<object[]>(this.OnCanSpeedEvolve));
 		AppEntry.Evt.AddListener(Events.OnMachineSpeedLvChange, new Action<object[]>(this.OnMachineSpeedLvChange));
 		AppEntry.Evt.AddListener(Events.OnMachineLvChange, new Action<object[]>(this.OnMachineLvChange));
@@ -90,6 +93,31 @@ public class MachineCom : BaseObjectCom
 		AppEntry.Evt.RemoveListener(Events.OnUnlockManager, new Action<object[]>(this.OnUnlockManager));
 		AppEntry.Evt.RemoveListener(Events.UpdateBuffInfo, new Action<object[]>(this.UpdateBuffInfo));
 		AppEntry.Evt.RemoveListener(Events.OnMachineUnlocked, new Action<object[]>(this.OnMachineUnlocked));
+	}
+
+	public void DestroyEvts()
+	{
+		this.OnDestroy();
+	}
+
+	/// <summary>
+	/// Locks or unlocks the machine in its save and refreshes its look.
+	/// </summary>
+	public void Lock(bool isLock)
+	{
+		this.model.info.isUnlocked = !isLock;
+		this.RefreshUnlock();
+	}
+
+	/// <summary>
+	/// Shows the mesh of machine m (machine 1 has the first mesh; past the last, the last).
+	/// </summary>
+	public void ChangeMachine(int m)
+	{
+		if (this.machineMeshs.Count > 0)
+		{
+			this.ActiveMesh(Mathf.Clamp(m - 1, 0, this.machineMeshs.Count - 1));
+		}
 	}
 
 	private void OnCanSpeedEvolve(object[] param)

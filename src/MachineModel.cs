@@ -23,6 +23,11 @@ public class MachineModel
 
 	public int sibilingIndexInCurrntWorking;
 
+	/// <summary>
+	/// Unlocked since the chapter last showed it: it opens with its unlock effect.
+	/// </summary>
+	public bool isNew;
+
 	public MachineModel(MachineInfo info)
 	{
 		this.info = info;

@@ -23,6 +23,42 @@ public static class Managers
 	public static readonly HarvestService harvest = new HarvestService();
 
 	public static readonly StageService stage = new StageService();
+
+	public static readonly MarketService market = new MarketService();
+}
+
+/// <summary>
+/// The shoppers and their cars on the shop floor, found by where they stand (on the ground plane).
+/// </summary>
+public class MarketService
+{
+	public bool IsCustomerFinishedShopping(Vector3 pos)
+	{
+		foreach (var c in Object.FindObjectsOfType<CustomerShoppingCom>())
+		{
+			Vector3 p = c.transform.position;
+			p.y = 0f;
+			if (Vector3.Distance(p, pos) < 0.1f)
+			{
+				return c.IsFinished;
+			}
+		}
+		return false;
+	}
+
+	public bool IsCustomerHasCar(Vector3 pos)
+	{
+		foreach (var car in Object.FindObjectsOfType<FluffyUnderware.Curvy.CurvySplineMove>())
+		{
+			Vector3 p = car.transform.position;
+			p.y = 0f;
+			if (Vector3.Distance(p, pos) < 1f)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
 }
 
 public class HarvestService

@@ -36,7 +36,7 @@ public class OrderTruckRootCom : BasePileCom
         InitEvts();
     }
 
-    private void InitPiles()
+    public void InitPiles()
     {
         foreach (WareHousePileCom pile in wareHouses)
         {
@@ -71,8 +71,10 @@ public class OrderTruckRootCom : BasePileCom
         centerMachine = UnityEngine.Object.FindObjectOfType<CenterMachineCom>();
     }
 
-    private void InitEvts()
+    public void InitEvts()
     {
+        // Start and the chapter both call this; the handler is registered once.
+        AppEntry.Evt.RemoveListener(Events.ChangeWareHouseProps, ChangeWareHouseProps);
         AppEntry.Evt.AddListener(Events.ChangeWareHouseProps, ChangeWareHouseProps);
     }
 
@@ -329,6 +331,11 @@ public class OrderTruckRootCom : BasePileCom
         {
             currentTruck.transform.SetParent(CurvyMgrCom.Instance.orderTruckRelated.transform.GetChild(0));
         });
+    }
+
+    public void DestroyEvts()
+    {
+        OnDestroy();
     }
 
     private void OnDestroy()

@@ -39,6 +39,28 @@ public class PileMachineCom : ReceiverCom
         AppEntry.Evt.RemoveListener(Events.OnMachineUnlocked, OnMachineUnlocked);
     }
 
+    /// <summary>
+    /// The chapter's piles open with the pile machine's model.
+    /// </summary>
+    public void InitPiles(PileModel m)
+    {
+        foreach (BasePileCom pile in piles)
+        {
+            pile.val.model = m;
+            pile.val.unlocked = true;
+        }
+    }
+
+    public void Init(PileModel m)
+    {
+        RefreshLvMeshs();
+    }
+
+    public void Destroy()
+    {
+        OnDestroy();
+    }
+
     private void OnMachineUnlocked(object[] args)
     {
         RefreshLvMeshs();

@@ -7,7 +7,7 @@ using UnityEngine;
 /// the exit places trucks reserve (each reservation also queues that place as the truck's unload
 /// place at the warehouse, bossTruckIds) and the field's factory.
 /// </summary>
-public class PotatoFieldCom : MonoBehaviour
+public class PotatoFieldCom : BaseObjectCom
 {
 	public int id;
 
@@ -22,6 +22,40 @@ public class PotatoFieldCom : MonoBehaviour
 	public FactoryCom factory;
 
 	private readonly Dictionary<int, TransportTruckCom> reserved = new Dictionary<int, TransportTruckCom>();
+
+	public PotatoFieldModel model;
+
+	/// <summary>
+	/// The field takes its saved model and id.
+	/// </summary>
+	public void Init(PotatoFieldModel m)
+	{
+		model = m;
+		id = m.GetId();
+		hasUnlocked = m.IsUnlocked();
+	}
+
+	public void InitEvts()
+	{
+		AppEntry.Evt.AddListener(Events.OnFieldUnlocked, OnFieldUnlocked);
+	}
+
+	public void DestroyEvents()
+	{
+		AppEntry.Evt.RemoveListener(Events.OnFieldUnlocked, OnFieldUnlocked);
+	}
+
+	/// <summary>
+	/// args[0] is the unlocked field's id.
+	/// </summary>
+	private void OnFieldUnlocked(object[] args)
+	{
+		if ((int)args[0] == id)
+		{
+			model.SetUnlocked(true);
+			hasUnlocked = true;
+		}
+	}
 
 	/// <summary>
 	/// The first free exit place, now the truck's; -1 when every one is taken.

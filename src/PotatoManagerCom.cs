@@ -26,8 +26,19 @@ public class PotatoManagerCom : BasePotatoManagerCom
 
     public string Name;
 
+    public GameObject bg;
+
+    public GameObject bubble;
+
+    public GameObject coolingMachine;
+
+    public GameObject canvasView;
+
+    public bool isLock => manager == null || !manager.IsUnlocked();
+
     private void Start()
     {
+        randomAnims = new string[] { idle_anim1, idle_anim2, idle_anim3 };
     }
 
     public void PlayRandomAnim()
@@ -50,6 +61,49 @@ public class PotatoManagerCom : BasePotatoManagerCom
     {
         AppEntry.Evt.RemoveListener(Events.NpcPlayRandomAnim, PlayRandomAnim);
         AppEntry.Evt.RemoveListener(Events.NpcPlayIdleAnim, PlayIdleAnim);
+    }
+
+    public void InitEvt()
+    {
+        AppEntry.Evt.AddListener(Events.NpcPlayRandomAnim, PlayRandomAnim);
+        AppEntry.Evt.AddListener(Events.NpcPlayIdleAnim, PlayIdleAnim);
+    }
+
+    public void DestroyEvts()
+    {
+        OnDestroy();
+    }
+
+    /// <summary>
+    /// The chapter's manager of this group; the figure is locked until it is unlocked.
+    /// </summary>
+    public void Init(ManagerModel m)
+    {
+        manager = m;
+        Init(Name);
+    }
+
+    /// <summary>
+    /// The warehouse figure's board of warehouse props shows while its manager is unlocked.
+    /// </summary>
+    public void UpdateCanvasView()
+    {
+        canvasView.SetActive(!isLock);
+    }
+
+    public void ChangeWareHousePropsView()
+    {
+        UpdateCanvasView();
+    }
+
+    public void HideCoolingMachine()
+    {
+        coolingMachine.SetActive(false);
+    }
+
+    public void ShowBubble()
+    {
+        bubble.SetActive(true);
     }
 
     public void Init(string meshName)

@@ -15,8 +15,22 @@ public class S1 : MonoBehaviour
         InitDebug();
     }
 
+    /// <summary>
+    /// The chapter being played comes into the scene: its parts, their events, machines and
+    /// forklifts. Before any chapter is unlocked there is nothing to show.
+    /// </summary>
     public void InitChapter()
     {
+        ChapterInfo info = DataStatic.player.CurrentChapter();
+        if (info == null)
+        {
+            return;
+        }
+        ChapterModel model = new ChapterModel(info);
+        chapterCom.Init(model);
+        chapterCom.InitEvts();
+        chapterCom.InitMachines(model.machines);
+        chapterCom.InitForklifts(model.step1Forklifts, model.step2Forklifts, model.step5Forklifts, model.step6Forklifts);
     }
 
     void InitUIs()

@@ -52,6 +52,50 @@ public class PlayerModel : SaveModel
         playerInfo.InitDefault();
         Save();
     }
+
+    /// <summary>
+    /// The chapter being played: the last unlocked one; null before any.
+    /// </summary>
+    public ChapterInfo CurrentChapter()
+    {
+        return playerInfo.chapters?.FindLast(c => c.isUnlocked);
+    }
+
+    /// <summary>
+    /// Money is the current chapter's; every other prop is counted in gems.
+    /// </summary>
+    public bool IsEnough(ePropId id, System.Numerics.BigInteger num)
+    {
+        if (id == ePropId.Money)
+        {
+            return CurrentChapter() != null && CurrentChapter().GetMoney() >= num;
+        }
+        return playerInfo.GetGem() >= num;
+    }
+
+    /// <summary>
+    /// Takes num of the prop away (reason says what for) and saves when asked; notify tells the
+    /// screens the currency changed.
+    /// </summary>
+    public void Subtract(ePropId id, int num, int reason, bool save, bool notify, object args)
+    {
+        if (id == ePropId.Money)
+        {
+            CurrentChapter().SetMoney(CurrentChapter().GetMoney() - num);
+        }
+        else
+        {
+            playerInfo.SetGem(playerInfo.GetGem() - num);
+        }
+        if (save)
+        {
+            Save();
+        }
+        if (notify)
+        {
+            AppEntry.Evt.FireEvent(Events.OnCurrencyChange);
+        }
+    }
 }
 
 public class PlayerRecordModel : SaveModel

@@ -68,3 +68,21 @@ public class ShadowCom : MonoBehaviour
 		return obj;
 	}
 }
+
+/// <summary>
+/// What a shadow lies on.
+/// </summary>
+public class Ground : MonoBehaviour
+{
+}
+
+/// <summary>
+/// Makes a scene object from its view under Resources.
+/// </summary>
+public static class LocalManager
+{
+	public static GameObject Instance(string path)
+	{
+		return Object.Instantiate(Resources.Load<GameObject>(path));
+	}
+}

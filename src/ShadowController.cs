@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
-using IXNOZA.Amoebaby;
 
 /// <summary>
 /// Inspector-set data for planar shadows: one light object, the shadow materials, and the plane

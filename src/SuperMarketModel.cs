@@ -105,6 +105,11 @@ public class SuperMarketModel
 		_info.IsUnlocked = Unlocked;
 	}
 
+	/// <summary>
+	/// 1 while locked, 2 once unlocked: each level past 1 opens that level's parts.
+	/// </summary>
+	public int Level => IsUnlocked() ? 2 : 1;
+
 	public bool IsUnlocked()
 	{
 		return _info.IsUnlocked;

@@ -49,12 +49,12 @@ public class SupermarketCom : BaseObjectCom
 
     private void InitEvents()
     {
-        DS<NotifyMgrCom>.I.Register(LocString.SuperInfo, SuperInfoCB);
+        AppEntry.Evt.AddListener(Events.UpdateSupermarketInfo, SuperInfoCB);
     }
 
     private void OnDestroy()
     {
-        DS<NotifyMgrCom>.I.Unregister(LocString.SuperInfo, SuperInfoCB);
+        AppEntry.Evt.RemoveListener(Events.UpdateSupermarketInfo, SuperInfoCB);
     }
 
     private void SuperInfoCB(object[] param)
@@ -128,9 +128,9 @@ public class SupermarketCom : BaseObjectCom
 
     public override void OnClick()
     {
-        if (SMManager != null && PanelMgr.I.GetPanel<PanelHud>() != null)
+        if (SMManager != null && Mgr.uiMgr.GetTopLayer() != null)
         {
-            PanelMgr.I.GetPanel<PanelHud>().hide = true;
+            Mgr.uiMgr.GetTopLayer().gameObject.SetActive(false);
             // Takes the last character of the parent name: "Shelf3" gives 3. int.Parse throws if
             // it is not a digit.
             int mainId = int.Parse(transform.parent.gameObject.name.Substring(transform.parent.gameObject.name.Length - 1));
@@ -145,7 +145,7 @@ public class SupermarketCom : BaseObjectCom
             {
                 subId = 1;
             }
-            TutorialMgr.I.OnEvent(new Tutorial5A4Param().SetValue(mainId, subId));
+            AppEntry.Evt.FireEvent(Events.OnTutorial, mainId, subId);
             forkliftCom.init(SMManager, new UnityAction(base.OnClick));
             return;
         }
@@ -164,6 +164,6 @@ public class SupermarketCom : BaseObjectCom
             num = 0;
             num2 = 1 + num;
         }
-        TutorialMgr.I.OnEvent(new Tutorial5A4Param().SetValue(num, num2));
+        AppEntry.Evt.FireEvent(Events.OnTutorial, num, num2);
     }
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 /// Shows a timed effect after the player spends 20 money; clicks are ignored while a slide panel is
 /// open or the money tween plays.
 /// </summary>
-public class VendingMachine : MonoBehaviour
+public class VendingMachine : BaseObjectCom
 {
 	private void Start()
 	{
@@ -15,7 +15,7 @@ public class VendingMachine : MonoBehaviour
 		this._curPer = 0f;
 	}
 
-	private void Update()
+	protected override void Update()
 	{
 		// While showing, _curPer climbs by StepPer per second for ShowTime seconds, then falls at
 		// the same rate, so StepPer 0.5 and ShowTime 2 peak near 1 and take about 2 s to drop.
@@ -35,9 +35,9 @@ public class VendingMachine : MonoBehaviour
 		}
 	}
 
-	private void OnClick()
+	public override void OnClick()
 	{
-		if (SlideUIPanel.view != null)
+		if (Mgr.uiMgr.GetTopLayer() != null && Mgr.uiMgr.GetTopLayer().uiLayer == PririTo.eUILayer.Pop)
 		{
 			return;
 		}
@@ -46,17 +46,36 @@ public class VendingMachine : MonoBehaviour
 			return;
 		}
 		// The 20 checked here must match the 20 subtracted below.
-		if (!PlayerModel.Instance.IsEnough(global::ePropId.money, new BigInteger(20)))
+		if (!DataStatic.player.IsEnough(global::ePropId.Money, new BigInteger(20)))
 		{
 			return;
 		}
 		this._isShow = true;
+		this._time = 0f;
 		global::UnityEngine.Debug.Log(new object[]
 		{
 			Time.time
 		});
-		PlayerModel.Instance.Subtract(global::ePropId.money, 20, 911, true, true, null);
+		DataStatic.player.Subtract(global::ePropId.Money, 20, 911, true, true, null);
 	}
+
+	/// <summary>
+	/// A money effect: the machine's money tween plays again.
+	/// </summary>
+	public void Pickup()
+	{
+		this.MoneyTween.DORestart();
+	}
+
+	/// <summary>
+	/// A root machine starts over when the chapter's vending machines update.
+	/// </summary>
+	public void Refresh()
+	{
+		this.Start();
+	}
+
+	public bool isRoot;
 
 	public DOTweenAnimation MoneyTween;
 

@@ -74,6 +74,32 @@ public class WareHousePileCom : BasePileCom
 		}
 	}
 
+	/// <summary>
+	/// The pile holds as much as the chapter's warehouse manager allows.
+	/// </summary>
+	public void InitPiles(ChapterModel m)
+	{
+		if (m.warehouseManager != null)
+		{
+			this.SetCapacity(m.warehouseManager.GetCurrentWareHouse());
+		}
+	}
+
+	public void InitEvt()
+	{
+		AppEntry.Evt.AddListener(Events.RefreshWarehouseCapacity, this.RefreshCapacity);
+	}
+
+	public void DestroyEvts()
+	{
+		AppEntry.Evt.RemoveListener(Events.RefreshWarehouseCapacity, this.RefreshCapacity);
+	}
+
+	private void RefreshCapacity(object[] args)
+	{
+		this.SetCapacity((int)args[0]);
+	}
+
 	public void SetCapacity(int c)
 	{
 		this.capacity = c;

@@ -20,15 +20,15 @@ public class WorkShopCom : BaseObjectCom
 
 	private void InitEvents()
 	{
-		GameUtils.AddEvent(10123, new Action<object[]>(this.UpdateInfo));
+		AppEntry.Evt.AddListener(Events.RefreshWorkShop, new Action<object[]>(this.UpdateInfo));
 	}
 
 	private void UpdateInfo(params object[] param)
 	{
 		// Lock and UnLock are indexed by workshop Type and need an entry for every type used.
-		this.Lock[this._workShopMode.Type].SetActive(!this._workShopMode.isUnLock);
-		this.UnLock[this._workShopMode.Type].SetActive(this._workShopMode.isUnLock);
-		if (this._workShopMode.isUnLock)
+		this.Lock[this._workShopMode.Type].SetActive(!this._workShopMode.IsUnlocked());
+		this.UnLock[this._workShopMode.Type].SetActive(this._workShopMode.IsUnlocked());
+		if (this._workShopMode.IsUnlocked())
 		{
 			return;
 		}
@@ -38,7 +38,7 @@ public class WorkShopCom : BaseObjectCom
 		// propCom needs at least as many entries as CostList.
 		for (int i = 0; i < costList.Count; i++)
 		{
-			if (costList[i].Num > 0)
+			if (costList[i].PropNum > 0)
 			{
 				if (flag)
 				{
@@ -59,7 +59,7 @@ public class WorkShopCom : BaseObjectCom
 
 	private void DestoryEvents()
 	{
-		GameUtils.RemoveEvent(10123, new Action<object[]>(this.UpdateInfo));
+		AppEntry.Evt.RemoveListener(Events.RefreshWorkShop, new Action<object[]>(this.UpdateInfo));
 	}
 
 	private void OnDestroy()
@@ -77,7 +77,7 @@ public class WorkShopCom : BaseObjectCom
 			return;
 		}
 		this.state = WorkShopState.UNLOCK;
-		if (this._workShopMode.isUnLock)
+		if (this._workShopMode.IsUnlocked())
 		{
 			this.unlockEff.gameObject.SetActive(true);
 			this.unlockSignal.SetActive(false);
@@ -90,7 +90,7 @@ public class WorkShopCom : BaseObjectCom
 		// the indices valid.
 		for (int i = costList.Count - 1; i >= 0; i--)
 		{
-			if (costList[i].Num <= 0)
+			if (costList[i].PropNum <= 0)
 			{
 				costList.RemoveAt(i);
 			}
@@ -98,13 +98,7 @@ public class WorkShopCom : BaseObjectCom
 		// Type 2 opens the album unlock panel instead of paying here.
 		if (this._workShopMode.Type == 2)
 		{
-			FacadeMediator.UI.ShowUI(PanelCallCode.ALBUM_UNLOCK.ToString(), delegate(UIPanelShowInfo info)
-			{
-				if (info != null)
-				{
-					info.selfPanel.SetInfo(this._workShopMode);
-				}
-			});
+			Mgr.uiMgr.Add<WorkShopBuildPanel>();
 			return;
 		}
 		StartCoroutine(this.TriggerCost(costList));
@@ -125,4 +119,66 @@ public class WorkShopCom : BaseObjectCom
 	public GameObject unlockBuild;
 
 	private WorkShopModel _workShopMode;
+
+	private WorkShopState state;
+
+	public List<CostPropCom> propCom;
+
+	public CostCom cost;
+
+	/// <summary>
+	/// Pays every cost from the player's props, then starts the workshop's unlock; short of any
+	/// one, nothing is paid.
+	/// </summary>
+	private System.Collections.IEnumerator TriggerCost(List<PropInfo> costList)
+	{
+		foreach (PropInfo p in costList)
+		{
+			if (!DataStatic.player.IsEnough(p.GetPropId(), p.PropNum))
+			{
+				yield break;
+			}
+		}
+		foreach (PropInfo p in costList)
+		{
+			DataStatic.player.Subtract(p.GetPropId(), p.PropNum, 0, true, true, null);
+			yield return null;
+		}
+		this._workShopMode.StartUnlock();
+		AppEntry.Evt.FireEvent(Events.RefreshWorkShop);
+	}
+}
+
+public enum WorkShopState
+{
+	NONE,
+	UNLOCK
+}
+
+/// <summary>
+/// One cost slot over the workshop: the prop's icon and, for money, its sign.
+/// </summary>
+public class CostPropCom : MonoBehaviour
+{
+	public Sprite costIcon;
+
+	public GameObject moneySign;
+}
+
+/// <summary>
+/// The costs shown over a building.
+/// </summary>
+public class CostCom : MonoBehaviour
+{
+	public List<PropInfo> costs = new List<PropInfo>();
+
+	public void SetCost(List<PropInfo> list, bool clicked)
+	{
+		this.costs = list;
+	}
+
+	public void OnCleanClicked(bool clicked)
+	{
+		this.costs = new List<PropInfo>();
+	}
 }

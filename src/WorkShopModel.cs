@@ -294,6 +294,13 @@ public class WorkShopModel
         }
     }
 
+    /// <summary>
+    /// The workshop's look follows its stage; CostList is what its next unlock costs.
+    /// </summary>
+    public int Type => (int)Stage;
+
+    public List<PropInfo> CostList = new List<PropInfo>();
+
     public bool IsUnlocked()
     {
         return _info.IsUnlocked;

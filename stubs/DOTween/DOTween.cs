@@ -333,16 +333,17 @@ namespace DG.Tweening
         }
     }
 
-    /// <summary>The DOTweenAnimation component: its tween is set in the Inspector, so here it only
-    /// plays, pauses and restarts.</summary>
+    /// <summary>The DOTweenAnimation component: what it animates is set in the Inspector, so here
+    /// its tween only runs for its duration when played.</summary>
     public class DOTweenAnimation : MonoBehaviour
     {
         public float duration = 1f;
         public float delay;
         public bool autoPlay = true;
-        public void DOPlay() { }
-        public void DOPause() { }
-        public void DORestart() { }
-        public void DOKill() { }
+        public Tween tween = new Tween { active = false, autoKill = false };
+        public void DOPlay() => tween.Play();
+        public void DOPause() => tween.Pause();
+        public void DORestart() { tween.duration = duration; tween.active = true; tween.Restart(); }
+        public void DOKill() => tween.Kill();
     }
 }

@@ -34,6 +34,9 @@ namespace UnityEngine
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public void SetBool(string name, bool value) => parameters[name] = value;
         public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && (bool)v;
+        public void SetInteger(string name, int value) => parameters[name] = value;
+        public int GetInteger(string name) => parameters.TryGetValue(name, out var v) ? (int)v : 0;
+        public void SetTrigger(string name) => parameters[name] = true;
         public string playing { get; private set; }
         public void Play(string stateName) => playing = stateName;
         public void CrossFade(string stateName, float normalizedTransitionDuration, int layer) => playing = stateName;
@@ -504,8 +507,13 @@ namespace UnityEngine
     }
 }
 
+namespace UnityEngine.SceneManagement { static class Namespace { } }
+
 namespace UnityEngine.AI
 {
+    /// <summary>The baked navigation surface of a scene; agents here need none.</summary>
+    public class NavMeshSurface : MonoBehaviour { }
+
     /// <summary>No navigation mesh here: an agent walks straight toward its destination at its speed each frame.</summary>
     public class NavMeshAgent : MonoBehaviour
     {

@@ -41,7 +41,7 @@ namespace UnityEngine
 
     /// <summary>No physics runs here: rays and hits only hold their values.</summary>
     public struct Ray { public Vector3 origin, direction; }
-    public struct RaycastHit { public Vector3 point; }
+    public struct RaycastHit { public Vector3 point; public float distance; public Collider collider; }
 
     public struct Vector3 : IEquatable<Vector3>
     {

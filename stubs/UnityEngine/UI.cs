@@ -169,7 +169,44 @@ namespace UnityEngine
         public bool isTrigger;
     }
 
-    public class BoxCollider : Collider { }
+    /// <summary>A box collider is its box, axis-aligned about its object's position.</summary>
+    public class BoxCollider : Collider
+    {
+        public Vector3 center;
+        public Vector3 size = Vector3.one;
+    }
+
+    public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
+
+    /// <summary>Rays meet the box colliders of active objects on the masked layers.</summary>
+    public static class Physics
+    {
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction query)
+        {
+            hitInfo = default;
+            bool found = false;
+            foreach (var box in Object.FindObjectsOfType<BoxCollider>())
+            {
+                if (!box.enabled || (box.isTrigger && query == QueryTriggerInteraction.Ignore) || ((1 << box.gameObject.layer) & layerMask) == 0) continue;
+                Vector3 min = box.transform.position + box.center - box.size / 2f, max = box.transform.position + box.center + box.size / 2f;
+                float near = 0f, far = maxDistance;
+                bool miss = false;
+                for (int a = 0; a < 3 && !miss; a++)
+                {
+                    float o = origin[a], d = direction[a];
+                    if (Mathf.Abs(d) < 1e-6f) { miss = o < min[a] || o > max[a]; continue; }
+                    float t1 = (min[a] - o) / d, t2 = (max[a] - o) / d;
+                    near = Mathf.Max(near, Mathf.Min(t1, t2));
+                    far = Mathf.Min(far, Mathf.Max(t1, t2));
+                    miss = near > far;
+                }
+                if (miss || (found && near >= hitInfo.distance)) continue;
+                found = true;
+                hitInfo = new RaycastHit { point = origin + direction * near, distance = near, collider = box };
+            }
+            return found;
+        }
+    }
 
     /// <summary>No input device here: the pointer stays where a test puts it.</summary>
     public static class Input

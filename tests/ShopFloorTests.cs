@@ -1,0 +1,542 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DG.Tweening;
+using FluffyUnderware.Curvy;
+using UnityEngine;
+using UnityEngine.AI;
+using Xunit;
+
+namespace Program.Tests
+{
+    [Collection("game")]
+    public class ShopFloorTests
+    {
+        static T Add<T>(string name, List<GameObject> all, Transform parent = null) where T : Component
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent);
+            all.Add(go);
+            return go.AddComponent<T>();
+        }
+
+        static GameObject Child(string name, Transform parent, bool active = true)
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent);
+            go.SetActive(active);
+            return go;
+        }
+
+        static PotatoManagerCom Manager(string name, List<GameObject> all)
+        {
+            var m = Add<PotatoManagerCom>(name, all);
+            m.bg = Child("bg", m.transform);
+            m.bubble = Child("bubble", m.transform, false);
+            m.canvasView = Child("canvas", m.transform, false);
+            m.coolingMachine = Child("cooling", m.transform);
+            return m;
+        }
+
+        static ManagerInfo ManagerOf(int id, bool unlocked) => new ManagerInfo { id = id, isUnlocked = unlocked };
+
+        /// <summary>
+        /// The chapter scene as S1 finds it, over a saved chapter 1 with machines 2 (new) and 1,
+        /// a field, a forklift and the truck of line 7; the warehouse (WareHouse 8) and selling
+        /// managers are unlocked.
+        /// </summary>
+        sealed class Chapter : IDisposable
+        {
+            public readonly List<GameObject> all = new List<GameObject>();
+            public readonly ChapterCom com;
+            public readonly ChapterInfo info;
+            readonly List<ChapterInfo> savedChapters;
+            readonly List<ManagerInfo> savedManagers;
+
+            public Chapter()
+            {
+                var player = DataStatic.player.playerInfo;
+                savedChapters = player.chapters;
+                savedManagers = player.managers;
+                info = new ChapterInfo
+                {
+                    id = 1, isUnlocked = true, money = "100",
+                    machines = new List<MachineInfo> { new MachineInfo { dataId = 2 }, new MachineInfo { dataId = 1, isUnlocked = true } },
+                    step1Forklifts = new List<ForkliftInfo> { new ForkliftInfo { id = 1, isUnlocked = true } },
+                    potatoFields = new List<PotatoFieldInfo> { new PotatoFieldInfo { id = 1, isUnlocked = true } },
+                    transportTrucks = new List<TransportTruckInfo> { new TransportTruckInfo { id = 7 } },
+                    centerMachineInfo = new CenterMachineInfo { id = 3 },
+                };
+                player.chapters = new List<ChapterInfo> { info };
+                player.managers = new List<ManagerInfo> { ManagerOf(4, false), ManagerOf(5, true), ManagerOf(6, true) };
+                player.supermarketInfo.IsUnlocked = false;
+
+                var root = new GameObject("Chapter");
+                root.SetActive(false);
+                all.Add(root);
+                com = root.AddComponent<ChapterCom>();
+                com.centerMachine = Add<CenterMachineCom>("Center", all);
+                com.pileMachine = Add<PileMachineCom>("PileMachine", all);
+                com.pileMachine.piles.Add(Add<BasePileCom>("Pile", all));
+                var orderRoot = new GameObject("OrderTruckRoot");
+                orderRoot.SetActive(false);
+                all.Add(orderRoot);
+                com.orderTruckRoot = orderRoot.AddComponent<OrderTruckRootCom>();
+                for (int id = 1; id <= 2; id++)
+                {
+                    var machine = Add<MachineCom>("Machine" + id, all);
+                    machine.unlockSignal = Child("signal", machine.transform);
+                    machine.unlockEff = Child("unlockEff", machine.transform).AddComponent<ParticleSystem>();
+                    Child("pile", machine.transform).AddComponent<BasePileCom>();
+                    com.cleanMachines.Add(machine);
+                }
+                var line = Add<LineCom>("Line", all);
+                line.id = 7;
+                line.machines.AddRange(com.cleanMachines);
+                line.moneyEff = Child("money", line.transform).AddComponent<ParticleSystem>();
+                var truck = line.transportTruckCom = Child("Truck", null, false).AddComponent<TransportTruckCom>();
+                truck.animCom = Child("Body", truck.transform).AddComponent<AnimCom>();
+                truck.SplineCtrlCom = Add<SplineCtrlCom>("Road", all);
+                truck.SplineCtrlCom.Spline = Spline("Road", all, null, Vector3.zero, new Vector3(0, 0, 5));
+                truck.SplineCtrlCom.gameObject.SetActive(false);
+                all.Add(truck.gameObject);
+                com.lineMachines.Add(line);
+                com.potatoFields.Add(Add<PotatoFieldCom>("Field", all));
+                truck.currentField = com.potatoFields[0];
+                var forkliftGo = new GameObject("Forklift");
+                forkliftGo.SetActive(false);
+                all.Add(forkliftGo);
+                var forklift = forkliftGo.AddComponent<ForkliftCom>();
+                forklift.id = 1;
+                forklift.casePrefab = Child("Case", null);
+                all.Add(forklift.casePrefab);
+                for (int i = 0; i < 6; i++) forklift.casePosList.Add(Child("Slot" + i, forkliftGo.transform).transform);
+                com.step1forklifts.Add(forklift);
+                com.sellingManager.Add(Manager("Selling", all));
+                com.transportManager.Add(Manager("Transport", all));
+                com.warehouseManager = Manager("Warehouse", all);
+                var wp = Add<WareHousePileCom>("WarehousePile", all);
+                wp.PropTrans = Child("Anchors", wp.transform).transform;
+                com.warehousePiles.Add(wp);
+                var vending = Add<VendingMachine>("Vending", all);
+                vending.isRoot = true;
+                vending.MoneyTween = vending.gameObject.AddComponent<DOTweenAnimation>();
+                com.vendingMachines.Add(vending);
+                all.Add(Child("Market", null));
+                com.supermarketCom = Add<SupermarketCom>("Supermarket", all, all[all.Count - 1].transform);
+                var level1 = Child("Level1", com.supermarketCom.transform);
+                level1.tag = "Level1";
+                com.supermarketCom.Lock.Add(Child("lock", level1.transform));
+                com.supermarketCom.UnLock.Add(Child("unlock", level1.transform));
+                Child("glow", com.supermarketCom.transform).AddComponent<ParticleSystem>();
+                com.supermarketCom.unlockEff = Child("eff", com.supermarketCom.transform).AddComponent<ParticleSystem>();
+                com.supermarketCom.unlockSignal = Child("signal", com.supermarketCom.transform, false);
+                com.supermarketCom.unlockBuild = Child("build", com.supermarketCom.transform);
+                com.workShopCom = Add<WorkShopCom>("WorkShop", all);
+                for (int i = 0; i < 3; i++)
+                {
+                    com.workShopCom.Lock.Add(Child("lock" + i, com.workShopCom.transform, false));
+                    com.workShopCom.UnLock.Add(Child("unlock" + i, com.workShopCom.transform, false));
+                }
+                com.workShopCom.cost = com.workShopCom.gameObject.AddComponent<CostCom>();
+                root.AddComponent<S1>().chapterCom = com;
+                forkliftGo.SetActive(true);
+                root.SetActive(true);
+            }
+
+            public void Dispose()
+            {
+                all.ForEach(UnityEngine.Object.Destroy);
+                Game.Step();
+                DataStatic.player.playerInfo.chapters = savedChapters;
+                DataStatic.player.playerInfo.managers = savedManagers;
+                DataStatic.player.Save();
+            }
+        }
+
+        [Fact]
+        public void S1SetsTheCurrentChapterUpItsPartsMachinesForkliftsManagersAndBuildings()
+        {
+            using (var chapter = new Chapter())
+            {
+                var com = chapter.com;
+                Assert.Same(chapter.info.centerMachineInfo, com.centerMachine.model.info);
+                Assert.True(com.pileMachine.piles[0].val.unlocked);
+                Assert.True(com.cleanMachines.All(m => m.GetComponentInChildren<BasePileCom>().val.unlocked));
+                Assert.Equal(8, com.warehousePiles[0].capacity);
+                Assert.Same(com.potatoFields[0], com.GetPotatoFieldById(1));
+                Assert.Same(com.lineMachines[0].transportTruckCom, com.GetTransportTruckById(7));
+                Assert.Equal(7, com.lineMachines[0].transportTruckCom.model.id);
+                Assert.True(com.lineMachines[0].transportTruckCom.gameObject.activeSelf);
+
+                // Machines go in id order: machine 1 to the first slot, new machine 2 to the second.
+                Assert.Equal(new[] { 1, 2 }, com.cleanMachines.Select(m => m.GetId()));
+                Assert.Same(com.cleanMachines[1], com.GetMachineById(2));
+                Assert.Null(com.GetMachineById(9));
+                Assert.Same(com.step1forklifts[0], com.GetForkliftByForkliftId(1));
+                Assert.Equal(6, com.step1forklifts[0].GetCapacity());
+
+                Assert.True(com.warehouseManager.canvasView.activeSelf);
+                Assert.False(com.warehouseManager.coolingMachine.activeSelf);
+                Assert.False(com.sellingManager[0].bg.activeSelf);
+                Assert.True(com.transportManager[0].bg.activeSelf);
+                Assert.True(com.supermarketCom.Lock[0].activeSelf);
+                Assert.False(com.supermarketCom.UnLock[0].activeSelf);
+                Assert.True(com.workShopCom.Lock[0].activeSelf);
+                Assert.False(com.workShopCom.UnLock[0].activeSelf);
+            }
+        }
+
+        [Fact]
+        public void ANewMachineAfterAnOldOneOpensWithItsUnlockEffectOnlyTheFirstOfARun()
+        {
+            using (var chapter = new Chapter())
+            {
+                var ms = new List<MachineModel>
+                {
+                    new MachineModel(new MachineInfo { dataId = 2, isUnlocked = true }) { isNew = true },
+                    new MachineModel(new MachineInfo { dataId = 1, isUnlocked = true }) { isNew = true },
+                };
+                chapter.com.cleanMachines.ForEach(m => m.unlockEff.Stop());
+                chapter.com.InitMachines(ms);
+                Assert.True(chapter.com.cleanMachines[0].unlockEff.isPlaying);
+                Assert.False(chapter.com.cleanMachines[1].unlockEff.isPlaying);
+            }
+        }
+
+        [Fact]
+        public void ChapterEventsUnlockMachinesPlayMoneyShowBubblesHideBackgroundsAndRefresh()
+        {
+            using (var chapter = new Chapter())
+            {
+                var com = chapter.com;
+                AppEntry.Evt.FireEvent(Events.OnMachineUnlocked, 2, 9);
+                Assert.False(com.cleanMachines[1].model.unlocked);
+                AppEntry.Evt.FireEvent(Events.OnMachineUnlocked, 2, 1);
+                Assert.True(com.cleanMachines[1].model.unlocked);
+
+                AppEntry.Evt.FireEvent(Events.OnMoneyEff, new[] { 7 });
+                Assert.True(com.lineMachines[0].moneyEff.isPlaying);
+                Assert.True(com.vendingMachines[0].MoneyTween.tween.IsPlaying());
+
+                AppEntry.Evt.FireEvent(Events.OnClickManagerRoom, 0, 0, 1, true);
+                Assert.True(com.warehouseManager.bubble.activeSelf);
+                Assert.False(com.sellingManager[0].bubble.activeSelf);
+                AppEntry.Evt.FireEvent(Events.OnClickWareHouse, 0, 0, 1);
+                Assert.True(com.sellingManager[0].bubble.activeSelf && com.transportManager[0].bubble.activeSelf);
+
+                DataStatic.player.playerInfo.managers[0].isUnlocked = true;
+                com.transportManager[0].Init(new ManagerModel(DataStatic.player.playerInfo.managers[0]));
+                AppEntry.Evt.FireEvent(Events.OnUnlockManager, com.transportManager[0].manager, false);
+                Assert.False(com.transportManager[0].bg.activeSelf);
+
+                DataStatic.player.playerInfo.managers[1].isUnlocked = false;
+                AppEntry.Evt.FireEvent(Events.ChangeWareHouseProps, 2);
+                Assert.True(com.warehouseManager.canvasView.activeSelf);
+                AppEntry.Evt.FireEvent(Events.ChangeWareHouseProps, 1);
+                Assert.False(com.warehouseManager.canvasView.activeSelf);
+
+                var vending = com.vendingMachines[0];
+                vending.StepPer = vending.ShowTime = 1f;
+                Game.Step(11);
+                vending.OnClick();
+                Game.Step(2);
+                Assert.True(Reflect<float>(vending, "_curPer") > 0f);
+                AppEntry.Evt.FireEvent(Events.UpdateVendingMachines, 2);
+                Assert.True(Reflect<float>(vending, "_curPer") > 0f);
+                AppEntry.Evt.FireEvent(Events.UpdateVendingMachines, 1);
+                Assert.Equal(0f, Reflect<float>(vending, "_curPer"));
+            }
+        }
+
+        static T Reflect<T>(object o, string field) =>
+            (T)o.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+
+        [Fact]
+        public void AVendingClickSpendsTwentyMoneyAndItsEffectRisesForShowTimeEachClickThenFalls()
+        {
+            using (var chapter = new Chapter())
+            {
+                var vending = chapter.com.vendingMachines[0];
+                vending.StepPer = 1f;
+                vending.ShowTime = 0.5f;
+                Game.Step();
+                for (int click = 0; click < 2; click++)
+                {
+                    vending.OnClick();
+                    Game.Step(4);
+                    Assert.InRange(Reflect<float>(vending, "_curPer"), 0.35f, 0.45f + 0.5f * click);
+                    Game.Step(2);
+                    Assert.False(Reflect<bool>(vending, "_isShow"));
+                }
+                Assert.Equal(60, chapter.info.GetMoney());
+                Game.Step(20);
+                Assert.True(Reflect<float>(vending, "_curPer") <= 0f);
+                chapter.info.money = "10";
+                vending.OnClick();
+                Assert.False(Reflect<bool>(vending, "_isShow"));
+                Assert.Equal(10, chapter.info.GetMoney());
+            }
+        }
+
+        static CurvySpline Spline(string name, List<GameObject> all, Transform parent, params Vector3[] points)
+        {
+            var spline = Add<CurvySpline>(name, all, parent);
+            foreach (var p in points) Child("CP", spline.transform).transform.localPosition = p;
+            return spline;
+        }
+
+        [Fact]
+        public void CustomersComeByCarOnTheShopSplinesShopAndGoBackWhenCalled()
+        {
+            var all = new List<GameObject>();
+            var pool = Add<GameObjectPoolSys>("Pool", all);
+            var car = Child("CarPrefab", null, false);
+            all.Add(car);
+            car.AddComponent<CurvySplineMove>();
+            Child("NPCStandPos", car.transform);
+            Child("Door", car.transform, false).AddComponent<Animator>();
+            pool.allInOne.customCars.AddRange(new[] { car, car, car, car });
+            var prefabs = Child("Prefabs", null, false);
+            all.Add(prefabs);
+            var shopper = Child("ShopperPrefab", prefabs.transform);
+            shopper.AddComponent<NavMeshAgent>();
+            shopper.AddComponent<Animator>();
+            shopper.AddComponent<CustomerShoppingCom>();
+            pool.ShopAllInOne.customer = shopper;
+            pool.customerOffsets.AddRange(new[] { Child("Offset0", null).transform, Child("Offset1", null).transform });
+            var roads = new GameObject("Roads");
+            all.Add(roads);
+            var back = Enumerable.Range(0, 4).Select(i => Spline("Back" + i, all, roads.transform, Vector3.zero, new Vector3(0, 0, 2))).ToList();
+            var customers = back[0].gameObject.AddComponent<CustomerCom>();
+            customers.shopCurvys.Add(Spline("Shop0", all, null, Vector3.zero, new Vector3(0, 0, 100)));
+            customers.shopCurvys.Add(Spline("Shop1", all, null, Vector3.zero, new Vector3(0, 0, 100)));
+            try
+            {
+                Game.Step(1);
+                var shops = customers.shopCurvys;
+                Game.StepUntil(() => UnityEngine.Object.FindObjectsOfType<CurvySplineMove>().Length > 0, 110);
+                var cars = UnityEngine.Object.FindObjectsOfType<CurvySplineMove>();
+                Assert.True(shops.Single(s => s.MoveFirst) == cars.Single().Spline);
+                Assert.Single(UnityEngine.Object.FindObjectsOfType<CustomerShoppingCom>());
+                Game.StepUntil(() => cars.Any(c => c.transform.Find("Door").gameObject.activeSelf), 400);
+                Assert.True(UnityEngine.Object.FindObjectsOfType<CurvySplineMove>().Length >= 2);
+
+                AppEntry.Evt.FireEvent(Events.OnCustomerCarMoveBack);
+                Assert.False(shops.Any(s => s.MoveFirst));
+            }
+            finally
+            {
+                all.ForEach(UnityEngine.Object.Destroy);
+                UnityEngine.Object.FindObjectsOfType<CurvySplineMove>().ToList().ForEach(c => UnityEngine.Object.Destroy(c.gameObject));
+                UnityEngine.Object.FindObjectsOfType<CustomerShoppingCom>().ToList().ForEach(c => UnityEngine.Object.Destroy(c.gameObject));
+                Game.Step();
+            }
+        }
+
+        [Fact]
+        public void AShopperWalksTheShelvesAndItsShopkeeperFollowsAndBillsAtTheEnd()
+        {
+            var all = new List<GameObject>();
+            var pool = Add<GameObjectPoolSys>("Pool", all);
+            pool.customerOffsets.Add(Child("Offset", null).transform);
+            all.Add(pool.customerOffsets[0].gameObject);
+            var row = new GameObject("Row");
+            all.Add(row);
+            Child("BillPos", row.transform).transform.position = new Vector3(0, 0, 5);
+            var shelves = Enumerable.Range(0, 2).Select(i => { var s = Add<GoodsShelvesCom>("Shelf" + i, all, row.transform); s.index = i; return s; }).ToList();
+            Game.Step();
+            Assert.NotEqual(shelves[0].transform.localPosition.x, shelves[1].transform.localPosition.x);
+            Assert.True(shelves.All(s => s.transform.localPosition.x < -2.3f));
+
+            var keeperGo = new GameObject("Keeper");
+            all.Add(keeperGo);
+            keeperGo.AddComponent<NavMeshAgent>().speed = 10f;
+            var keeper = keeperGo.AddComponent<ShopWorkerCom>();
+            keeper.isShopKeeper = true;
+            keeper.calculating = Child("Till", keeper.transform, false).AddComponent<CalculatingCom>();
+            var shopper = new GameObject("Shopper");
+            all.Add(shopper);
+            shopper.AddComponent<NavMeshAgent>().speed = 10f;
+            shopper.AddComponent<Animator>();
+            var shopping = shopper.AddComponent<CustomerShoppingCom>();
+            var rewards = new List<Reward>();
+            Action<object[]> onReward = args => rewards.Add((Reward)args[0]);
+            AppEntry.Evt.AddListener(Events.CreateRewards, onReward);
+            try
+            {
+                shopping.Init(new Vector3(0, 0, -5), 0, Vector3.zero, shelves, new List<ShopWorkerCom> { keeper });
+                Game.Step(3);
+                Assert.False(shopping.IsFinished);
+                Game.StepUntil(() => keeper.billing, 100);
+                Assert.True(shopping.IsFinished);
+                Assert.True((keeper.transform.position - shopper.transform.position).magnitude <= 1.05f);
+                Assert.Equal(1500, rewards.Single().num);
+            }
+            finally
+            {
+                AppEntry.Evt.RemoveListener(Events.CreateRewards, onReward);
+                all.ForEach(UnityEngine.Object.Destroy);
+                Game.Step();
+            }
+        }
+
+        [Fact]
+        public void TheScarecrowShowsOnceItsMachineIsUnlockedTakesTheMapsPropTipsAndIsCollected()
+        {
+            using (var chapter = new Chapter())
+            {
+                var go = new GameObject("Scarecrow");
+                go.SetActive(false);
+                chapter.all.Add(go);
+                var scarecrow = go.AddComponent<DaoCaoRen>();
+                scarecrow.Gobj = Child("Body", go.transform, false);
+                go.SetActive(true);
+                var prop = new PropInfo { PropId = (int)ePropId.Gem, PropNum = 1, ZsgId = 1 };
+                PropShowPool.I.ShowList.Add(prop);
+                var touches = new List<object[]>();
+                Action<object[]> onTouch = args => touches.Add(args);
+                AppEntry.Evt.AddListener(Events.PlayTouchParticle, onTouch);
+                try
+                {
+                    AppEntry.Evt.FireEvent(Events.OnMachineLvChange, new MachineModel(new MachineInfo { dataId = 9, lv = 1 }));
+                    Assert.True(scarecrow.Gobj.activeSelf);
+                    Assert.Empty(PropShowPool.I.ShowList);
+                    Game.Step();
+                    Assert.Equal(STATUS_NODE.PICKED, prop.GetStatus());
+                    Game.Step(85);
+                    Assert.Contains(UnityEngine.Object.FindObjectsOfType<TipPanelCom>(), t => t.InfoTxt.text.StartsWith("小助手"));
+                    scarecrow.OnClick();
+                    Assert.Equal(STATUS_NODE.NONE, prop.GetStatus());
+                    Assert.Single(touches);
+                }
+                finally
+                {
+                    AppEntry.Evt.RemoveListener(Events.PlayTouchParticle, onTouch);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheSupermarketOpensItsLevelPartsOnUnlockAndAClickSendsATutorialEvent()
+        {
+            using (var chapter = new Chapter())
+            {
+                var market = chapter.com.supermarketCom;
+                DataStatic.player.playerInfo.supermarketInfo.IsUnlocked = true;
+                AppEntry.Evt.FireEvent(Events.UpdateSupermarketInfo);
+                Assert.False(market.Lock[0].activeSelf);
+                Assert.True(market.UnLock[0].activeSelf);
+                Assert.True(market.unlockSignal.activeSelf);
+                var tutorial = new List<object[]>();
+                Action<object[]> onTutorial = args => tutorial.Add(args);
+                AppEntry.Evt.AddListener(Events.OnTutorial, onTutorial);
+                try
+                {
+                    market.OnClick();
+                    Assert.Equal(new object[] { 0, 1 }, tutorial.Single());
+                }
+                finally
+                {
+                    AppEntry.Evt.RemoveListener(Events.OnTutorial, onTutorial);
+                    DataStatic.player.playerInfo.supermarketInfo.IsUnlocked = false;
+                }
+            }
+        }
+
+        [Fact]
+        public void TheWorkshopShowsItsCostsAndAClickPaysAndStartsItsUnlockOrPlaysTheUnlockEffect()
+        {
+            using (var chapter = new Chapter())
+            {
+                var shop = chapter.com.workShopCom;
+                var model = chapter.com.workShopCom.GetType().GetField("_workShopMode", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(shop) as WorkShopModel;
+                shop.propCom.Add(Child("Cost0", shop.transform).AddComponent<CostPropCom>());
+                shop.propCom[0].moneySign = Child("sign", shop.transform, false);
+                model.CostList.Add(new PropInfo { PropId = (int)ePropId.Money, PropNum = 30 });
+                model.CostList.Add(new PropInfo { PropId = (int)ePropId.Gem, PropNum = 0 });
+                AppEntry.Evt.FireEvent(Events.RefreshWorkShop);
+                Assert.True(shop.propCom[0].moneySign.activeSelf);
+                Assert.Same(model.CostList, shop.cost.costs);
+
+                shop.OnClick();
+                Game.Step(3);
+                Assert.Single(model.CostList);
+                Assert.Equal(70, chapter.info.GetMoney());
+                Assert.True(model.IsUnlocked());
+                Assert.True(shop.UnLock[0].activeSelf);
+
+                shop.unlockEff = Child("eff", shop.transform, false).AddComponent<ParticleSystem>();
+                shop.unlockSignal = Child("signal", shop.transform);
+                shop.unlockBuild = Child("build", shop.transform);
+                shop.OnClick();
+                Assert.True(shop.unlockEff.gameObject.activeSelf);
+                Assert.False(shop.unlockSignal.activeSelf);
+                model.SetUnlocked(false);
+            }
+        }
+
+        [Fact]
+        public void FiguresPlayEmojisAndManagersTheirClipsOnTheNpcEvents()
+        {
+            var all = new List<GameObject>();
+            var manager = Manager("Manager", all);
+            manager.anim = manager.gameObject.AddComponent<Animation>();
+            var emoji = manager.gameObject.AddComponent<EmojiCom>();
+            for (int i = 0; i < 2; i++) emoji.emojis.Add(Child("emoji" + i, manager.transform).AddComponent<ParticleSystem>());
+            var receptionist = Add<ReceptionistCom>("Receptionist", all);
+            receptionist.emoji = emoji;
+            try
+            {
+                manager.Init((ManagerModel)null);
+                manager.InitEvt();
+                Game.Step();
+                AppEntry.Evt.FireEvent(Events.NpcPlayRandomAnim);
+                Assert.StartsWith("idle_anim", manager.anim.playing);
+                Assert.Single(emoji.emojis.Where(e => e.isPlaying));
+                AppEntry.Evt.FireEvent(Events.NpcPlayIdleAnim);
+                Assert.Equal("idle", manager.anim.playing);
+
+                emoji.emojis.ForEach(e => e.Stop());
+                emoji.PlayLoopRandomEmoji();
+                Game.Step(31);
+                Assert.Single(emoji.emojis.Where(e => e.isPlaying));
+                emoji.emojis.ForEach(e => e.Stop());
+                receptionist.PlayVIPAppearedAnim();
+                Assert.Single(emoji.emojis.Where(e => e.isPlaying));
+            }
+            finally
+            {
+                manager.DestroyEvts();
+                all.ForEach(UnityEngine.Object.Destroy);
+                Game.Step();
+            }
+        }
+
+        [Fact]
+        public void AShadowLiesOnTheGroundBelowItsTargetAndShrinksWithHeight()
+        {
+            var all = new List<GameObject>();
+            var ground = Add<BoxCollider>("Ground", all);
+            ground.tag = "Ground";
+            ground.size = new Vector3(10, 1, 10);
+            var target = new GameObject("Ball");
+            all.Add(target);
+            target.transform.position = new Vector3(1, 5.08f, 1);
+            var shadow = ShadowCom.CreateShadow(1f, target.transform, null);
+            all.Add(shadow);
+            try
+            {
+                Game.Step();
+                Assert.Equal(0.55f, shadow.transform.position.y, 3);
+                Assert.Equal(1f, shadow.transform.position.x, 3);
+                Assert.InRange(shadow.transform.localScale.x, 0.99f, 0.995f);
+            }
+            finally
+            {
+                all.ForEach(UnityEngine.Object.Destroy);
+                Game.Step();
+            }
+        }
+    }
+}
