@@ -11,4 +11,20 @@ public class AnalyticsManager
 	{
 		UnityEngine.Debug.Log("统计：" + data.activityType + " " + data.unitType + " " + data.levelNum);
 	}
+
+	/// <summary>
+	/// Reports that the player opened a shop screen (the mission list reports itself so).
+	/// </summary>
+	public void LaunchEnterShop()
+	{
+		UnityEngine.Debug.Log("统计：LaunchEnterShop");
+	}
+
+	/// <summary>
+	/// Reports that the player left a shop screen.
+	/// </summary>
+	public void LaunchLeaveShop()
+	{
+		UnityEngine.Debug.Log("统计：LaunchLeaveShop");
+	}
 }

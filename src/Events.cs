@@ -138,5 +138,7 @@ public enum Events
 	WsItemUnLock,
 	AccelerateDone,
 	UpdateDepartIcon,
-	UpdateVendingMachines
+	UpdateVendingMachines,
+	UpdateMissionNodeShow,
+	MissionPanelJump
 }

@@ -2,7 +2,7 @@ using ProtoBuf;
 using System.Data;
 
 /// <summary>
-/// Tags 1 to 10 follow field order. A new field needs an unused tag such as 11 so earlier stored
+/// Tags 1 to 12 follow field order. A new field needs an unused tag such as 13 so earlier stored
 /// bytes stay readable.
 /// </summary>
 [ProtoContract]
@@ -40,6 +40,15 @@ public class MissionData
     public int Group;
 
     /// <summary>
+    /// The order in which the mission node and list show the missions, smallest first.
+    /// </summary>
+    [ProtoMember(11)]
+    public int Priority;
+
+    [ProtoMember(12)]
+    public string IconSpName;
+
+    /// <summary>
     /// TargetValue and Reward stay raw text, since nothing here splits them. Every int column must
     /// hold a boxed int, or the cast throws.
     /// </summary>
@@ -56,6 +65,8 @@ public class MissionData
         db.ExtParam = (int) r[nameof(ExtParam)];
         db.ChapterRefresh = (int) r[nameof(ChapterRefresh)];
         db.Group = (int) r[nameof(Group)];
+        db.Priority = (int) r[nameof(Priority)];
+        db.IconSpName = (string) r[nameof(IconSpName)];
         return db;
     }
 
@@ -75,6 +86,8 @@ public class MissionData
         db.ExtParam = ExtParam;
         db.ChapterRefresh = ChapterRefresh;
         db.Group = Group;
+        db.Priority = Priority;
+        db.IconSpName = IconSpName;
         return db;
     }
 }

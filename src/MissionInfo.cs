@@ -9,7 +9,7 @@ public class MissionInfo : BaseSaveInfo
 
     public static MissionInfo GetNewMissionInfo(int missionId, int value)
     {
-        return null;
+        return new MissionInfo { MissionId = missionId, Value = value };
     }
 
     public MissionInfo()

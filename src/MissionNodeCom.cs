@@ -1,10 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using IGCore;
 /// <summary>
-/// Home-screen node that shows the lowest-priority mission not yet in CompletedMissions, and hides
-/// itself once none is left.
+/// Home-screen node that shows the lowest-priority mission not yet completed (its reward taken), and
+/// hides itself once none is left.
 /// </summary>
 public class MissionNodeCom : MonoBehaviour
 {
@@ -22,23 +21,24 @@ public class MissionNodeCom : MonoBehaviour
     }
 
     private void Init() {
-        // With no entries in CompletedMissions, no click or update listeners are registered, so
-        // the node stays static.
-        if (AnalyticsMana.Instance.CompletedMissions.Count <= 0) {
+        // With no completed mission, no click or update listeners are registered, so the node
+        // stays static.
+        if (!DataStatic.player.playerInfo.currentMissions.Exists(e => e.IsGet)) {
             return;
         }
 
         InitEvent();
+        UpdateInfo(null);
     }
 
     private void InitEvent() {
         MissionNodeBtn.onClick.AddListener(MissionNodeBtnCB);
-        MessageMan.Instance.AddMessageListener(MessageID.UpdateMissionNodeShow, UpdateInfo);
+        AppEntry.Evt.AddListener(Events.UpdateMissionNodeShow, UpdateInfo);
     }
 
     private void UpdateInfo(object[] param) {
         if (_missions == null) {
-            _missions = ConfigMan.Instance.LevelMissionCfg.GetAllMissionInfos();
+            _missions = Mgr.protoMgr.GetData().m_MissionData.ConvertAll(e => new MissionModel(e));
             // Sorted once and cached, in ascending priority, so the scan below picks the smallest
             // priority value first.
             _missions.Sort((a, b) => { return a.priority - b.priority; });
@@ -46,7 +46,7 @@ public class MissionNodeCom : MonoBehaviour
        
         MissionModel showMisson = null;
         foreach (var item in _missions) {
-            if (!AnalyticsMana.Instance.CompletedMissions.ContainsKey(item.id)) {
+            if (!item.IsGet) {
                 showMisson = item;
                 break;
             }
@@ -57,19 +57,19 @@ public class MissionNodeCom : MonoBehaviour
             gameObject.SetActive(false);
             return;
         }
-        // Kept for the click handler, which opens MissionPanel at this mission.
+        // The mission MissionPanel opens at: the list finds it by the same rule.
         showMission = showMisson;
-        MissionIconImg.sprite = IGResSys.GetIGResSys().GetSprite(showMisson.iconSpName);
-        string curProgress = AnalyticsMana.Instance.CompletedMissions[showMisson.id].ToString();
-        MissionBar.SetProgress((float)AnalyticsMana.Instance.CompletedMissions[showMisson.id] / showMisson.targetValue, curProgress);
+        MissionIconImg.sprite = Mgr.assetMgr.LoadFromResource<Sprite>(eAssetType.Texture, showMisson.iconSpName);
+        string curProgress = showMisson.CurrentValue.ToString();
+        MissionBar.SetProgress((float)showMisson.CurrentValue / (float)showMisson.MaxValue, MissionBar.animType, curProgress);
     }
 
     private void MissionNodeBtnCB() {
-        UIMan.Instance.Show(UIID.MissionPanel, showMission.id);
+        Mgr.uiMgr.Add<MissionPanel>();
     }
 
     public void OnDestroy() {
-        MessageMan.Instance.RemoveMessageListener(MessageID.UpdateMissionNodeShow, UpdateInfo);
+        AppEntry.Evt.RemoveListener(Events.UpdateMissionNodeShow, UpdateInfo);
 
     }
 }

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using PririTo;
-using IGCore;
 /// <summary>
 /// 任务面板
 /// </summary>
@@ -31,19 +30,19 @@ public class MissionPanel : UIObject
     {
         // Paired with LaunchLeaveShop in CloseBtnCB. It runs before the early return, so the pair
         // holds even when the list is empty.
-        GamePlayEvent.LaunchEnterShop();
-        if(AnalyticsMana.Instance.CompletedMissions.Count <= 0) {
+        Mgr.analyMgr.LaunchEnterShop();
+        if(!DataStatic.player.playerInfo.currentMissions.Exists(e => e.IsGet)) {
             return;
         }
         if (missions == null)
         {
-            missions = ConfigMan.Instance.LevelMissionCfg.GetAllMissionInfos();
+            missions = Mgr.protoMgr.GetData().m_MissionData.ConvertAll(e => new MissionModel(e));
             missions.Sort((a, b) => { return a.priority - b.priority; });
         }
         // Stays 0 when every mission is completed, so the list opens at the top.
         int showMissionIndex = 0;
         for (int i = 0; i < missions.Count; i++) { 
-            if (!AnalyticsMana.Instance.CompletedMissions.ContainsKey(missions[i].id)) {
+            if (!missions[i].IsGet) {
                 showMissionIndex = i;
                 break;
             }
@@ -56,47 +55,48 @@ public class MissionPanel : UIObject
 
     private void InitEvent()
     {
-        MessageMan.Instance.AddMessageListener(MessageID.UpdateMissionUI, UpdateMission);
-        MessageMan.Instance.AddMessageListener(MessageID.MissionPanelJump, JumpToPanel);
+        AppEntry.Evt.AddListener(Events.UpdateMission, UpdateMission);
+        AppEntry.Evt.AddListener(Events.MissionPanelJump, JumpToPanel);
         m_panel.CloseBtn.onClick.AddListener(CloseBtnCB);
 
 
     }
 
-    private void UpdateMission(object param = null)
+    private void UpdateMission(object[] param)
     {
 
     }
     private void JumpToPanel(object[] param)
     {
-        if (param.Length <= 0)
+        // With no completed mission the list was never filled.
+        if (param.Length <= 0 || missions == null)
             return;
 
         int id = (int)param[0];
         // FindIndex gives -1 when the id is not in the list, and that value goes straight to the
         // scroll call.
-        int index = missions.FindIndex(e => { return e.id == id; });
+        int index = missions.FindIndex(e => { return e.Id == id; });
         m_panel.MissionList.SetScrllPosition(index);
     }
 
     private void CloseBtnCB()
     {
-        UIMan.Instance.Close(UIID.MissionPanel);
-        GamePlayEvent.LaunchLeaveShop();
+        Mgr.uiMgr.Close<MissionPanel>();
+        Mgr.analyMgr.LaunchLeaveShop();
 
     }
 
     private void DestroyEvent()
     {
-        MessageMan.Instance.RemoveMessageListener(MessageID.UpdateMissionUI, UpdateMission);
-        MessageMan.Instance.RemoveMessageListener(MessageID.MissionPanelJump, JumpToPanel);
+        AppEntry.Evt.RemoveListener(Events.UpdateMission, UpdateMission);
+        AppEntry.Evt.RemoveListener(Events.MissionPanelJump, JumpToPanel);
     }
 
     public override void Close()
     {
-        // Listeners are removed before base.Close so no message reaches a closed panel.
+        // Listeners are removed before base.Close so no message reaches a closed panel. The view
+        // is destroyed after this by Mgr.uiMgr.
         DestroyEvent();
-        GUIMan.Instance.RemoveItem(GUITypeID.MissionPanelUI);//删除GUI上的组件
         base.Close();
     }
 }

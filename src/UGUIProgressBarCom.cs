@@ -32,8 +32,25 @@ public class UGUIProgressBarCom : MonoBehaviour {
 	private void InitFG() {
 	}
 
+	/// <summary>
+	/// Immediately fills fg to v at once; Smooth and Anim move it there in Update.
+	/// </summary>
 	public void SetProgress(float v, eUGUIProgressBarAnimType type, string numStr = "") {
+		targetProgress = v;
+		if (type == eUGUIProgressBarAnimType.Immediately) {
+			currentProgress = v;
+			fg.fillAmount = v;
+		}
+		numberTxt.text = numStr;
 	}
 
-	private void Update() { }
+	/// <summary>
+	/// The fill moves toward the target by smooth a second.
+	/// </summary>
+	private void Update() {
+		if (currentProgress != targetProgress) {
+			currentProgress = Mathf.MoveTowards(currentProgress, targetProgress, smooth * Time.deltaTime);
+			fg.fillAmount = currentProgress;
+		}
+	}
 }

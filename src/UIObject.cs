@@ -208,6 +208,10 @@ namespace PririTo
         /// </summary>
         public bool uiAnim;
         /// <summary>
+        /// Set by screens in Init; nothing here reads it.
+        /// </summary>
+        public bool customMono;
+        /// <summary>
         /// Whether the screen is open: set by screens in Init and cleared in Close.
         /// </summary>
         public bool activeState;
