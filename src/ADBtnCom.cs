@@ -71,6 +71,15 @@ public class ADBtnCom : MonoBehaviour
 		loadingUntil = Time.time + seconds;
 	}
 
+	/// <summary>
+	/// A click on the button calls cb.
+	/// </summary>
+	public void SetListener(Action cb)
+	{
+		OnClickCB = cb;
+		Btn.onClick.AddListener(() => OnClickCB());
+	}
+
 	public void SetTitle(string title)
 	{
 	}

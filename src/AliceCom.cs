@@ -29,4 +29,12 @@ public class AliceCom : MonoBehaviour
     {
 
     }
+
+    /// <summary>
+    /// Her talk is skipped: she leaves.
+    /// </summary>
+    public void Skip()
+    {
+        gameObject.SetActive(false);
+    }
 }

@@ -49,6 +49,111 @@ public class OrderInfo : BaseSaveInfo
 
         return OrderStage.None;
     }
+
+    /// <summary>
+    /// The order system's side of an order: its kind, state, props, time, stars, the manager it
+    /// sells for, its wait, and what the order desk shows (progress, reward).
+    /// </summary>
+    public int OrderNum;
+    public EOrderType OrderType;
+    public EOrderObjType OrderObjType;
+    public EOrderStatus OrderStatus;
+    public int BaseStarNum;
+    public int BassBouns;
+    public AutoOrderInfo AutoOrderInfo;
+    public List<OrderProp> Props = new List<OrderProp>();
+    public int OrderTime;
+    public int AddStarNum;
+    public int WaitTime;
+    public int Progress;
+    public OrderActivityData OrderActivityData = new OrderActivityData();
+
+    [Newtonsoft.Json.JsonIgnore]
+    public OrderViewInfo OrderView = new OrderViewInfo();
+
+    [Newtonsoft.Json.JsonIgnore]
+    private AutoOrderExt autoOrderExt;
+
+    /// <summary>
+    /// A manager order's countdown: its manager's slot while it has one.
+    /// </summary>
+    [Newtonsoft.Json.JsonIgnore]
+    public AutoOrderExt AutoOrderExt
+    {
+        get
+        {
+            if (AutoOrderInfo == null)
+            {
+                return null;
+            }
+            AutoOrderExt ext;
+            if (UserDataManager.Inst.GetData().AutoOrderDic.TryGetValue(AutoOrderInfo.ManagerId, out ext))
+            {
+                return ext;
+            }
+            return autoOrderExt ?? (autoOrderExt = new AutoOrderExt(AutoOrderInfo.ManagerId, (int)AutoOrderInfo.OrderWaitTimeGap));
+        }
+    }
+
+    [Newtonsoft.Json.JsonIgnore]
+    public PropInfo PropInfo
+    {
+        get { return TargetProp; }
+    }
+
+    public OrderInfoExt Convert2OrderInfoExt()
+    {
+        return Newtonsoft.Json.JsonConvert.DeserializeObject<OrderInfoExt>(Newtonsoft.Json.JsonConvert.SerializeObject(this));
+    }
+
+    public void SaveViewInfo()
+    {
+        UserDataManager.Inst.GetData().OrderViewInfoDict[orderId] = OrderView.Flags;
+    }
+
+    public void CopyViewInfo(OrderInfo other)
+    {
+        OrderView.Flags = other.OrderView.Flags;
+    }
+
+    public void ResetOrderId(int id)
+    {
+        orderId = id;
+    }
+
+    /// <summary>
+    /// A manager order follows its slot: producing while the slot produces, done once it is.
+    /// </summary>
+    public void CleanAutoOrderByStatus(EProductStatus status)
+    {
+        if (status == EProductStatus.Completed)
+        {
+            OrderStatus = EOrderStatus.Completed;
+        }
+        else if (status == EProductStatus.InProduction)
+        {
+            OrderStatus = EOrderStatus.Producing;
+        }
+    }
+
+    public void ClearWaitTime()
+    {
+        WaitTime = 0;
+    }
+
+    public void SetWaitTime(int value)
+    {
+        WaitTime = value;
+    }
+}
+
+/// <summary>
+/// The order desk's reward of an order (an ItemData id) and its strength.
+/// </summary>
+public class OrderActivityData
+{
+    public int Reward = (int)ePropId.Money;
+    public int ActivityIntensityFactor = 1;
 }
 
 public class PanelItemInfo
@@ -226,6 +331,42 @@ public class PropInfo : BaseSaveInfo
     public Sprite Icon; // not save
 
     /// <summary>
+    /// A product as orders ask for it: made by a machine of that level in that time, shown and
+    /// unlocked or not; its order chance grows 10 a level, worked out before each draw.
+    /// </summary>
+    public int GoodsIdPop => PropId;
+
+    [Newtonsoft.Json.JsonIgnore]
+    public int PropLvel; // not save
+
+    [Newtonsoft.Json.JsonIgnore]
+    public float CurProductTime; // not save
+
+    [Newtonsoft.Json.JsonIgnore]
+    public bool IsVipRate; // not save
+
+    [Newtonsoft.Json.JsonIgnore]
+    public bool DisPlaySelect = true; // not save
+
+    [Newtonsoft.Json.JsonIgnore]
+    public bool IsLock; // not save
+
+    [Newtonsoft.Json.JsonIgnore]
+    public float OrderProb; // not save
+
+    private int lastLv; // not save
+
+    public void SaveLast()
+    {
+        lastLv = PropLvel;
+    }
+
+    public void ModifyCal()
+    {
+        OrderProb = 10f * lastLv;
+    }
+
+    /// <summary>
     /// A prop shown on a map (ZsgId) waiting for a helper: where it is and whether it is picked.
     /// </summary>
     [Newtonsoft.Json.JsonIgnore]
@@ -320,7 +461,7 @@ public class PropInfo : BaseSaveInfo
 
     public static PropInfo GetNew(ePropId id, int num)
     {
-        return null;
+        return new PropInfo(id, num, false);
     }
 
     public static PropInfo GetNew(ePropId id, BigInteger num)

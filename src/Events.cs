@@ -140,5 +140,13 @@ public enum Events
 	UpdateDepartIcon,
 	UpdateVendingMachines,
 	UpdateMissionNodeShow,
-	MissionPanelJump
+	MissionPanelJump,
+	InspectOrder,
+	SaveOrder,
+	InitShop,
+	HaveOrderCheck,
+	UnLockSystem,
+	CompleteOrderById,
+	RefreshOrder,
+	AcceptOrderById
 }

@@ -24,6 +24,25 @@ public class ManagerModel
 	/// </summary>
 	public GOEdit.ReleaseType type;
 
+	/// <summary>
+	/// The manager's order production: its status, the stage it shows, the stages it sells and the
+	/// prop its machine type makes.
+	/// </summary>
+	public EProductStatus ProductStatus;
+
+	public int CurMShowStage;
+
+	public int MaxSellCount => _data.AutoOrder;
+
+	public int PropId
+	{
+		get
+		{
+			MachineData row = Mgr.protoMgr.GetData().m_MachineData.Find(d => d.MachineType == _data.MachineType);
+			return row == null ? 0 : row.OutPropType;
+		}
+	}
+
 	public int id
 	{
 		get { return _info.id; }

@@ -19,6 +19,7 @@ public class OrderItem : BaseItemAdapter
 	[Address(RVA = "0x705E4C", Offset = "0x705E4C", VA = "0x705E4C", Slot = "5")]
 	public override void Init(GameObject gameObject)
 	{
+		m_panel = gameObject.GetComponent<OrderItemCom>();
 	}
 
 	/// <summary>
@@ -29,6 +30,50 @@ public class OrderItem : BaseItemAdapter
 	[Address(RVA = "0x706138", Offset = "0x706138", VA = "0x706138", Slot = "6")]
 	public override void UpdateView(int idx, object param)
 	{
+		orderInfo = (OrderInfo)param;
+		updateOrder = orderInfo;
+		UpdateSliderView();
+	}
+
+	/// <summary>
+	/// The row's state: -1 ready, 2 its wait ran out (gems end it), 3 waiting (an ad or gems speed
+	/// it up).
+	/// </summary>
+	public int status = -1;
+
+	/// <summary>
+	/// The order whose progress the slider shows.
+	/// </summary>
+	public OrderInfo updateOrder;
+
+	public OrderInfo OrderInfo
+	{
+		get { return orderInfo; }
+	}
+
+	/// <summary>
+	/// A ready row ends the order's wait; the cost shows only while there is one.
+	/// </summary>
+	public void SetStatus()
+	{
+		if (status == -1)
+		{
+			orderInfo.ClearWaitTime();
+		}
+		m_panel.CostTextTxt.gameObject.SetActive(status != -1);
+	}
+
+	public void UpdateSliderView()
+	{
+		m_panel.BarImg.fillAmount = updateOrder.Value <= 0 ? 0f : Mathf.Clamp01((float)updateOrder.Progress / updateOrder.Value);
+	}
+
+	/// <summary>
+	/// The row shows no wait, or its wait again.
+	/// </summary>
+	public void RefreshNoView(bool noWait)
+	{
+		m_panel.TipsTxt.gameObject.SetActive(!noWait);
 	}
 
 	/// <summary>

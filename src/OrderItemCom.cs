@@ -163,4 +163,6 @@ public class OrderItemCom : MonoBehaviour
 	[Token(Token = "0x4001392")]
 	[FieldOffset(Offset = "0x128")]
 	public Image HeadImg;
+
+	public Text CostTextTxt;
 }

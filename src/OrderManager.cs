@@ -1,23 +1,15 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Lean.Pool;
 using System.Numerics;
-using SimLan;
 using UnityEngine;
 using Random = UnityEngine.Random;
-using Mkey;
 using System.Linq;
-using UnityEngine.Rendering;
 using UnityEngine.UI;
 using DG.Tweening;
 using TMPro;
-using static OrderInfo;
 using Debug = UnityEngine.Debug;
 using Application = UnityEngine.Application;
-using DG.Tweening.Plugins.Core.PathCore;
-using Facebook.Unity;
-using NotReWired;
 
 /// <summary>
 /// Singleton that owns every order: manual Normal and Senior ones and manager-driven automatic
@@ -103,6 +95,7 @@ public class OrderManager : IDisposable
 
         var lst = UserDataManager.Inst.GetData().AllOrders;
 
+        allOrders.Clear();
         foreach (var order in lst)
         {
             order.SaveViewInfo();
@@ -117,20 +110,20 @@ public class OrderManager : IDisposable
     private void InitEvent()
     {
 
-        EventManager.Inst.eventRegister.AddLister(EventId.ChangeWarehouseProps, ChangeWareHouseProps);
-        EventManager.Inst.eventRegister.AddLister(EventId.InspectOrder, InspectOrder);
-        EventManager.Inst.eventRegister.AddLister(EventId.OnUpdate, OnUpdate);
-        EventManager.Inst.eventRegister.AddLister(EventId.SaveOrder, SaveOrder);
-        EventManager.Inst.eventRegister.AddLister(EventId.UpdateAutoOrderStage, UpdateAutoOrderStage);
+        AppEntry.Evt.AddListener(Events.ChangeWareHouseProps, ChangeWareHouseProps);
+        AppEntry.Evt.AddListener(Events.InspectOrder, InspectOrder);
+        PririToMgrProxy.AddUpdateListener(OnUpdate);
+        AppEntry.Evt.AddListener(Events.SaveOrder, SaveOrder);
+        AppEntry.Evt.AddListener(Events.UpdateAutoOrderStage, UpdateAutoOrderStage);
     }
 
     private void DestroyEvent()
     {
-        EventManager.Inst.eventRegister.RemoveLister(EventId.ChangeWarehouseProps, ChangeWareHouseProps);
-        EventManager.Inst.eventRegister.RemoveLister(EventId.InspectOrder, InspectOrder);
-        EventManager.Inst.eventRegister.RemoveLister(EventId.OnUpdate, OnUpdate);
-        EventManager.Inst.eventRegister.RemoveLister(EventId.SaveOrder, SaveOrder);
-        EventManager.Inst.eventRegister.RemoveLister(EventId.UpdateAutoOrderStage, UpdateAutoOrderStage);
+        AppEntry.Evt.RemoveListener(Events.ChangeWareHouseProps, ChangeWareHouseProps);
+        AppEntry.Evt.RemoveListener(Events.InspectOrder, InspectOrder);
+        PririToMgrProxy.RemoveUpdateListener(OnUpdate);
+        AppEntry.Evt.RemoveListener(Events.SaveOrder, SaveOrder);
+        AppEntry.Evt.RemoveListener(Events.UpdateAutoOrderStage, UpdateAutoOrderStage);
     }
 
     /// <summary>
@@ -173,8 +166,8 @@ public class OrderManager : IDisposable
         if (refreshOrder)
         {
             //先预处理一遍
-            EventManager.Inst.eventRegister.Invoke_null_String(EventId.InitShop, ESystemTabType.Orders.ToString());
-            EventManager.Inst.eventRegister.Invoke_null_String(EventId.HaveOrderCheck, string.Empty);
+            AppEntry.Evt.FireEvent(Events.InitShop, ESystemTabType.Orders.ToString());
+            AppEntry.Evt.FireEvent(Events.HaveOrderCheck, string.Empty);
             refreshOrder = false;
         }
     }
@@ -211,7 +204,7 @@ public class OrderManager : IDisposable
                 else
                 {
                     Dictionary<int, ManagerModel> managerDic = PropUpgradeManager.Inst.GetFullManagerDic();
-                    IEnumerable<ManagerModel> enumerable = managerDic.Where(w => w.Value.ProductStatus == EProductStatus.Completed);
+                    var enumerable = managerDic.Where(w => w.Value.ProductStatus == EProductStatus.Completed);
                     if (enumerable.Count() >= OSAStatic.Max_Auto_Order_Count)
                         orderTime = 0;
                     else
@@ -276,7 +269,7 @@ public class OrderManager : IDisposable
                 //产生一个订单初始化
                 var order = new OrderInfoExt()
                 {
-                    OrderId = nOrderId,
+                    orderId = nOrderId,
                     OrderNum = 1,
                     OrderType = EOrderType.Normal,
                     OrderStatus = EOrderStatus.Generate,
@@ -340,7 +333,7 @@ public class OrderManager : IDisposable
         //产生一个订单初始化
         var order = new OrderInfoExt()
         {
-            OrderId = nOrderId,
+            orderId = nOrderId,
             OrderNum = 1,
             OrderType = EOrderType.Senior,
             OrderStatus = EOrderStatus.Generate,
@@ -397,7 +390,7 @@ public class OrderManager : IDisposable
 
          OrderInfo orderInfo = new OrderInfo
          {
-             OrderId = nOrderId,
+             orderId = nOrderId,
 
              OrderNum = 1,
 
@@ -415,7 +408,7 @@ public class OrderManager : IDisposable
 
                  OrderWaitTimeGap = orderGap,
 
-                 ManagerId = managerMod.ManagerIdPop,
+                 ManagerId = managerMod.GetId(),
 
                  PropId = managerMod.PropId,
                  
@@ -496,7 +489,7 @@ public class OrderManager : IDisposable
         {
             // A generated pre-guide order takes MaxOrderId+1 and the guide order's view info, so
             // the returned +2 does not clash with it.
-            var curOrder = allOrders.Find(order => order.OrderStatus == EOrderStatus.Generate && order.OrderId < GuideDataManager.orderGuideID);
+            var curOrder = allOrders.Find(order => order.OrderStatus == EOrderStatus.Generate && order.orderId < GuideDataManager.orderGuideID);
             if (curOrder != null)
             {
                 curOrder.ResetOrderId(maxOrderId + 1);
@@ -504,14 +497,14 @@ public class OrderManager : IDisposable
                 UserDataManager.Inst.GetData().MaxOrderId = maxOrderId + 1;
 
                 //一定存在
-                var viewInfo = allOrders.Find(order => order.OrderId == GuideDataManager.orderGuideID);
+                var viewInfo = allOrders.Find(order => order.orderId == GuideDataManager.orderGuideID);
                 
                 if (viewInfo != null)
                     curOrder.CopyViewInfo(viewInfo);
                 
                 curOrder.SaveViewInfo();
                 
-                UserDataManager.Inst.GetData().OrderViewInfoDict[curOrder.OrderId] = (true, false, false);
+                UserDataManager.Inst.GetData().OrderViewInfoDict[curOrder.orderId] = (true, false, false);
                 
             }
 
@@ -600,12 +593,12 @@ public class OrderManager : IDisposable
             {
                 if (!GameObject.Find("DragonBlockGift(Clone)") && !MapMouse.Inst.isMouse)
                 {
-                    if (SystemInfo.IsUnlockSystem(ESystems.PropsUpgrade))
+                    if (SystemsInfo.IsUnlockSystem(ESystems.PropsUpgrade))
                         PropsUpgradeExitPage.Inst.OpenPairMouses();
                     else
-                        EventManager.Inst.eventRegister.Invoke_null_String(EventId.UnLockSystem, ESystems.PropsUpgrade.ToString());
+                        AppEntry.Evt.FireEvent(Events.UnLockSystem, ESystems.PropsUpgrade.ToString());
                     PropsUpgradeExitPage.Inst.ShowMouseGift(1);
-                    AudioManager.Inst.PlayAudio("xiaoxiong");
+                    Mgr.audioMgr.PlaySound("xiaoxiong", 1f);
                 }
                 MapMouse.Inst.isMouse = true;
             }
@@ -645,10 +638,10 @@ public class OrderManager : IDisposable
         {
             foreach (var man in managerDic)
             {
-                if (man.Value.Unlocked && !autoOrderReceivingTime.ContainsKey(man.Value.ManagerIdPop))
+                if (man.Value.IsUnlocked() && !autoOrderReceivingTime.ContainsKey(man.Value.GetId()))
                 {
-                    int managerId = man.Value.ManagerIdPop;
-                    int orderGap = man.Value.ShowDeliveryDuration;
+                    int managerId = man.Value.GetId();
+                    int orderGap = (int)man.Value.GetOrderGap(man.Value.GetLv());
 
                     AutoOrderExt ext = new AutoOrderExt(managerId, orderGap);
                     
@@ -687,13 +680,13 @@ public class OrderManager : IDisposable
             "CompleteOrderById", orderId,
             isDouble
         });
-        OrderProcessingCenter.Inst.PostEvent(EventId.CompleteOrderById, true, param: param.ToArray());
+        OrderProcessingCenter.Inst.PostEvent(Events.CompleteOrderById, true, param: param.ToArray());
     }
 
     //获取自动订单的订单条对象
     public AutoOrderExt GetAutoOrderCountDownByOrderId(int orderId)
     {
-        var orderInfo = allOrders.Find(order => order.OrderId == orderId);
+        var orderInfo = allOrders.Find(order => order.orderId == orderId);
 
         // Returns null when the id is unknown or the order is not a producing manager order.
         if (orderInfo is { OrderType: EOrderType.Manager, OrderStatus: EOrderStatus.Producing })
@@ -734,7 +727,7 @@ public class OrderManager : IDisposable
     //按订单ID移除
     public void RemoveOrderByOrderId(int orderId,bool refreshNow=true)
     {
-        var order = allOrders.FirstOrDefault(order => order.OrderId == orderId);
+        var order = allOrders.FirstOrDefault(order => order.orderId == orderId);
 
         if (order is { OrderType: EOrderType.Manager, OrderStatus: EOrderStatus.Producing or EOrderStatus.Completed })
         {
@@ -761,11 +754,11 @@ public class OrderManager : IDisposable
 
             if (refreshNow)
             {
-                EventManager.Inst.eventRegister.Invoke_null_String(EventId.RefreshOrder,
+                AppEntry.Evt.FireEvent(Events.RefreshOrder,
                     order.OrderObjType.ToString());
             }
 
-            data.OrderViewInfoDict.Remove(order.OrderId);
+            data.OrderViewInfoDict.Remove(order.orderId);
         }
     }
 
@@ -793,11 +786,11 @@ public class OrderManager : IDisposable
                 AddNewAutoOrder(managerId,orderGap);
             }
 
-            EventManager.Inst.eventRegister.Invoke_null_String(EventId.RefreshOrder, order.OrderObjType.ToString());
+            AppEntry.Evt.FireEvent(Events.RefreshOrder, order.OrderObjType.ToString());
             
             var data = UserDataManager.Inst.GetData();
             
-            data.OrderViewInfoDict.Remove(order.OrderId);
+            data.OrderViewInfoDict.Remove(order.orderId);
 
         }
     }
@@ -814,9 +807,9 @@ public class OrderManager : IDisposable
             }
 
             // These events fire on every call, including when no order is waiting.
-            EventManager.Inst.eventRegister.Invoke_null_String(EventId.RefreshOrder, EOrderType.Normal.ToString());
+            AppEntry.Evt.FireEvent(Events.RefreshOrder, EOrderType.Normal.ToString());
 
-            EventManager.Inst.eventRegister.Invoke_null_String(EventId.HaveOrderCheck, string.Empty);
+            AppEntry.Evt.FireEvent(Events.HaveOrderCheck, string.Empty);
 
         }
 
@@ -830,11 +823,11 @@ public class OrderManager : IDisposable
         {
             // Looked up after the story finishes, so only an order still Waiting at that point is
             // accepted.
-            var orderInfo = allOrders.Find(o => o.OrderId == orderId);
+            var orderInfo = allOrders.Find(o => o.orderId == orderId);
 
             if (orderInfo?.OrderStatus == EOrderStatus.Waiting)
             {
-                OrderProcessingCenter.Inst.PostEvent(EventId.AcceptOrderById, true, "AcceptOrderById", orderInfo.OrderId, OrderProcessingManager.Inst.InitData(1), isDouble, orderInfo.OrderType);
+                OrderProcessingCenter.Inst.PostEvent(Events.AcceptOrderById, true, "AcceptOrderById", orderInfo.orderId, OrderProcessingManager.Inst.InitData(1), isDouble, orderInfo.OrderType);
             }
         });
     }
@@ -843,7 +836,7 @@ public class OrderManager : IDisposable
     public void SetOrderByOrderId(int orderId, int value)
     {
         // Throws if no order has this id.
-        allOrders.Where(order => order.OrderId == orderId).FirstOrDefault().SetWaitTime(value);
+        allOrders.Where(order => order.orderId == orderId).FirstOrDefault().SetWaitTime(value);
     }
 
     //切换章节时调整订单概率
@@ -873,14 +866,14 @@ public class OrderManager : IDisposable
     }
 
     /// <summary>
-    /// Adds the fixed tutorial order: one level-1 sugar, 4 base stars, time 15.
+    /// Adds the fixed tutorial order: one level-1 washed potato, 4 base stars, time 15.
     /// </summary>
     public void InspectGuideOrder()
     {
         //准备订单
         var order = new OrderInfoExt()
         {
-            OrderId = GuideDataManager.orderGuideID,
+            orderId = GuideDataManager.orderGuideID,
             OrderNum = 1,
             OrderType = EOrderType.Normal,
             OrderStatus = EOrderStatus.Generate,
@@ -895,13 +888,13 @@ public class OrderManager : IDisposable
             isInit = true;
         }
 
-        order.AddProp(new OrderProp((int)ePropId.Sugar, 1, 1,0,false));
+        order.AddProp(new OrderProp((int)ePropId.Washed, 1, 1,0,false));
 
         order.SetOrderTime(15);
         
         allOrders.Add(order);
         
-        UserDataManager.Inst.GetData().OrderViewInfoDict[order.OrderId] = (true, false, false);
+        UserDataManager.Inst.GetData().OrderViewInfoDict[order.orderId] = (true, false, false);
     }
 
     /// <summary>
@@ -910,9 +903,9 @@ public class OrderManager : IDisposable
     /// </summary>
     public void CompeleteGuideOrder()
     {
-        var orderInfo = allOrders.Find(o => o.OrderId == GuideDataManager.orderGuideID);
+        var orderInfo = allOrders.Find(o => o.orderId == GuideDataManager.orderGuideID);
 
-        OrderProcessingCenter.Inst.PostEvent(EventId.CompleteOrderById, deleteOnPut: true,param:new object[]
+        OrderProcessingCenter.Inst.PostEvent(Events.CompleteOrderById, deleteOnPut: true,param:new object[]
         {
             "CompleteOrderById",GuideDataManager.orderGuideID,false
         });

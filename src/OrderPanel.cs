@@ -27,10 +27,18 @@ public class OrderPanel : UIObject
 
     private int CostGem;
 
+    /// <summary>
+    /// The order the screen opens for; its row is OwnOrderItem, on the view's OrderItem.
+    /// </summary>
+    public OrderInfo orderInfo;
+
 
     public override void Init()
     {
         base.Init();
+        OwnOrderItem = new OrderItem();
+        OwnOrderItem.Init(m_panel.OrderItem.gameObject);
+        OwnOrderItem.UpdateView(0, orderInfo);
         InitView();
         InitEvent();
         OnNotification("UpdateRes", null);
@@ -43,7 +51,7 @@ public class OrderPanel : UIObject
         {
             for (int i = 0; i < BagManager.Instance.bagListCache.Count; i++)
             {
-                if (BagManager.Instance.bagListCache[i].num>0)
+                if (BagManager.Instance.bagListCache[i].PropNum>0)
                 {
                     playerProps.Add(BagManager.Instance.bagListCache[i]);
                 }
@@ -76,7 +84,7 @@ public class OrderPanel : UIObject
 
         m_panel.AdPassBtn.SetListener(AdPassBtnCB);
 
-        AudioMgr.Instance.PlayEffect("store_open.mp3");
+        Mgr.audioMgr.PlaySound("store_open", 1f);
 
     }
 
@@ -106,13 +114,13 @@ public class OrderPanel : UIObject
 
         for (int i = 0; i < list.Count;)
         {
-            IO.Swagger.Model.Reward reward = SDataManager.Instance.GetRewardById(list[i].OrderActivityData.Reward);
+            PropInfo reward = SDataManager.Instance.GetRewardById(list[i].OrderActivityData.Reward);
 
-            List<IO.Swagger.Model.PropNum> propNums= SDataManager.Instance.GetPorpLvByRewardID(reward);
+            List<PropInfo> propNums= SDataManager.Instance.GetPorpLvByRewardID(reward);
 
             int num = (int)Mathf.Ceil((float)list[i].Progress / (float)list[i].Value);
 
-            int propNum = propNums[0].Num* SDataManager.Instance.GetActivityIntesityNum(list[i].OrderActivityData.ActivityIntensityFactor);
+            int propNum = propNums[0].PropNum* SDataManager.Instance.GetActivityIntesityNum(list[i].OrderActivityData.ActivityIntensityFactor);
 
             if (propNum == 0)
             {
@@ -121,10 +129,10 @@ public class OrderPanel : UIObject
 
             if (num*propNum >= list[i].Value)
             {
-                playerProps.FirstOrDefault(e => e.prop.PropId == list[i].PropInfo.prop.PropId).num++;
+                playerProps.FirstOrDefault(e => e.PropId == list[i].PropInfo.PropId).PropNum++;
                 
-                double coin = propNum * list[i].PropInfo.prop.Gold * (1 + UnityEngine.Random.Range(-1f, 1f) * SDataManager.Instance.globalData.OrderReward.FloatingPrice);
-                NumFormat.AddInitResult(ref DataManager.Instance.playerData.ResItems.Coin, (int)coin);
+                double coin = propNum * SDataManager.Instance.GetGold(list[i].PropInfo.PropId) * (1 + UnityEngine.Random.Range(-1f, 1f) * SDataManager.Instance.globalData.OrderReward.FloatingPrice);
+                DataStatic.player.CurrentChapter().SetMoney(DataStatic.player.CurrentChapter().GetMoney() + (int)coin);
                 list.Remove(list[i]);
                 if (type == 100)
                 {
@@ -142,7 +150,7 @@ public class OrderPanel : UIObject
         }
         for (int j = playerProps.Count - 1; j >= 0; j--)
         {
-            if (playerProps[j].num <= 0)
+            if (playerProps[j].PropNum <= 0)
             {
                 playerProps.RemoveAt(j);
                 m_panel.PropList.RemoveData(j);
@@ -181,15 +189,15 @@ public class OrderPanel : UIObject
         if (lv != null)
         {
             var discountStr = lv.DiscountDescShow.Replace("%", "");
-            discount = BigInteger.Parse(new DecimalNum(discountStr, 2).ToString());
+            discount = BigInteger.Parse(discountStr) * 100;
         }
-        m_panel.TitleTxt.text = "" + LocalizationManager.Instance.getLocalizedText(TableManager.GetPicIcon("BuildIcon_1")?.NameLocalization);
-        m_panel.NewOrderNodeTxt.text = LocalizationManager.Instance.getLocalizedText("UI_neworderdesk_title");
-        m_panel.DescTxt.text = ""+ LocalizationManager.Instance.getLocalizedText(TableManager.GetPicIcon("BuildIcon_1")?.DetailLocalization);
-        var sprite = ABManager.FindSpriteAtlas("UIAtlas/MainScene", "WareHouse_4");
+        m_panel.TitleTxt.text = "" + Mgr.localizationMgr.GetStr("BuildIcon_1_name");
+        m_panel.NewOrderNodeTxt.text = Mgr.localizationMgr.GetStr("UI_neworderdesk_title");
+        m_panel.DescTxt.text = ""+ Mgr.localizationMgr.GetStr("BuildIcon_1_detail");
+        var sprite = Resources.Load<Sprite>("UIAtlas/MainScene/WareHouse_4");
         if (sprite != null)
         {
-            m_panel.OrderPanelRImg.texture = sprite;
+            m_panel.OrderPanelRImg.texture = sprite.texture;
         }
     }
 
@@ -198,22 +206,22 @@ public class OrderPanel : UIObject
     {
          GuideModel guide = DataManager.Instance.playerData.GuideFlag;
         bool showGuide = !guide.Reward.Receive && (guide.Reward.Num > 0) && SGuideCfg.m_active && SGuideCfg.msg.FindIndex(x=>x.PreStepsId == guide.Steps && x.Id == guide.Steps + 1) != -1;
-        Debugx.Log("showGuide进来了么"+showGuide+"  激活了么"+SGuideCfg.m_active);
+        SoLogger.Log("showGuide进来了么"+showGuide+"  激活了么"+SGuideCfg.m_active);
         if (showGuide)
         {
             await Task.Delay(1);
             UpdateWareHouseInfo();
-            string text = string.Format(TableManager.GetLanguage("UI_Tutoriallvlup_checkwh_01"), NumFormat.ToDisPlay(whNum));
-            Debugx.Log("showGuide的循环器" + text);
+            string text = string.Format(Mgr.localizationMgr.GetStr("UI_Tutoriallvlup_checkwh_01"), whNum);
+            SoLogger.Log("showGuide的循环器" + text);
             if ((guide.Reward.Num > DataManager.Instance.playerData.ManualOrders.Count) && guide.Reward.Num > 0)
             {
               
-                UIMgr.Instance.Get< ShopTipsPanel>()?.SendMsg(new MsgData(MsgType.UpdateText, null, text));
+                TipPanel.Show(text);
             }
             else
             {
-                string text1 = string.Format(TableManager.GetLanguage("UI_Tutoriallvlup_checkwh_02"), NumFormat.ToDisPlay(whNum));
-                UIMgr.Instance.Get< ShopTipsPanel>()?.SendMsg(new MsgData(MsgType.UpdateText, null, text1));
+                string text1 = string.Format(Mgr.localizationMgr.GetStr("UI_Tutoriallvlup_checkwh_02"), whNum);
+                TipPanel.Show(text1);
             }
         }
     }
@@ -221,38 +229,38 @@ public class OrderPanel : UIObject
     private void CloseBtn()
     {
 #if UNITY_EDITOR
-        Debugx.Log("关闭用海德火");
+        SoLogger.Log("关闭用海德火");
 #endif
-        UIMgr.Instance.Close(UIPrefab.OrderPanel);
-        UIMgr.Instance.Open(UIPrefab.OrderSelectPanel);
-        UIMgr.Instance.Get<OrderSelectPanel>()?.RefreshUI();
-        UIMgr.Instance.Get<NewOrderView>()?.UpdateUI();
-        AudioMgr.Instance.PlayEffect("order_close.mp3");
+        Mgr.uiMgr.Close<OrderPanel>();
+        Mgr.uiMgr.Add<OrderSelectPanel>();
+        Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshUI();
+        Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshUI();
+        Mgr.audioMgr.PlaySound("order_close", 1f);
     }
 
     private void DemPassBtnCb()
     {
         if (OwnOrderItem.status==2)
         {
-            Debugx.Log("超时一键完成 " + OwnOrderItem.m_panel.CostTextTxt.text + "  " + (int)BigInteger.Parse(NumFormat.StrTransferToResultAndUnit(DataManager.Instance.playerData.ResItems.Gem)));
+            SoLogger.Log("超时一键完成 " + OwnOrderItem.m_panel.CostTextTxt.text + "  " + DataStatic.player.playerInfo.GetGem());
             CostGem = Int32.Parse(OwnOrderItem.m_panel.CostTextTxt.text);
-            if ((int)BigInteger.Parse(NumFormat.StrTransferToResultAndUnit(DataManager.Instance.playerData.ResItems.Gem)) < CostGem)
+            if (DataStatic.player.playerInfo.GetGem() < CostGem)
             {
                 m_panel.CostTextTxt.DOColor(Color.red,0.1f).SetLoops(4, LoopType.Yoyo);
                 return;
             }
 
-            AudioMgr.Instance.PlayEffect("use_Gem.mp3");
-            NumFormat.AddInitResult(ref DataManager.Instance.playerData.ResItems.Gem, -CostGem);
+            Mgr.audioMgr.PlaySound("use_Gem", 1f);
+            DataStatic.player.playerInfo.SetGem(DataStatic.player.playerInfo.GetGem() - CostGem);
             OwnOrderItem.status = -1;
             OwnOrderItem.SetStatus();
-            UIMgr.Instance.Get<OrderSelectPanel>()?.RefreshCd(DataManager.Instance.playerData.NewOrder.Time);
+            Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshCd(DataManager.Instance.playerData.NewOrder.Time);
             DataManager.Instance.playerData.NewOrder.Time = 0;
-            AudioMgr.Instance.PlayEffect("store_close_select.mp3", 0.7f);
-            AudioMgr.Instance.PlayEffect("order_close.mp3");
+            Mgr.audioMgr.PlaySound("store_close_select", 0.7f);
+            Mgr.audioMgr.PlaySound("order_close", 1f);
 
             DataManager.Instance.UpDataPlayerData();
-            UIMgr.Instance.Get<NewOrderView>()?.UpdateView();
+            Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshUI();
             return;
         }
         if (OwnOrderItem.status!=3)
@@ -262,14 +270,14 @@ public class OrderPanel : UIObject
         OwnOrderItem.status = -1;
         OwnOrderItem.SetStatus();
         
-        AudioMgr.Instance.PlayEffect("use_Gem.mp3");
+        Mgr.audioMgr.PlaySound("use_Gem", 1f);
         BigInteger pre = DataManager.Instance.playerData.NewOrder.Time;
             DataManager.Instance.playerData.NewOrder.Time = pre * SDataManager.Instance.globalData.ItemOrderShowCd.SPEED / 100;
-        UIMgr.Instance.Get<OrderSelectPanel>()?.RefreshCd(pre * SDataManager.Instance.globalData.ItemOrderShowCd.SPEED / 100);
-        UIMgr.Instance.Get<OrderPanel>()?.m_panel.Alice.Skip();
-        UIMgr.Instance.Get<OrderPanel>()?.DestroyEvent();
+        Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshCd(pre * SDataManager.Instance.globalData.ItemOrderShowCd.SPEED / 100);
+        Mgr.uiMgr.Get<OrderPanel>()?.m_panel.Alice.Skip();
+        Mgr.uiMgr.Get<OrderPanel>()?.DestroyEvent();
         DataManager.Instance.UpDataPlayerData();
-        UIMgr.Instance.Get<NewOrderView>()?.UpdateView();
+        Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshUI();
 
     }
 
@@ -280,7 +288,7 @@ public class OrderPanel : UIObject
         {
             return;
         }
-        AudioMgr.Instance.PlayEffect("bedo_click_HD.mp3");
+        Mgr.audioMgr.PlaySound("bedo_click_HD", 1f);
 
         DataManager.Instance.playerData.NewOrder.CanOrder = true;
         DataOperation.Instance.GetSignleReward(new List<Reward> { SDataManager.Instance.globalData.AdsReward }, transform.position, () => 
@@ -288,55 +296,48 @@ public class OrderPanel : UIObject
             m_panel.Alice.Skip();
             DestroyEvent();
 
-            UIMgr.Instance.Get<NewOrderView>()?.UpdateView();
+            Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshUI();
         }, new RewardEnum() { life = ItemOperationEnum.OrderView, slefReward = ItemOperationEnum.AdvertisementRewardDeBai });
     }
 
     private void TimeSchedule()
     {
-        MaxManager.Instance.ShowVideo("NewOrder", result =>
+        Mgr.adMgr.ShowRewardVideoAD("NewOrder", result =>
         {
-            if (UIMgr.Instance.IsOpen(UIPrefab.OrderPanel) == false)
+            if (Mgr.uiMgr.Get<OrderPanel>() == null)
             {
                 return;
             }
             if (result)
             {
-                UIMgr.Instance.Get<OrderPanel>()?.OnNotification("NewOrderReward", null);
+                Mgr.uiMgr.Get<OrderPanel>()?.OnNotification("NewOrderReward", null);
             }
             else
             {
-                PromptPopPanel.ShowStr(TableManager.GetLanguage("ui_connectfail"));
-                Debugx.Log("网络情况" + result);
+                PromptPopPanel.ShowStr(Mgr.localizationMgr.GetStr("ui_connectfail"));
+                SoLogger.Log("网络情况" + result);
             }
-        });
+        }, null);
 
     }
 
     public void DestroyEvent()
     {
-        IO.Swagger.Model.PropNum OrderReward = new IO.Swagger.Model.PropNum
+        PropInfo OrderReward = PropInfo.GetNew((ePropId)DataManager.Instance.playerData.NewOrder.OrderReward[0], DataManager.Instance.playerData.NewOrder.OrderReward[1]);
+        var id = new List<int> { OrderReward.PropId };
+        var index = playerProps.FindIndex(e => id.Contains(e.PropId));
+        var index1 = DataManager.Instance.playerData.WareHouse.PropNums.FindIndex(e => e.PropId == OrderReward.PropId);
+        bool isAnim = OrderReward.PropId == OwnOrderItem.OrderInfo.PropInfo.PropId;
+        if (OwnOrderItem.OrderInfo.PropInfo.PropNum < (int)whNum)
         {
-            Prop = new IO.Swagger.Model.Prop
-            {
-                PropId = DataManager.Instance.playerData.NewOrder.OrderReward[0]
-            },
-            Num = DataManager.Instance.playerData.NewOrder.OrderReward[1]
-        };
-        var id = new List<string> { OrderReward.Prop.PropId };
-        var index = playerProps.FindIndex(e => id.Contains(e.prop.PropId));
-        var index1 = DataManager.Instance.playerData.WareHouse.PropNums.FindIndex(e => e.Prop.PropId == OrderReward.Prop.PropId);
-        bool isAnim = OrderReward.Prop.PropId == OwnOrderItem.OrderInfo.PropInfo.prop.PropId;
-        if (OwnOrderItem.OrderInfo.PropInfo.num < (int)whNum)
-        {
-            var n = playerProps.FirstOrDefault(e => e.prop.PropId == OwnOrderItem.OrderInfo.PropInfo.prop.PropId);
-            n.num += (int)whNum;
-            var data = DataManager.Instance.playerData.ManualOrders.FirstOrDefault(e => e.PropInfo.prop.PropId == OwnOrderItem.OrderInfo.PropInfo.prop.PropId);
+            var n = playerProps.FirstOrDefault(e => e.PropId == OwnOrderItem.OrderInfo.PropInfo.PropId);
+            n.PropNum += (int)whNum;
+            var data = DataManager.Instance.playerData.ManualOrders.FirstOrDefault(e => e.PropInfo.PropId == OwnOrderItem.OrderInfo.PropInfo.PropId);
             data.Progress += (int)whNum;
             OwnOrderItem.updateOrder = data;
             OwnOrderItem.UpdateSliderView();
             if(index1 != -1)
-            DataManager.Instance.playerData.WareHouse.PropNums[index1].Num -= (int)whNum;
+            DataManager.Instance.playerData.WareHouse.PropNums[index1].PropNum -= (int)whNum;
         }
         else
         {
@@ -345,9 +346,9 @@ public class OrderPanel : UIObject
                 DataManager.Instance.playerData.WareHouse.PropNums.RemoveAt(index1);
             }
         }
-        UIMgr.Instance.Get<OrderSelectPanel>()?.RefreshUI();
+        Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshUI();
 
-        UIMgr.Instance.Get<NewOrderView>()?.UpdateUI();
+        Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshUI();
         OwnOrderItem.RefreshNoView(true);
 
         isFirst = false;
@@ -355,31 +356,53 @@ public class OrderPanel : UIObject
         OnNotification("UpdateRes", null);
         if (isAnim)
         {
-            var num = BagManager.GetBagSingleNum(OrderReward.Prop.PropId);
+            var num = BagManager.GetBagSingleNum(OrderReward.PropId);
             var v2 = m_panel.PropList._scrollRect.content.localPosition;
             v2 += new Vector3(num / 8 * 110, 0, 0);
             m_panel.PropList._scrollRect.content.DOLocalMove(v2, 0.2f + num / 8 * 0.05f).SetEase(Ease.InOutQuad).OnKill<Tween>(() =>
             {
                 var v = m_panel.PropList._scrollRect.content.parent.TransformPoint(m_panel.PropList._scrollRect.content.localPosition + new Vector3(num % 8 * 110, 0, 0));
-                AnimManager.Instance?.PlayItemShootAnim(v, OrderReward.Prop.PropId, null, null);
+                AnimManager.Instance?.PlayItemShootAnim(v, OrderReward.PropId, null, null);
 
             });
         }
         if (index != -1)
         {
-            playerProps[index].num += OrderReward.Num;
+            playerProps[index].PropNum += OrderReward.PropNum;
         }
         else
         {
-            var data = new PropInfo()
-            {
-                prop = TableManager.GetPropById(OrderReward.Prop.PropId).Clone(),
-                num = OrderReward.Num
-            };
+            var data = PropInfo.GetNew((ePropId)OrderReward.PropId, OrderReward.PropNum);
+            BagManager.Instance.bagListCache.Add(data);
             m_panel.PropList.AddData(data);
         }
 
     }
+
+    /// <summary>
+    /// A notice to the screen: "UpdateRes" settles the orders, "NewOrderReward" (a watched video)
+    /// takes the new-order reward.
+    /// </summary>
+    public void OnNotification(string name, object param)
+    {
+        if (name == "UpdateRes")
+        {
+            UpdateOrder();
+        }
+        else if (name == "NewOrderReward")
+        {
+            DestroyEvent();
+        }
+    }
+
+    /// <summary>
+    /// Once stock is taken, the warehouse is counted again.
+    /// </summary>
+    private void OneAction()
+    {
+        whNum = DataManager.Instance.playerData.WareHouse.GetAllPropNum();
+    }
+
     public override void Close()
     {
         base.Close();

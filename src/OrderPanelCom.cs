@@ -75,6 +75,8 @@ public class OrderPanelCom : MonoBehaviour
 
     public AliceCom Alice;
 
+    public OrderItemCom OrderItem;
+
     private void Awake()
     {
         Paint.RemoveComponents(transform);

@@ -26,11 +26,11 @@ public class OrderSelectItem : BaseItemAdapter
             return;
         }
 
-        bool isEnough = DataManager.Instance.playerData.WareHouse.IsEnoughByPropId(orderInfo.PropInfo.prop.PropId);
+        bool isEnough = DataManager.Instance.playerData.WareHouse.IsEnoughByPropId(orderInfo.PropInfo.PropId);
 
         var parent = m_panel.HeadIconImg.transform.parent;
-        SpriteLibrary.UseSpriteLibraryToLoadSprite(parent?.gameObject,"props",orderInfo.PropInfo.prop.PropId);
-        if (orderInfo.PropInfo.prop.PropId.StartsWith("Drinks"))
+        SpriteLibrary.UseSpriteLibraryToLoadSprite(parent?.gameObject,"props",orderInfo.PropInfo.PropId);
+        if (orderInfo.PropInfo.PropId.ToString().StartsWith("Drinks"))
         {
             // Once the new-order run has ended, drink icons go back to full scale and skip the 0.8
             // fit.
@@ -66,18 +66,18 @@ public class OrderSelectItem : BaseItemAdapter
         else
         {
            // Before the run ends, the order is matched by prop id, and the first match wins.
-           item = DataManager.Instance.playerData.ManualOrders.FirstOrDefault(e => e.PropInfo.prop.PropId == orderInfo.PropInfo.prop.PropId);
+           item = DataManager.Instance.playerData.ManualOrders.FirstOrDefault(e => e.PropInfo.PropId == orderInfo.PropInfo.PropId);
         }
         if (item != null)
         {
-            UIMgr.Instance.Get<OrderSelectPanel>()?.FreeToggle();
+            Mgr.uiMgr.Get<OrderSelectPanel>()?.FreeToggle();
             // The order panel must exist before the select panel closes and InspectGuide runs on
             // it.
-            UIMgr.Instance.Open(UIPrefab.OrderPanel, item);
-            UIMgr.Instance.Close(UIPrefab.OrderSelectPanel);
-            AudioMgr.Instance.PlayEffect("order_check.mp3");
+            Mgr.uiMgr.Add<OrderPanel>().orderInfo = item;
+            Mgr.uiMgr.Close<OrderSelectPanel>();
+            Mgr.audioMgr.PlaySound("order_check", 1f);
 
-            UIMgr.Instance.Get<OrderPanel>().InspectGuide();
+            Mgr.uiMgr.Get<OrderPanel>().InspectGuide();
             
         }
     }

@@ -14,6 +14,7 @@ public class PlayerInfo : BaseSaveInfo
     public SupermarketInfo supermarketInfo;
     public WorkShopInfo workShopInfo;
     public PropInfo slotRewardInfo;
+    public UserData userData = new UserData();
     
     /// <summary>
     /// Starting balances for a new save are 200 gems and 2000 order coins. chapters, buffs and

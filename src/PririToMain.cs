@@ -48,6 +48,7 @@ public class PririToMain : MonoBehaviour
         // The supermarket sets itself up on first use.
         _ = SupermarketManager.Inst;
         WorkshopManager.Inst.Init();
+        OrderManager.Ins.Init();
     }
 
     private void Update()
@@ -58,6 +59,8 @@ public class PririToMain : MonoBehaviour
 
     private void OnApplicationQuit()
     {
+        AppEntry.Evt.FireEvent(Events.SaveOrder);
+        DataStatic.player.Save();
         PlayerPrefs.Save();
     }
 

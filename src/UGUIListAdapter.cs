@@ -7,10 +7,20 @@ using UnityEngine.UI;
 /// <summary>
 /// A scrolling list whose cells are BaseItemAdapters. Its first child is the cell template, named
 /// after the cell's adapter type; each item added gets a copy of it and an adapter of that type.
+/// A list with no template keeps only the data of its cells.
 /// </summary>
 public class UGUIListAdapter : MonoBehaviour
 {
     public readonly List<BaseItemAdapter> items = new List<BaseItemAdapter>();
+
+    public ScrollRect _scrollRect;
+
+    /// <summary>
+    /// The data of the cells, in order, and the selected cell (-1 for none).
+    /// </summary>
+    public readonly List<object> datas = new List<object>();
+
+    public int selected = -1;
 
     public void AddItems(IList datas)
     {
@@ -35,5 +45,55 @@ public class UGUIListAdapter : MonoBehaviour
     {
         float pos = items.Count > 1 ? 1f - (float)index / (items.Count - 1) : 1f;
         GetComponent<ScrollRect>().verticalNormalizedPosition = Mathf.Clamp01(pos);
+    }
+
+    /// <summary>
+    /// The list starts empty.
+    /// </summary>
+    public void Init(int count)
+    {
+        RefreshData(0);
+    }
+
+    public void AddData(object data)
+    {
+        datas.Add(data);
+        if (transform.childCount > 0)
+        {
+            AddItems(new[] { data });
+        }
+    }
+
+    public void RemoveData(int index)
+    {
+        datas.RemoveAt(index);
+        if (index < items.Count)
+        {
+            items[index].Dispose();
+            items.RemoveAt(index);
+            Destroy(transform.GetChild(index + 1).gameObject);
+        }
+    }
+
+    /// <summary>
+    /// The cells are filled anew: they are cleared for the caller to add again.
+    /// </summary>
+    public void RefreshData(int type)
+    {
+        for (int i = datas.Count - 1; i >= 0; i--)
+        {
+            RemoveData(i);
+        }
+    }
+
+    /// <summary>
+    /// Each cell shows its data again.
+    /// </summary>
+    public void Refresh()
+    {
+        for (int i = 0; i < items.Count; i++)
+        {
+            items[i].UpdateView(i, datas[i]);
+        }
     }
 }

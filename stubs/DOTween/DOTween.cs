@@ -312,6 +312,12 @@ namespace DG.Tweening
 
     public static class DOTweenModuleUI
     {
+        public static Tweener DOColor(this UnityEngine.UI.Graphic g, Color endValue, float duration)
+        {
+            Color from = g.color;
+            return DOTween.Make(g, duration, k => g.color = new Color(Mathf.LerpUnclamped(from.r, endValue.r, k), Mathf.LerpUnclamped(from.g, endValue.g, k), Mathf.LerpUnclamped(from.b, endValue.b, k), Mathf.LerpUnclamped(from.a, endValue.a, k)));
+        }
+
         public static Tweener DOFade(this UnityEngine.UI.Graphic g, float endValue, float duration)
         {
             float? from = null;

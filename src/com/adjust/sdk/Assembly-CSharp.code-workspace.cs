@@ -68,6 +68,57 @@ public class AutoOrderExt
 	public int ManagerId;
 	public float NowTime;
 	public float MaxTime;
+
+	/// <summary>
+	/// A manager's order slot: it produces for MaxTime seconds a stage, up to its last stage, and
+	/// is then complete.
+	/// </summary>
+	public EProductStatus ProductStatus;
+	public bool IsComplete;
+	public bool IsOrderStart;
+	public int ShowStage;
+	public int MaxSellCount = 1;
+	public float ProductTime;
+
+	public AutoOrderExt()
+	{
+	}
+
+	public AutoOrderExt(int managerId, int duration)
+	{
+		ManagerId = managerId;
+		MaxTime = duration;
+		IsOrderStart = true;
+		ProductStatus = EProductStatus.InProduction;
+	}
+
+	public float Duration => MaxTime;
+
+	public float RestCountDownTime => MaxTime - NowTime;
+
+	public void ReadyToDelivery()
+	{
+		NowTime += UnityEngine.Time.deltaTime;
+		if (NowTime < MaxTime)
+		{
+			return;
+		}
+		NowTime = 0f;
+		if (ShowStage >= MaxSellCount)
+		{
+			IsComplete = true;
+			ProductStatus = EProductStatus.Completed;
+		}
+		else
+		{
+			ShowStage++;
+		}
+	}
+
+	public void SetRemainTime()
+	{
+		ProductTime = RestCountDownTime;
+	}
 }
 
 public class BIEntity

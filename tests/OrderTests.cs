@@ -1,0 +1,338 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Program.Tests
+{
+    [Collection("game")]
+    public class OrderTests
+    {
+        readonly Game game;
+
+        public OrderTests(Game game)
+        {
+            this.game = game;
+        }
+
+        /// <summary>
+        /// A saved chapter 1 with the wash machine (it makes washed potatoes) and the given
+        /// managers; it goes when the test ends.
+        /// </summary>
+        sealed class Saved : IDisposable
+        {
+            readonly List<ChapterInfo> chapters;
+            readonly List<ManagerInfo> managers;
+            readonly UserData data;
+            public readonly ChapterInfo chapter;
+
+            public Saved(params ManagerInfo[] unlocked)
+            {
+                var player = DataStatic.player.playerInfo;
+                chapters = player.chapters;
+                managers = player.managers;
+                data = player.userData;
+                player.userData = new UserData();
+                chapter = new ChapterInfo { id = 1, isUnlocked = true, money = "0", machines = new List<MachineInfo> { new MachineInfo { dataId = 1, isUnlocked = true, lv = 1 } } };
+                player.chapters = new List<ChapterInfo> { chapter };
+                player.managers = unlocked.ToList();
+                DataStatic.machines.Add(new MachineModel(chapter.machines[0]));
+                OrderManager.Ins.Init();
+            }
+
+            /// <summary>
+            /// A saved manager order of manager 1, restored as the start would.
+            /// </summary>
+            public OrderInfo ManagerOrder()
+            {
+                var order = new OrderInfo { orderId = 50, OrderType = EOrderType.Manager, OrderObjType = EOrderObjType.Auto, OrderStatus = EOrderStatus.Producing, AutoOrderInfo = new AutoOrderInfo { ManagerId = 1, OrderWaitTimeGap = 30 } };
+                chapter.currentOrders = new List<OrderInfo> { order };
+                OrderManager.Ins.Init();
+                return OrderManager.Ins.GetAllOrders().Single();
+            }
+
+            public void Dispose()
+            {
+                var player = DataStatic.player.playerInfo;
+                DataStatic.machines.RemoveAll(m => m.info == chapter.machines[0]);
+                player.chapters = chapters;
+                player.managers = managers;
+                player.userData = data;
+                DataStatic.player.Save();
+                OrderManager.Ins.Init();
+            }
+        }
+
+        static List<object[]> Listen(Events e, List<Action> undo)
+        {
+            var got = new List<object[]>();
+            Action<object[]> h = args => got.Add(args);
+            AppEntry.Evt.AddListener(e, h);
+            undo.Add(() => AppEntry.Evt.RemoveListener(e, h));
+            return got;
+        }
+
+        [Fact]
+        public void TheStartRestoresTheSavedOrdersAndTimersThatTheSaveEventWrote()
+        {
+            using (var saved = new Saved())
+            {
+                OrderManager.Ins.InspectGuideOrder();
+                OrderManager.Ins.CompeleteGuideOrder();
+                int id = UserDataManager.Inst.GetData().MaxOrderId;
+                Game.Step(5);
+                AppEntry.Evt.FireEvent(Events.SaveOrder);
+                DataStatic.player.Save();
+                Assert.True(UserDataManager.Inst.GetData().OrderTimeTen > 0f);
+                game.Restart();
+                Assert.Contains(OrderManager.Ins.GetManualOrders(), o => o.orderId == id);
+                Assert.True(UserDataManager.Inst.GetData().OrderTime > 0f);
+            }
+            game.Restart();
+        }
+
+        [Fact]
+        public void EveryTenSecondsAWaitingOrderAsksForAnUnlockedProductUntilTheCap()
+        {
+            using (new Saved())
+            {
+                Game.Step(101);
+                var orders = OrderManager.Ins.GetAllOrders();
+                Assert.Single(orders);
+                Assert.Equal((int)ePropId.Washed, orders[0].TargetProp.PropId);
+                Assert.Equal(EOrderStatus.Waiting, orders[0].OrderStatus);
+                UserDataManager.Inst.GetData().TotalManualOrderNum = 0;
+                int normal = OrderManager.Ins.GetManualOrders().Count;
+                Game.Step(100);
+                Assert.Equal(normal, OrderManager.Ins.GetManualOrders().Count);
+            }
+        }
+
+        [Fact]
+        public void TheChapterOddsChangeAtTheirLevelsAndNoIntervalOrderComesWhileTheSlotsAreDone()
+        {
+            using (new Saved())
+            {
+                var senior = (float[])typeof(OrderManager).GetField("Senior", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(OrderManager.Ins);
+                DataStatic.currentDay = 64;
+                OrderManager.Ins.ChangerChapter();
+                Assert.Equal(0.5f, senior[0]);
+                DataStatic.currentDay = 0;
+                OrderManager.Ins.ChangerChapter();
+                Assert.Equal(0.5f, senior[0]);
+                senior[0] = 0.8f;
+                senior[1] = 0.18f;
+
+                var dic = UserDataManager.Inst.GetData().AutoOrderDic;
+                for (int i = 0; i < OSAStatic.Max_Auto_Order_Count; i++)
+                {
+                    dic[100 + i] = new AutoOrderExt(100 + i, 1000) { ProductStatus = EProductStatus.Completed };
+                }
+                UserDataManager.Inst.GetData().TotalManualOrderNum = 0;
+                Game.Step(601);
+                Assert.Empty(OrderManager.Ins.GetAllOrders());
+            }
+        }
+
+        [Fact]
+        public void AnUnlockedManagerGetsASlotItsOrderFollowsTheSlotAndALastStageIsHeldForTheGift()
+        {
+            var undo = new List<Action>();
+            var gifts = Listen(Events.RefreshGiftBagShow, undo);
+            using (var saved = new Saved(new ManagerInfo { id = 1, isUnlocked = true }))
+            {
+                try
+                {
+                    var order = saved.ManagerOrder();
+                    Game.Step();
+                    var slot = UserDataManager.Inst.GetData().AutoOrderDic[1];
+                    Assert.Same(slot, order.AutoOrderExt);
+                    Assert.Contains(OrderManager.Ins.GetAllOrders(), o => o.OrderType != EOrderType.Manager);
+                    slot.MaxTime = 0.45f;
+                    slot.NowTime = 0f;
+                    slot.ShowStage = 0;
+                    Game.Step(5);
+                    Assert.Equal(1, slot.ShowStage);
+                    Assert.Equal(EOrderStatus.Producing, order.OrderStatus);
+
+                    UserDataManager.Inst.GetData().RequestCount = 5;
+                    Game.Step(6);
+                    Assert.Equal(EProductStatus.InProduction, slot.ProductStatus);
+                    Assert.Single(gifts);
+                    Assert.True(MapMouse.Inst.isMouse);
+
+                    UserDataManager.Inst.GetData().RequestCount = 0;
+                    Game.Step(6);
+                    Assert.Equal(EProductStatus.Completed, slot.ProductStatus);
+                    Assert.Equal(EOrderStatus.Completed, order.OrderStatus);
+                }
+                finally
+                {
+                    MapMouse.Inst.isMouse = false;
+                    undo.ForEach(u => u());
+                }
+            }
+        }
+
+        [Fact]
+        public void RemovingAManagerOrderReplacesItForThatManagerAndQueriesFilterByStatus()
+        {
+            using (var saved = new Saved(new ManagerInfo { id = 1, isUnlocked = true }))
+            {
+                var order = saved.ManagerOrder();
+                Assert.Same(order.AutoOrderExt, OrderManager.Ins.GetAutoOrderCountDownByOrderId(order.orderId));
+                Assert.Single(OrderManager.Ins.GetAutoOrders());
+                Assert.Empty(OrderManager.Ins.GetManualOrders());
+                OrderManager.Ins.RemoveOrderByOrderId(order.orderId);
+                Game.Step();
+                var next = OrderManager.Ins.GetAllOrders().Single(o => o.OrderType == EOrderType.Manager);
+                Assert.NotEqual(order.orderId, next.orderId);
+                Assert.Equal(1, next.AutoOrderInfo.ManagerId);
+                Assert.Equal(30f, next.AutoOrderInfo.OrderWaitTimeGap);
+
+                next.OrderStatus = EOrderStatus.Completed;
+                OrderManager.Ins.RemoveOrderByManagerId(1);
+                Assert.DoesNotContain(next, OrderManager.Ins.GetAllOrders());
+            }
+        }
+
+        [Fact]
+        public void AcceptingAWaitingOrderAndCompletingOnePostTheirEvents()
+        {
+            var undo = new List<Action>();
+            var accepted = Listen(Events.AcceptOrderById, undo);
+            var completed = Listen(Events.CompleteOrderById, undo);
+            using (new Saved())
+            {
+                try
+                {
+                    OrderManager.Ins.InspectGuideOrder();
+                    OrderManager.Ins.AcceptOrderById(GuideDataManager.orderGuideID, false);
+                    Assert.Empty(accepted);
+                    OrderManager.Ins.CompeleteGuideOrder();
+                    int id = UserDataManager.Inst.GetData().MaxOrderId;
+                    OrderManager.Ins.AcceptOrderById(id, true);
+                    Assert.Equal(new object[] { "AcceptOrderById", id, 1, true, EOrderType.Normal }, accepted.Single());
+                    completed.Clear();
+                    OrderManager.Ins.CompleteOrderById(id, true);
+                    Assert.Equal(new object[] { "CompleteOrderById", id, true, 1 }, completed.Single());
+                }
+                finally
+                {
+                    undo.ForEach(u => u());
+                }
+            }
+        }
+
+        [Fact]
+        public void TheTutorialOrderAsksForOneWashedPotatoAndItsCompletionAddsAWaitingCopy()
+        {
+            var undo = new List<Action>();
+            var completed = Listen(Events.CompleteOrderById, undo);
+            using (new Saved())
+            {
+                try
+                {
+                    OrderManager.Ins.InspectGuideOrder();
+                    Assert.Empty(OrderManager.Ins.GetAllOrders());
+                    OrderManager.Ins.CompeleteGuideOrder();
+                    Assert.Equal(GuideDataManager.orderGuideID, completed.Single()[1]);
+                    var copy = OrderManager.Ins.GetManualOrders().Single();
+                    Assert.Equal(1, copy.orderId);
+                    Assert.Equal(4, copy.BaseStarNum);
+                    Assert.Equal(15, copy.OrderTime);
+                    Assert.Equal((int)ePropId.Washed, copy.TargetProp.PropId);
+                }
+                finally
+                {
+                    undo.ForEach(u => u());
+                }
+            }
+        }
+
+        static OrderPanel Open(OrderInfo order)
+        {
+            var panel = Mgr.uiMgr.Add<OrderPanel>();
+            panel.orderInfo = order;
+            Game.StepUntil(() => panel.m_panel != null);
+            return panel;
+        }
+
+        [Fact]
+        public void TheOrderScreenEndsAWaitForGemsTakesStockAndTheAdRewardAndPaysSettledOrders()
+        {
+            var undo = new List<Action>();
+            var rewards = Listen(Events.CreateRewards, undo);
+            using (var saved = new Saved())
+            {
+                var player = DataStatic.player.playerInfo;
+                var order = new OrderInfoExt { orderId = 7, OrderType = EOrderType.Normal, OrderStatus = EOrderStatus.Waiting, WaitTime = 30 };
+                order.AddProp(new OrderProp((int)ePropId.Washed, 2, 1, 0, false));
+                order.Value = 5;
+                UserDataManager.Inst.GetData().AllOrders.Add(order);
+                UserDataManager.Inst.GetData().Bag.Add(PropInfo.GetNew(ePropId.Washed, 1));
+                saved.chapter.propsInWarehouse = new List<PropInfo> { PropInfo.GetNew(ePropId.Washed, 4) };
+                var panel = Open(order);
+                try
+                {
+                    var row = (OrderItem)typeof(OrderPanel).GetField("OwnOrderItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(panel);
+                    Assert.Same(order, row.OrderInfo);
+                    player.SetGem(3);
+                    row.status = 2;
+                    row.m_panel.CostTextTxt.text = "5";
+                    panel.m_panel.DemPassBtn.onClick.Invoke();
+                    Assert.Equal(2, row.status);
+                    player.SetGem(8);
+                    panel.m_panel.DemPassBtn.onClick.Invoke();
+                    Assert.Equal(3, player.GetGem());
+                    Assert.Equal(-1, row.status);
+                    Assert.Equal(0, order.WaitTime);
+
+                    row.status = 3;
+                    panel.m_panel.AdPassBtn.Btn.onClick.Invoke();
+                    Assert.Equal(100, ((Reward)rewards.Single()[0]).num);
+                    Assert.Equal(4, order.Progress);
+                    Assert.Equal(5, BagManager.GetBagSingleNum((int)ePropId.Washed));
+                    Assert.Equal(1, BagManager.GetBagSingleNum((int)ePropId.Gem));
+                    Assert.Contains(order, UserDataManager.Inst.GetData().AllOrders);
+
+                    order.OrderActivityData.ActivityIntensityFactor = 5;
+                    panel.OnNotification("UpdateRes", null);
+                    Assert.DoesNotContain(order, UserDataManager.Inst.GetData().AllOrders);
+                    Assert.Equal(6, BagManager.GetBagSingleNum((int)ePropId.Washed));
+                    Assert.InRange((int)saved.chapter.GetMoney(), 45, 55);
+                }
+                finally
+                {
+                    undo.ForEach(u => u());
+                    Mgr.uiMgr.Close(panel, true);
+                }
+            }
+        }
+
+        [Fact]
+        public void AnOrderRowShowsItsIconAndSelectionAndItsClickOpensTheOrderAndClosesTheList()
+        {
+            using (new Saved())
+            {
+                var order = new OrderInfoExt { orderId = 3 };
+                order.AddProp(new OrderProp((int)ePropId.Washed, 2, 1, 0, false));
+                UserDataManager.Inst.GetData().AllOrders.Add(order);
+                var list = Mgr.uiMgr.Add<OrderSelectPanel>();
+                Game.StepUntil(() => list.m_panel != null);
+                var row = (OrderSelectItem)list.m_panel.OrderList.items.Single();
+                var com = list.m_panel.OrderList.transform.GetChild(1).GetComponent<OrderSelectItemCom>();
+                Assert.Equal(((int)ePropId.Washed).ToString(), com.HeadIconImg.transform.parent.GetComponent<UnityEngine.UI.Image>().sprite.name);
+                row.SetSelect(true);
+                Assert.True(com.SelectImg.gameObject.activeSelf);
+
+                row.OnClickItem();
+                Game.StepUntil(() => Mgr.uiMgr.Get<OrderPanel>()?.m_panel != null);
+                Assert.Same(order, Mgr.uiMgr.Get<OrderPanel>().orderInfo);
+                Assert.Null(Mgr.uiMgr.Get<OrderSelectPanel>());
+                Mgr.uiMgr.Close(Mgr.uiMgr.Get<OrderPanel>(), true);
+            }
+        }
+    }
+}
