@@ -1,7 +1,5 @@
 using PririTo;
 using DG.Tweening;
-using GameEnum;
-using GFramework;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

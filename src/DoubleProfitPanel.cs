@@ -22,7 +22,7 @@ public class DoubleProfitPanel : UIObject
         m_panel = transform.GetComponent<DoubleProfitPanelCom>();
         AddEvent();
 
-        CEntry.Audio.PlaySound("sound/tips/sfx_ui_index_pop_up_window");
+        Mgr.audioMgr.PlaySound("sound/tips/sfx_ui_index_pop_up_window", 1f);
     }
 
     private void AddEvent()
@@ -43,15 +43,17 @@ public class DoubleProfitPanel : UIObject
             m_panel.CloseBtn.onClick.AddListener(OnClickCloseBtn);
         }
 
-        // A false cool-down result falls back to normal earnings.
-        CEntry.Event.AddEventListener<bool>("GetADCoolDownTime", (result) =>
-        {
-            if (!result)
-            {
-                CEntry.Event.Broadcast<bool>(EventType.OFFLINE_EARNING, false);
-            }
-        });
+        AppEntry.Evt.AddListener(Events.GetADCoolDownTime, OnADCoolDownTime);
 
+    }
+
+    private void OnADCoolDownTime(object[] args)
+    {
+        // A false cool-down result falls back to normal earnings.
+        if (!(bool)args[0])
+        {
+            AppEntry.Evt.FireEvent(Events.OfflineEarning, false);
+        }
     }
 
     private void RemoveEvent()
@@ -68,33 +70,33 @@ public class DoubleProfitPanel : UIObject
         {
             m_panel.CloseBtn.onClick.RemoveListener(OnClickCloseBtn);
         }
+        AppEntry.Evt.RemoveListener(Events.GetADCoolDownTime, OnADCoolDownTime);
     }
 
 
     private void OnClickConfirmBtn()
     {
         
-        CEntry.Audio.PlaySoundGource(SoundDefine.sfx_ui_general_click_btn);
+        Mgr.audioMgr.PlaySound("sfx_ui_general_click_btn", 1f);
         
         
 
 		// This is sent before any ad check, so it goes out even when no ad is ready.
-		CEntry.Event.Broadcast(EventType.OFFLINE_EARNING, true);
-		CEntry.TestUIRay.CloseUIRayTest();
+		AppEntry.Evt.FireEvent(Events.OfflineEarning, true);
 		// The one-time rewarded interstitial is tried first, then the regular one. If neither is
 		// ready, the panel closes and the double yield is granted directly.
-		if (CEntry.AD.HasRewardedInterstitial1TimeToShow())
+		if (Mgr.adMgr.HasRewardedInterstitial1TimeToShow())
         {
-            CEntry.AD.ShowRewardedInterstitial1NoWait();
+            Mgr.adMgr.ShowRewardedInterstitial1NoWait();
         }
-        else if (CEntry.AD.HasRewardedInterstitialTimeToShow())
+        else if (Mgr.adMgr.HasRewardedInterstitialTimeToShow())
         {
-            CEntry.AD.ShowRewardedInterstitial();
+            Mgr.adMgr.ShowRewardedInterstitial();
         }
         else
         {
-            UI.Instance.Close(UINameConst.DoubleProfitPanel);
-            EventCenter.Broadcast(EventType.RECEIVE_DOUBLE_YIELD);
+            Mgr.uiMgr.Close<DoubleProfitPanel>();
+            AppEntry.Evt.FireEvent(Events.ReceiveDoubleYield);
         }         
     }
 
@@ -108,7 +110,7 @@ public class DoubleProfitPanel : UIObject
 
     private void OnClickCancelBtn()
     {
-        CEntry.Event.Broadcast<bool>(EventType.OFFLINE_EARNING, false);
+        AppEntry.Evt.FireEvent(Events.OfflineEarning, false);
         RealClose();     
     }
 

@@ -138,5 +138,10 @@ public enum Events
 	WsItemUnLock,
 	AccelerateDone,
 	UpdateDepartIcon,
-	UpdateVendingMachines
+	UpdateVendingMachines,
+	UpdateNoadBtnByTime,
+	UpdateNoAdShow,
+	OfflineEarning,
+	ReceiveDoubleYield,
+	GetADCoolDownTime
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Numerics;
-using ADInternal;
 using PririTo;
 using UnityEngine;
 
@@ -17,14 +16,14 @@ public class InterstitialADPanel : UIObject
     {
         base.Init();
         ADInit();
+        InitView();
+        UIManager.AddADView(m_tf);
     }
 
     static public void OpenPanel()
     {
-        InterstitialADPanel panel =
-            UIManager.Instance.OpenUI<InterstitialADPanel>(GUI.INTERSTITIAL_AD_Panel) as InterstitialADPanel;
-        panel.InitView();
-        UIManager.AddADView(panel.m_tf);
+        // The view loads on a later frame; Init sets it up.
+        Mgr.uiMgr.Add<InterstitialADPanel>();
     }
 
     public void InitView()
@@ -32,15 +31,15 @@ public class InterstitialADPanel : UIObject
         InitEvent();
         UpdateDesc();
         // The show flag stays false while the panel is up, and CloseUI sets it back to true.
-        ThirdPartySDKManager.Instance.SM.interstitialADPanelShow = false;
-        ThirdPartySDKManager.Instance.SM.interstitialADPaneType = EnumEventVar.InterstitialADPanelType.Normal;
+        Mgr.adMgr.interstitialADPanelShow = false;
+        Mgr.adMgr.interstitialADPaneType = EnumEventVar.InterstitialADPanelType.Normal;
     }
 
     private void UpdateDesc()
     {
-        m_panel.titleTxt.text = LanguageManager.GetLanguageById("fix_ad_loss_title_3");
-        m_panel.bodyTxt.text = string.Format(LanguageManager.GetLanguageById("fix_ad_loss_body"), UIUtil.Converter(_money));
-        AudioController.Instance.PlayAudio(AudioConst.FEVER);
+        m_panel.TitleTxt.text = Mgr.localizationMgr.GetStr("fix_ad_loss_title_3");
+        m_panel.ContentTxt.text = string.Format(Mgr.localizationMgr.GetStr("fix_ad_loss_body"), StringUtils.GetNumStr(_money));
+        Mgr.audioMgr.PlaySound("FEVER", 1f);
     }
 
     private void InitEvent()
@@ -48,25 +47,27 @@ public class InterstitialADPanel : UIObject
         // Hooking CloseUI to Closed applies the flag reset and tracking on that event as well as
         // on a mask tap.
         Closed += CloseUI;
-        m_panel.maskBtn.onClick.AddListener(MaskBtnCb);
+        m_panel.MaskBtn.onClick.AddListener(MaskBtnCb);
     }
 
     void MaskBtnCb()
     {
-        UIManager.Show(m_panel.maskBtn.gameObject, true, null, () => CloseUI());
+        UIManager.Show(m_panel.MaskBtn.gameObject, true, null, () => CloseUI());
     }
 
     private void CloseUI()
     {
-        ThirdPartySDKManager.Instance.SM.interstitialADPanelShow = true;
-        var type = (int)UIManager.Instance.GetADType();
+        // Once: a mask tap closes the screen, and the close would call this again.
+        DestoryEvent();
+        Mgr.adMgr.interstitialADPanelShow = true;
+        var type = (int)Mgr.adMgr.interstitialADPaneType;
         // Tracking is sent only when the config value is positive. It reports whether the current
         // ad type equals that value.
         if (ADConfig.CASUAL_M_POP_TRACKING > 0)
         {
-            ThirdPartySDKManager.Instance.CancelInterstitialPanel(type == ADConfig.CASUAL_M_POP_TRACKING);
+            Mgr.adMgr.CancelInterstitialPanel(type == ADConfig.CASUAL_M_POP_TRACKING);
         }
-        UIManager.Instance.CloseUI<InterstitialADPanel>(GUI.INTERSTITIAL_AD_Panel);
+        Mgr.uiMgr.Close<InterstitialADPanel>();
         EnterOptionController.SetOffPopPanel();
     }
 
@@ -79,6 +80,6 @@ public class InterstitialADPanel : UIObject
     {
         base.Close();
         ADRelease();
-        UIManager.Instance.CloseUI<InterstitialADPanel>(GUI.INTERSTITIAL_AD_Panel);
+        Mgr.uiMgr.Close<InterstitialADPanel>();
     }
 }

@@ -31,7 +31,8 @@ public class NoadPanel : UIObject
     /// 显示去广告
     /// </summary>
     public static void ShowView(System.Action cb) {
-        UIMan.Instance.Show(UIID.NoadPanel, cb);
+        // The view loads on a later frame; Init hands cb on to InitView.
+        Mgr.uiMgr.Add<NoadPanel>()._callback = cb;
     }
 
     /// <summary>
@@ -46,7 +47,7 @@ public class NoadPanel : UIObject
     /// 绑定事件
     /// </summary>
     private void InitEvent() {
-        MessageMan.Instance.AddMessageListener(MessageID.UpdateNoadBtnByTime, UpdateNoadBtn);
+        AppEntry.Evt.AddListener(Events.UpdateNoadBtnByTime, UpdateNoadBtn);
         m_panel.CancelBtn.onClick.AddListener(CancelCB);
         m_panel.LearnMoreBtn.onClick.AddListener(MoreCB);
         m_panel.CloseBtn.onClick.AddListener(CancelCB);
@@ -65,7 +66,7 @@ public class NoadPanel : UIObject
     /// </summary>
     private void CloseUI()
     {
-        UIMan.Instance.Close(UIID.NoadPanel);
+        Mgr.uiMgr.Close<NoadPanel>();
     }
     /// <summary>
     /// 取消按钮和关闭按钮功能回调函数
@@ -81,17 +82,17 @@ public class NoadPanel : UIObject
     private void MoreCB() {
         // On success the static flag is cleared and UpdateNoAdShow is broadcast; _callback is also
         // handed on to RequestNoADView.
-        NoAd.Instance.RequestNoADView(transform, () =>
+        Mgr.adMgr.RequestNoADView(transform, () =>
         {
             CanShow = false;
-            MessageMan.Instance.SendMessage(MessageID.UpdateNoAdShow, null);
+            AppEntry.Evt.FireEvent(Events.UpdateNoAdShow, null);
         },false, _callback);
     }
     /// <summary>
     /// 删除事件
     /// </summary>
     private void DestoryEvent() {
-        MessageMan.Instance.RemoveMessageListener(MessageID.UpdateNoadBtnByTime, UpdateNoadBtn);
+        AppEntry.Evt.RemoveListener(Events.UpdateNoadBtnByTime, UpdateNoadBtn);
     }
     /// <summary>
     /// 关闭销毁去广告界面
@@ -100,7 +101,7 @@ public class NoadPanel : UIObject
     {
         // Drops the countdown listener so the closed panel gets no more text updates.
         DestoryEvent();
-        GUIMan.Instance.RemoveItem(GUITypeID.NoadPanelUI);//删除GUI上的组件
+        Mgr.uiMgr.Close<NoadPanel>();//删除GUI上的组件
         base.Close();
     }
 }

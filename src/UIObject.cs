@@ -288,6 +288,30 @@ namespace PririTo
         }
 
         /// <summary>
+        /// Raised when the screen closes, after its own Close.
+        /// </summary>
+        public event System.Action Closed;
+
+        /// <summary>
+        /// Closes the screen through the screen manager.
+        /// </summary>
+        public void RealClose()
+        {
+            Mgr.uiMgr.Close(this);
+        }
+
+        /// <summary>
+        /// Destroys the view at once rather than after the close.
+        /// </summary>
+        public void DestroyAll()
+        {
+            if (gameObject != null)
+            {
+                Destroy(gameObject);
+            }
+        }
+
+        /// <summary>
         /// Called when the screen above this one closes and this one is on top again.
         /// </summary>
         public virtual void OnResumeFocus()
@@ -311,11 +335,12 @@ namespace PririTo
         }
 
         /// <summary>
-        /// The screen's own Close runs first, then its view is destroyed.
+        /// The screen's own Close runs first, then Closed, then its view is destroyed.
         /// </summary>
         public void OnUIClose(bool force)
         {
             Close();
+            Closed?.Invoke();
             if (m_view != null)
             {
                 Object.Destroy(m_view.gameObject);

@@ -9,8 +9,8 @@ namespace Program.Tests
 {
     public class StartTests
     {
-        /// <summary>Runs the host until the manager chain has passed the ad manager, then stops it
-        /// as the phone would (SIGINT), and gives what it printed.</summary>
+        /// <summary>Runs the host until the ad manager, last in the chain, has loaded its ads, then
+        /// stops it as the phone would (SIGINT), and gives what it printed.</summary>
         static string RunHost(string dataPath)
         {
             var psi = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Host.dll"))
@@ -28,7 +28,7 @@ namespace Program.Tests
                 host.BeginOutputReadLine();
                 host.BeginErrorReadLine();
                 var clock = Stopwatch.StartNew();
-                while (clock.Elapsed.TotalSeconds < 60 && !output.ToString().Contains("管理器超时跳过：ADManager")) Thread.Sleep(100);
+                while (clock.Elapsed.TotalSeconds < 60 && !output.ToString().Contains("广告：loaded")) Thread.Sleep(100);
                 Thread.Sleep(500);
                 Process.Start("kill", "-INT " + host.Id).WaitForExit();
                 Assert.True(host.WaitForExit(20000));
@@ -45,7 +45,7 @@ namespace Program.Tests
             {
                 var first = RunHost(dataPath);
                 Assert.Contains("管理器数量：10", first);
-                Assert.Contains("管理器超时跳过：ADManager", first);
+                Assert.DoesNotContain("管理器超时跳过", first);
                 Assert.DoesNotContain("Exception", first);
                 var prefs = Path.Combine(dataPath, "PlayerPrefs.json");
                 Assert.Contains("gem\\u0022:200", File.ReadAllText(prefs));
@@ -53,7 +53,7 @@ namespace Program.Tests
                 // A save the next run loads rather than creates anew keeps what it holds.
                 File.WriteAllText(prefs, File.ReadAllText(prefs).Replace("gem\\u0022:200", "gem\\u0022:777"));
                 var second = RunHost(dataPath);
-                Assert.Contains("管理器超时跳过：ADManager", second);
+                Assert.Contains("广告：loaded", second);
                 Assert.DoesNotContain("没有存档", second);
                 Assert.Contains("gem\\u0022:777", File.ReadAllText(prefs));
             }

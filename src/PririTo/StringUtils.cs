@@ -23,9 +23,25 @@ namespace PririTo
         "Decillion"
         };
 
+        /// <summary>
+        /// Under a thousand the number shows whole, above it by its short-scale name, e.g. 1234567
+        /// gives "1.23 Million".
+        /// </summary>
         public static string GetNumStr(BigInteger num)
         {
-            return null;
+            int index = -1;
+            BigInteger unit = 1;
+            while (index + 1 < ShortScaleSymbol.Length && BigInteger.Abs(num) >= unit * 1000)
+            {
+                unit *= 1000;
+                index++;
+            }
+            if (index < 0)
+            {
+                return num.ToString();
+            }
+            // Cut, not rounded, to two decimals, so 999999 stays "999.99 Thousand".
+            return ((double)(num * 100 / unit) / 100).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + " " + ShortScaleSymbol[index];
         }
 
         public static string GetNumStr(long num)

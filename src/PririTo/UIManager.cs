@@ -57,16 +57,12 @@ namespace PririTo
         }
 
         /// <summary>
-        /// Shows or hides a part of a screen; a shown button calls cb when pressed.
+        /// Shows or hides a part of a screen with its animation (none plays here), then calls cb.
         /// </summary>
         public static void Show(GameObject go, bool show, object anim, Action cb)
         {
             go.SetActive(show);
-            var button = go.GetComponent<Button>();
-            if (show && button != null && cb != null)
-            {
-                button.onClick.AddListener(() => cb());
-            }
+            cb?.Invoke();
         }
 
         /// <summary>

@@ -1,0 +1,14 @@
+// Stand-in for the app store's billing, not the store: no store or payment can be had here, so a
+// purchase answers unpaid. Only a test's own call sets `paid`, to see what a paid purchase does.
+using System;
+
+public static class AppStore
+{
+    public static bool paid;
+
+    public static void Purchase(string productId, Action<bool> onResult)
+    {
+        UnityEngine.Debug.Log("商店：" + productId + (paid ? " paid" : " unpaid"));
+        onResult(paid);
+    }
+}
