@@ -148,5 +148,10 @@ public enum Events
 	UnLockSystem,
 	CompleteOrderById,
 	RefreshOrder,
-	AcceptOrderById
+	AcceptOrderById,
+	UpdateNoadBtnByTime,
+	UpdateNoAdShow,
+	OfflineEarning,
+	ReceiveDoubleYield,
+	GetADCoolDownTime
 }
