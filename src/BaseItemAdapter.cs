@@ -6,8 +6,19 @@ using UnityEngine;
 /// </summary>
 public class BaseItemAdapter
 {
+    public GameObject m_gameObject;
+
     public virtual void Init(GameObject Gobj)
     {
+        m_gameObject = Gobj;
+    }
+
+    /// <summary>
+    /// Whether the cell's object is shown.
+    /// </summary>
+    public bool IsOnShow()
+    {
+        return m_gameObject != null && m_gameObject.activeInHierarchy;
     }
 
     public virtual void UpdateView(int index, object param)

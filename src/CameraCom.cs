@@ -17,6 +17,7 @@ public class CameraCom : MonoBehaviour
 	private void Awake()
 	{
 		Managers.camera.camCom = this;
+		GameEnum.MachinePos = transform.position;
 	}
 
 	public void SetFollowTarget(Component target)

@@ -138,5 +138,8 @@ public enum Events
 	WsItemUnLock,
 	AccelerateDone,
 	UpdateDepartIcon,
-	UpdateVendingMachines
+	UpdateVendingMachines,
+	MachineShareManager,
+	RefreshMachineBuild,
+	CloseButtonCB
 }

@@ -17,50 +17,57 @@ public class MachineBuildPanel : UIObject
     public MachineBuildPanelCom m_panel;
     private MachineModel _machineModel;
     private GuideModel guideModel;
-    public MachineBuildPanel() : base(UIType.MachineBuildPanel)
+    public MachineBuildPanel()
     {
+        uiLayer = eUILayer.Pop;
+        uiAnim = true;
     }
 
     public override void Init()
     {
         base.Init();
+        activeState = true;
+        InitEvent();
         // Listeners are cleared before adding, so calling Init again does not stack a second
         // BuildBtnCB on the button.
         m_panel.BuildBtn.onClick.RemoveAllListeners();
         m_panel.BuildBtn.onClick.AddListener(BuildBtnCB);
-        m_panel.BtnTitleTxt.text = InternationalManager.Localize("R_CreateBtn", GameTools.GetNumberName(11));
-        m_panel.TitleTxt.text = InternationalManager.Localize("R_CreateTitle", GameTools.GetNumberName(11));
-        m_panel.SubTitleTxt.text = InternationalManager.Localize("R_CreateDescription", GameTools.GetNumberName(11));
-        MachineType machineType = MachineModel.GetTypeById(11);
-        m_panel.MachineIconImg.SetSpriteByName(GameTools.GetMachineTypeIconName(machineType));
-        // Takes a clone of the last entry in this type's SystemMachines list. The list must not be
-        // empty, or the index becomes -1 and the lookup throws.
+        m_panel.BtnTitleTxt.text = string.Format(Mgr.localizationMgr.GetStr("R_CreateBtn"), GameTools.GetNumberName(11));
+        m_panel.TitleTxt.text = string.Format(Mgr.localizationMgr.GetStr("R_CreateTitle"), GameTools.GetNumberName(11));
+        m_panel.SubTitleTxt.text = string.Format(Mgr.localizationMgr.GetStr("R_CreateDescription"), GameTools.GetNumberName(11));
+        eMachineType machineType = MachineModel.GetTypeById(11);
+        m_panel.MachineIconImg.sprite = Resources.Load<Sprite>(GameTools.GetMachineTypeIconName(machineType));
+        // Takes a clone of the last of the chapter's machines of this type. There must be one, or
+        // the index becomes -1 and the lookup throws.
         _machineModel =
-            DataManager.Instance.model.machineInfo.SystemMachines[machineType][
-                DataManager.Instance.model.machineInfo.SystemMachines[machineType].Count - 1].Clone();
+            MachineController.Inst().GetMachines(machineType)[
+                MachineController.Inst().GetMachines(machineType).Count - 1].Clone();
 
         Refresh(null);
         // The handler added here is removed in DestoryEvent, which Close calls first.
-        EventManager.AddEventHandle((int) UIEventEnum.RefreshMachineBuild, Refresh);
+        AppEntry.Evt.AddListener(Events.RefreshMachineBuild, Refresh);
     }
 
     public static void AddMachineBuildPanel(MachineModel machineModel)
     {
         // Only one build panel at a time; a request while one is active is ignored.
-        if (GameTools.CheckPanelIsActive(UIType.MachineBuildPanel))
+        if (Mgr.uiMgr.Get<MachineBuildPanel>() != null)
         {
             return;
         }
-        
-        MachineBuildPanel panel = new MachineBuildPanel();
-        panel.AddToManager();
 
-        panel.InitView(machineModel);
+        Mgr.uiMgr.Add<MachineBuildPanel>().InitView(machineModel);
     }
 
+    /// <summary>
+    /// The view loads on a later frame and Init runs then; once it has loaded, this runs Init again.
+    /// </summary>
     public void InitView(MachineModel machineModel)
     {
-        Init();
+        if (m_panel != null)
+        {
+            Init();
+        }
     }
 
     #region 场景相机移动
@@ -73,15 +80,15 @@ public class MachineBuildPanel : UIObject
     }
     #endregion
 
-    private void Refresh(object param)
+    private void Refresh(object[] param)
     {
         // Re-reads the last list entry on every refresh, so the level shown follows the list after
         // a Build or a RefreshMachineBuild event.
         _machineModel =
-            DataManager.Instance.model.machineInfo.SystemMachines[
-                    _machineModel.machineType]
-                [DataManager.Instance.model.machineInfo.SystemMachines[_machineModel.machineType].Count - 1].Clone();
-        m_panel.CostTxt.text = InternationalManager.Localize("UI_Panel_Machines_List_Lv") + _machineModel.Level;
+            MachineController.Inst().GetMachines(
+                    _machineModel.machineType)
+                [MachineController.Inst().GetMachines(_machineModel.machineType).Count - 1].Clone();
+        m_panel.CostTxt.text = Mgr.localizationMgr.GetStr("UI_Panel_Machines_List_Lv") + _machineModel.Level;
         if (!MachineController.Inst().CheckCanBuild(_machineModel.machineType))
         {
             m_panel.BuildBtn.gameObject.SetActive(false);
@@ -90,8 +97,8 @@ public class MachineBuildPanel : UIObject
         else
         {
             // The button shows only when CheckCanBuild passes and NeedManagerLv[1] exactly equals
-            // the calculate manager's level. NeedManagerLv needs at least two entries.
-            if (_machineModel.NeedManagerLv[1] != DataManager.Instance.model.managerInfo.CalculateManager.Level)
+            // the level of the machine type's manager. NeedManagerLv needs at least two entries.
+            if (_machineModel.NeedManagerLv[1] != MachineController.Inst().GetManager(_machineModel.machineType).GetLv())
             {
                 m_panel.BuildBtn.gameObject.SetActive(false);
                 m_panel.CostInfoLygp.SetLayoutAlready();
@@ -108,8 +115,8 @@ public class MachineBuildPanel : UIObject
 
     private void InitEvent()
     {
-        EventManager.AddListener(m_panel.CloseBtn.gameObject,EventTriggerType.PointerDown,null);
-        EventManager.AddEventHandle((int) UIEventEnum.CloseButtonCB,CloseCB);
+        m_panel.CloseBtn.onClick.AddListener(() => AppEntry.Evt.FireEvent(Events.CloseButtonCB));
+        AppEntry.Evt.AddListener(Events.CloseButtonCB, CloseCB);
     }
 
 
@@ -124,7 +131,7 @@ public class MachineBuildPanel : UIObject
         // Refresh runs right after Build so the button state reflects the new last entry, and the
         // event then lets the machine list redraw.
         Refresh(null);
-        EventManager.SendEvent((int) UIEventEnum.MachineShareManager, MachinesCom.UpdateUIType.BuildMachine);
+        AppEntry.Evt.FireEvent(Events.MachineShareManager, MachinesCom.UpdateUIType.BuildMachine);
     }
 
     #endregion
@@ -133,16 +140,14 @@ public class MachineBuildPanel : UIObject
 
     private void CloseCB()
     {
-        Close();
+        Mgr.uiMgr.Close(this);
     }
 
     private void DestoryEvent()
     {
-        EventManager.RemoveListener(m_panel.BuildBtn.gameObject, EventTriggerType.PointerDown);
-        EventManager.RemoveListener(m_panel.BuildBtn.gameObject, EventTriggerType.PointerUp);
-        EventManager.RemoveListener(m_panel.CloseBtn.gameObject, EventTriggerType.PointerDown);
-        EventManager.RemEventHandle((int) UIEventEnum.CloseButtonCB, CloseCB);
-        EventManager.RemEventHandle((int) UIEventEnum.RefreshMachineBuild, Refresh);
+        m_panel.CloseBtn.onClick.RemoveAllListeners();
+        AppEntry.Evt.RemoveListener(Events.CloseButtonCB, CloseCB);
+        AppEntry.Evt.RemoveListener(Events.RefreshMachineBuild, Refresh);
     }
 
     //关闭界面
@@ -156,7 +161,7 @@ public class MachineBuildPanel : UIObject
             _exitCloseCb();
         }
 
-        m_isOpend = false;
+        activeState = false;
         PririToMain.Instance.StartCoroutine(UpdateCloseAniTween());
         PririToMain.Instance.StartCoroutine(CloseAniEndCB());
     }

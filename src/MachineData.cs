@@ -73,6 +73,12 @@ public class MachineData
     public int Group;
 
     /// <summary>
+    /// The player's level (the chapter reached) that the machine's upgrades need.
+    /// </summary>
+    [ProtoMember(22)]
+    public int NeedLevel;
+
+    /// <summary>
     /// Builds a new record from the row and leaves this instance untouched. Column names come from
     /// nameof, so renaming a field changes the column looked up. The casts unbox, so each cell must
     /// hold exactly an int, float or string; a DBNull or double cell throws InvalidCastException.
@@ -103,6 +109,7 @@ public class MachineData
         db.NeedManagerLv = (string) r[nameof(NeedManagerLv)];
         db.Desc = (string) r[nameof(Desc)];
         db.Group = (int) r[nameof(Group)];
+        db.NeedLevel = (int) r[nameof(NeedLevel)];
         return db;
     }
 
@@ -134,6 +141,7 @@ public class MachineData
         db.NeedManagerLv = NeedManagerLv;
         db.Desc = Desc;
         db.Group = Group;
+        db.NeedLevel = NeedLevel;
         return db;
     }
 }

@@ -27,12 +27,15 @@ public class MachineItem : BaseItemAdapter
     public override void Init(GameObject gameObject)
     {
         base.Init(gameObject);
+        m_panel = gameObject.GetComponent<MachineItemCom>();
+        AppEntry.Evt.RemoveListener(Events.OnCanSpeedEvolve, OnCanSpeedEvolve);
+        AppEntry.Evt.AddListener(Events.OnCanSpeedEvolve, OnCanSpeedEvolve);
         btnIcon = "Button_two";
         // Listeners are cleared before adding, so a reused adapter wires BtnCB only once.
         m_panel.Btn.onClick.RemoveAllListeners();
         m_panel.Btn.onClick.AddListener(BtnCB);
-        // RectOffset.Set takes left, right, top, bottom: right padding -10, bottom 200.
-        m_panel.ButtomLygp.padding.Set(0,-10,0,200);
+        // RectOffset takes left, right, top, bottom: right padding -10, bottom 200.
+        m_panel.ButtomLygp.padding = new RectOffset(0,-10,0,200);
         m_panel.DescTxt.gameObject.SetActive(true);
         m_panel.IconImg.gameObject.SetActive(true);
         m_panel.MachineItemImg.gameObject.SetActive(true);
@@ -44,7 +47,7 @@ public class MachineItem : BaseItemAdapter
         MMAnim.Utils.AddPunchScaleChildEvent(m_panel.gameObject, () =>
         {
             FloatTextManager.ShwoDropFloatText();
-            EventManager.SendEvent((int)UIEventEnum.MachineShareManager, MachinesCom.UpdateUIType.AnimFinish);
+            AppEntry.Evt.FireEvent(Events.MachineShareManager, MachinesCom.UpdateUIType.AnimFinish);
         });
     }
 
@@ -56,16 +59,16 @@ public class MachineItem : BaseItemAdapter
         {
             case OperationType.Upgrade:
                 TableLinkGroup mgrGroup =
-                    DataManager.Instance.model.talentInfo.TableLink[LinkSubTypeManager.MachineApplyMgr];
+                    TalentInfo.TableLink[LinkSubTypeManager.MachineApplyMgr];
                 TableLinkGroup linkGroup =
-                    DataManager.Instance.model.talentInfo.TableLink[LinkSubTypeManager.AssistVerify];
+                    TalentInfo.TableLink[LinkSubTypeManager.AssistVerify];
                 m_panel.IconImg.gameObject.SetActive(true);
 
                 needManagerLv = _machineModel.NeedManagerLv;
                 m_panel.TitleTxt.text = _machineModel.Name;
                 // enough compares held currency against the next level price. It drives the cost
                 // colour and whether the button is clickable.
-                bool enough = NumberTool.Greater(DataManager.Instance.data.asset.Execute(machineModel.CurrencyType),
+                bool enough = DataStatic.player.IsEnough(machineModel.CurrencyType,
                     machineModel.GetNextLevelNeedPrice());
 
                 //判断是否存在机器研究员临时加成
@@ -89,19 +92,14 @@ public class MachineItem : BaseItemAdapter
                 m_panel.MachineItemImg.color = m_panel.MachineItemImg.transform.Find("IconImg").GetComponent<Image>().color = new Color(1f,1f,1f,1f);;
                 m_panel.MachineItemImg.sprite =
                     m_panel.MachineItemImg.transform.Find("IconImg").GetComponent<Image>().sprite =
-                        m_panel.IconImg.sprite = GameObject.Find("Common").GetComponent<SpriteCollection>()[
-                            "Machine" + machineModel.ModelId];
-                // Level is used as a 1-based index: level 1 reads entry 0, so a Level of 0 would
-                // throw.
-                m_panel.ExplainTextTxt.text = GameTools.GetCurrentMachineShowInfo(
-                    DataManager.Instance.model.machineInfo.SystemMachines[_machineModel.machineType][
-                        _machineModel.Level - 1],
+                        m_panel.IconImg.sprite = Resources.Load<Sprite>("Machine" + machineModel.ModelId);
+                m_panel.ExplainTextTxt.text = GameTools.GetCurrentMachineShowInfo(_machineModel,
                     mgrGroup, true, linkGroup);
 
                 m_panel.CostTxt.text =
-                    string.Format(InternationalManager.Localize("UI_Panel_Machines_List_UpCost"),
+                    string.Format(Mgr.localizationMgr.GetStr("UI_Panel_Machines_List_UpCost"),
                         GameTools.FormatNumberPower(machineModel.GetNextLevelNeedPrice()));
-                m_panel.BtnTitleTxt.text = InternationalManager.Localize("UI_BtnTitle_Level");
+                m_panel.BtnTitleTxt.text = Mgr.localizationMgr.GetStr("UI_BtnTitle_Level");
                 bool isFull = false;
                 // A MaxLv of 0 means no cap, so isFull stays false at any level.
                 if(machineModel.MaxLv != 0 && machineModel.Level >= machineModel.MaxLv)
@@ -114,17 +112,17 @@ public class MachineItem : BaseItemAdapter
                 // disables the button.
                 if (isFull)
                 {
-                    m_panel.BtnTitleTxt.text = InternationalManager.Localize("Skill_FullLevel");
+                    m_panel.BtnTitleTxt.text = Mgr.localizationMgr.GetStr("Skill_FullLevel");
                     m_panel.ExplainTextTxt.text = GameTools.GetCurrentMachineShowInfo(machineModel, mgrGroup, true,
                         linkGroup);
 
                     m_panel.CostTxt.text =
-                        string.Format(InternationalManager.Localize("UI_Panel_Machines_List_Lv") +
+                        string.Format(Mgr.localizationMgr.GetStr("UI_Panel_Machines_List_Lv") +
                                       machineModel.Level);
 
                     m_panel.InfosLygp.gameObject.SetActive(false);
                     if (machineModel.MaxLv != 0)
-                        m_panel.MaxLvTxt.SetText(machineModel.MaxLv + "");
+                        m_panel.MaxLvTxt.text = machineModel.MaxLv + "";
                     m_panel.MaxLvTxt.gameObject.SetActive(true);
                     m_panel.ErrorText.gameObject.SetActive(false);
                     m_panel.LvTxt.text = "" + machineModel.Level;
@@ -137,41 +135,41 @@ public class MachineItem : BaseItemAdapter
                 }
                 else if (!machineModel.IsLevelEnough)
                 {
-                    m_panel.BtnTitleTxt.text = InternationalManager.Localize("UI_BtnTitle_NeedLevel")+ machineModel.NeedLevel;
+                    m_panel.BtnTitleTxt.text = Mgr.localizationMgr.GetStr("UI_BtnTitle_NeedLevel")+ machineModel.NeedLevel;
                     m_panel.ExplainTextTxt.text = GameTools.GetCurrentMachineShowInfo(machineModel, mgrGroup, true,
                         linkGroup);
 
                     m_panel.CostTxt.text =
-                        string.Format(InternationalManager.Localize("UI_Panel_Machines_List_Lv") +
+                        string.Format(Mgr.localizationMgr.GetStr("UI_Panel_Machines_List_Lv") +
                                       machineModel.Level);
 
                     m_panel.InfosLygp.gameObject.SetActive(false);
                     m_panel.MaxLvTxt.gameObject.SetActive(false);
                     m_panel.ErrorText.gameObject.SetActive(true);
-                    m_panel.ErrorText.SetText(InternationalManager.Localize("R_ProInventoryLimitNeedLv") +
-                                              machineModel.NeedLevel);
+                    m_panel.ErrorText.text = Mgr.localizationMgr.GetStr("R_ProInventoryLimitNeedLv") +
+                                             machineModel.NeedLevel;
                     m_panel.LvTxt.text = "" + machineModel.Level;
                     m_panel.Btn.interactable = false;
                     m_panel.LayoutLygp.gameObject.SetActive(false);
                     m_panel.LayoutLygp.gameObject.SetActive(true);
                     m_panel.InfosLygp.gameObject.SetActive(true);
                 }
-                else if (speedEvolve && managerModel.model.Level < needManagerLv[1])
+                else if (speedEvolve && managerModel.GetLv() < needManagerLv[1])
                 {
-                    m_panel.BtnTitleTxt.text = InternationalManager.Localize("UI_CostTitle_NeedCalculate") +
+                    m_panel.BtnTitleTxt.text = Mgr.localizationMgr.GetStr("UI_CostTitle_NeedCalculate") +
                                                needManagerLv[1];
                     m_panel.ExplainTextTxt.text = GameTools.GetCurrentMachineShowInfo(machineModel, mgrGroup, true,
                         linkGroup);
 
                     m_panel.CostTxt.text =
                         string.Format(
-                            InternationalManager.Localize("UI_CostTitle_NeedCalculate") + needManagerLv[1]);
+                            Mgr.localizationMgr.GetStr("UI_CostTitle_NeedCalculate") + needManagerLv[1]);
 
                     m_panel.InfosLygp.gameObject.SetActive(false);
                     m_panel.MaxLvTxt.gameObject.SetActive(false);
                     m_panel.ErrorText.gameObject.SetActive(true);
                     m_panel.ErrorText.text = string.Format(
-                        InternationalManager.Localize("UICalculateValueCanEvolve"));
+                        Mgr.localizationMgr.GetStr("UICalculateValueCanEvolve"));
                     m_panel.LvTxt.text = "" + machineModel.Level;
                     m_panel.Btn.interactable = false;
                     m_panel.MachineItemImg.color = m_panel.MachineItemImg.transform.Find("IconImg").GetComponent<Image>().color = new Color(1f,1f,1f,1f);;
@@ -183,13 +181,11 @@ public class MachineItem : BaseItemAdapter
                 else
                 {
                     m_panel.ExplainTextTxt.text = GameTools.GetCurrentMachineShowInfo(machineModel,mgrGroup, linkGroup: linkGroup);
-                    m_panel.ExplainTextTxt.text = GameTools.GetCurrentMachineShowInfo(
-                        DataManager.Instance.model.machineInfo.SystemMachines[_machineModel.machineType][
-                            _machineModel.Level - 1],
+                    m_panel.ExplainTextTxt.text = GameTools.GetCurrentMachineShowInfo(_machineModel,
                         mgrGroup, true, linkGroup);
 
                     m_panel.CostTxt.text =
-                        string.Format(InternationalManager.Localize("UI_Panel_Machines_List_UpCost"),
+                        string.Format(Mgr.localizationMgr.GetStr("UI_Panel_Machines_List_UpCost"),
                             GameTools.FormatNumberPower(machineModel.GetNextLevelNeedPrice()));
 
                     m_panel.InfosLygp.gameObject.SetActive(true);
@@ -202,22 +198,22 @@ public class MachineItem : BaseItemAdapter
 
             case OperationType.Build:
                 mgrGroup =
-                    DataManager.Instance.model.talentInfo.TableLink[LinkSubTypeManager.MachineApplyMgr];
+                    TalentInfo.TableLink[LinkSubTypeManager.MachineApplyMgr];
                 linkGroup =
-                    DataManager.Instance.model.talentInfo.TableLink[LinkSubTypeManager.AssistVerify];
+                    TalentInfo.TableLink[LinkSubTypeManager.AssistVerify];
                 m_panel.InfosLygp.gameObject.SetActive(true);
                 m_panel.ButtomLygp.gameObject.SetActive(true);
                 m_panel.IconImg.gameObject.SetActive(true);
                 m_panel.ExplainTextTxt.gameObject.SetActive(true);
-                m_panel.TitleTxt.text = machineModel.model.ModelName;
+                m_panel.TitleTxt.text = machineModel.Name;
                 m_panel.MachineItemImg.sprite  =
                     m_panel.IconImg.sprite =
-                        GameObject.Find("Common").GetComponent<SpriteCollection>()["Machine" + machineModel.ModelId];
+                        Resources.Load<Sprite>("Machine" + machineModel.ModelId);
 
                 // Building uses GetNeedPrice, not the next-level price that the upgrade branch
                 // uses.
                 BigInteger mv = machineModel.GetNeedPrice();
-                enough = NumberTool.Greater(DataManager.Instance.data.asset.Execute(machineModel.CurrencyType), mv);
+                enough = DataStatic.player.IsEnough(machineModel.CurrencyType, mv);
 
                 if (Tools.CheckIsUseMachineApplysMgr(machineModel.machineType))
                 {
@@ -236,13 +232,13 @@ public class MachineItem : BaseItemAdapter
                 
                 m_panel.ExplainTextTxt.text = GameTools.GetCurrentMachineShowInfo(machineModel,   mgrGroup, linkGroup: linkGroup);
                 m_panel.CostTxt.text =
-                        string.Format(InternationalManager.Localize("UI_Panel_Machines_List_UpCost"),
+                        string.Format(Mgr.localizationMgr.GetStr("UI_Panel_Machines_List_UpCost"),
                     GameTools.FormatNumberPower(machineModel.GetNeedPrice()));
                     m_panel.CostTxt.color = enough? normalColor : Color.red;
-                    m_panel.BtnTitleTxt.text = InternationalManager.Localize("UI_BtnTitle_Use");
+                    m_panel.BtnTitleTxt.text = Mgr.localizationMgr.GetStr("UI_BtnTitle_Use");
                     m_panel.Btn.interactable = true;
                     // Miners show the slider area in place of the info block.
-                    if (machineModel.machineType == MachineType.Miner)
+                    if (machineModel.machineType == eMachineType.Miner)
                     {
                         m_panel.SliderImg.gameObject.SetActive(true);
                         m_panel.InfosLygp.gameObject.SetActive(false);
@@ -264,20 +260,26 @@ public class MachineItem : BaseItemAdapter
         {
             case OperationType.Upgrade:
                 MachineController.Inst().Upgrade(_machineModel);
-                SoundManager.Instance.PlaySound("Upgrade");
-                EventManager.SendEvent((int) UIEventEnum.MachineShareManager, MachinesCom.UpdateUIType.AnimFinish, 1);
+                Mgr.audioMgr.PlaySound("Upgrade", 1f);
+                AppEntry.Evt.FireEvent(Events.MachineShareManager, MachinesCom.UpdateUIType.AnimFinish, 1);
                 break;
 
             case OperationType.Build:
                 MachineController.Inst().Build(_machineModel);
-                SoundManager.Instance.PlaySound("Upgrade");
-                EventManager.SendEvent((int) UIEventEnum.MachineShareManager, MachinesCom.UpdateUIType.BuildMachine, 1);
+                Mgr.audioMgr.PlaySound("Upgrade", 1f);
+                AppEntry.Evt.FireEvent(Events.MachineShareManager, MachinesCom.UpdateUIType.BuildMachine, 1);
                 break;
         }
     }
 
+    private void OnCanSpeedEvolve(object[] param)
+    {
+        speedEvolve = true;
+    }
+
     public override void Dispose()
     {
+        AppEntry.Evt.RemoveListener(Events.OnCanSpeedEvolve, OnCanSpeedEvolve);
         base.Dispose();
     }
 }

@@ -18,35 +18,59 @@ public class MachinePanel : UIObject
     private MachineModel _machineModel;
     private MachineItem machineItem1;
     private MachineItem machineItem2;
-    private MachineCom _machineCom;
+    /// <summary>
+    /// The machine's info block, in the panel's view.
+    /// </summary>
+    private MachinePanelCom _machineCom;
     private List<MachineModel> _unLockMachines;
     private int lineId;
-    public MachinePanel() : base(UIType.MachinePanel)
+    public MachinePanel()
     {
+        uiAnim = true;
     }
 
+    /// <summary>
+    /// The view has loaded: the two cards are made on Item1 and Item2, and the machine shows.
+    /// </summary>
     public override void Init()
     {
         base.Init();
+        activeState = true;
+        machineItem1 = new MachineItem();
+        machineItem1.Init(m_panel.Item1);
+        machineItem2 = new MachineItem();
+        machineItem2.Init(m_panel.Item2);
+        _machineCom = m_panel;
+        InitEvent();
+        InitView(_machineModel);
     }
 
     public static void AddMachinePanel(MachineModel machineModel)
     {
         // Only one machine panel at a time; a request while one is active is ignored.
-        if (GameTools.CheckPanelIsActive(UIType.MachinePanel))
+        if (Mgr.uiMgr.Get<MachinePanel>() != null)
         {
             return;
         }
 
-        MachinePanel panel = new MachinePanel();
-        panel.AddToManager();
-
-        panel.InitView(machineModel);
+        Mgr.uiMgr.Add<MachinePanel>().InitView(machineModel);
     }
 
+    /// <summary>
+    /// Shows the machine among the chapter's built machines, with its type's manager, laid out by
+    /// its line. Before the view has loaded it only keeps the machine; Init shows it then.
+    /// </summary>
     public void InitView(MachineModel machineModel)
     {
-        Init();
+        _machineModel = machineModel;
+        if (m_panel == null)
+        {
+            return;
+        }
+        _unLockMachines = MachineController.Inst().GetMachines(m => m.IsBuilt);
+        _manager = MachineController.Inst().GetManager(machineModel.machineType);
+        lineId = machineModel.currentLineDay;
+        UpdateInfoView();
     }
 
     #region 场景相机移动
@@ -63,7 +87,7 @@ public class MachinePanel : UIObject
 
     private void InitEvent()
     {
-        m_panel.TitleTxt.text = InternationalManager.Localize("Common_Equipment");
+        m_panel.TitleTxt.text = Mgr.localizationMgr.GetStr("Common_Equipment");
         m_panel.LeftBtn.onClick.RemoveAllListeners();
         m_panel.LeftBtn.onClick.AddListener(LeftBtnCB);
         m_panel.RightBtn.onClick.RemoveAllListeners();
@@ -72,8 +96,8 @@ public class MachinePanel : UIObject
         m_panel.CloseBtn.onClick.AddListener(closeBtnCB);
         // Seeds GuideOpenTime from the MachineFirstTime guide table. RemoveEvents sets it again on
         // close.
-        DataManager.Instance.model.guideInfo.GuideOpenTime = (long) ((TableGuideGatherGroup) DataManager.Instance
-            .model.guideInfo.TableGuideGather[GuideGatherType.MachineFirstTime]).InspectOpenTime;
+        GuideInfo.Inst.GuideOpenTime = (long) ((TableGuideGatherGroup) GuideInfo.Inst
+            .TableGuideGather[GuideGatherType.MachineFirstTime]).InspectOpenTime;
     }
 
     private void UpdateInfoView()
@@ -161,8 +185,6 @@ public class MachinePanel : UIObject
         _machineCom.NumberTxt.SetLayoutAlready();
         _machineCom.CoatarShuzhuTxt.SetLayoutAlready();
         _machineCom.CoatarBeichuTxt.SetLayoutAlready();
-        m_panel.RightBtn.gameObject.SetActive(false);
-        m_panel.LeftBtn.gameObject.SetActive(false);
         _machineCom.MachineItemBtn.gameObject.SetActive(false);
         _machineCom.UpdateTargetLyg.gameObject.SetActive(false);
         _machineCom.MachiemIconImg.gameObject.SetActive(false);
@@ -185,13 +207,12 @@ public class MachinePanel : UIObject
     {
         _machineCom.MachiemIconImg.gameObject.SetActive(true);
         _machineCom.NumberTxt.gameObject.SetActive(true);
-        _machineCom.CoatarShuzhuTxt.SetText(InternationalManager.Localize("UI_Panel_Machines_List_G_WorkForce") +
-                                            InternationalManager.Localize("UI_Panel_Machines_List_G_WorkForceEffect"));
-        _machineCom.CoatarBeichuTxt.SetText(InternationalManager.Localize("UI_Panel_Machines_List_G_Machines"));
-        _machineCom.MachiemIconImg.sprite = GameObject.Find("Common").GetComponent<SpriteCollection>()[
-            "Machine" + _machineModel.ModelId];
-        // _manager must be set before this runs, since its model supplies the number text.
-        _machineCom.NumberTxt.text = _manager.model.Data;
+        _machineCom.CoatarShuzhuTxt.text = Mgr.localizationMgr.GetStr("UI_Panel_Machines_List_G_WorkForce") +
+                                            Mgr.localizationMgr.GetStr("UI_Panel_Machines_List_G_WorkForceEffect");
+        _machineCom.CoatarBeichuTxt.text = Mgr.localizationMgr.GetStr("UI_Panel_Machines_List_G_Machines");
+        _machineCom.MachiemIconImg.sprite = Resources.Load<Sprite>("Machine" + _machineModel.ModelId);
+        // _manager must be set before this runs, since its output bonus is the number text.
+        _machineCom.NumberTxt.text = _manager.GetCurrentAddPlus().ToString();
         
         machineItem2.m_panel.ExplainTextTxt.transform.parent.GetComponent<LayoutGroup>()
             .SetLayoutAlready();
@@ -213,28 +234,27 @@ public class MachinePanel : UIObject
     private void UpdateTips()
     {
         TableLinkGroup mgrGroup =
-            DataManager.Instance.model.talentInfo.TableLink[LinkSubTypeManager.AssistVerify];
+            TalentInfo.TableLink[LinkSubTypeManager.AssistVerify];
         machineItem2.m_panel.InfoTxt.gameObject.SetActive(true);
         machineItem1.m_panel.InfoTxt.gameObject.SetActive(true);
         machineItem1.m_panel.ExplainTextTxt.gameObject.SetActive(true);
         machineItem2.m_panel.ExplainTextTxt.gameObject.SetActive(true);
         machineItem2.m_panel.InfoTxt.text = GameTools.GetCurrentMachineShowInfo(_machineModel,mgrGroup, linkGroup: mgrGroup);
         machineItem1.m_panel.InfoTxt.text = GameTools.GetCurrentMachineShowInfo(_machineModel,mgrGroup, linkGroup: mgrGroup);
-        // Same 1-based level lookup as the cards use; a Level of 0 would throw.
-        machineItem1.m_panel.ExplainTextTxt.text = GameTools.GetCurrentMachineShowInfo(DataManager.Instance.model.machineInfo.SystemMachines[_machineModel.machineType][_machineModel.Level - 1],  mgrGroup,
+        machineItem1.m_panel.ExplainTextTxt.text = GameTools.GetCurrentMachineShowInfo(_machineModel,  mgrGroup,
             true, linkGroup: mgrGroup);
-        machineItem2.m_panel.ExplainTextTxt.text = GameTools.GetCurrentMachineShowInfo(DataManager.Instance.model.machineInfo.SystemMachines[_machineModel.machineType][_machineModel.Level - 1],  mgrGroup,
+        machineItem2.m_panel.ExplainTextTxt.text = GameTools.GetCurrentMachineShowInfo(_machineModel,  mgrGroup,
             true, linkGroup: mgrGroup);
         // The colour tag only renders if rich text is enabled on the Text.
-        machineItem2.m_panel.NowLvTxt.text = InternationalManager.Localize("UI_Panel_Machines_List_CurrentLv")+"<color=#FFEECB> "+_machineModel.Level +"</color>";
-        machineItem1.m_panel.NowLvTxt.text = InternationalManager.Localize("UI_Panel_Machines_List_CurrentLv") +"<color=#FFEECB> "+ _machineModel.Level + "</color>";
+        machineItem2.m_panel.NowLvTxt.text = Mgr.localizationMgr.GetStr("UI_Panel_Machines_List_CurrentLv")+"<color=#FFEECB> "+_machineModel.Level +"</color>";
+        machineItem1.m_panel.NowLvTxt.text = Mgr.localizationMgr.GetStr("UI_Panel_Machines_List_CurrentLv") +"<color=#FFEECB> "+ _machineModel.Level + "</color>";
     }
 
     private void closeBtnCB()
     {
         CameraFoucsTo cameraFoucsTo = new CameraFoucsTo(GameEnum.MachinePos, 6, null);
         cameraFoucsTo.Execute();
-        Close();
+        Mgr.uiMgr.Close(this);
     }
 
     private void LeftBtnCB()
@@ -261,11 +281,11 @@ public class MachinePanel : UIObject
 
     private void RemoveEvents()
     {
-        // When the manager's currency is CurrencyType.粉钻, the guide time becomes 7200; otherwise
-        // it takes the MachineFirstTime table value.
-        DataManager.Instance.model.guideInfo.GuideOpenTime = _manager.model.Currency.Type == CurrencyType.粉钻
+        // When the manager is paid in gems, the guide time becomes 7200; otherwise it takes the
+        // MachineFirstTime table value.
+        GuideInfo.Inst.GuideOpenTime = _manager.GetCurrentUpgradeCost().type == ePropId.Gem
             ? 7200
-            : (long) ((TableGuideGatherGroup) DataManager.Instance.model.guideInfo.TableGuideGather[
+            : (long) ((TableGuideGatherGroup) GuideInfo.Inst.TableGuideGather[
                 GuideGatherType.MachineFirstTime]).InspectOpenTime;
         m_panel.LeftBtn.onClick.RemoveAllListeners();
         m_panel.RightBtn.onClick.RemoveAllListeners();
@@ -278,7 +298,7 @@ public class MachinePanel : UIObject
         // Order on close: listeners removed, each card disposed only if still shown, exit
         // callback, then the two close coroutines.
         RemoveEvents();
-        m_isOpend = false;
+        activeState = false;
         if (machineItem1 != null && machineItem1.IsOnShow())
         {
             machineItem1.Dispose();
@@ -311,13 +331,13 @@ public class MachinePanel : UIObject
             return;
         }
 
-        GuideModel guideModel = DataManager.Instance.model.guideInfo.GetGuideModel(GuideGatherType.MachineFirstTime,
-            _manager.model.Currency.Type == CurrencyType.粉钻
+        GuideModel guideModel = GuideInfo.Inst.GetGuideModel(GuideGatherType.MachineFirstTime,
+            _manager.GetCurrentUpgradeCost().type == ePropId.Gem
                 ? SubTypeManager.MachineMiddleUseFirstTimeGuideSub
                 : GuideDetailName.MachineFirstAuto, 1);
 
         // Stops unless CheckHasGuide reports this guide detail.
-        if (!DataManager.Instance.model.guideInfo.CheckHasGuide(guideModel.GuideDetailName))
+        if (!GuideInfo.Inst.CheckHasGuide(guideModel.GuideDetailName))
         {
             return;
         }
@@ -332,7 +352,7 @@ public class MachinePanel : UIObject
             // panel's button is also rewired to invoke it.
             if (PririToMain.isOpenNetWork)
             {
-                if (UIManager.Instance.TryGetWindow(machineItem1.m_panel.Btn.type, out UIPanel uiPanel))
+                if (Mgr.uiMgr.Get<MachinePanel>() is MachinePanel uiPanel)
                 {
                     UIRoot guide = ((MachinePanel) uiPanel).m_panel.MachineInspectGuideRoot;
                     guide.FingerClickEvent = machineItem1.m_panel.Btn.onClick;
@@ -341,7 +361,7 @@ public class MachinePanel : UIObject
             }
             else
             {
-                if (UIManager.Instance.TryGetWindow(machineItem1.m_panel.Btn.type, out UIPanel uiPanel))
+                if (Mgr.uiMgr.Get<MachinePanel>() is MachinePanel uiPanel)
                 {
                     uiPanel.m_panel.Btn.onClick.RemoveAllListeners();
                     uiPanel.m_panel.Btn.onClick.AddListener(machineItem1.m_panel.Btn.onClick.Invoke);
@@ -351,15 +371,14 @@ public class MachinePanel : UIObject
                 }
             }
 
-            // GuideOpen runs once either branch is reached, even when TryGetWindow found no
-            // window.
+            // GuideOpen runs once either branch is reached, even when no machine panel was found.
             guideModel.GuideOpen();
         }
     }
 
     private void CloseInspectGuide()
     {
-        if (UIManager.Instance.TryGetWindow(machineItem1.m_panel.Btn.type, out UIPanel uiPanel))
+        if (Mgr.uiMgr.Get<MachinePanel>() is MachinePanel uiPanel)
         {
             UIRoot guide = ((MachinePanel) uiPanel).m_panel.MachineInspectGuideRoot;
             // The guide root may be missing, so hiding is skipped when it is null.

@@ -50,4 +50,24 @@ public class MachinePanelCom : MonoBehaviour
 	public UGUIListAdapter ManagerNode;
 	public DG.Tweening.DOTweenAnimation CloseTween;
 	public DG.Tweening.DOTweenAnimation BeginTween;
+	/// <summary>
+	/// The two halves that hold Item1 and Item2, the hidden line label and the inspect guide's
+	/// finger.
+	/// </summary>
+	public RectTransform Left;
+	public RectTransform Right;
+	public Text lineId;
+	public UIRoot MachineInspectGuideRoot;
+	/// <summary>
+	/// The machine's info block: its icon, its workforce texts and number, and their layouts.
+	/// </summary>
+	public Button MachineItemBtn;
+	public LayoutGroup UpDownLyg;
+	public LayoutGroup CocattarLyg;
+	public LayoutGroup UpdateTargetLyg;
+	public LayoutGroup Upsetlygp;
+	public Image MachiemIconImg;
+	public Text NumberTxt;
+	public Text CoatarShuzhuTxt;
+	public Text CoatarBeichuTxt;
 }

@@ -10,5 +10,10 @@ public enum OperationType
     /// <summary>
     /// 加速
     /// </summary>
-    Speed
+    Speed,
+    /// <summary>
+    /// A machine card upgrades its machine, or builds it.
+    /// </summary>
+    Upgrade,
+    Build
 }

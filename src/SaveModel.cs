@@ -77,7 +77,7 @@ public class PlayerModel : SaveModel
     /// Takes num of the prop away (reason says what for) and saves when asked; notify tells the
     /// screens the currency changed.
     /// </summary>
-    public void Subtract(ePropId id, int num, int reason, bool save, bool notify, object args)
+    public void Subtract(ePropId id, System.Numerics.BigInteger num, int reason, bool save, bool notify, object args)
     {
         if (id == ePropId.Money)
         {
@@ -85,7 +85,7 @@ public class PlayerModel : SaveModel
         }
         else
         {
-            playerInfo.SetGem(playerInfo.GetGem() - num);
+            playerInfo.SetGem((int)(playerInfo.GetGem() - num));
         }
         if (save)
         {

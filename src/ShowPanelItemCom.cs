@@ -41,7 +41,10 @@ public class ShowPanelItemCom : MonoBehaviour
 
 	public UGUIListAdapter DescList;
 
-	public ManagerNode managerNode;
+	/// <summary>
+	/// The manager node's object: a ManagerNode is a list cell set up on it, not a component.
+	/// </summary>
+	public GameObject managerNode;
 
 	public DOTweenAnimation TwinkleTween;
 

@@ -41,6 +41,11 @@ public class SurpButton : Button
 
 	public Action onClickDisModel;
 
+	/// <summary>
+	/// The machine type the button acts for.
+	/// </summary>
+	public eMachineType type;
+
 	protected override void Awake()
 	{
 	}

@@ -213,6 +213,17 @@ namespace PririTo
         public bool activeState;
         private UIView m_view;
 
+        /// <summary>
+        /// The screen's settings: the screens it opens over, each with the place the scene camera
+        /// takes for it. No screen here has any.
+        /// </summary>
+        public UIConfigData confObj = new UIConfigData();
+
+        /// <summary>
+        /// What runs when the screen closes.
+        /// </summary>
+        protected System.Action _exitCloseCb;
+
         public UIObject()
         {
             mViewPath = GetType().Name;
@@ -285,6 +296,20 @@ namespace PririTo
 
         public virtual void Close()
         {
+        }
+
+        /// <summary>
+        /// Mgr.uiMgr plays the close animation (uiAnim) before it calls Close and takes the view
+        /// away after it, so the close coroutines of a screen have nothing left to do.
+        /// </summary>
+        protected System.Collections.IEnumerator UpdateCloseAniTween()
+        {
+            yield break;
+        }
+
+        protected System.Collections.IEnumerator CloseAniEndCB()
+        {
+            yield break;
         }
 
         /// <summary>

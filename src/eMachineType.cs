@@ -34,4 +34,8 @@ public enum eMachineType {
     Pure,
     CashMachine,
     ArenaMachine,
+    /// <summary>
+    /// The miner, whose machine card shows its slider.
+    /// </summary>
+    Miner,
 }

@@ -25,5 +25,7 @@ namespace PririTo
         public bool            m_mask;           //添加黑色遮罩
         public bool            m_needMainNodeAnim; //动画播放主node
         public Type            m_type;
+        public List<UIConfigData> ParentUIConf = new List<UIConfigData>();
+        public Vector3         CameraPos;
     }
 }
