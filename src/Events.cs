@@ -153,5 +153,8 @@ public enum Events
 	UpdateNoAdShow,
 	OfflineEarning,
 	ReceiveDoubleYield,
-	GetADCoolDownTime
+	GetADCoolDownTime,
+	MachineShareManager,
+	RefreshMachineBuild,
+	CloseButtonCB
 }

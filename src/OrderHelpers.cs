@@ -95,12 +95,6 @@ public class NewOrderData
     public bool IsOver;
 }
 
-public class GuideModel
-{
-    public GuideReward Reward = new GuideReward();
-    public int Steps;
-}
-
 public class GuideReward
 {
     public bool Receive;
