@@ -27,4 +27,25 @@ public class AnalyticsManager
 	{
 		UnityEngine.Debug.Log("统计：LaunchLeaveShop");
 	}
+
+	/// <summary>
+	/// Reports a tap on a button of a screen: its name and kind.
+	/// </summary>
+	public void SendUIClickDot(string name, string kind)
+	{
+		UnityEngine.Debug.Log("统计：" + name + " " + kind);
+	}
+
+	/// <summary>
+	/// Reports that a screen opened or closed.
+	/// </summary>
+	public void AddScreen(string name)
+	{
+		UnityEngine.Debug.Log("统计：addscreen " + name);
+	}
+
+	public void RemoveScreen(string name)
+	{
+		UnityEngine.Debug.Log("统计：removescreen " + name);
+	}
 }

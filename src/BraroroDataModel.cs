@@ -331,6 +331,19 @@ public class PropInfo : BaseSaveInfo
     public Sprite Icon; // not save
 
     /// <summary>
+    /// A prop as a slot shows it: its id as the item type, its number, and whether its icon keeps
+    /// its own size.
+    /// </summary>
+    [Newtonsoft.Json.JsonIgnore]
+    public int Type => PropId;
+
+    [Newtonsoft.Json.JsonIgnore]
+    public int Num => PropNum;
+
+    [Newtonsoft.Json.JsonIgnore]
+    public bool IsTargetedByScale; // not save
+
+    /// <summary>
     /// A product as orders ask for it: made by a machine of that level in that time, shown and
     /// unlocked or not; its order chance grows 10 a level, worked out before each draw.
     /// </summary>

@@ -24,23 +24,29 @@ public class DetailsPanel : UIObject
 	private List<SkillModel> _allSkill;
     public DetailsPanel()
     {
-        
+        uiLayer = eUILayer.Pop;
     }
     public override void Init()
     {
         m_panel = transform.GetComponent<DetailsPanelCom>();
         AddEvents();
-
+        // The model given before the view loaded is shown now.
+        if (_managerModel != null)
+        {
+            InitPanel(_managerModel);
+        }
     }
 
 	/// <summary>
-	/// Stores the model and fills every field from it. This needs m_panel, so it must run after
-	/// Init.
+	/// Stores the model and fills every field from it once the view has loaded (else Init does).
 	/// </summary>
 	public void InitView(ManagerModel managerModel)
 	{
         _managerModel = managerModel;
-        InitPanel(managerModel);
+        if (m_panel != null)
+        {
+            InitPanel(managerModel);
+        }
 	}
 
     public override void Close()
@@ -51,8 +57,8 @@ public class DetailsPanel : UIObject
     }
     private void AddEvents()
     {
-        EventCenter.AddListener(EventType.CURRENCY_CHANGED,RefreshView);
-		EventCenter.AddListener(EventType.CLOSE_DETAILS_PANEL,OnClose);
+        AppEntry.Evt.AddListener(Events.OnCurrencyChange,RefreshView);
+		AppEntry.Evt.AddListener(Events.CloseDetailsPanel,OnClose);
 
 		m_panel.ExperienceImg.GetComponent<Button>().onClick.AddListener(OnClickDetailBtn);
 		m_panel.DetailBtn.onClick.AddListener(OnClickDetailBtn);
@@ -68,8 +74,8 @@ public class DetailsPanel : UIObject
 
 	private void RemoveEvents()
     {
-        EventCenter.RemoveListener(EventType.CURRENCY_CHANGED,RefreshView);
-		EventCenter.RemoveListener(EventType.CLOSE_DETAILS_PANEL, OnClose);
+        AppEntry.Evt.RemoveListener(Events.OnCurrencyChange,RefreshView);
+		AppEntry.Evt.RemoveListener(Events.CloseDetailsPanel, OnClose);
 
 		m_panel.ExperienceImg.GetComponent<Button>().onClick.RemoveListener(OnClickDetailBtn);
 		m_panel.DetailBtn.onClick.RemoveListener(OnClickDetailBtn);
@@ -79,17 +85,18 @@ public class DetailsPanel : UIObject
 	}
 
 	/// <summary>
-	/// param[1] must hold an UpdateCurrencyReason. Only Marketing changes re-check whether the
+	/// param[1] must hold the ePropId that changed. Only money changes re-check whether the
 	/// player can afford the next level.
 	/// </summary>
 	private void RefreshView(object[] param)
     {
 		//更新按钮
-		switch ((UpdateCurrencyReason)param[1])
+		switch ((ePropId)param[1])
 		{
 			//只更新钞票的，其他的不会更新
-			case UpdateCurrencyReason.Marketing:
-				m_panel.LevelUpBtn.interactable = CEntry.Data.Player.Currency >= _managerModel.Cost.Cost;
+			case ePropId.Money:
+				CostRes cost = _managerModel.GetCurrentUpgradeCost();
+				m_panel.LevelUpBtn.interactable = DataStatic.player.IsEnough(cost.type, cost.num);
 				break;
 			default:
 				break;
@@ -104,15 +111,16 @@ public class DetailsPanel : UIObject
         _managerModel = managerModel;
 
         //1.等级数值判定
-        m_panel.LevelTxt.text = _managerModel.CurLevel>0 ? _managerModel.CurLevel.ToString() : "+";
+        m_panel.LevelTxt.text = _managerModel.GetLv()>0 ? _managerModel.GetLv().ToString() : "+";
 		//2.收益更新
-		m_panel.nextProfitTxt.text = CEntry.Node.GetNode(9).GetDescribeItemRate(_managerModel.NextCurveValue, 2);
-        Debug.Log("更新后的经营管理信息  "+managerModel.CurLevel+"    "+ managerModel.CurCurveValue+"  "+ managerModel.NextCurveValue);
+		float nextCurveValue = _managerModel.GetAddPlusByLv(_managerModel.GetLv() + 1);
+		m_panel.nextProfitTxt.text = nextCurveValue.ToString("F2");
+        Debug.Log("更新后的经营管理信息  "+managerModel.GetLv()+"    "+ managerModel.GetCurrentAddPlus()+"  "+ nextCurveValue);
 	
         
 		// With no positive next-level value, the detail button and arrow are hidden by zero scale
 		// and stay active.
-		if(managerModel.NextCurveValue <= 0f)
+		if(nextCurveValue <= 0f)
         {
             m_panel.DetailBtn.transform.localScale = Vector3.zero;
             m_panel.ArrowImg.transform.localScale = Vector3.zero; 
@@ -124,33 +132,33 @@ public class DetailsPanel : UIObject
 
 		}
 
-        // The last three digits of MachineID are one-based, so 1003 gives 2. An ID ending in 000
-        // gives -1, which no portrait case matches.
-        int machineIndex = managerModel.MachineID % 1000 - 1;
+        // The last three digits of the machine type are one-based, so 1003 gives 2. A type ending
+        // in 000 gives -1, which no portrait case matches.
+        int machineIndex = (int)managerModel.GetMachineType() % 1000 - 1;
 
         char title = '监';
         // The title character moves one code point down per machine index. Index 0 leaves it
         // unchanged.
         char _title = (char) (title - machineIndex);
-		m_panel.TitleTxt.text = string.Format(managerModel.GetString("title"), _title);
+		m_panel.TitleTxt.text = string.Format(Mgr.localizationMgr.GetStr("UI_Manager_title"), _title);
 		m_panel.CharacterCardImg.sprite = GetSprite($"title_{machineIndex}");
 		// Indexes outside 0 to 4 leave the previous portrait in place.
 		switch (machineIndex)
         {
             case 0:
-                m_panel.ManagerImage.sprite = GetSprite("manager_selliing");
+                m_panel.CharacterImageImg.sprite = GetSprite("manager_selliing");
                 break;
             case 1:
-				m_panel.ManagerImage.sprite = GetSprite("manager_marketing");
+				m_panel.CharacterImageImg.sprite = GetSprite("manager_marketing");
 				break;
             case 2:
-				m_panel.ManagerImage.sprite = GetSprite("manager_supply");
+				m_panel.CharacterImageImg.sprite = GetSprite("manager_supply");
 				break;
             case 3:
-				m_panel.ManagerImage.sprite = GetSprite("manager_warehouse");
+				m_panel.CharacterImageImg.sprite = GetSprite("manager_warehouse");
 				break;
 			case 4:
-				m_panel.ManagerImage.sprite = GetSprite("manager_inspect");
+				m_panel.CharacterImageImg.sprite = GetSprite("manager_inspect");
 				break;
             default:
 				break;
@@ -160,26 +168,24 @@ public class DetailsPanel : UIObject
 		m_panel.rareImg.sprite = GetSprite($"manager_title1");
 
 		//更新经验条
-		m_panel.ExpText.text = CEntry.Data.GetManagerLevelInfo(managerModel.ID);
-		// At max level the bar is full, whatever the experience count.
-		if(managerModel.MaxLevel== managerModel.CurLevel)
+		m_panel.ExpText.text = managerModel.GetUnusedCardNum() + "/" + managerModel.GetCurrentUpgradeCard();
+		// At max level the bar is full, whatever the card count.
+		if(managerModel.GetMaxLv()== managerModel.GetLv())
         {
 			m_panel.ExpSlider.value = 1f;
             LevelMax = true;
 		}
         else
         {
-			// Fraction of the experience needed for the next level. For example, 30 of 120 gives
-			// 0.25.
-			m_panel.ExpSlider.value = (float)managerModel.Exp / (float)managerModel.NeedforExp;
+			// Fraction of the cards needed for the next level. For example, 1 of 4 gives 0.25.
+			m_panel.ExpSlider.value = (float)managerModel.GetUnusedCardNum() / (float)managerModel.GetCurrentUpgradeCard();
 			LevelMax = false;
 		}
-		CEntry.Node.GetNode(7).GetDescribeItemRate(1);
 
 	}
 	public void SetManagerImage(Sprite sprite)
     {
-		m_panel.ManagerImage.sprite =  sprite;
+		m_panel.CharacterImageImg.sprite =  sprite;
 	}
 
 	/// <summary>
@@ -246,7 +252,7 @@ public class DetailsPanel : UIObject
     }
     private void OnClickDetailBtn()
     {
-		UI.Instance.Show(UINameConst.ManagerDetailsPanel, _managerModel);
+		Mgr.uiMgr.Add<ManagerDetailsPanel>().manager = _managerModel;
 	}
 
     /// <summary>
@@ -255,15 +261,15 @@ public class DetailsPanel : UIObject
     public static void AddDetailPanel(ManagerModel managerModel)
     {
 
-        UI.Instance.Show(UINameConst.DetailsPanel, managerModel);
+        Mgr.uiMgr.Add<DetailsPanel>().InitView(managerModel);
 
 
 	}
 
-    private async void InspectGuide()
+    private void InspectGuide()
 	{
-        GuideModel model = new GuideModel(ClickConst.ClickCenterNotEffect, new RectTransform(),"");
-        await CEntry.Event.GetEvent<ClickGuideEvent>().Invoke(model);
+        // The guide's tap-anywhere step, when it is due.
+        AppEntry.Evt.FireEvent(Events.InspectGuide, "ClickCenterNotEffect");
 	}
 
 }

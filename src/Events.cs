@@ -156,5 +156,9 @@ public enum Events
 	GetADCoolDownTime,
 	MachineShareManager,
 	RefreshMachineBuild,
-	CloseButtonCB
+	CloseButtonCB,
+	RedPointEvent,
+	CloseDetailsPanel,
+	AddTargetUiRefreshCallback,
+	ShowFloatingAnimation
 }

@@ -20,6 +20,28 @@ public class ManagerModel
 	}
 
 	/// <summary>
+	/// The player's managers, for the manager screen.
+	/// </summary>
+	public static readonly ManagerModels Instance = new ManagerModels();
+
+	/// <summary>
+	/// The manager screen's tab that lists it: the managers of the line's machines under
+	/// Production, the others under Sales.
+	/// </summary>
+	public ManagerPanel.NodeId NodeId
+	{
+		get { return GetManagerType() <= eManagerType.Pack ? ManagerPanel.NodeId.Production : ManagerPanel.NodeId.Sales; }
+	}
+
+	/// <summary>
+	/// The last level the row prices.
+	/// </summary>
+	public int GetMaxLv()
+	{
+		return _data.UpgradeCard.Length;
+	}
+
+	/// <summary>
 	/// Kept for a screen or for the scene, when it stands in CManager.
 	/// </summary>
 	public GOEdit.ReleaseType type;

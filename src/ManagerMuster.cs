@@ -21,10 +21,15 @@ public class ManagerMuster : BaseItemAdapter
         if (m_panel == null) m_panel = m_gameObject.GetComponent<ManagerMusterCom>();
         if (param == null) return;
         musterModel = (ManagerMusterModel)param;
-        // The row index selects the node in nodeModels, so it must be within that list's range.
-        ManagerNodeModel nodeModel = musterModel.nodeModels[index];
+        // Every manager of the set shares its image; the first one names it.
+        ManagerModel nodeModel = musterModel.Managers[0];
         if (nodeModel == null) return;
-        ConResLoader.GetInstance().GetSpriteAsyn(nodeModel.managerMuster.MusterImgPath, m_panel.ManagerMusterImg);
+        m_panel.ManagerMusterImg.sprite = Mgr.assetMgr.LoadFromResource<Sprite>(eAssetType.Texture, "ManagerMuster_" + nodeModel.GetManagerType());
+        // The set's managers are the cards of its row.
+        foreach (var manager in musterModel.Managers)
+        {
+            m_panel.Content.AddData(manager);
+        }
     }
 
     public override void Dispose()

@@ -47,6 +47,7 @@ public class ManagerNode : BaseItemAdapter
     public override void OnClickItem()
     {
         base.OnClickItem();
+        DetailsPanel.AddDetailPanel(_managerModel);
     }
 
     public override void Dispose()

@@ -6,8 +6,6 @@ using DG.Tweening;
 using PririTo;
 using MoreMountains.NiceVibrations;
 
-using CCGame.Guide;
-
 public partial class ManagerPanel : UIObject
 {
     public ManagerPanelCom m_panel;
@@ -28,16 +26,22 @@ public partial class ManagerPanel : UIObject
             {
                 // Only the first card of each set ID adds an entry, so sets keep their order of
                 // first appearance.
-                var Muster = _managerMuster.Find(e => { return e.Muster.ID == model.managerMuster.ID; });
+                var Muster = _managerMuster.Find(e => { return e.ManagerType == model.GetManagerType(); });
                 if (Muster == null)
                 {
                     ManagerMusterModel managerMusterModel = new ManagerMusterModel();
-                    managerMusterModel.nodeModels = ManagerModel.Instance.GetManagerNodeModelByID(model.managerMuster.ID);
-                    managerMusterModel.Muster = model.managerMuster;
+                    managerMusterModel.Managers = ManagerModel.Instance.GetManagerNodeModelByID(model.GetManagerType());
+                    managerMusterModel.ManagerType = model.GetManagerType();
                     _managerMuster.Add(managerMusterModel);
                 }
             }
         }
+        // The sets are the rows of the list.
+        foreach (var muster in _managerMuster)
+        {
+            m_panel.LeftCont.AddData(muster);
+        }
+        InitData();
     }
 
     private void AddListener()
@@ -45,7 +49,7 @@ public partial class ManagerPanel : UIObject
         m_panel.ProductionBtn.onClick.AddListener(OnClickProductionBtn);
         m_panel.SalesBtn.onClick.AddListener(OnClickSalesBtn);
         m_panel.HireBtn.onClick.AddListener(OnClickHireBtn);
-        m_panel.BackBtn.onClick.AddListener(OnClickCloseBtn);
+        m_panel.CloseBtn.onClick.AddListener(OnClickCloseBtn);
     }
 
     private void RemoveListener()
@@ -53,21 +57,21 @@ public partial class ManagerPanel : UIObject
         m_panel.ProductionBtn.onClick.RemoveListener(OnClickProductionBtn);
         m_panel.SalesBtn.onClick.RemoveListener(OnClickSalesBtn);
         m_panel.HireBtn.onClick.RemoveListener(OnClickHireBtn);
-        m_panel.BackBtn.onClick.RemoveListener(OnClickCloseBtn);
+        m_panel.CloseBtn.onClick.RemoveListener(OnClickCloseBtn);
     }
 
     private void InitData()
     {
-        // _isLeft is false only when filtering is on and the current manager has type 2.
+        // _isLeft is false only when filtering is on and the current manager is on the Hire tab.
         if (CDataModel.filtrateMing && ManagerModel.Instance.currentManagerModel != null)
         {
-            _isLeft = ManagerModel.Instance.currentManagerModel.Manager.type != 2;
+            _isLeft = ManagerModel.Instance.currentManagerModel.NodeId != NodeId.Hire;
         }
         else
         {
             _isLeft = true;
         }
-        RefreshView(!_isLeft);
+        RefreshView(_isLeft);
     }
 
     private void RefreshView(object[] param)
@@ -78,12 +82,10 @@ public partial class ManagerPanel : UIObject
         }
         // param[0] must be a ManagerModel, and an empty array throws.
         ManagerModel md = (ManagerModel)param[0];
-        var panelState = md.Manager.type == 2 ? "hire" : "production";
         // This runs before RefreshView, so the guide check sees the tab state from before this
         // refresh.
         InspectGuide();
-        UIManager.GetInstance().CloseAllGuide(PageConst.managerPanel, panelState);
-        RefreshView(md.Manager.type != 2);
+        RefreshView(md.NodeId != NodeId.Hire);
     }
 
     private void RefreshView(bool isLeft)
@@ -104,43 +106,42 @@ public partial class ManagerPanel : UIObject
     {
         _isLeft = true;
         // The selected tab label is scaled to 1.2 and the others are reset to 1.
-        m_panel.ProductionTabName.transform.localScale = Vector3.one * 1.2f;
-        m_panel.SalesTabName.transform.localScale = Vector3.one;
-        m_panel.HireTabName.transform.localScale = Vector3.one;
+        m_panel.ProductionTitleTxt.transform.localScale = Vector3.one * 1.2f;
+        m_panel.SalesTitleTxt.transform.localScale = Vector3.one;
+        m_panel.HireTitleTxt.transform.localScale = Vector3.one;
     }
     public void OnClickSalesBtn()
     {
         // Sales counts as the left side, the same as production.
         _isLeft = true;
-        m_panel.SalesTabName.transform.localScale = Vector3.one * 1.2f;
-        m_panel.ProductionTabName.transform.localScale = Vector3.one;
-        m_panel.HireTabName.transform.localScale = Vector3.one;
+        m_panel.SalesTitleTxt.transform.localScale = Vector3.one * 1.2f;
+        m_panel.ProductionTitleTxt.transform.localScale = Vector3.one;
+        m_panel.HireTitleTxt.transform.localScale = Vector3.one;
     }
     private void OnClickHireBtn()
     {
         _isLeft = false;
-        m_panel.HireTabName.transform.localScale = Vector3.one * 1.2f;
-        m_panel.ProductionTabName.transform.localScale = Vector3.one;
-        m_panel.SalesTabName.transform.localScale = Vector3.one;
+        m_panel.HireTitleTxt.transform.localScale = Vector3.one * 1.2f;
+        m_panel.ProductionTitleTxt.transform.localScale = Vector3.one;
+        m_panel.SalesTitleTxt.transform.localScale = Vector3.one;
         // Of the tabs, only hire gives sound, vibration and the analytics report.
         OnClickButton();
     }
     private void OnClickCloseBtn()
     {
         OnClickButton();
-        // The main panel opens before this one closes.
-        UIManager.GetInstance().OpenPanel(PageConst.mainPanel);  
-        UIManager.GetInstance().ClosePanel(PageConst.managerPanel);
-        EventManager.Instance.TriggerEvent(EventConst.RedPointEvent, Constant.ManagerRefreshPoint);
+        // The main panel stays open below this one, on the UI layer, and shows again as it closes.
+        Mgr.uiMgr.Close<ManagerPanel>();
+        AppEntry.Evt.FireEvent(Events.RedPointEvent, eInspectRedPointType.Manager);
     }
 
     private void OnClickButton()
     {
-        GameConfigManager.PlayButtonClickEffect();
+        Mgr.audioMgr.PlaySound("sfx_ui_general_click_btn", 1f);
         MMVibrationManager.Haptic(HapticTypes.LightImpact);
         // Every caller reports "manager_close", including the hire tab. Both result callbacks are
         // empty.
-        ReportDataManager.GetInstance().SendUIClickDot("manager_close", "button", s => { }, e => { });
+        Mgr.analyMgr.SendUIClickDot("manager_close", "button");
     }
 
     public override void Close()
@@ -158,27 +159,28 @@ public partial class ManagerPanel : UIObject
         {
             var mds = ManagerModel.Instance.GetManagerCardModels();
             // No production card means no guide and no scroll.
-            var md = mds.Find(o => o.managerIdentity.PrefabName == ManagerPanel.NodeId.Production + "");
+            var md = mds.Find(o => o.NodeId == ManagerPanel.NodeId.Production);
             if (md == null) return;
-            await UIManager.GetInstance().InspectGuide(GuideControllerSystem.eGuideControllerSystemTag.ManagerTweenEnd, new object[] { (Action)(() => ScrollToMuster(md)) });
+            // The guide of the tag runs the scroll when it is due.
+            AppEntry.Evt.FireEvent(Events.InspectGuide, "ManagerTweenEnd", (Action)(() => ScrollToMuster(md)));
         }
     }
 #pragma warning restore 1998
 
-    public ManagerPanel() : base(PageConst.managerPanel)
+    public ManagerPanel()
     {
+        // Over the main panel, which keeps the UI layer.
+        uiLayer = eUILayer.Top;
     }
 
     private void ScrollToMuster(ManagerModel md)
     {
         // The first set whose type equals the manager's type is used. No match means no scroll.
-        var gma = _managerMuster.Find(mu => mu.Muster.type == md.Manager.type);
+        var gma = _managerMuster.Find(mu => mu.ManagerType == md.GetManagerType());
         if (gma != null)
         {
             var index = _managerMuster.IndexOf(gma);
-            // The offset is the item size plus 10, so an item of size 200 gives 210. The scroll
-            // takes 0.5 seconds.
-            m_panel.GMA.OrientToItemIndex(index, m_panel.GMA.ItemSize(index) + 10, 0.5f, true, DG.Tweening.Ease.InOutSine);
+            m_panel.LeftCont.SetScrllPosition(index);
         }
     }
 }

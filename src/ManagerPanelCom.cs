@@ -40,6 +40,8 @@ public class ManagerPanelCom : MonoBehaviour
 
     public Text SalesTitleTxt;
 
+    public Text HireTitleTxt;
+
     private void Awake()
     {
     }

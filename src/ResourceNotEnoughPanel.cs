@@ -1,4 +1,3 @@
-using System.CodeDom;
 using PririTo;
 using UnityEngine;
 using UnityEngine.UI;
@@ -25,18 +24,24 @@ public class ResourceNotEnoughPanel : UIObject
     private int CoinGap;
     private int needGem;
 
+    public ResourceNotEnoughPanel()
+    {
+        uiLayer = eUILayer.Pop;
+    }
+
     public override void Init()
     {
-        m_panel = m_Pro as ResourceNotEnoughPanelCom;
+        m_panel = transform.GetComponent<ResourceNotEnoughPanelCom>();
         if (m_panel == null)
         {
             Debug.LogError("Init Data Error MainUiPanelCom EMPTY");
             return;
         }
-        // Without a ManagerModel in m_UiData, no listeners are hooked and no screen is registered.
-        if (m_UiData != null)
+        // Without a ManagerModel given in Manager, no listeners are hooked and no screen is
+        // registered.
+        if (Manager != null)
         {
-            InitData(m_UiData as ManagerModel);
+            InitData(Manager);
         }
     }
 
@@ -45,18 +50,17 @@ public class ResourceNotEnoughPanel : UIObject
         manager = value;
         AddEvents();
         RefreshUi();
-        IosSco.ios_addscreen("CardNotEnough");
-        IosSco.plat_addscreen("CardNotEnough");
+        Mgr.analyMgr.AddScreen("CardNotEnough");
     }
 
     private void AddEvents()
     {
-        NotificationCenter.AddListener(NotificationName.ADD_TARGET_UI_REFRESH_CALLBACK, RefreshUi);
+        AppEntry.Evt.AddListener(Events.AddTargetUiRefreshCallback, RefreshUi);
         m_panel.CloseBtn.onClick.AddListener(OnClickCloseBtn);
         var index = 0;
         // Maps card grade to the index passed to JumpBtn.Init. Grades 4 to 6 share index 19, and
         // any other grade leaves 0.
-        switch (Manager.cardGrade)
+        switch (Manager.GetStar())
         {
             case 0:
                 index = 3;
@@ -90,15 +94,14 @@ public class ResourceNotEnoughPanel : UIObject
     {
         // Mirrors the listener added in AddEvents, so RefreshUi stops firing once the panel
         // closes.
-        NotificationCenter.RemoveListener(NotificationName.ADD_TARGET_UI_REFRESH_CALLBACK, RefreshUi);
+        AppEntry.Evt.RemoveListener(Events.AddTargetUiRefreshCallback, RefreshUi);
     }
 
     public override void Close()
     {
         RemoveEvents();
         // These names must match the ones registered in InitData.
-        IosSco.ios_removescreen("CardNotEnough");
-        IosSco.plat_removescreen("CardNotEnough");
+        Mgr.analyMgr.RemoveScreen("CardNotEnough");
         base.Close();
     }
 
@@ -112,9 +115,10 @@ public class ResourceNotEnoughPanel : UIObject
     {
         // Closing credits needGem gems and starts the floating gem animation at the buy button
         // before the panel goes away.
-        GameDataMgr.Instance.PlayerDataAttr.AddGem(needGem);
-        NotificationCenter.DefaultCenter.PostNotification(NotificationName.SHOW_FLOATING_ANIMATION, "Gem", m_panel.BuyBtn.transform.position, needGem);
-        Close();
+        DataStatic.player.playerInfo.SetGem(DataStatic.player.playerInfo.GetGem() + needGem);
+        DataStatic.player.Save();
+        AppEntry.Evt.FireEvent(Events.ShowFloatingAnimation, "Gem", m_panel.BuyBtn.transform.position, needGem);
+        RealClose();
     }
 
     private void JumpBtnCb()

@@ -75,7 +75,7 @@ public class PlayerModel : SaveModel
 
     /// <summary>
     /// Takes num of the prop away (reason says what for) and saves when asked; notify tells the
-    /// screens the currency changed.
+    /// screens the currency changed: the amount and the prop.
     /// </summary>
     public void Subtract(ePropId id, System.Numerics.BigInteger num, int reason, bool save, bool notify, object args)
     {
@@ -93,7 +93,7 @@ public class PlayerModel : SaveModel
         }
         if (notify)
         {
-            AppEntry.Evt.FireEvent(Events.OnCurrencyChange);
+            AppEntry.Evt.FireEvent(Events.OnCurrencyChange, num, id);
         }
     }
 }

@@ -46,6 +46,29 @@ public class SurpButton : Button
 	/// </summary>
 	public eMachineType type;
 
+	/// <summary>
+	/// A jump button: the id and index of the place it leads to and its screen. A tap is reported
+	/// under the last name (the first is the iOS build's).
+	/// </summary>
+	public int jumpId;
+
+	public int jumpIndex;
+
+	public string jumpPanel;
+
+	public void Init(int id, int index, string panel, string iosReport, string report)
+	{
+		jumpId = id;
+		jumpIndex = index;
+		jumpPanel = panel;
+		onClick.AddListener(() => Mgr.analyMgr.SendUIClickDot(report, panel));
+	}
+
+	public void AddClicklistener(Action cb)
+	{
+		onClick.AddListener(cb.Invoke);
+	}
+
 	protected override void Awake()
 	{
 	}

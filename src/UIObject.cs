@@ -294,6 +294,14 @@ namespace PririTo
             mViewPath = name;
         }
 
+        /// <summary>
+        /// The screen's art by name.
+        /// </summary>
+        protected Sprite GetSprite(string name)
+        {
+            return Resources.Load<Sprite>(name);
+        }
+
         public virtual void Init()
         {
         }

@@ -26,7 +26,7 @@ namespace DG.Tweening
         internal Ease ease = Ease.OutQuad;
         internal UnityEngine.Object target;
         internal Action<float> apply = _ => { };
-        internal TweenCallback onComplete, onUpdate, onKill, onStepComplete;
+        public TweenCallback onComplete, onUpdate, onKill, onStepComplete;
         public bool active { get; internal set; } = true;
         public object id;
 
@@ -325,6 +325,16 @@ namespace DG.Tweening
             {
                 if (from == null) from = g.color.a;
                 g.color = new Color(g.color.r, g.color.g, g.color.b, Mathf.LerpUnclamped(from.Value, endValue, k));
+            });
+        }
+
+        public static Tweener DOSizeDelta(this RectTransform t, Vector2 endValue, float duration)
+        {
+            Vector2? from = null;
+            return DOTween.Make(t, duration, k =>
+            {
+                if (from == null) from = t.sizeDelta;
+                t.sizeDelta = Vector2.LerpUnclamped(from.Value, endValue, k);
             });
         }
 

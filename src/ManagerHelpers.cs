@@ -1,0 +1,165 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The player's managers as the manager screen reads them: one model a saved manager, in the
+/// order of the save, and the managers of a set (a manager type).
+/// </summary>
+public class ManagerModels
+{
+	/// <summary>
+	/// The manager the screen opens on; nothing picks one, so the screen opens on Production.
+	/// </summary>
+	public ManagerModel currentManagerModel;
+
+	/// <summary>
+	/// No sets are kept: the screen builds them from the cards.
+	/// </summary>
+	public List<ManagerMusterModel> GetManagerMusterModel()
+	{
+		return null;
+	}
+
+	public List<ManagerModel> GetManagerCardModels()
+	{
+		return (DataStatic.player.playerInfo.managers ?? new List<ManagerInfo>()).Select(m => new ManagerModel(m)).ToList();
+	}
+
+	public List<ManagerModel> GetManagerNodeModelByID(eManagerType id)
+	{
+		return GetManagerCardModels().FindAll(m => m.GetManagerType() == id);
+	}
+}
+
+/// <summary>
+/// The manager-details popup of the details screen's detail button: the manager's name and each
+/// of its skills with its value at the manager's level. A tap closes it.
+/// </summary>
+public class ManagerDetailsPanel : PririTo.UIObject
+{
+	public DescItemCom m_panel;
+
+	public ManagerModel manager;
+
+	public ManagerDetailsPanel()
+	{
+		// Over the details screen, which keeps the pop-up layer.
+		uiLayer = PririTo.eUILayer.Guide;
+	}
+
+	public override void Init()
+	{
+		m_panel.DescTxt.text = string.Join("\n", new[] { manager.GetName() }.Concat(manager.GetAdvSkills()
+			.Select(s => s.skillType + " +" + manager.GetAdvancedProperties(s.skillType, s.lv))));
+		gameObject.GetComponent<Button>().onClick.AddListener(RealClose);
+	}
+}
+
+/// <summary>
+/// Whether the manager screen opens on the tab of the current manager; nothing turns it on.
+/// </summary>
+public static class CDataModel
+{
+	public static bool filtrateMing;
+}
+
+/// <summary>
+/// The manager screen's tabs, in the order of their buttons.
+/// </summary>
+public partial class ManagerPanel
+{
+	public enum NodeId
+	{
+		Production,
+		Sales,
+		Hire
+	}
+}
+
+/// <summary>
+/// A red dot on a button or a cell: its object is shown while there is something new.
+/// </summary>
+public class RedPointCom : MonoBehaviour
+{
+}
+
+public enum ItemQuality
+{
+	White,
+	Blue,
+	Purple,
+	Orange,
+	Red
+}
+
+/// <summary>
+/// An item as a slot shows it: its icon and quality, and the size of its slot when that is fixed.
+/// </summary>
+public class ItemModel
+{
+	public string Icon;
+	public ItemQuality Quality;
+	public bool IsTargetByFixed;
+	public float SizeX;
+	public float SizeY;
+}
+
+public static class ItemInfo
+{
+	/// <summary>
+	/// The first ItemData row of the type; its icon shows in the slot.
+	/// </summary>
+	public static ItemModel GetModelByType(ItemType type)
+	{
+		ItemData row = Mgr.protoMgr.GetData().m_ItemData.Find(d => d.Type == (int)type);
+		return new ItemModel { Icon = row == null ? null : row.Icon };
+	}
+}
+
+public static class UITools
+{
+	/// <summary>
+	/// The tints of the qualities, White to Red.
+	/// </summary>
+	private static readonly Color[] qualityColors =
+	{
+		new Color(0x89 / 255f, 0xA5 / 255f, 0xA9 / 255f), new Color(0x89 / 255f, 0xFD / 255f, 1f),
+		new Color(1f, 0xA7 / 255f, 1f), new Color(1f, 0xD5 / 255f, 0x89 / 255f), new Color(1f, 0x8D / 255f, 0x99 / 255f)
+	};
+
+	public static void SetImageSprite(Image image, string name)
+	{
+		image.sprite = Resources.Load<Sprite>(name);
+	}
+
+	/// <summary>
+	/// The object's image takes the tint of the quality, and so do its children's when asked.
+	/// </summary>
+	public static void SetGameObjectColor(ItemQuality quality, GameObject go, bool withChildren)
+	{
+		foreach (Image image in withChildren ? go.GetComponentsInChildren<Image>() : go.GetComponents<Image>())
+		{
+			image.color = qualityColors[(int)quality];
+		}
+	}
+
+	public static void ReSetImageNativeSize(Image image)
+	{
+		image.SetNativeSize();
+	}
+
+	public static void SizeDelta_X_Y(RectTransform rect, float x, float y)
+	{
+		rect.sizeDelta = new Vector2(x, y);
+	}
+}
+
+public static class GameExtension
+{
+	public static void SetActive(GameObject go, bool active)
+	{
+		go.SetActive(active);
+	}
+}
