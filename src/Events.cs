@@ -156,5 +156,6 @@ public enum Events
 	GetADCoolDownTime,
 	MachineShareManager,
 	RefreshMachineBuild,
-	CloseButtonCB
+	CloseButtonCB,
+	ExitPanelClose
 }

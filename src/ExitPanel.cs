@@ -1,12 +1,7 @@
 using PririTo;
-using PririTo.Resource;
-using PririTo.UI;
 using DG.Tweening;
-using GameDesigner;
-using GameFramework;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using Firebase;
 
@@ -29,17 +24,17 @@ public class ExitPanel : UIObject
         m_panel.ExitBtn.onClick.AddListener(Exit);
         m_panel.OfflineMan_Extend.onClick.AddListener(OpenOfflineMan);
         m_panel.CloseBtn.onClick.AddListener(CloseUI);
-        DataManager.Instance.EventManager.UnRegist(EventName.EXITPANEL_CLOSE);
-        DataManager.Instance.EventManager.Regist(EventName.EXITPANEL_CLOSE, ()=>Close());
-        DataManager.Instance.EventManager.UnRegist(EventName.OFFLINEMAN_UPDATEEXITINFI);
-        DataManager.Instance.EventManager.Regist(EventName.OFFLINEMAN_UPDATEEXITINFI, ()=>UpdateOfflineManager());
+        AppEntry.Evt.RemoveListener(Events.ExitPanelClose, Close);
+        AppEntry.Evt.AddListener(Events.ExitPanelClose, Close);
+        AppEntry.Evt.RemoveListener(Events.OnHasOfflineManagerChange, UpdateOfflineManager);
+        AppEntry.Evt.AddListener(Events.OnHasOfflineManagerChange, UpdateOfflineManager);
     }
     private void UpdateOfflineManager()
     {
         m_panel.OfflineMan_Desc.text = "离线经济";
         m_panel.OfflineMan_Sold.gameObject.SetActive(false);
         bool isOk = m_panel.offlianMan.Value > 0;
-        m_panel.OfflineMan_Desc.GetComponent<Shooting.HyperTMProParser.NewTextMeshProYinUndlerline>().Text = isOk ? "继续领取" : "领取";
+        m_panel.OfflineMan_Desc.text = isOk ? "继续领取" : "领取";
         if (isOk) {
             m_panel.WaitTimeTxt.gameObject.SetActive(true);
             m_panel.WaitTimeTxt.gameObject.SetActive(false);
@@ -50,8 +45,6 @@ public class ExitPanel : UIObject
     private void Cancel()
     {
         CloseUI();
-        DataManager.Instance.ShootingManager.WeaponController.UseActive = true;
-        DataManager.Instance.ShootingManager.MyCameraController.UseActive = true;
     }
     private void Exit()
     {
@@ -61,8 +54,8 @@ public class ExitPanel : UIObject
     }
     private void OpenOfflineMan()
     {
-        UIManager.Instance.ExitPanel.Close();
-        UIManager.Instance.OfflineManPanel.Open();
+        Mgr.uiMgr.Close<ExitPanel>();
+        // The offer itself, OfflineManagerPanel, comes into the build with the offline earnings.
     }
     /// <summary>关闭UI</summary>
     private void CloseUI()
@@ -74,7 +67,8 @@ public class ExitPanel : UIObject
             m_panel.RightImg.gameObject.transform.DOLocalMoveX(m_panel.RightImg.gameObject.transform.localPosition.x + 100, 0.1f).OnComplete(() => {
                 m_panel.RightImg.gameObject.transform.localPosition = new Vector3(m_panel.RightImg.gameObject.transform.localPosition.x - 100, m_panel.RightImg.gameObject.transform.localPosition.y, m_panel.RightImg.gameObject.transform.localPosition.z);
                 m_panel.CloseBtn.gameObject.SetActive(false);
-                uGUIController.CloseUI(this.gameObject,0, ()=>EventDestory());
+                RealClose();
+                EventDestory();
             }).SetUpdate(true);
             m_panel.LeftImg.gameObject.transform.DOLocalMoveX(m_panel.LeftImg.gameObject.transform.localPosition.x + 100, 0.1f).SetUpdate(true);
         }).SetUpdate(true);
@@ -82,11 +76,11 @@ public class ExitPanel : UIObject
     /// <summary>销毁事件</summary>
     private void EventDestory()
     {
-        DataManager.Instance.EventManager.UnRegist(EventName.EXITPANEL_CLOSE);
-        DataManager.Instance.EventManager.UnRegist(EventName.OFFLINEMAN_UPDATEEXITINFI);
+        AppEntry.Evt.RemoveListener(Events.ExitPanelClose, Close);
+        AppEntry.Evt.RemoveListener(Events.OnHasOfflineManagerChange, UpdateOfflineManager);
     }
     public override void Close()
     {
-        DataManager.Instance.UserData.IsUseOpenUI = false;
+        EventDestory();
     }
 }

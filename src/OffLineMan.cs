@@ -6,6 +6,11 @@ public class OffLineMan : MonoBehaviour
     public SpriteRenderer Right;
     public SpriteRenderer Body;
 
+    /// <summary>
+    /// How many offline managers the player has: the one the shop sells, or none.
+    /// </summary>
+    public int Value => DataStatic.shop.shopInfo.hasOfflineManager ? 1 : 0;
+
     private void Awake()
     {
     }

@@ -57,13 +57,18 @@ public class PlayerStatic  {
     {
         return new TimeSpan(0);
     }
+    /// <summary>
+    /// Whether the player has rated the game, kept in the player's record.
+    /// </summary>
     public static void SetHasRateUs(bool flag)
     {
+        DataStatic.playerRecord.playerRecordInfo.hasRateUs = flag;
+        DataStatic.playerRecord.Save();
     }
 
     public static bool HasRateUs()
     {
-        return false;
+        return DataStatic.playerRecord.playerRecordInfo.hasRateUs;
     }
 
     public static DateTime GetNextRateUsTime()

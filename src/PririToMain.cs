@@ -45,6 +45,7 @@ public class PririToMain : MonoBehaviour
     private void OnInited()
     {
         DataStatic.Init();
+        SaveStatic.Init();
         // The supermarket sets itself up on first use.
         _ = SupermarketManager.Inst;
         WorkshopManager.Inst.Init();

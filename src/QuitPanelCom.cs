@@ -1,5 +1,3 @@
-using GameEnum;
-using Unity.Notifications.Android;
 using UnityEngine;
 using UnityEngine.UI;
 

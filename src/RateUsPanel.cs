@@ -19,6 +19,10 @@ public class RateUsPanel : UIObject
     {
         base.Init();
 
+        SetUpRateData();
+
+        JudgePlatformToShow();
+
         // Listeners are added once here and cleared in Close, which also destroys the panel, so
         // every showing needs a fresh instance.
         AddListener();
@@ -28,20 +32,18 @@ public class RateUsPanel : UIObject
 
     private void SetUpRateData()
     {
-        var rateAndroidData = GameManager.Ins.RateAndroidData;
+        var rateAndroidData = RateAndroidData.Ins;
 
-        rateAndroidData.CurLanguage = GameConfig.Ins.CurLanguageType;
+        rateAndroidData.CurLanguage = Mgr.localizationMgr.GetCurLanguage();
 
 
         {
-            rateAndroidData.Title = TranslateManager.GetString(LanguageType.RateWidowTitle0,
-                "How do you feel\nabout the game?");
-            rateAndroidData.MessageText = TranslateManager.GetString(LanguageType.RateWidowMessageText12,
-                "Please rate this game!");
+            rateAndroidData.Title = Mgr.localizationMgr.GetStr("RateWidowTitle0");
+            rateAndroidData.MessageText = Mgr.localizationMgr.GetStr("RateWidowMessageText12");
             rateAndroidData.RateBtnText0 =
-                TranslateManager.GetString(LanguageType.RateWidowRateBtnText0, "Submit");
+                Mgr.localizationMgr.GetStr("RateWidowRateBtnText0");
             rateAndroidData.RateBtnText1 =
-                TranslateManager.GetString(LanguageType.RateWidowRateBtnText1, "Rate Now");
+                Mgr.localizationMgr.GetStr("RateWidowRateBtnText1");
         }
     }
 
@@ -49,11 +51,11 @@ public class RateUsPanel : UIObject
     {
         if (Application.platform is RuntimePlatform.Android)
         {
-            m_panel.IosTrans.gameObject.DestroySelf();
+            m_panel.IosTrans.gameObject.DestroyGameObject();
         }
         else if (Application.platform is RuntimePlatform.IPhonePlayer)
         {
-            m_panel.AndroidTrans.gameObject.DestroySelf();
+            m_panel.AndroidTrans.gameObject.DestroyGameObject();
         }
     }
 
@@ -101,11 +103,11 @@ public class RateUsPanel : UIObject
     }
 
     /// <summary>
-    /// Close runs 0.1 seconds later through TimerManager.
+    /// Close runs 0.1 seconds later.
     /// </summary>
     private void DoMaskAnim()
     {
-        TimerManager.ShowAfter(new TimerSetting() { seconds = 0.1f, action = ClosePanel });
+        SupportBehavior.inst.AddCbAfter(0.1f, ClosePanel);
     }
 
     /// <summary>
@@ -114,10 +116,10 @@ public class RateUsPanel : UIObject
     private void OnClickRateBtnIos()
     {
         Handheld.Vibrate();
-        Application.OpenURL(GameConfig.Ins.MarketURL);
+        Application.OpenURL(GameConfig.MarketURL);
         // Must be set before the delayed Close, whose JumpToMarket would otherwise open the store
         // a second time.
-        GameManager.Ins.GlobalData.IsGiveStarUs = true;
+        PlayerStatic.SetHasRateUs(true);
         DoMaskAnim();
     }
 
@@ -126,31 +128,31 @@ public class RateUsPanel : UIObject
         Handheld.Vibrate();
         // Ratings below four stars go to the feedback panel instead of the store; JumpToMarket in
         // Close skips the store for these as well.
-        if (GameManager.Ins.RateAndroidData.Star < 4)
+        if (RateAndroidData.Ins.Star < 4)
         {
             //弹出评分不高反馈
-            Panel_Rating panel_Rating = (Panel_Rating) UIMgr.Ins.OpenUI((int) PanelList.PanelType.panelRating);
-            panel_Rating.SetRating();
+            Mgr.uiMgr.Add<AdvicePanel>();
 
             // Closes at once, without the 0.1 second delay the other paths use.
             ClosePanel();
             return;
         }
 
-        Application.OpenURL(GameConfig.Ins.MarketURL);
+        Application.OpenURL(GameConfig.MarketURL);
         // Must be set before the delayed Close, whose JumpToMarket would otherwise open the store
         // a second time.
-        GameManager.Ins.GlobalData.IsGiveStarUs = true;
+        PlayerStatic.SetHasRateUs(true);
         DoMaskAnim();
     }
 
     /// <summary>
     /// The clicked star and every star before it grow to scale 1, and the stars after it shrink to
-    /// 0.8. Scale 0.8 marks an unselected star, and the checks against it skip stars already on the
-    /// right side.
+    /// 0.8. Scale 0.8 marks an unselected star, and the checks skip stars already at their size.
+    /// The clicked star also lights the face and sets the rating.
     /// </summary>
     private void OnClickStar0()
     {
+        LightUp(0);
         m_panel.StarImgGroupAndroid[0].GetComponent<RectTransform>().DOScale(1f, 0.2f).SetEase(Ease.OutCubic);
         if (m_panel.StarImgGroupAndroid[1].transform.localScale.x > 0.8f)
         {
@@ -175,8 +177,9 @@ public class RateUsPanel : UIObject
 
     private void OnClickStar1()
     {
+        LightUp(1);
         m_panel.StarImgGroupAndroid[1].GetComponent<RectTransform>().DOScale(1, 0.2f).SetEase(Ease.OutCubic);
-        if (m_panel.StarImgGroupAndroid[0].transform.localScale.x < 0.8f)
+        if (m_panel.StarImgGroupAndroid[0].transform.localScale.x < 1f)
         {
             m_panel.StarImgGroupAndroid[0].GetComponent<RectTransform>().DOScale(1, 0.2f).SetEase(Ease.OutCubic);
         }
@@ -198,13 +201,14 @@ public class RateUsPanel : UIObject
 
     private void OnClickStar2()
     {
+        LightUp(2);
         m_panel.StarImgGroupAndroid[2].GetComponent<RectTransform>().DOScale(1, 0.2f).SetEase(Ease.OutCubic);
-        if (m_panel.StarImgGroupAndroid[0].transform.localScale.x < 0.8f)
+        if (m_panel.StarImgGroupAndroid[0].transform.localScale.x < 1f)
         {
             m_panel.StarImgGroupAndroid[0].GetComponent<RectTransform>().DOScale(1, 0.2f).SetEase(Ease.OutCubic);
         }
         
-        if (m_panel.StarImgGroupAndroid[1].transform.localScale.x < 0.8f)
+        if (m_panel.StarImgGroupAndroid[1].transform.localScale.x < 1f)
         {
             m_panel.StarImgGroupAndroid[1].GetComponent<RectTransform>().DOScale(1, 0.2f).SetEase(Ease.OutCubic);
         }
@@ -221,18 +225,19 @@ public class RateUsPanel : UIObject
 
     private void OnClickStar3()
     {
+        LightUp(3);
         m_panel.StarImgGroupAndroid[3].GetComponent<RectTransform>().DOScale(1, 0.2f).SetEase(Ease.OutCubic);
-        if (m_panel.StarImgGroupAndroid[0].transform.localScale.x < 0.8f)
+        if (m_panel.StarImgGroupAndroid[0].transform.localScale.x < 1f)
         {
             m_panel.StarImgGroupAndroid[0].GetComponent<RectTransform>().DOScale(1, 0.2f).SetEase(Ease.OutCubic);
         }
         
-        if (m_panel.StarImgGroupAndroid[1].transform.localScale.x < 0.8f)
+        if (m_panel.StarImgGroupAndroid[1].transform.localScale.x < 1f)
         {
             m_panel.StarImgGroupAndroid[1].GetComponent<RectTransform>().DOScale(1, 0.2f).SetEase(Ease.OutCubic);
         }
         
-        if (m_panel.StarImgGroupAndroid[2].transform.localScale.x < 0.8f)
+        if (m_panel.StarImgGroupAndroid[2].transform.localScale.x < 1f)
         {
             m_panel.StarImgGroupAndroid[2].GetComponent<RectTransform>().DOScale(1, 0.2f).SetEase(Ease.OutCubic);
         }
@@ -245,21 +250,22 @@ public class RateUsPanel : UIObject
 
     private void OnClickStar4()
     {
+        LightUp(4);
         m_panel.StarImgGroupAndroid[4].GetComponent<RectTransform>().DOScale(1, 0.2f).SetEase(Ease.OutCubic);
-        if (m_panel.StarImgGroupAndroid[0].transform.localScale.x < 0.8f)
+        if (m_panel.StarImgGroupAndroid[0].transform.localScale.x < 1f)
         {
             m_panel.StarImgGroupAndroid[0].GetComponent<RectTransform>().DOScale(1, 0.2f).SetEase(Ease.OutCubic);
         }
         
-        if (m_panel.StarImgGroupAndroid[1].transform.localScale.x < 0.8f)
+        if (m_panel.StarImgGroupAndroid[1].transform.localScale.x < 1f)
         {
             m_panel.StarImgGroupAndroid[1].GetComponent<RectTransform>().DOScale(1, 0.2f).SetEase(Ease.OutCubic);
         }
-        if (m_panel.StarImgGroupAndroid[2].transform.localScale.x < 0.8f)
+        if (m_panel.StarImgGroupAndroid[2].transform.localScale.x < 1f)
         {
             m_panel.StarImgGroupAndroid[2].GetComponent<RectTransform>().DOScale(1, 0.2f).SetEase(Ease.OutCubic);
         }
-        if (m_panel.StarImgGroupAndroid[3].transform.localScale.x < 0.8f)
+        if (m_panel.StarImgGroupAndroid[3].transform.localScale.x < 1f)
         {
              m_panel.StarImgGroupAndroid[3].GetComponent<RectTransform>().DOScale(1, 0.2f).SetEase(Ease.OutCubic);
         }
@@ -320,37 +326,38 @@ public class RateUsPanel : UIObject
 
     private void LightUp(int num)
     {
-        beforeColor = GameConfig.Ins.SmileSubmitColor;
-        rateColor = GameConfig.Ins.SmileSubmitColor;
+        RateAndroidData.Ins.Star = num + 1;
+        beforeColor = GameConfig.SmileSubmitColor;
+        rateColor = GameConfig.SmileSubmitColor;
 
 
-        m_panel.Smile.sprite = GameManager.Ins.AllAtlas.GetSprite(
-            rateColor == GameConfig.Ins.SmileSubmitColor ? $"0_{(num + 1).ToString()}" :
-            rateColor == GameConfig.Ins.SmileRateNowColor ? $"1_{(num + 1).ToString()}" :
+        m_panel.Smile.sprite = Resources.Load<Sprite>(
+            rateColor == GameConfig.SmileSubmitColor ? $"0_{(num + 1).ToString()}" :
+            rateColor == GameConfig.SmileRateNowColor ? $"1_{(num + 1).ToString()}" :
             $"2_{(num + 1).ToString()}");
 
         m_panel.Smile.SetNativeSize();
 
         if (num >= 3)
         {
-            m_panel.RateBtnTextAndroid.text = GameConfig.Ins.RateBtnText.rateNow;
+            m_panel.RateBtnTextAndroid.text = RateAndroidData.Ins.RateBtnText1;
         }
         else
         {
-            m_panel.RateBtnTextAndroid.text = GameConfig.Ins.RateBtnText.submit;
+            m_panel.RateBtnTextAndroid.text = RateAndroidData.Ins.RateBtnText0;
         }
     }
 
     private void JumpToMarket()
     {
         var Url = Application.platform == RuntimePlatform.Android
-            ? GameConfig.Ins.MarketURL
-            : GameConfig.Ins.MarketURL;
-        // IsGiveStarUs, set by either rate button, keeps the store from opening twice.
-        if (!GameManager.Ins.GlobalData.IsGiveStarUs)
+            ? GameConfig.MarketURL
+            : GameConfig.MarketURL;
+        // The rated mark, set by either rate button, keeps the store from opening twice.
+        if (!PlayerStatic.HasRateUs())
         {
             Debug.Log($"<color=red>休闲游戏 --- tester {Application.platform}{Url}</color>");
-            if (GameManager.Ins.RateAndroidData.Star >= 4)
+            if (RateAndroidData.Ins.Star >= 4)
             {
                 Handheld.Vibrate();
                 Application.OpenURL(Url);

@@ -1,3 +1,4 @@
+using Newtonsoft.Json;
 using PririTo;
 using UnityEngine;
 
@@ -18,16 +19,36 @@ public class SaveStatic
     {
     }
 
+    /// <summary>
+    /// A first start has no settings saved: every toggle starts on.
+    /// </summary>
     public static void LoadSettingInfo()
     {
+        settinginfo = new SettingInfo();
+        string json = PlayerPrefs.GetString(eKeys.SettingInfo.ToString());
+        settinginfo.Fill(string.IsNullOrEmpty(json) ? null : JsonConvert.DeserializeObject<SettingInfo>(json));
+        ApplySettingInfo();
     }
 
     public static void SaveSettingInfo()
     {
+        Mgr.saveMgr.Save(eKeys.SettingInfo, settinginfo);
+        ApplySettingInfo();
+    }
+
+    /// <summary>
+    /// The settings reach the sound, the music and the vibration.
+    /// </summary>
+    private static void ApplySettingInfo()
+    {
+        Mgr.audioMgr.EnableSound(settinginfo.sound);
+        Mgr.audioMgr.EnableBgm(settinginfo.bgm);
+        VibrationUtils.vibrate = settinginfo.vibrate;
     }
 
     public static void Init()
     {
+        LoadSettingInfo();
     }
 
     public static string GetPlayerinfoCreateDataStr()
@@ -50,38 +71,46 @@ public class SaveStatic
 
     public static bool GetSettinginfoVibrate()
     {
-        return false;
+        return settinginfo.vibrate;
     }
 
     public static void SaveSettinginfoVibrate(bool vibrate)
     {
+        settinginfo.vibrate = vibrate;
+        SaveSettingInfo();
     }
 
     public static bool GetSettinginfoSound()
     {
-        return false;
+        return settinginfo.sound;
     }
 
     public static void SaveSettinginfoSound(bool sound)
     {
+        settinginfo.sound = sound;
+        SaveSettingInfo();
     }
 
     public static bool GetSettinginfoBgm()
     {
-        return false;
+        return settinginfo.bgm;
     }
 
     public static void SaveSettinginfoBgm(bool bgm)
     {
+        settinginfo.bgm = bgm;
+        SaveSettingInfo();
     }
 
     public static bool GetSettinginfoShadow()
     {
-        return false;
+        return settinginfo.shadow;
     }
 
     public static void SaveSettinginfoShadow(bool shadow)
     {
+        settinginfo.shadow = shadow;
+        SaveSettingInfo();
     }
 
     public static float GetSettinginfoVoiceAdjust()

@@ -1,10 +1,8 @@
 using PririTo;
 using DG.Tweening;
-using ExcelConfig;
 using Firebase.RemoteConfig;
 using MoreMountains.NiceVibrations;
 using UnityEngine;
-using UnityEngine.PlayerLoop;
 using UnityEngine.UI;
 using Vector3 = UnityEngine.Vector3;
 
@@ -56,29 +54,28 @@ public class SettingPanel : UIObject
     private void InitCheat()
     {
         //检查是否初始化，即是否是首次启动游戏
-        bool isInit = Storage.GetBool("checkfirst");
+        bool isInit = PlayerPrefs.GetInt("checkfirst") == 1;
         if (!isInit)
         {
-            GameManager.Ins.RaidData.vibrate = true;
-            GameManager.Ins.RaidData.sound = true;
-            GameManager.Ins.RaidData.bgm = true;
-            GameManager.Ins.RaidData.shadow = true;
-            GameManager.Ins.RaidData.spdx10 = false;
-            GameManager.Ins.RaidData.showUI = true;
-            Storage.SetBool("checkfirst", true);
+            SaveStatic.SaveSettinginfoVibrate(true);
+            SaveStatic.SaveSettinginfoSound(true);
+            SaveStatic.SaveSettinginfoBgm(true);
+            SaveStatic.SaveSettinginfoShadow(true);
+            spdx10 = false;
+            showUI = true;
+            PlayerPrefs.SetInt("checkfirst", 1);
 
             // save data
-            GameManager.Ins.SaveData();
+            SaveStatic.SaveSettingInfo();
             return;
         }
 
         //检查是否作弊
-        bool cheated = CryptoPlayerPrefs.GetInt("coincoin") == Storage.GetInt("coin");
+        bool cheated = PlayerPrefs.GetInt("coincoin") == PlayerPrefs.GetInt("coin");
         //如果发现作弊
         if (!cheated)
         {
-            GameManager.Ins.RaidData.coin = 0;
-            ItemBehaviour.Ins.SetGold(GameManager.Ins.RaidData.coin);
+            PlayerPrefs.SetInt("coin", 0);
             //提示作弊
             tryCheat += 1;
             TipPanel.Show("3.Do not try to cheat!");
@@ -96,30 +93,48 @@ public class SettingPanel : UIObject
 
     private void SetVibration()
     {
-        GameManager.Ins.RaidData.vibrate = !GameManager.Ins.RaidData.vibrate;
+        SaveStatic.SaveSettinginfoVibrate(!SaveStatic.GetSettinginfoVibrate());
 
-        ChangeSelectedState(m_panel.VibrationOnBtn.gameObject, GameManager.Ins.RaidData.vibrate);
-        ChangeSelectedState(m_panel.VibrationOffBtn.gameObject, !GameManager.Ins.RaidData.vibrate);
+        ChangeSelectedState(m_panel.VibrationOnBtn.gameObject, SaveStatic.GetSettinginfoVibrate());
+        ChangeSelectedState(m_panel.VibrationOffBtn.gameObject, !SaveStatic.GetSettinginfoVibrate());
     }
 
     private void SetSound()
     {
-        GameManager.Ins.RaidData.sound = !GameManager.Ins.RaidData.sound;
+        SaveStatic.SaveSettinginfoSound(!SaveStatic.GetSettinginfoSound());
 
-        ChangeSelectedState(m_panel.SoundOnBtn.gameObject, GameManager.Ins.RaidData.sound);
-        ChangeSelectedState(m_panel.SoundOffBtn.gameObject, !GameManager.Ins.RaidData.sound);
+        ChangeSelectedState(m_panel.SoundOnBtn.gameObject, SaveStatic.GetSettinginfoSound());
+        ChangeSelectedState(m_panel.SoundOffBtn.gameObject, !SaveStatic.GetSettinginfoSound());
     }
 
     private void SetBgm()
     {
-        GameManager.Ins.RaidData.bgm = !GameManager.Ins.RaidData.bgm;
+        SaveStatic.SaveSettinginfoBgm(!SaveStatic.GetSettinginfoBgm());
 
-        ChangeSelectedState(m_panel.MusicOnBtn.gameObject, GameManager.Ins.RaidData.bgm);
-        ChangeSelectedState(m_panel.MusicOffBtn.gameObject, !GameManager.Ins.RaidData.bgm);
+        ChangeSelectedState(m_panel.MusicOnBtn.gameObject, SaveStatic.GetSettinginfoBgm());
+        ChangeSelectedState(m_panel.MusicOffBtn.gameObject, !SaveStatic.GetSettinginfoBgm());
     }
 
     private void SetLanguage()
     {
+    }
+
+    /// <summary>
+    /// A selected button shows its Selected mark.
+    /// </summary>
+    private void ChangeSelectedState(GameObject button, bool selected)
+    {
+        button.transform.Find("Selected").gameObject.SetActive(selected);
+    }
+
+    /// <summary>
+    /// The titles in the current language.
+    /// </summary>
+    private void SetStringFormatData()
+    {
+        m_panel.SoundTitleTxt.text = Mgr.localizationMgr.GetStr("SettingRootSoundTxt");
+        m_panel.MusicTitleTxt.text = Mgr.localizationMgr.GetStr("SettingRootMusicTxt");
+        m_panel.VibrationTitleTxt.text = Mgr.localizationMgr.GetStr("SettingRootVibrationTxt");
     }
 
     private void AddListener()
@@ -144,9 +159,7 @@ public class SettingPanel : UIObject
 
         m_panel.TitleTxtBtn.onClick.AddListener(OnClickOnDebug);
         
-        m_panel.SoundTitleTxt.text = TranslateManager.GetString(LanguageType.SettingRootSoundTxt, "Sound");
-        m_panel.MusicTitleTxt.text = TranslateManager.GetString(LanguageType.SettingRootMusicTxt, "Music");
-        m_panel.VibrationTitleTxt.text = TranslateManager.GetString(LanguageType.SettingRootVibrationTxt, "Vibration");
+        SetStringFormatData();
         
         m_panel.RestoreBtn.onClick.AddListener(OnClickRestore);
 
@@ -158,7 +171,9 @@ public class SettingPanel : UIObject
         
         m_panel.slider.onValueChanged.AddListener(OnSliderValueChange);
         
-        m_panel.ClickAreaImg.AddComponent<CustomBtn>().AddListener(OnClickButton);
+        m_panel.ClickAreaImg.gameObject.AddComponent<UGUIEventTriggerCom>().onPointerClick = OnClickButton;
+
+        AppEntry.Evt.AddListener(Events.ChangeLanguage, ChangeLanguage);
 
         m_panel.MailBtn.gameObject.SetActive(true);
         m_panel.LanguageBtn.gameObject.SetActive(false);
@@ -167,14 +182,16 @@ public class SettingPanel : UIObject
         #if UNITY_ANDROID
         m_panel.TitleTxtBtn.onClick.AddListener(OnClickOnDebug);
 
-        int languageID = LanguageManager.GetLanguageID();
+        int languageID = Mgr.localizationMgr.GetExistLanguage().IndexOf(Mgr.localizationMgr.GetCurLanguage());
         
-        m_panel.LanguageBtnTitle.text = TranslateManager.GetString($"LangName{languageID + 1}");
+        m_panel.LanguageBtnTitle.text = Mgr.localizationMgr.GetStr($"LangName{languageID + 1}");
 
         
-        m_panel.LanguageBtnTitle.font = GameManager.Ins.LanguageManager.GetFont(languageID);
+        m_panel.LanguageBtnTitle.font = Mgr.localizationMgr.GetFont();
 
-        m_panel.ClickAreaImg.AddComponent<CustomBtn>().AddListener(OnClickButton);
+        m_panel.ClickAreaImg.gameObject.AddComponent<UGUIEventTriggerCom>().onPointerClick = OnClickButton;
+
+        AppEntry.Evt.AddListener(Events.ChangeLanguage, ChangeLanguage);
 
         m_panel.MailBtn.gameObject.SetActive(true);
         m_panel.LanguageBtn.gameObject.SetActive(false);
@@ -185,12 +202,10 @@ public class SettingPanel : UIObject
     {
         if (m_panel.LanguageBtnTitle != null)
         {
-            m_panel.LanguageBtnTitle.text = TranslateManager.GetString($"LangName{((int) param[0])}");
+            m_panel.LanguageBtnTitle.text = Mgr.localizationMgr.GetStr($"LangName{((int) param[0])}");
             SetStringFormatData();
 
-            m_panel.LanguageBtnTitle.font = GameManager.Ins.LanguageManager.GetFont((int) param[0]);
-
-            m_panel.ClickAreaImg.AddComponent<CustomBtn>().onClick.AddListener(OnClickButton);
+            m_panel.LanguageBtnTitle.font = Mgr.localizationMgr.GetFont();
         }
     }
 
@@ -229,7 +244,7 @@ public class SettingPanel : UIObject
         #endif
 
         TipPanel.Show("Restore successfully");
-        IAPManager.Ins.OnBuyRestore();
+        AppStore.Restore();
     }
 
     private void RemoveListener()
@@ -261,14 +276,14 @@ public class SettingPanel : UIObject
         
          m_panel.PrivacyBtn.onClick.RemoveAllListeners();
         
-        MessageCenter.RemoveHandler((int) MessageEventStr.ChangeLanguage, ChangeLanguage);
+        AppEntry.Evt.RemoveListener(Events.ChangeLanguage, ChangeLanguage);
 #endif
 
 #if UNITY_ANDROID
 
         m_panel.TitleTxtBtn.onClick.RemoveAllListeners();
 
-        MessageCenter.RemoveHandler((int) MessageEventStr.ChangeLanguage, ChangeLanguage);
+        AppEntry.Evt.RemoveListener(Events.ChangeLanguage, ChangeLanguage);
 #endif
     }
 
@@ -276,7 +291,7 @@ public class SettingPanel : UIObject
     {
         Handheld.Vibrate();
 
-        Application.OpenURL(GameConfig.Ins.PrivacyPolicyUrl);
+        Application.OpenURL(GameConfig.PrivacyPolicyUrl);
     }
 
     private void OnClickCloseBtn()
@@ -286,7 +301,7 @@ public class SettingPanel : UIObject
 
     private void OnClickButton()
     {
-        UIMgr.Ins.OpenUI((int) PanelList.PanelType.panelLanguage);
+        Mgr.uiMgr.Add<LanguagePanel>();
     }
 
     public override void Close()
@@ -295,7 +310,7 @@ public class SettingPanel : UIObject
 
         base.Close();
 
-        ADManager.Instance.didTapAdsBtn = false;
+        Mgr.adMgr.didTapAdsBtn = false;
 
         RemoveListener();
 

@@ -8,4 +8,5 @@ public enum eKeys
     PlayerRecordInfo,
     TutorialInfo,
     ShopInfo,
+    SettingInfo,
 }

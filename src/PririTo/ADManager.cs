@@ -33,6 +33,10 @@ namespace PririTo
         public bool interstitialADPanelShow = true;
         public EnumEventVar.InterstitialADPanelType interstitialADPaneType;
         private bool rewardedInterstitial1Shown;
+        /// <summary>
+        /// Whether an ad button was tapped; the settings screen clears it when it closes.
+        /// </summary>
+        public bool didTapAdsBtn;
 
         public void Init()
         {

@@ -281,6 +281,22 @@ namespace DG.Tweening
             });
         }
 
+        public static Tweener DOLocalMoveX(this Transform t, float endValue, float duration, bool snapping = false)
+        {
+            float? from = null;
+            return DOTween.Make(t, duration, k =>
+            {
+                if (from == null) from = t.localPosition.x;
+                t.localPosition = new Vector3(Mathf.LerpUnclamped(from.Value, endValue, k), t.localPosition.y, t.localPosition.z);
+            });
+        }
+
+        public static Tweener DOColor(this SpriteRenderer r, Color endValue, float duration)
+        {
+            Color from = r.color;
+            return DOTween.Make(r, duration, k => r.color = Color.Lerp(from, endValue, k));
+        }
+
         /// <summary>From where it stands through the waypoints; CatmullRom curves through them.</summary>
         public static Tweener DOLocalPath(this Transform t, Vector3[] path, float duration, PathType pathType = PathType.Linear)
         {

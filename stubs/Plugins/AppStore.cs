@@ -11,4 +11,12 @@ public static class AppStore
         UnityEngine.Debug.Log("商店：" + productId + (paid ? " paid" : " unpaid"));
         onResult(paid);
     }
+
+    /// <summary>
+    /// Asks the store for the purchases made before: none can be had here, so none comes back.
+    /// </summary>
+    public static void Restore()
+    {
+        UnityEngine.Debug.Log("商店：restore");
+    }
 }

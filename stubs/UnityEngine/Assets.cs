@@ -209,11 +209,20 @@ namespace UnityEngine
                 foreach (var f in Fields(c.GetType()))
                 {
                     bool isGo = f.FieldType == typeof(GameObject);
-                    if (!isGo && !typeof(Component).IsAssignableFrom(f.FieldType)) continue;
+                    var item = f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) ? f.FieldType.GetGenericArguments()[0] : null;
+                    if (!isGo && !typeof(Component).IsAssignableFrom(item ?? f.FieldType)) continue;
                     if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     var target = c.gameObject.Descendants(true).FirstOrDefault(g => g.name == f.Name)
                                  ?? all.FirstOrDefault(g => g.name == f.Name);
                     if (target == null) continue;
+                    if (item != null)
+                    {
+                        // A list of components: the one of each child of the object of its name.
+                        var list = (IList)Activator.CreateInstance(f.FieldType);
+                        for (int i = 0; i < target.transform.childCount; i++) list.Add(target.transform.GetChild(i).GetComponent(item));
+                        f.SetValue(c, list);
+                        continue;
+                    }
                     f.SetValue(c, isGo ? (object)target : target.GetComponent(f.FieldType));
                 }
             }

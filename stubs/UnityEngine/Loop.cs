@@ -103,6 +103,12 @@ namespace UnityEngine
         public void Pause() => isPlaying = false;
     }
 
+    /// <summary>Hears nothing: the listener only keeps the master volume.</summary>
+    public class AudioListener : Behaviour
+    {
+        public static float volume { get; set; } = 1f;
+    }
+
     /// <summary>Draws nothing: a particle system only knows whether it plays.</summary>
     public class ParticleSystem : Component
     {

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.dll), not the engine itself: the log, the phone's
-// Application, Screen and SystemInfo values, and PlayerPrefs kept in a file in
-// Application.persistentDataPath.
+// Application, Screen and SystemInfo values, its vibration written to the log, and PlayerPrefs kept
+// in a file in Application.persistentDataPath.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -101,6 +101,12 @@ namespace UnityEngine
         public static void Quit() { quitRequested = true; }
         public static void Quit(int exitCode) { quitRequested = true; }
         public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
+    }
+
+    /// <summary>The phone's vibration motor can't be had: a vibration is written to the log.</summary>
+    public static class Handheld
+    {
+        public static void Vibrate() => Debug.Log("Handheld.Vibrate");
     }
 
     public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
