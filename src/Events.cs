@@ -160,5 +160,6 @@ public enum Events
 	RedPointEvent,
 	CloseDetailsPanel,
 	AddTargetUiRefreshCallback,
-	ShowFloatingAnimation
+	ShowFloatingAnimation,
+	ExitPanelClose
 }
