@@ -28,4 +28,17 @@ public static class EnterOptionController
 	{
 		popPanelOn = false;
 	}
+
+	/// <summary>
+	/// The pack recommended to the player: the screen it shows on, the item and its discount
+	/// (percent); a screen type of 0 recommends none.
+	/// </summary>
+	public static void SetRecommendData(int type, int itemId, int discount)
+	{
+		ShopDataMgr.Instance.RecommendedPackageEcho = type == 0 ? null : new PackageEcho
+		{
+			recommendedType = (GuiType)type, recommendedItemId = itemId, recommendedTitle = "{0}",
+			recommendedDescription = discount.ToString()
+		};
+	}
 }

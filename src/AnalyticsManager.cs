@@ -27,4 +27,20 @@ public class AnalyticsManager
 	{
 		UnityEngine.Debug.Log("统计：LaunchLeaveShop");
 	}
+
+	/// <summary>
+	/// Reports the state of the app as the player taps a shop button.
+	/// </summary>
+	public void ReportApplicationState()
+	{
+		UnityEngine.Debug.Log("统计：ApplicationState");
+	}
+
+	/// <summary>
+	/// Reports that the gift-bag popup showed.
+	/// </summary>
+	public void ShowGiftPop()
+	{
+		UnityEngine.Debug.Log("统计：ShowGiftPop");
+	}
 }

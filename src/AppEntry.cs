@@ -55,6 +55,14 @@ public class EventBus
         }
     }
 
+    /// <summary>
+    /// Every handler of the event goes.
+    /// </summary>
+    public void RemoveAllListeners(Events e)
+    {
+        handlers.Remove(e);
+    }
+
     public void FireEvent(Events e, params object[] args)
     {
         List<Action<object[]>> list;

@@ -8,6 +8,11 @@ public class BaseItemAdapter
 {
     public GameObject m_gameObject;
 
+    /// <summary>
+    /// The cell's place in its list, from the last UpdateView.
+    /// </summary>
+    public int SelectIndex;
+
     public virtual void Init(GameObject Gobj)
     {
         m_gameObject = Gobj;
@@ -23,6 +28,7 @@ public class BaseItemAdapter
 
     public virtual void UpdateView(int index, object param)
     {
+        SelectIndex = index;
     }
 
     public virtual void SetSelect(bool isSelect)

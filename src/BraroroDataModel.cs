@@ -551,6 +551,44 @@ public class PropInfo : BaseSaveInfo
         return GetItemData()?.BigIcon;
     }
 
+    /// <summary>
+    /// The props preview's view of the prop: its item's icons, type and name (its key), its level.
+    /// Props here have no levels to climb: a prop is at its last, with its bar full.
+    /// </summary>
+    [Newtonsoft.Json.JsonIgnore]
+    public PropAddInfo addInfo => GetAddInfo();
+
+    [Newtonsoft.Json.JsonIgnore]
+    public string TypeName => GetItemData()?.Type.ToString();
+
+    [Newtonsoft.Json.JsonIgnore]
+    public string Key => GetItemData()?.Name;
+
+    [Newtonsoft.Json.JsonIgnore]
+    public int Level => PropLvel;
+
+    [Newtonsoft.Json.JsonIgnore]
+    public float Process => 1f;
+
+    [Newtonsoft.Json.JsonIgnore]
+    public int Id => PropId;
+
+    public bool IsLvMax()
+    {
+        return true;
+    }
+
+    public bool IsCan2Upgrade()
+    {
+        return false;
+    }
+
+    public PropAddInfo GetAddInfo()
+    {
+        ItemData item = GetItemData();
+        return new PropAddInfo { propIcon = item?.Icon, managerIcon = item?.BigIcon, levelIcon = item?.Icon, nameId = item?.Name };
+    }
+
     public ItemData GetItemData()
     {
         
@@ -561,6 +599,14 @@ public class PropInfo : BaseSaveInfo
 
         return _itemData;
 }
+}
+
+public class PropAddInfo
+{
+    public string propIcon;
+    public string managerIcon;
+    public string levelIcon;
+    public string nameId;
 }
 
 [Serializable]

@@ -156,5 +156,11 @@ public enum Events
 	GetADCoolDownTime,
 	MachineShareManager,
 	RefreshMachineBuild,
-	CloseButtonCB
+	CloseButtonCB,
+	TabIndexChanged,
+	GiftBagPanelDestroy,
+	ControlFrame,
+	GetPropsPanelUpdateNode,
+	GetPropsPanelAutoShow,
+	ProgressUpdate
 }

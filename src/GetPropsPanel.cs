@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using PririTo;
 using DG.Tweening;
-using GameDesigner;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -16,18 +15,22 @@ public class GetPropsPanel : UIObject
     private List<PropInfo> _propInfos;
     private int _index;
     private bool _canClick;
+    private string _showTitle;
 
     public override void Init()
     {
+        InitUI(_propInfos, false, _showTitle);
     }
 
     /// <summary>
-    /// Routes to the shared panel instance held by UIManager. An empty showTitle leaves the title
-    /// that UpdateUI set.
+    /// Opens the panel; its view loads on a later frame and Init shows the props then. An empty
+    /// showTitle leaves the title that UpdateUI set.
     /// </summary>
     public static void OpenUI(List<PropInfo> infos, bool isShow = false, string showTitle = "")
     {
-        UIManager.Instance.GetPropsPanel.InitUI(infos, isShow, showTitle);
+        var panel = Mgr.uiMgr.Add<GetPropsPanel>();
+        panel._propInfos = infos;
+        panel._showTitle = showTitle;
     }
 
     /// <summary>
@@ -84,13 +87,13 @@ public class GetPropsPanel : UIObject
             {
                 // The node prefab is instantiated on first use only and kept on m_panel.Manager
                 // for later props.
-                var obj = Utility.Resource.InstantiateSync("ManagerNode12", Utility.Const.AssetDir.PREFAB_DIR);
+                var obj = GameObject.Instantiate(Mgr.assetMgr.LoadFromResource<GameObject>(eAssetType.UI, "ManagerNode12"));
                 if (obj != null)
                 {
                     AddressableUtil.ReleaseInstantiateObj(m_panel.ManagerIconImg.gameObject);
                     var icon = Resources.Load<Sprite>(Const.AssetDir.PROP_DIR + propInfo.addInfo.managerIcon);
                     AddressableManager.LoadAsset(icon, (spr) => { m_panel.ManagerIconImg.sprite = spr; });
-                    m_panel.Manager = obj.AddComponent<ManagerNode>();
+                    m_panel.Manager = obj.AddComponent<PropsNode>();
                     // worldPositionStays false keeps the prefab's local layout under the icon
                     // instead of its world position.
                     m_panel.Manager.transform.SetParent(m_panel.ManagerIconImg.transform, false);
@@ -112,14 +115,14 @@ public class GetPropsPanel : UIObject
         // empty string.
         var typeName = "";
         if (propInfo.TypeName == UIType.AttributeClassify.MANAGER.ToString())
-            typeName = ConstTextData.GetText(TextCategory.ANOUNCEMENT, 298);
+            typeName = Mgr.localizationMgr.GetStr("298");
         if (propInfo.TypeName == UIType.AttributeClassify.WEAPON.ToString())
-            typeName = ConstTextData.GetText(TextCategory.ANOUNCEMENT, 245);
+            typeName = Mgr.localizationMgr.GetStr("245");
         if (propInfo.TypeName == UIType.AttributeClassify.WEAPONBULLET.ToString())
-            typeName = ConstTextData.GetText(TextCategory.ANOUNCEMENT, 294);
+            typeName = Mgr.localizationMgr.GetStr("294");
         if (propInfo.TypeName == UIType.AttributeClassify.WEAPONSKIN.ToString())
-            typeName = ConstTextData.GetText(TextCategory.ANOUNCEMENT, 300);
-        m_panel.TipsTxt.text = string.Format(ConstTextData.GetText(TextCategory.ANOUNCEMENT, 299), typeName);
+            typeName = Mgr.localizationMgr.GetStr("300");
+        m_panel.TipsTxt.text = string.Format(Mgr.localizationMgr.GetStr("299"), typeName);
         // Coins have no level, so the level art, text and progress are cleared rather than left
         // from the previous prop.
         if (propInfo.Key == GamePropsManager.PROPS_COIN)
@@ -177,7 +180,7 @@ public class GetPropsPanel : UIObject
         else
         {
             m_panel.TitleTxt.gameObject.SetActive(true);
-            m_panel.TitleTxt.text = ConstTextData.GetText(TextCategory.ANOUNCEMENT, propInfo.GetAddInfo().nameId);
+            m_panel.TitleTxt.text = Mgr.localizationMgr.GetStr(propInfo.GetAddInfo().nameId);
         }
 
         // Holds the prop plus a false flag. Close reads element 0 back to store the prop at its
@@ -217,7 +220,7 @@ public class GetPropsPanel : UIObject
                 m_panel.ManagerNodeBtn.onClick.AddListener(() =>
                 {
                     m_panel.ManagerNodeBtn.gameObject.SetActive(false);
-                    DataManager.Instance.EventManager.Invoke(EventName.GETPROPSPANEL_UPDATEUI_NODE, propInfo);
+                    AppEntry.Evt.FireEvent(Events.GetPropsPanelUpdateNode, propInfo);
                     if (_index >= _propInfos.Count - 1)
                     {
                         m_panel.ManagerNodeBtn.onClick.RemoveAllListeners();
@@ -243,9 +246,9 @@ public class GetPropsPanel : UIObject
                 // amount parsed from IconImg's ItemStat text.
                 if (_propInfos[_index].Key == GamePropsManager.PROPS_COIN)
                 {
-                    DataManager.Instance.EventManager.Invoke(EventName.MAIN_ANIMA_CLOSE, 0.15f, "closed");
-                    DataManager.Instance.EventManager.Invoke<long>(EventName.CASH_UPDATE, long.Parse(m_panel.IconImg.GetComponent<ItemStat>().ItemNum.text));
-                    DataManager.Instance.EventManager.Invoke<double>(EventName.STOCK_MONEY, double.Parse(m_panel.IconImg.GetComponent<ItemStat>().ItemNum.text));
+                    AppEntry.Evt.FireEvent(Events.MainEffectClose, 0.15f, "closed");
+                    AppEntry.Evt.FireEvent(Events.OnCurrencyChange, long.Parse(m_panel.IconImg.GetComponent<ItemStat>().ItemNum.text));
+                    AppEntry.Evt.FireEvent(Events.OnCurrencyChange, double.Parse(m_panel.IconImg.GetComponent<ItemStat>().ItemNum.text));
                 }
                 else
                 {
@@ -269,9 +272,9 @@ public class GetPropsPanel : UIObject
             // The tip names the prop at the current index, which is the last one shown.
             PropInfo _pinfo = _propInfos[_index];
             if(_pinfo != null) {
-                string propName = ConstTextData.GetText(TextCategory.ANOUNCEMENT, _pinfo.GetAddInfo().nameId);
-                var str = string.Format(ConstTextData.GetText(TextCategory.ANOUNCEMENT, 501), propName);
-                DataManager.Instance.EventManager.Invoke(EventName.CONTROL_TIPS_FORSHOW, 5, str);
+                string propName = Mgr.localizationMgr.GetStr(_pinfo.GetAddInfo().nameId);
+                var str = string.Format(Mgr.localizationMgr.GetStr("501"), propName);
+                AppEntry.Evt.FireEvent(Events.SpecialToast, 5, str);
             }
         }
     }
@@ -280,7 +283,7 @@ public class GetPropsPanel : UIObject
     {
         m_panel.NodeTween.DORewind();
         m_panel.TextTween.DORewind();
-        DataManager.Instance.EventManager.UnRegist(EventName.GETPROPSPANEL_AUTOSHOW);
+        AppEntry.Evt.RemoveAllListeners(Events.GetPropsPanelAutoShow);
     }
 
     /// <summary>
@@ -296,8 +299,8 @@ public class GetPropsPanel : UIObject
             // long.Parse and double.Parse throw if the ItemStat text is not a plain number.
             if (_propInfos[0].Key == GamePropsManager.PROPS_COIN)
             {
-                DataManager.Instance.EventManager.Invoke<long>(EventName.CASH_UPDATE, long.Parse(m_panel.IconImg.GetComponent<ItemStat>().ItemNum.text));
-                DataManager.Instance.EventManager.Invoke<double>(EventName.STOCK_MONEY, double.Parse(m_panel.IconImg.GetComponent<ItemStat>().ItemNum.text));
+                AppEntry.Evt.FireEvent(Events.OnCurrencyChange, long.Parse(m_panel.IconImg.GetComponent<ItemStat>().ItemNum.text));
+                AppEntry.Evt.FireEvent(Events.OnCurrencyChange, double.Parse(m_panel.IconImg.GetComponent<ItemStat>().ItemNum.text));
             }
 
             if (_propInfos[0].Key == GamePropsManager.PROPS_WARPSCREEN_EFFECT)
@@ -309,21 +312,21 @@ public class GetPropsPanel : UIObject
             {
                 DataManager.Instance.UserData.SetDiscStat(26);
                 DataManager.Instance.UserData.SetProgressToServer(25);
-                DataManager.Instance.EventManager.Invoke<float>(EventName.PROGRESS_UPDATE, 25);
+                AppEntry.Evt.FireEvent(Events.ProgressUpdate, 25f);
             }
 
             if (_propInfos[0].Key == GamePropsManager.PROPS_CREDIT)
             {
                 DataManager.Instance.UserData.SetDiscStat(27);
                 DataManager.Instance.UserData.SetMoneyToServer(10000);
-                DataManager.Instance.EventManager.Invoke<double>(EventName.STOCK_MONEY, 10000);
+                AppEntry.Evt.FireEvent(Events.OnCurrencyChange, 10000);
             }
 
             if (_propInfos[0].Key == GamePropsManager.PROPS_INDEX)
             {
                 DataManager.Instance.UserData.SetDiscStat(28);
                 DataManager.Instance.UserData.SetStarToServer(10000);
-                DataManager.Instance.EventManager.Invoke<long>(EventName.PLAYERDATA_UPDATE, 10000);
+                AppEntry.Evt.FireEvent(Events.OnCurrencyChange, 10000L);
             }
 
             // After UpdateUI, SaveInfo always has two entries, so the shown prop is stored at its

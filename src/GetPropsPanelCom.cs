@@ -1,5 +1,4 @@
 using DG.Tweening;
-using GameDesigner;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -36,7 +35,7 @@ public class GetPropsPanelCom : MonoBehaviour
     public Image LvUpIconImg;
     public Image IconImg;
     public Text ItemNumTxt;
-    public ManagerNode Manager;
+    public PropsNode Manager;
     public DOTweenAnimation TextTween;
     public DOTweenAnimation NodeTween;
 

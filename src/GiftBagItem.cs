@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using PririTo;
-using GameDesigner;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -28,18 +27,14 @@ public class GiftBagItem : BaseItemAdapter
     {
         m_panel.TipsBtn.onClick.AddListener(TipsBtnCB);
         m_panel.GetBtn.onClick.AddListener(Buy);
-        // Clears any existing registration for this event before adding this item's handler.
-        DataManager.Instance.EventManager.UnRegist(EventName.GIFTBAGPANEL_DESTROYEVENT);
-        DataManager.Instance.EventManager.Regist(
-            EventName.GIFTBAGPANEL_DESTROYEVENT,
-            delegate ()
-        {
-            DestroyEvent();
-        });
+        // Clears this item's registration for this event before adding its handler again.
+        AppEntry.Evt.RemoveListener(Events.GiftBagPanelDestroy, DestroyEvent);
+        AppEntry.Evt.AddListener(Events.GiftBagPanelDestroy, DestroyEvent);
+        SupportBehavior.AddUpdateAction(Update);
     }
 
     /// <summary>
-    /// Content is comma-separated. "gemx3,gold" adds gem three times, then gold. Unknown keys are
+    /// Content is comma-separated. "Gemx3,Money" adds gem three times, then money. Unknown keys are
     /// skipped, and int.Parse throws on a non-numeric count.
     /// </summary>
     private void TipsBtnCB()
@@ -74,7 +69,7 @@ public class GiftBagItem : BaseItemAdapter
         // at once.
         if (infos != null && infos.Count > 0)
         {
-            DataManager.Instance.EventManager.Invoke<bool>(EventName.CONTROL_FRAME, true);
+            AppEntry.Evt.FireEvent(Events.ControlFrame, true);
             GetPropsPanel.OpenUI(infos, false, "");
         }
     }
@@ -83,9 +78,9 @@ public class GiftBagItem : BaseItemAdapter
     {
         base.UpdateView(index, param);
         itemInfo = param as ShopItemInfo;
-        m_panel.ItemNumTxt.text = itemInfo.BtnText;
-        m_panel.TitleTxt.text = ConstTextData.GetText(TextCategory.ANOUNCEMENT, itemInfo.NameID);
-        if (itemInfo.IsHot == 1)
+        m_panel.ItemNumTxt.text = itemInfo.cost + itemInfo.CostStr;
+        m_panel.TitleTxt.text = Mgr.localizationMgr.GetStr(itemInfo.Name);
+        if (itemInfo.Discount > 0)
         {
             m_panel.HotImg.gameObject.SetActive(true);
         }
@@ -95,14 +90,14 @@ public class GiftBagItem : BaseItemAdapter
         }
         m_panel.HotTitleTxt.text = "50% 閫€璐?";
         AddressableUtil.ReleaseInstantiateObj(m_panel.IconImg.gameObject);
-        var icon = Resources.Load<Sprite>(Const.AssetDir.PROP_DIR + itemInfo.Icon);
+        var icon = Resources.Load<Sprite>(Const.AssetDir.PROP_DIR + itemInfo.IconUrl);
         AddressableManager.LoadAsset(icon, (spr) =>
         {
             m_panel.IconImg.sprite = spr;
         });
         m_panel.PropItem2Lygp.gameObject.SetActive(false);
-        m_panel.RewardContent.SetData(itemInfo.RewardContent);
-        if (itemInfo.Code.EndsWith("IAPNoAds") || itemInfo.Code.Contains("Store"))
+        m_panel.RewardContent.SetData(itemInfo.Props);
+        if (itemInfo.ProductId.EndsWith("IAPNoAds") || itemInfo.ProductId.Contains("Store"))
         {
             m_panel.BtntextTxt.gameObject.SetActive(false);
         }
@@ -110,16 +105,16 @@ public class GiftBagItem : BaseItemAdapter
         {
             m_panel.BtntextTxt.gameObject.SetActive(false);
         }
-        // float.Parse throws on non-numeric text. The countdown restarts from zero and stays off
-        // until selected.
-        refreshTime = float.Parse(itemInfo.RefreshTime);
+        // The countdown restarts from zero and stays off until selected.
+        refreshTime = itemInfo.RefreshTime;
         _time = 0;
         timeUpdate = false;
     }
 
     private void Buy()
     {
-        IAPData.BuyIAP(itemInfo.Code, OpenUI.GetBuyCashoutPopup(null));
+        // Once paid, the bag's contents show.
+        IAPData.BuyIAP(itemInfo.ProductId, TipsBtnCB);
 
     }
 
@@ -153,10 +148,10 @@ public class GiftBagItem : BaseItemAdapter
         if (!GiftbagManager.Instance.IsBanner)
         { 
         base.SetSelect(isSelect);
-        // Only the first slot counts down, and only once _time is already above zero.
+        // Only the first slot counts down, and only when the bag has a refresh time.
         if (SelectIndex == 0)
         {
-            if (_time > 0)
+            if (refreshTime > 0)
             {
                 timeUpdate = true;
                 m_panel.TipsBtn.gameObject.SetActive(true);
@@ -177,10 +172,13 @@ public class GiftBagItem : BaseItemAdapter
     private void DestroyEvent()
     {
         timeUpdate = false;
+        AppEntry.Evt.RemoveListener(Events.GiftBagPanelDestroy, DestroyEvent);
+        SupportBehavior.RemoveUpdateAction(Update);
     }
 
     public override void Dispose()
     {
+        DestroyEvent();
         m_panel.RewardContent.Dispose();
     }
 }

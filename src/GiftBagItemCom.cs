@@ -1,5 +1,4 @@
 using DG.Tweening;
-using GameDesigner;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ADInternal;
 using PririTo;
 using DG.Tweening;
 using System.Collections.Generic;
@@ -14,6 +13,8 @@ public partial class GiftBagPopPanel : UIObject
     {
         base.Init();
         ADInit();
+        InitView();
+        UIManager.AddADView(m_tf);
     }
 
     /// <summary>
@@ -21,21 +22,19 @@ public partial class GiftBagPopPanel : UIObject
     /// </summary>
     static public void OpenUI() 
     {
-        // InitView runs on every open, after OpenUI returns the instance, so listeners and the
+        // InitView runs on every open, once the view has loaded (Init), so listeners and the
         // pack list are rebuilt each time before the panel is registered as an ad view.
-        GiftBagPopPanel panel = UIManager.Instance.OpenUI<GiftBagPopPanel>(GUI.GIFTBAGPOP, false) as GiftBagPopPanel;
-        panel.InitView();
-        UIManager.AddADView(panel.m_tf);
+        Mgr.uiMgr.Add<GiftBagPopPanel>(false);
     }
     static private void OpenRecommendedPanel(int shopGiftItemId) 
     {
         //itemid大于0表示推荐专属礼包 目前每次打开游戏就会推荐 直到购买
-        if (shopGiftItemId > 0 && !DataManager.Instance.GetShopContInfo().HasBoughtGiftDic.ContainsKey(shopGiftItemId))
+        if (shopGiftItemId > 0 && !ShopDataMgr.Instance.HasBoughtGiftDic.ContainsKey(shopGiftItemId))
         {
             // Only ids above zero that are not yet in HasBoughtGiftDic reach here, and the id is
             // stored before the panel is opened.
-            DataManager.Instance.PlayerDataPool.GiftbagInfo.popOutItemID = shopGiftItemId;
-            UIManager.Instance.OpenUI(GUI.GIFTBAGPOP);
+            ShopDataMgr.Instance.popOutItemID = shopGiftItemId;
+            OpenUI();
         }
     }
     public void InitView() 
@@ -45,26 +44,26 @@ public partial class GiftBagPopPanel : UIObject
     }
     private void InitEvent() 
     {
-        // Every handler added here is removed in RemoveEvent, which Close calls, so reopening does
-        // not stack handlers.
+        // The button handlers are removed in RemoveEvent, which Close calls, and the Closed one as
+        // CloseUI runs, so reopening does not stack handlers and a close runs CloseUI once.
         Closed += CloseUI;
         m_panel.MaskBtn.onClick.AddListener(CloseUI);
         m_panel.CloseBtn.onClick.AddListener(CloseUI);
     }
     private void InitGiftBag(object param = null) 
     {
-        _giftBag = DataManager.Instance.GetShopContInfo().ShopGiftbagList.FindAll(e =>
-        e.itemtype == ShopItemType.GIFT || e.itemtype == ShopItemType.MONTH_CARD || e.itemtype == ShopItemType.SUPER_STORE);
-        _vipInfo = DataManager.Instance.GetShopContInfo().ShopGiftbagList.Find(e => e.itemtype == ShopItemType.NOAD_CARD);
-        PackageEcho packageEcho = DataManager.Instance.GetShopContInfo().RecommendedPackageEcho;
+        _giftBag = ShopDataMgr.Instance.shopOffLineManInfo.FindAll(e =>
+        e.ShopItemType == ShopItemType.GiftBag || e.ShopItemType == ShopItemType.MonthCard || e.ShopItemType == ShopItemType.SuperStore);
+        _vipInfo = ShopDataMgr.Instance.shopOffLineManInfo.Find(e => e.ShopItemType == ShopItemType.VipNoAD);
+        PackageEcho packageEcho = ShopDataMgr.Instance.RecommendedPackageEcho;
         if (packageEcho != null && packageEcho.recommendedType == GuiType.GIFT_BAG)
         {
-            if (_giftBag.Exists(x => x.itemid == packageEcho.recommendedItemId))
+            if (_giftBag.Exists(x => x.ShopId == packageEcho.recommendedItemId))
             {
                 m_panel.HotImg.transform.parent = m_panel.TopImg.transform;
                 m_panel.HotImg.transform.localPosition = new Vector3(121.0f, 182.0f, 0f);
                 m_panel.HotTitleTxt.text = packageEcho.recommendedTitle;
-                if (LanguageConfig.CurrentLanguage == LanguageConfig.Chinese)
+                if (Mgr.localizationMgr.GetCurLanguage() == SystemLanguage.ChineseSimplified)
                 {
                     // recommendedDescription must be numeric text or decimal.Parse throws. For
                     // example "30" gives (100 - 30) / 10 = 7, shown as "7", and "25" gives 7.5,
@@ -87,33 +86,34 @@ public partial class GiftBagPopPanel : UIObject
         {
             if (packageEcho != null && packageEcho.recommendedType == GuiType.GIFT_BAG)
             {
-                return packageEcho.recommendedItemId == info.itemid ? 1 : -1;
+                return packageEcho.recommendedItemId == info.ShopId ? 1 : -1;
             }
-            return 1;
+            // With no pack recommended the order stays.
+            return 0;
         });
         // Picks the first GIFT in the sorted list, then falls back to MONTH_CARD, then
         // SUPER_STORE. If none exist, no shop info is requested.
-        ShopItemInfo itemInfo = _giftBag.Find(e => e.itemtype == ShopItemType.GIFT);
-        itemInfo = itemInfo == null ? _giftBag.Find(e => e.itemtype == ShopItemType.MONTH_CARD) : itemInfo;
-        itemInfo = itemInfo == null ? _giftBag.Find(e => e.itemtype == ShopItemType.SUPER_STORE) : itemInfo;
-        if (itemInfo != null) UserDataManager.GetShopItemInfo(itemInfo.itemtype, itemInfo.itemid, OnShopItemInfo, param);
-        PublicSendPoint.showGiftPopSendPoint();  
+        ShopItemInfo itemInfo = _giftBag.Find(e => e.ShopItemType == ShopItemType.GiftBag);
+        itemInfo = itemInfo == null ? _giftBag.Find(e => e.ShopItemType == ShopItemType.MonthCard) : itemInfo;
+        itemInfo = itemInfo == null ? _giftBag.Find(e => e.ShopItemType == ShopItemType.SuperStore) : itemInfo;
+        if (itemInfo != null) ShopDataMgr.Instance.GetShopItemInfo(itemInfo.ShopItemType, itemInfo.ShopId, OnShopItemInfo, param);
+        Mgr.analyMgr.ShowGiftPop();
     }
     public void OpenVipNoadUI() 
     {
     }
     private void CloseUI()
     {
+        Closed -= CloseUI;
         ShopGiftbagHelper.SetGiftBuyFinishedItem(PopupWindowsControl.currentPopupId, false);
         ShopGiftbagHelper.CheckMonthTime(0);
         // The popup callback runs before this panel is closed.
         PopupWindowsControl.CurrentPopupWindowsShopPanelCallBack?.Invoke();
-        UIManager.Instance.CloseUI<GiftBagPopPanel>(GUI.GIFTBAGPOP);
+        Mgr.uiMgr.Close<GiftBagPopPanel>();
     }
 
     private void RemoveEvent()
     {
-        Closed -= CloseUI;
         if (m_panel.MaskBtn != null)
             m_panel.MaskBtn.onClick.RemoveAllListeners();
         if (m_panel.CloseBtn != null)

@@ -284,4 +284,22 @@ public class GuideModel
 	{
 		PlayerPrefs.SetString("Guide" + GuideDetailName, "OK");
 	}
+
+	/// <summary>
+	/// Whether the new player's tutorial is over.
+	/// </summary>
+	[Newtonsoft.Json.JsonIgnore]
+	public bool guideFin
+	{
+		get { return DataStatic.tutorial.tutorialInfo.hasFinishNewTutorial; }
+	}
+
+	/// <summary>
+	/// A tutorial step's status: 2 when done. The save keeps no step of the tutorial but its end,
+	/// so every step is done once it is over, and none before.
+	/// </summary>
+	public int GetGuideStatus(int step)
+	{
+		return guideFin ? 2 : 0;
+	}
 }

@@ -479,6 +479,11 @@ public class DataManager
 
     public readonly PlayerData playerData = new PlayerData();
 
+    /// <summary>
+    /// What the props preview keeps of its effects.
+    /// </summary>
+    public readonly PropsPreviewData UserData = new PropsPreviewData();
+
     public void UpDataPlayerData()
     {
         DataStatic.player.Save();

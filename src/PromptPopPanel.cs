@@ -9,9 +9,12 @@ public class PromptPopPanel : UIObject
     private List<DOTweenAnimation> _tweens;
 
 
+    /// <summary>
+    /// The message shows over the screen that is up, on a layer of its own.
+    /// </summary>
     public PromptPopPanel()
     {
-
+        uiLayer = eUILayer.Top;
     }
 
     private string showStr;

@@ -30,15 +30,17 @@ public class RecommendedPanel : UIObject
         m_panel.CancelBtn.onClick.AddListener(() => { CloseUI(); });
         m_panel.CheckBtn.onClick.AddListener(() => { Check(); });
         m_panel.BuyBtn.onClick.AddListener(() => { Buy(); });
+        InitView(_shopItemInfo);
     }
 
     /// <summary>
-    /// Every call creates a new popup instance.
+    /// Every call opens a new popup instance; its view loads on a later frame and Init shows the
+    /// info then.
     /// </summary>
     public static void OpenByShopInfo(ShopItemInfo info)
     {
-        RecommendedPanel inst = new RecommendedPanel();
-        inst.InitView(info);
+        RecommendedPanel inst = Mgr.uiMgr.Add<RecommendedPanel>();
+        inst._shopItemInfo = info;
     }
 
     public void InitView(ShopItemInfo shopItemInfo)
@@ -79,7 +81,7 @@ public class RecommendedPanel : UIObject
     private void CloseUI()
     {
         RemoveEvent();
-        Close();
+        RealClose();
     }
 
     private void RemoveEvent()

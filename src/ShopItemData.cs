@@ -32,9 +32,23 @@ public class ShopItemData
 	[ProtoMember(11)]
 	public float Discount;
 
+	/// <summary>
+	/// Num is not a column of the sheet: it stays 0.
+	/// </summary>
 	public ShopItemData GetData(DataRow r)
 	{
-		return null;
+		ShopItemData db = new ShopItemData();
+		db.Id = (int) r[nameof(Id)];
+		db.Type = (int) r[nameof(Type)];
+		db.Cost = (float) r[nameof(Cost)];
+		db.RefreshTime = (int) r[nameof(RefreshTime)];
+		db.Icon = (string) r[nameof(Icon)];
+		db.CostType = (int) r[nameof(CostType)];
+		db.Name = (string) r[nameof(Name)];
+		db.Props = (string) r[nameof(Props)];
+		db.ProductId = (string) r[nameof(ProductId)];
+		db.Discount = (float) r[nameof(Discount)];
+		return db;
 	}
 
 	public ShopItemData Clone()

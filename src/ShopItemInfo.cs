@@ -18,35 +18,96 @@ public class ShopItemInfo
     private ShopItemCostType _costType;
     private bool _showShine;
 
-    public float cost => default(float);
+    /// <summary>
+    /// An item of the shop: one ShopItemData row. Its price is the row's, in dollars when the store
+    /// sells it, until the store tells another (UpdataCost).
+    /// </summary>
+    public ShopItemInfo(ShopItemData data)
+    {
+        _data = data;
+        _cost = data.Cost;
+        _costType = (ShopItemCostType)data.CostType;
+        _shopItemType = (ShopItemType)data.Type;
+        _costStr = _costType == ShopItemCostType.Iap ? "USD" : _costType.ToString();
+        _props = ParseProps(data.Props);
+    }
 
-    public ShopItemCostType costType => default(ShopItemCostType);
+    public float cost => _cost;
 
-    public ShopItemType ShopItemType => default(ShopItemType);
-    public string IconUrl => default(string);
-    public string Name => default(string);
-    public string ProductId => default(string);
-    public string ProductID_b => default(string);
+    public ShopItemCostType costType => _costType;
 
-    public List<PropInfo> Props => default(List<PropInfo>);
+    public ShopItemType ShopItemType => _shopItemType;
+    public string IconUrl => _data.Icon;
+    public string Name => _data.Name;
+    public string ProductId => _data.ProductId;
+    public string ProductID_b => _data.ProductId;
 
-    public string CostStr => default(string);
+    public List<PropInfo> Props => _props;
 
-    public float Discount => default(float);
+    /// <summary>
+    /// The unit the price is written in, after its value.
+    /// </summary>
+    public string CostStr => _costStr;
+
+    public float Discount => _data.Discount;
 
     public int BuyTime => default(int);
 
-    public int RefreshTime => default(int);
+    public int RefreshTime => _data.RefreshTime;
 
-    public bool ShowShine => default(bool);
+    public bool ShowShine => _showShine;
 
-    public int ShopId => default(int);
+    public int ShopId => _data.Id;
+
+    /// <summary>
+    /// What the item holds, as written: prop names, each with "x" and its number when more than
+    /// one ("Gemx3,Money").
+    /// </summary>
+    public string Content => _data.Props;
+
+    /// <summary>
+    /// The shop page the item shows on: the VIP offer, the coins, coupons and gems on theirs, the
+    /// rest (gift bags, chests, the offline manager ...) on the special page.
+    /// </summary>
+    public int Page
+    {
+        get
+        {
+            switch (_shopItemType)
+            {
+                case ShopItemType.VipNoAD: return (int)ShopPageType.VIP;
+                case ShopItemType.Money: return (int)ShopPageType.COIN;
+                case ShopItemType.Coupon: return (int)ShopPageType.COUPON;
+                case ShopItemType.Gem: return (int)ShopPageType.GEM;
+                default: return (int)ShopPageType.MEMBER;
+            }
+        }
+    }
+
+    private static List<PropInfo> ParseProps(string content)
+    {
+        var props = new List<PropInfo>();
+        foreach (var item in (content ?? "").Split(',', System.StringSplitOptions.RemoveEmptyEntries))
+        {
+            var parts = item.Split('x');
+            PropInfo prop = GamePropsManager.GetCurrentPropInfo(parts[0]);
+            if (prop != null)
+            {
+                prop.PropNum = parts.Length > 1 ? int.Parse(parts[1]) : 1;
+                props.Add(prop);
+            }
+        }
+        return props;
+    }
 
     public void UpdataCost(float cost, string costStr)
     {
+        _cost = cost;
+        _costStr = costStr;
     }
 
     public void SetShowShine(bool showShine)
     {
+        _showShine = showShine;
     }
 }

@@ -14,4 +14,6 @@ public enum ShopItemType {
     Coupon = 7,
     OfflineManager = 8,
     ConstructionPoints = 9,
+    MonthCard = 10,
+    SuperStore = 11,
 }

@@ -43,10 +43,10 @@ public class ShopNode : BaseItemAdapter
             // shopItemInfos is set only in UpdateView, so UpdateView has to run before the tooltip
             // opens.
             var info = shopItemInfos.Find(e =>
-                e.ItemId >= (int)ProductIdType.BUY_COUPON4 &&
-                e.ItemId <= (int)ProductIdType.BUY_COUPON6);
+                e.ShopId >= (int)ProductIdType.BUY_COUPON4 &&
+                e.ShopId <= (int)ProductIdType.BUY_COUPON6);
             m_panel.Tips.gameObject.transform.Find("tips/Text").GetComponent<Text>().text =
-                info.PriceValue + info.PriceUnit;
+                info.cost + info.CostStr;
         }
     }
 

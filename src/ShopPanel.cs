@@ -27,8 +27,7 @@ public class ShopPanel : UIObject
         }
 
         InitView();
-        IosSco.ios_addscreen("ShopPanel");
-        IosSco.plat_addscreen("ShopPanel");
+        Mgr.analyMgr.LaunchEnterShop();
     }
 
     public static void OpenUI(int shopId = -1)
@@ -36,44 +35,44 @@ public class ShopPanel : UIObject
         // The shop opens only if the guide is finished, guide step NEW_20 has status 2, and
         // neither the advance bonus nor an induce-buy offer is active.
         var isActive =
-            GameDataMgr.Instance.GuideModel.guideFin &&
-            GameDataMgr.Instance.GuideModel.GetGuideStatus((int)GuideStatus.NEW_20) == 2
+            DataManager.Instance.playerData.GuideFlag.guideFin &&
+            DataManager.Instance.playerData.GuideFlag.GetGuideStatus((int)GuideStatus.NEW_20) == 2
             && PlayerAdvanceBonus.CheckIsActicity() == false
             //bonus期间不弹窗通知
             && PlayerAdvanceBonus.getInstance().BusterInduceBuyDataInfo == null;
 
         if (isActive)
         {
-            // A coupon request is dropped while CouponShopPanel is already open. With a single &
-            // both sides are always evaluated.
-            if (shopId == (int)ProductIdType.BUY_COUPON & UIManager.Instance.HaveUI(UIPanelName.CouponShopPanel))
+            // A coupon request is dropped while the shop, where coupons are sold, is already open.
+            // With a single & both sides are always evaluated.
+            if (shopId == (int)ProductIdType.BUY_COUPON & Mgr.uiMgr.Get<ShopPanel>() != null)
             {
                 isActive = false;
             }
             else
             {
-                AudioManager.Instance.PlayAudioEvent("DiamondShopOnOff");
+                Mgr.audioMgr.PlaySound("DiamondShopOnOff", 1f);
                 // -1 means no product was asked for, so it defaults to BUY_GAME_COINS_1.
                 if (shopId == -1)
                 {
                     shopId = (int)ProductIdType.BUY_GAME_COINS_1;
                 }
 
-                var shop = (ShopPanel)UIManager.Instance.OpenUI(UIPanelName.ShopPanel, true, "");
+                var shop = Mgr.uiMgr.Add<ShopPanel>();
                 // The stored id is read only by InspectGuide.
                 shop.SetJumpProductId(shopId);
             }
         }
 
-        // Every refusal, including the coupon case above, posts the live-room message.
+        // Every refusal, including the coupon case above, posts the message.
         if (!isActive)
         {
             //直播间推出公屏通知
-            LiveModel.AddMessage("点击商店界面异常");
+            PromptPopPanel.ShowStr("点击商店界面异常");
         }
 
         // Reported whether or not the shop opened.
-        MaxReportManager.ReportMaxApplicationState();
+        Mgr.analyMgr.ReportApplicationState();
     }
 
     public void SetJumpProductId(int shopId)
@@ -100,8 +99,8 @@ public class ShopPanel : UIObject
 
     private void InitEvent()
     {
-        EventManager.AddTargetListener(EventTargetName.Shop_ShopDataRefresh, RefreshShopProps);
-        EventManager.AddTargetListener(EventTargetName.tabIndexChanged, UpdateTipView);
+        AppEntry.Evt.AddListener(Events.RefreshShopPanel, RefreshShopProps);
+        AppEntry.Evt.AddListener(Events.TabIndexChanged, UpdateTipView);
 
         m_panel.CloseBtn.onClick.AddListener(CloseBtnCB);
     }
@@ -121,6 +120,7 @@ public class ShopPanel : UIObject
         shopItemInfos.Add(ShopDataMgr.Instance.shopOffLineManInfo.FindAll(e => e.Page == (int)ShopPageType.COIN));
         shopItemInfos.Add(ShopDataMgr.Instance.shopOffLineManInfo.FindAll(e => e.Page == (int)ShopPageType.COUPON));
         shopItemInfos.Add(ShopDataMgr.Instance.shopOffLineManInfo.FindAll(e => e.Page == (int)ShopPageType.GEM));
+        m_panel.shopNodeList.SetData(shopItemInfos);
     }
 
     private async void JumpTo(int shopId)
@@ -131,7 +131,7 @@ public class ShopPanel : UIObject
         {
             // Tabs are built only after this await. An exception skips the build and is caught
             // below, leaving the tab bar as it was.
-            await Maxhuaji4.no();
+            await ShopDataMgr.Instance.Arrived();
             m_panel.TabComp.CurIdx = 0;
 
             // Tab order is VIP, Special, Coin, Coupon, Gem, Giftbag, and TabState decides each
@@ -186,7 +186,16 @@ public class ShopPanel : UIObject
     {
         // Inclusive range, so both BUY_GIFTBAG0 and BUY_GIFTBAG7 are kept.
         _giftBag = ShopDataMgr.Instance.shopOffLineManInfo.FindAll(e =>
-            (int)ProductIdType.BUY_GIFTBAG0 <= e.ItemId && e.ItemId <= (int)ProductIdType.BUY_GIFTBAG7);
+            (int)ProductIdType.BUY_GIFTBAG0 <= e.ShopId && e.ShopId <= (int)ProductIdType.BUY_GIFTBAG7);
+        m_panel.GiftBagContent.SetData(_giftBag);
+    }
+
+    /// <summary>
+    /// A tab can be chosen when its page, or the gift bags for the last, has items.
+    /// </summary>
+    private bool TabState(int idx)
+    {
+        return idx < shopItemInfos.Count ? shopItemInfos[idx].Count > 0 : _giftBag.Count > 0;
     }
 
     /// <summary>
@@ -221,7 +230,7 @@ public class ShopPanel : UIObject
             // The same value selects the tab and picks the child searched under the scroll
             // content.
             m_panel.TabList.SetCurIndex(idx);
-            await Maxhuaji4.no();
+            await ShopDataMgr.Instance.Arrived();
             var snapUtil = Camera.main.GetComponent<SnapUtility>();
             if (snapUtil == null)
             {
@@ -254,22 +263,22 @@ public class ShopPanel : UIObject
     {
         // Listeners are removed only here. Calling Close directly leaves them registered.
         DestroyEvent();
-        MaxReportManager.ReportMaxApplicationState();
-        Close();
+        Mgr.analyMgr.ReportApplicationState();
+        RealClose();
     }
 
     private void DestroyEvent()
     {
-        EventManager.RemoveTargetListener(EventTargetName.Shop_ShopDataRefresh, RefreshShopProps);
-        EventManager.RemoveTargetListener(EventTargetName.tabIndexChanged, UpdateTipView);
+        AppEntry.Evt.RemoveListener(Events.RefreshShopPanel, RefreshShopProps);
+        AppEntry.Evt.RemoveListener(Events.TabIndexChanged, UpdateTipView);
     }
 
     public override void Close()
     {
-        // These names must match the ones added in Init.
+        // Pairs with the report in Init. The gift bag rows go with the view.
         base.Close();
-        IosSco.ios_removescreen("ShopPanel");
-        IosSco.plat_removescreen("ShopPanel");
+        AppEntry.Evt.FireEvent(Events.GiftBagPanelDestroy);
+        Mgr.analyMgr.LaunchLeaveShop();
     }
 
     #endregion

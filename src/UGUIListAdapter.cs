@@ -87,6 +87,26 @@ public class UGUIListAdapter : MonoBehaviour
     }
 
     /// <summary>
+    /// The list shows these data, in place of what it showed.
+    /// </summary>
+    public void SetData(IList datas)
+    {
+        RefreshData(0);
+        foreach (var data in datas)
+        {
+            AddData(data);
+        }
+    }
+
+    /// <summary>
+    /// The cells go: the list is left empty.
+    /// </summary>
+    public void Dispose()
+    {
+        RefreshData(0);
+    }
+
+    /// <summary>
     /// Each cell shows its data again.
     /// </summary>
     public void Refresh()

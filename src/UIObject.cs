@@ -269,6 +269,25 @@ namespace PririTo
         }
 
         /// <summary>
+        /// The view's Com: the screen's m_panel.
+        /// </summary>
+        public Component m_Pro
+        {
+            get
+            {
+                var panel = GetType().GetField("m_panel");
+                return panel == null ? null : panel.GetValue(this) as Component;
+            }
+        }
+
+        protected GameObject _myGameObject
+        {
+            get { return gameObject; }
+        }
+
+        protected RectTransform _rectTransform;
+
+        /// <summary>
         /// A screen that shows ads: ADInit readies it, ADRelease takes its view off the ad views.
         /// </summary>
         protected void ADInit()

@@ -318,6 +318,12 @@ namespace DG.Tweening
             return DOTween.Make(g, duration, k => g.color = new Color(Mathf.LerpUnclamped(from.r, endValue.r, k), Mathf.LerpUnclamped(from.g, endValue.g, k), Mathf.LerpUnclamped(from.b, endValue.b, k), Mathf.LerpUnclamped(from.a, endValue.a, k)));
         }
 
+        public static Tweener DOColor(this SpriteRenderer s, Color endValue, float duration)
+        {
+            Color from = s.color;
+            return DOTween.Make(s, duration, k => s.color = new Color(Mathf.LerpUnclamped(from.r, endValue.r, k), Mathf.LerpUnclamped(from.g, endValue.g, k), Mathf.LerpUnclamped(from.b, endValue.b, k), Mathf.LerpUnclamped(from.a, endValue.a, k)));
+        }
+
         public static Tweener DOFade(this UnityEngine.UI.Graphic g, float endValue, float duration)
         {
             float? from = null;
@@ -351,5 +357,6 @@ namespace DG.Tweening
         public void DOPause() => tween.Pause();
         public void DORestart() { tween.duration = duration; tween.active = true; tween.Restart(); }
         public void DOKill() => tween.Kill();
+        public void DORewind() { tween.Restart(); tween.Pause(); }
     }
 }

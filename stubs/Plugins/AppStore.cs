@@ -1,5 +1,6 @@
-// Stand-in for the app store's billing, not the store: no store or payment can be had here, so a
-// purchase answers unpaid. Only a test's own call sets `paid`, to see what a paid purchase does.
+// Stand-in for the app store's billing (Unity IAP and the store behind it), not the store: no store
+// or payment can be had here, so a purchase answers unpaid. Only a test's own call sets `paid`, to
+// see what a paid purchase does.
 using System;
 
 public static class AppStore
@@ -10,5 +11,14 @@ public static class AppStore
     {
         UnityEngine.Debug.Log("商店：" + productId + (paid ? " paid" : " unpaid"));
         onResult(paid);
+    }
+}
+
+namespace UnityEngine.Purchasing
+{
+    /// <summary>Unity IAP's store listener. The game's purchases go through AppStore, which calls
+    /// none of its members.</summary>
+    public interface IStoreListener
+    {
     }
 }

@@ -507,7 +507,20 @@ namespace UnityEngine
     }
 }
 
-namespace UnityEngine.SceneManagement { static class Namespace { } }
+namespace UnityEngine.SceneManagement
+{
+    /// <summary>The host runs one scene, which no scene file names: its name is empty, as an
+    /// unsaved scene's is.</summary>
+    public struct Scene
+    {
+        public string name => "";
+    }
+
+    public static class SceneManager
+    {
+        public static Scene GetActiveScene() => new Scene();
+    }
+}
 
 namespace UnityEngine.AI
 {

@@ -223,6 +223,8 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer { }
 
+    public class ParticleSystemRenderer : Renderer { }
+
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
