@@ -161,5 +161,11 @@ public enum Events
 	CloseDetailsPanel,
 	AddTargetUiRefreshCallback,
 	ShowFloatingAnimation,
-	ExitPanelClose
+	ExitPanelClose,
+	TabIndexChanged,
+	GiftBagPanelDestroy,
+	ControlFrame,
+	GetPropsPanelUpdateNode,
+	GetPropsPanelAutoShow,
+	ProgressUpdate
 }

@@ -377,5 +377,6 @@ namespace DG.Tweening
         public void DOPause() => tween.Pause();
         public void DORestart() { tween.duration = duration; tween.active = true; tween.Restart(); }
         public void DOKill() => tween.Kill();
+        public void DORewind() { tween.Restart(); tween.Pause(); }
     }
 }
