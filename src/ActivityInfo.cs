@@ -1,5 +1,3 @@
-using Common.Activity;
-
 public class ActivityInfo : BaseSaveInfo
 {
 	/// <summary>

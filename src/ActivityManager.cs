@@ -22,6 +22,28 @@ public class ActivityManager
     {
     }
 
+    /// <summary>
+    /// Today's activities, and the seconds they still run (to midnight).
+    /// </summary>
+    public void Init()
+    {
+        _activities = new List<ActivityType> { ActivityType.SevenDayLogin, ActivityType.GiftBag };
+        _init = true;
+    }
+
+    public int GetActivityTime()
+    {
+        return (int)(System.DateTime.Today.AddDays(1) - System.DateTime.Now).TotalSeconds;
+    }
+
+    public void AddActEvent()
+    {
+    }
+
+    public void UpdateActivity()
+    {
+    }
+
     public void NextActivityUI()
     {
     }

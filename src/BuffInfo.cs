@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 // Token: 0x0200024D RID: 589
@@ -13,7 +14,7 @@ public class BuffInfo : BaseSaveInfo
     /// </summary>
     public BuffType GetBuffType()
     {
-        return default(BuffType);
+        return (BuffType)BuffType;
     }
 
     public bool IsOutOfTime()
@@ -33,4 +34,13 @@ public class BuffInfo : BaseSaveInfo
 
     // Token: 0x04000C83 RID: 3203
     public int BuffType;
+
+    /// <summary>
+    /// The buff's start times of a day ("HH:mm:ss"), from BeginIndex on, Amount of them.
+    /// </summary>
+    public List<string> BeginTime = new List<string>();
+
+    public int BeginIndex;
+
+    public int Amount;
 }

@@ -38,8 +38,16 @@ public class ChapterModel
 
 	public ChapterModel(ChapterInfo info)
 	{
-		PlayerInfo player = DataStatic.player.playerInfo;
 		this.info = info;
+		InitData();
+	}
+
+	/// <summary>
+	/// Builds the parts' models anew from the save.
+	/// </summary>
+	public void InitData()
+	{
+		PlayerInfo player = DataStatic.player.playerInfo;
 		isLock = !info.isUnlocked;
 		chapter = info.id;
 		centerMachine = new CenterMachineModel(info.centerMachineInfo);

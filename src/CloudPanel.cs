@@ -1,6 +1,5 @@
 using PririTo;
 using DG.Tweening;
-using FrameWork;
 using UnityEngine;
 using UnityEngine.UI;
 

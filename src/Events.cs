@@ -167,5 +167,10 @@ public enum Events
 	ControlFrame,
 	GetPropsPanelUpdateNode,
 	GetPropsPanelAutoShow,
-	ProgressUpdate
+	ProgressUpdate,
+	CloseAllPanels,
+	RefreshView,
+	UpdateLang,
+	MainPanelStagePerson,
+	AppraiseGuide
 }

@@ -6,13 +6,20 @@ using System.Runtime.CompilerServices;
 using DG.Tweening;
 using UnityEngine;
 using PririTo;
-using LocalSave;
-using Helicopter;
 using Task = System.Threading.Tasks.Task;
 
 public class MainPanel : UIObject
 {
     public MainPanelCom m_panel;
+
+    private GameObject m_curPanel;
+
+    private MainModel m_model;
+
+    /// <summary>
+    /// What closing the menu does.
+    /// </summary>
+    private Action onMenuClose;
     private List<BuffInfo> buffs;
     
     private List<ActivityInfo> activityInfos;
@@ -73,20 +80,17 @@ public class MainPanel : UIObject
     public override void Init()
     {
         base.Init();
-        m_curPanel = Main.Instance.Panel.FindPanelByType(PanelType.MainPanel).transform.gameObject;
-        m_controller = Main.Instance.Mgr.GetController(m_name);
-        m_model = TableMgr.Main.Instance.GetMainModel();
+        m_curPanel = gameObject;
+        m_model = new MainModel();
         // m_panel must be set before InitInfo and InitEvent, which both use it.
         m_panel = m_curPanel.GetComponent<MainPanelCom>();
         m_panel.Init(this);
-        TableMgr.Main.Instance.SetMainPanel(m_panel);
-        Main.Instance.BuyMgr.SetMainVM(m_model);
         InitInfo();
         InitEvent();
         onMenuClose = CB;
         LanguageTools.InitLanguage();
         m_panel.lang.OnChangeLanguage();
-        UIUtils.Instance.CreatMoneyChange(m_model.gold, m_panel.goldTrans,Main.materialGold);
+        UIUtils.Instance.CreatMoneyChange(m_model.gold, m_panel.goldTrans, null);
     }
 
     private void InitInfo()
@@ -106,8 +110,8 @@ public class MainPanel : UIObject
     private void InitBuff()
     {
         // Cleared first so repeated calls never leave two timers running.
-        Main.Instance.Time.UnSchedule(UpdateBuffInfo);
-        buffs = Main.Instance.Mgr.GetMgr<BuffMgr>().GetBuffInfo();
+        TimeScheduler.Ins.UnSchedule(UpdateBuffInfo);
+        buffs = BuffMgr.Ins.GetBuffInfo();
 
         // 9999 marks "no upcoming start". If it survives the loop, nothing is scheduled until
         // InitBuff runs again.
@@ -140,36 +144,36 @@ public class MainPanel : UIObject
 
         if (time != 9999)
         {
-            Main.Instance.Time.UnSchedule(UpdateBuffInfo);
-            Main.Instance.Time.Schedule(UpdateBuffInfo, time);    
+            TimeScheduler.Ins.UnSchedule(UpdateBuffInfo);
+            TimeScheduler.Ins.Schedule(UpdateBuffInfo, time);    
         }
     }
 
     private void InitActivity()
     {
-        Main.Instance.Mgr.GetMgr<ActivityMgr>().Init();
-        activityDuration = Main.Instance.Mgr.GetMgr<ActivityMgr>().GetActivityTime();
-        Main.Instance.Mgr.GetMgr<ActivityMgr>().AddActEvent();
-        Main.Instance.Time.Schedule(UpdateActivity, 1);
+        ActivityManager.Inst.Init();
+        activityDuration = ActivityManager.Inst.GetActivityTime();
+        ActivityManager.Inst.AddActEvent();
+        TimeScheduler.Ins.Schedule(UpdateActivity, 1);
     }
 
     private void InitGiftBag()
     {
-        Main.Instance.Time.UnSchedule(RefreshGiftBagShow);
+        TimeScheduler.Ins.UnSchedule(RefreshGiftBagShow);
         _giftBagTime = 0;
-        _giftBagRefreshTime =  _model.giftPackRefreshTime;
+        _giftBagRefreshTime =  m_model.giftPackRefreshTime;
         // Takes the first class-3 gift pack whose end time is still ahead today. If there is none,
         // the button is never refreshed.
-        ShopItemInfo item = JsonMgr.Shop.Find((g) => g.GiftbagClass == 3 && BeginTime.Time2Second(g.EndTime) - DateTime.Now.TimeOfDay.TotalSeconds > 0);
+        ShopItemInfo item = ShopDataMgr.Instance.shopOffLineManInfo.Find((g) => g.GiftbagClass == 3 && BeginTime.Time2Second(g.EndTime) - DateTime.Now.TimeOfDay.TotalSeconds > 0);
 
         if (item != null)
         {
             _shopItemInfo = item;
             // Removing first keeps repeated InitGiftBag calls from subscribing the handler twice.
-            Observable.RemoveEvent(ObserableEvent.OnUpdateGiftBag);
-            Observable.AddEvent(ObserableEvent.OnUpdateGiftBag).On(RefreshGiftBagShow);
+            AppEntry.Evt.RemoveListener(Events.RefreshGiftBagShow, RefreshGiftBagShow);
+            AppEntry.Evt.AddListener(Events.RefreshGiftBagShow, RefreshGiftBagShow);
             
-            Main.Instance.Time.Schedule(RefreshGiftBagShow, 1);
+            TimeScheduler.Ins.Schedule(RefreshGiftBagShow, 1);
         }
 
     }
@@ -177,32 +181,52 @@ public class MainPanel : UIObject
     private void ChangeLanguage(object[] param)
     {
         LanguageTools.LogCurrent();
-        if (Language.Ins.CheckLanguageChanged())
+        if (LanguageTools.CheckLanguageChanged())
         {
-            Language.Ins.SwitchLanguage();
+            LanguageTools.SwitchLanguage();
         }
         LanguageTools.LogCurrent();
     }
 
     private void InitEvent()
     {
-        Observable.AddEvent(ObserableEvent.CloseAllPanels).On(CloseUIPanel);
-        Observable.AddEvent<Vector3>(ObserableEvent.OnMoveMainNode, OnMoveMainNode);
-        Observable.AddEvent<OrderInfo>(ObserableEvent.UpdateOrderStage, UpdateOrderStage);
-        Observable.AddEvent<GameObject>(ObserableEvent.AddBubble, AddBubble);
-        Observable.AddEvent(ObserableEvent.DestoryAllBubble, DestoryAllBubble);
-        Observable.AddEvent(ObserableEvent.RefreshView, RefreshView);
+        AppEntry.Evt.AddListener(Events.CloseAllPanels, CloseUIPanel);
+        AppEntry.Evt.AddListener(Events.OnMoveMainNode, OnMoveMainNode);
+        AppEntry.Evt.AddListener(Events.UpdateOrderStage, UpdateOrderStage);
+        AppEntry.Evt.AddListener(Events.OnAddBubble, AddBubble);
+        AppEntry.Evt.AddListener(Events.DestoryAllBubble, DestoryAllBubble);
+        AppEntry.Evt.AddListener(Events.RefreshView, RefreshView);
+        AppEntry.Evt.AddListener(Events.OnAccelBuffBegin, OnAccelBuffBegin);
+        AppEntry.Evt.AddListener(Events.OnDoubleCoinBuffBegin, OnDoubleCoinBuffBegin);
+        AppEntry.Evt.AddListener(Events.OnChangeHelicopterState, OnChangeHelicopterState);
+        AppEntry.Evt.AddListener(Events.OnShowHelicopterBtn_Delay, OnShowHelicopterBtn_Delay);
+        AppEntry.Evt.AddListener(Events.OnHelicopterBtnCB, OnHelicopterBtnCB);
+        AppEntry.Evt.AddListener(Events.ShowUnlockManger, UnlockManager);
+        AppEntry.Evt.AddListener(Events.OpenMapUI, OpenMap);
+        m_panel.MachineBtn.OnClickAdd(MachineBtnCB);
+        m_panel.SetBtn.OnClickAdd(SetCB);
+        m_panel.StaBtn.OnClickAdd(StaCB);
+        m_panel.MapBtn.OnClickAdd(MapCB);
+        m_panel.ShopBtn.OnClickAdd(ShopBtnCB);
+        m_panel.ManagerBtn.OnClickAdd(ManagerBtnCB);
+        m_panel.WSItem.OnClickAdd(WSItemCB);
+        m_panel.OrderBtn.OnClickAdd(OrderBtnCB);
+        m_panel.SuperMarketBtn.OnClickAdd(SuperBtn);
+        m_panel.WSBtn.OnClickAdd(WSBtn);
+        m_panel.MenuBtn.OnClickAdd(MenuBtn);
+        m_panel.VIPBtn.OnClickAdd(VIPBtnCB);
+        m_panel.HelicopterBtn.OnClickAdd(HelicopterBtnCB);
         // The machine button exists only on panel type 1. Other types leave it as it is.
         if (GameData.curPanelType == 1)
         {
-            m_panel.machineBtn.gameObject.SetActive(true);
+            m_panel.MachineBtn.gameObject.SetActive(true);
         }
         if (GameData.curPanelType == 2)
         {
-            m_panel.machineBtn.gameObject.SetActive(false);
+            m_panel.MachineBtn.gameObject.SetActive(false);
         }
 
-        Observable.AddEvent<object[]>(ObserableEvent.UpdateLang, ChangeLanguage);
+        AppEntry.Evt.AddListener(Events.UpdateLang, ChangeLanguage);
     }
 
     
@@ -222,9 +246,9 @@ public class MainPanel : UIObject
     
     private void OnMoveMainNode(object[] param)
     {
-        m_panel.move.DOLocalMove((Vector2) param[0], 0.5f);
+        m_panel.move.DOLocalMove((Vector3) param[0], 0.5f);
         // Records the destination immediately, since the tween takes 0.5 s to get there.
-        m_panel.beforMoveVct = (Vector2) param[0];
+        m_panel.beforMoveVct = (Vector3) param[0];
     }
 
     private void UpdateOrderStage(object[] param)
@@ -239,18 +263,18 @@ public class MainPanel : UIObject
         }
         curOrderInfoValue = orderInfo.Value;
         UpdateOrderStage(orderInfo, true);
-        RedDotSys.SetRedDotValue(RedDotType.WSItemPotatoCanCreat, (int)param[0], (int)param[1] - 1);
-        RedDotSys.SetRedDotValue(RedDotType.WSItemCom, (int)param[0], (int)param[1] - 1);
+        RedDotSys.SetRedDotValue(RedDotType.WSItemPotatoCanCreat, orderInfo.Value, orderInfo.OrderNum - 1);
+        RedDotSys.SetRedDotValue(RedDotType.WSItemCom, orderInfo.Value, orderInfo.OrderNum - 1);
     }
 
     private void UpdateOrderStage(OrderInfo orderInfo,bool needTween)
     {
-        _model.curStageInfo = orderInfo;
+        m_model.curStageInfo = orderInfo;
         
         // Example: OrderId 1230507 / 100 = 12305, % 10000 = 2305.
-        m_panel.stage.text = orderInfo.OrderId / 100 % 10000 + LocalizationMgr.Get("level");
+        m_panel.stage.text = orderInfo.orderId / 100 % 10000 + Mgr.localizationMgr.GetStr("level");
         
-        int num = Main.Instance.Mgr.GetMgr<WSItemMgr>().GetMaxPotatoCanCreatNum();
+        int num = WSItemMgr.Ins.GetMaxPotatoCanCreatNum();
         m_panel.stage0Num.text = $"+1:";
         // Example num 250: shows +100, +2500, +25000. For num ≤ 100 it shows +num, +1000, +10000.
         m_panel.stage1Num.text = $"+{(num > 100 ? 100 : num)}:";
@@ -270,7 +294,7 @@ public class MainPanel : UIObject
         };
         iconTween.Active = true;
         // After the first stage is finished, stage 1 shows the icon in place instead of flying it.
-        if (Main.Instance.Mgr.GetMgr<OrderMgr>()._isFirstStageFinish && orderInfo.Value == 1)
+        if (OrderManager.Ins._isFirstStageFinish && orderInfo.Value == 1)
         {
             UIUtils.Instance.ShowOnceActionGoAndHide(iconTween);
         }
@@ -280,42 +304,42 @@ public class MainPanel : UIObject
         }
         if (orderInfo.Value == 10)
         {
-            Observable.PostEvent(ObserableEvent.MainPanelStagePerson);
+            AppEntry.Evt.FireEvent(Events.MainPanelStagePerson);
         }
         if (orderInfo.Value == 15)
         {
-            Debug.LogError("活动2:"+Main.Instance.Mgr.GetMgr<AD_SuspendSys>().CanGetAppraiseCA());
-            if (Main.Instance.Mgr.GetMgr<AD_SuspendSys>().CanGetAppraiseCA())
+            SoLogger.Log("活动2:"+AD_SuspendSys.Ins.CanGetAppraiseCA());
+            if (AD_SuspendSys.Ins.CanGetAppraiseCA())
             {
-                Observable.PostEvent(ObserableEvent.AppraiseGuide);
-                Main.Instance.Mgr.GetMgr<AD_SuspendSys>().SetAppraiseCAState();
+                AppEntry.Evt.FireEvent(Events.AppraiseGuide);
+                AD_SuspendSys.Ins.SetAppraiseCAState();
             }
         }
         
-        Main.Instance.Mgr.GetMgr<BubbleMgr>().UpdateStageBubble(orderInfo.Value);
+        BubbleMgr.Ins.UpdateStageBubble(orderInfo.Value);
     }
     
 
     private void AddBubble(object[] param)
     {
-        Main.Instance.Mgr.GetMgr<BubbleMgr>().Add((GameObject) param[0]);
+        BubbleMgr.Ins.Add((GameObject) param[0]);
     }
     
     private void DestoryAllBubble(object[] param)
     {
-        Main.Instance.Mgr.GetMgr<BubbleMgr>().DestoryAll();
+        BubbleMgr.Ins.DestoryAll();
     }
 
     private void RefreshView(object[] param)
     {
         m_panel.lockGo.SetActive(false);
-        if (Main.Instance.Mgr.GetMgr<WSItemMgr>().CheckPotatoCanBeCreat(Main.Instance.Tab.GetOrderInfo(PlayerPrefs.GetInt(GameDataKey.CurOrder))))
+        if (WSItemMgr.Ins.CheckPotatoCanBeCreat(OrderManager.Ins.GetOrderInfo(PlayerPrefs.GetInt(GameDataKey.CurOrder))))
         {
             m_panel.WSItemBtn_lock.SetActive(false);
             RedDotSys.SetRedDotValue(RedDotType.WSItemPotatoCanCreat, 1);
         }
 
-        if (Main.Instance.Mgr.GetMgr<WSItemMgr>().CheckPotatoCanBeMixed())
+        if (WSItemMgr.Ins.CheckPotatoCanBeMixed())
         {
             m_panel.WSItemBtn_lock.SetActive(false);
             RedDotSys.SetRedDotValue(RedDotType.WSItemCom, 1);
@@ -348,7 +372,7 @@ public class MainPanel : UIObject
             // now. A 9999 result never triggers.
             if (time <= 1)
             {
-                Main.Instance.Mgr.GetMgr<BuffMgr>().BuffStart(buff);
+                BuffMgr.Ins.BuffStart(buff);
             }
         }
         // Re-arms the timer for the next start. The single schedule is then replaced, not stacked.
@@ -360,21 +384,21 @@ public class MainPanel : UIObject
     /// </summary>
     private void UpdateActivity()
     {
-        Main.Instance.Mgr.GetMgr<ActivityMgr>().UpdateActivity();
-        if (_model.giftPackTimeNum > 0)
+        ActivityManager.Inst.UpdateActivity();
+        if (m_model.giftPackTimeNum > 0)
         {
-            _model.giftPackTimeNum--;
+            m_model.giftPackTimeNum--;
         }
     }
 
     private void OnAccelBuffBegin(object[] args)
     {
-        Debug.LogError("open AccelBuff");
+        SoLogger.Log("open AccelBuff");
         m_panel.ogEffect.SetActive(true);
     }
     private void OnDoubleCoinBuffBegin(object[] args)
     {
-        Debug.LogError("open DoubleBuff");
+        SoLogger.Log("open DoubleBuff");
         m_panel.goldEffect.SetActive(true);
     }
 
@@ -389,14 +413,14 @@ public class MainPanel : UIObject
         {
             // The fill is the ratio of the stored refresh time to the model's. A zero model value
             // makes this float division give NaN or infinity.
-            m_panel.giftBagBtnCoundDown.background_img.fillAmount = (float) _giftBagRefreshTime / _model.giftPackRefreshTime;
-            m_panel.giftBagBtn.gameObject.SetActive(true);
+            m_panel.giftBagBtnCoundDown.background_img.fillAmount = (float) _giftBagRefreshTime / m_model.giftPackRefreshTime;
+            m_panel.GiftBagButton.gameObject.SetActive(true);
         }
         else
         {
-            m_panel.giftBagBtn.gameObject.SetActive(false);
+            m_panel.GiftBagButton.gameObject.SetActive(false);
             // Stops polling once the pack's end time of day has passed.
-            Main.Instance.Time.UnSchedule(RefreshGiftBagShow);    
+            TimeScheduler.Ins.UnSchedule(RefreshGiftBagShow);    
         }
     }
 
@@ -409,17 +433,17 @@ public class MainPanel : UIObject
     #region 按钮
     private void MachineBtnCB()
     {
-        UICtrl.Ins.OpenUIPanel(MachineUIPanel.MachineUIPanelKey);
+        MachinePanel.AddMachinePanel(MachineController.Inst().GetMachines(m => m.IsBuilt).FirstOrDefault());
     }
 
     private void SetCB()
     {
-        UICtrl.Ins.OpenUIPanel(SetUIPanel.SetUIPanelKey);
+        Mgr.uiMgr.Add<SettingPanel>();
     }
 
     private void StaCB()
     {
-        UICtrl.Ins.OpenUIPanel(StatisticalReportPanel.StatisticalReportPanelKey);
+        Mgr.uiMgr.Add<StatisticsPanel>();
     }
 
     private void MapCB()
@@ -427,47 +451,47 @@ public class MainPanel : UIObject
         // Panel types other than 1 and 2 open no map.
         if (GameData.curPanelType == 1)
         {
-            UICtrl.Ins.OpenUIPanel(MapPanel.MapPanelKey);
+            Mgr.uiMgr.Add<MapPanel>();
         }
         else if (GameData.curPanelType == 2)
         {
-            UICtrl.Ins.OpenUIPanel(HDMapPanel.HDMapPanelKey);
+            Mgr.uiMgr.Add<MapPanel>();
         }
     }
 
     private void ShopBtnCB()
     {
-        UICtrl.Ins.OpenUIPanel(ShopUIPanel.ShopUIPanelKey);
+        Mgr.uiMgr.Add<ShopPanel>();
     }
 
     private void ManagerBtnCB()
     {
-        UICtrl.Ins.OpenUIPanel(ManagerPanel.ManagerPanelKey);
+        Mgr.uiMgr.Add<ManagerPanel>();
     }
 
     private void WSItemCB()
     {
-        UICtrl.Ins.OpenUIPanel(WSItemPanel.WSItemPanelKey);
+        Mgr.uiMgr.Add<WorkItemPanel>();
     }
 
     private void OrderBtnCB()
     {
-        UICtrl.Ins.OpenUIPanel(AllOrderPanel.AllOrderPanelKey);
+        Mgr.uiMgr.Add<OrderSelectPanel>();
     }
 
     private void SuperBtn()
     {
-        UICtrl.Ins.OpenUIPanel(GameSupersystemPanel.GameSupersystemPanelKey);
+        Mgr.uiMgr.Add<SupermarketPanel>();
     }
     
     private void WSBtn()
     {
-        UICtrl.Ins.OpenUIPanel(WSWSystemPanel.WSWSystemPanelKey);
+        Mgr.uiMgr.Add<WorkShopPanel>();
     }
 
     private void MenuBtn()
     {
-        Main.Instance.Audio.PlaySound("add_button");
+        Mgr.audioMgr.PlaySound("add_button", 1f);
 
         if (_menuOpen)
         {
@@ -479,11 +503,23 @@ public class MainPanel : UIObject
             // Keeps the pre-slide position so closing the menu can return to it.
             menuMoveVctor2 = m_panel.move.GetComponent<RectTransform>().anchoredPosition;
             m_panel.move.GetComponent<RectTransform>().DOAnchorPos3D(new Vector3(0, m_panel.toHideScreenVct.y, 0), m_panel.tweenTime);
-            m_panel.menuBtn.image.transform.DORotate(new Vector3(0, 0, -26.8f), m_panel.tweenTime);
-            m_panel.helicopterBtn.Show(0);
+            m_panel.MenuBtn.image.transform.DORotate(new Vector3(0, 0, -26.8f), m_panel.tweenTime);
+            m_panel.HelicopterBtn.Show(0);
             // The 0.1 s delay staggers the VIP button behind the helicopter button.
-            m_panel.vipBtn.Show(0.1f);
+            m_panel.VIPBtn.Show(0.1f);
         }
+    }
+
+    /// <summary>
+    /// The menu slides back and the helicopter and VIP buttons hide.
+    /// </summary>
+    private void CB()
+    {
+        _menuOpen = false;
+        m_panel.move.GetComponent<RectTransform>().DOAnchorPos3D(menuMoveVctor2, m_panel.tweenTime);
+        m_panel.MenuBtn.image.transform.DORotate(Vector3.zero, m_panel.tweenTime);
+        m_panel.HelicopterBtn.gameObject.SetActive(false);
+        m_panel.VIPBtn.gameObject.SetActive(false);
     }
 
     private void VIPBtnCB()
@@ -494,7 +530,7 @@ public class MainPanel : UIObject
         {
             return;
         }
-        UICtrl.Ins.OpenUIPanel(MallVIPPanel.MallVIPPanelKey);
+        Mgr.uiMgr.Add<VIPPanel>();
     }
     
     private void HelicopterBtnCB()
@@ -509,14 +545,14 @@ public class MainPanel : UIObject
         {
             // Right brings the helicopter in and Left sends it out. The gem hint is hidden once
             // the player sends it away.
-            Observable.PostEvent(ObserableEvent.HelicopterMove,HelicopterDir.Right);
+            AppEntry.Evt.FireEvent(Events.OnHelicopterMove,HelicopterDir.Right);
             isShowHelicopter = true;
         }
         else
         {
-            Observable.PostEvent(ObserableEvent.HelicopterMove,HelicopterDir.Left);
+            AppEntry.Evt.FireEvent(Events.OnHelicopterMove,HelicopterDir.Left);
             isShowHelicopter = false;
-            m_panel.helicopterBtn.helicopterGem.gameObject.SetActive(false);
+            m_panel.helicopterGem.gameObject.SetActive(false);
         }
         isHelicopterMove = true;
         
@@ -538,8 +574,8 @@ public class MainPanel : UIObject
 
     private void TimeSchedule()
     {
-        Main.Instance.NotifyMgr.ClearNotifies();
-        Debug.LogError("Main Schedule");
+        Mgr.notificationMgr.CleanMessage();
+        SoLogger.Log("Main Schedule");
     }
 
     #endregion
@@ -571,10 +607,10 @@ public class MainPanel : UIObject
     private void UnlockManager(object[] param)
     {
         List<ManagerModel> list = new List<ManagerModel>();
-        list = TableMgr.Main.Instance.GetManagerModelList().FindAll(mm => (mm.Id == 24 || mm.Id == 7) && mm.OpenConsitionvalue <= GameData.curOrder);
+        list = ManagerModel.Instance.GetManagerCardModels().FindAll(mm => (mm.GetId() == 24 || mm.GetId() == 7) && mm.OpenConsitionvalue <= GameData.curOrder);
         for (int i = 0; i < list.Count; i++)
         {
-            if (TableMgr.Main.Instance.GetStorageItemInfo(list[i].Classify).itemId == 0)
+            if (ManagerModel.Instance.GetStorageItemInfo(list[i].Classify).itemId == 0)
             {
                 UnlockManagerId = (List<int>) param[0];
                 for(int j = 0; j<param.Length;j++)
@@ -587,7 +623,7 @@ public class MainPanel : UIObject
                     }
                     UnlockManagerId.Add(list[i].Classify);
                 }
-                TableMgr.Main.Instance.GetManagerModelList().FindAll(mm => mm.Classify == list[i].Classify)
+                ManagerModel.Instance.GetManagerCardModels().FindAll(mm => mm.Classify == list[i].Classify)
                     .ForEach(mm => mm.Unlock = true);
                 UnlockManagerAnim();
                 return;
@@ -599,10 +635,10 @@ public class MainPanel : UIObject
     
     async void UnlockManagerAnim()
     {
-        m_panel.managerBtn.gameObject.SetActive(false);
+        m_panel.ManagerBtn.gameObject.SetActive(false);
         foreach (int t in UnlockManagerId)
         {
-            var go = UIUtils.Instance.CreateUIGo("NewManagerAnim", m_panel.managerBtn);
+            var go = UIUtils.Instance.CreateUIGo("NewManagerAnim", m_panel.ManagerBtn.transform);
             // Plays one unlock animation per id in sequence. Each waits until its object
             // deactivates, then 0.1 s more.
             await UIUtils.ReturnAsyncCommonOperateWithAwaitTaskToWait(new WaitUntil(() => go.activeInHierarchy == false), delaySecond: 0.1f);
@@ -610,7 +646,7 @@ public class MainPanel : UIObject
         // Runs the unlock check again after the animations, so the next qualifying manager is
         // handled in turn. The list is cleared only after that returns.
         UnlockManager(new object[] { UnlockManagerId });
-        m_panel.managerBtn.gameObject.SetActive(true);
+        m_panel.ManagerBtn.gameObject.SetActive(true);
         
         UnlockManagerId.Clear();
     }
@@ -621,19 +657,19 @@ public class MainPanel : UIObject
         if(PlayerPrefs.GetInt(GameDataKey.HelicopterShow) == 0)
         {
             
-            Observable.PostEvent(ObserableEvent.HelicopterMove,HelicopterDir.Right);
+            AppEntry.Evt.FireEvent(Events.OnHelicopterMove,HelicopterDir.Right);
             isShowHelicopter = true;
         }
-        if(OrderMgr.isFielrstRefresh == false)
+        if(OrderManager.isFielrstRefresh == false)
         {
-            OrderMgr.isFielrstRefresh = true;
+            OrderManager.isFielrstRefresh = true;
         }
         //第一次触发直升机的出现条件，出现小标
         if(canShowHelicopter == false)
         {
             if(PlayerPrefs.GetInt(GameDataKey.HelicopterFirstMove) == 0)
             {
-                m_panel.helicopterBtn.helicopterGem.gameObject.SetActive(true);
+                m_panel.helicopterGem.gameObject.SetActive(true);
             }
             canShowHelicopter = true;
         }
@@ -645,21 +681,31 @@ public class MainPanel : UIObject
         //FirstShow:0为未出现，1为已经出现
         if(PlayerPrefs.GetInt(GameDataKey.HelicopterFirstMove) == 0)
         {
-            m_panel.helicopterBtn.helicopterGem.gameObject.SetActive(true);
+            m_panel.helicopterGem.gameObject.SetActive(true);
         }
         canShowHelicopter = true;
     }
     
     private void DestroyEvent()
     {
-        Observable.RemoveEvent(ObserableEvent.OpenMachineUIPanel);
-        Observable.RemoveEvent(ObserableEvent.CloseAllPanels);
-        Observable.RemoveEvent(ObserableEvent.OnMoveMainNode);
-        Observable.RemoveEvent(ObserableEvent.UpdateOrderStage);
-        Observable.RemoveEvent(ObserableEvent.NoEnoughStageToPutPotato);
-        Observable.RemoveEvent(ObserableEvent.AddBubble);
-        Observable.RemoveEvent(ObserableEvent.DestoryAllBubble);
-        Observable.RemoveEvent(ObserableEvent.RefreshView);
+        AppEntry.Evt.RemoveListener(Events.CloseAllPanels, CloseUIPanel);
+        AppEntry.Evt.RemoveListener(Events.OnMoveMainNode, OnMoveMainNode);
+        AppEntry.Evt.RemoveListener(Events.UpdateOrderStage, UpdateOrderStage);
+        AppEntry.Evt.RemoveListener(Events.OnAddBubble, AddBubble);
+        AppEntry.Evt.RemoveListener(Events.DestoryAllBubble, DestoryAllBubble);
+        AppEntry.Evt.RemoveListener(Events.RefreshView, RefreshView);
+        AppEntry.Evt.RemoveListener(Events.OnAccelBuffBegin, OnAccelBuffBegin);
+        AppEntry.Evt.RemoveListener(Events.OnDoubleCoinBuffBegin, OnDoubleCoinBuffBegin);
+        AppEntry.Evt.RemoveListener(Events.OnChangeHelicopterState, OnChangeHelicopterState);
+        AppEntry.Evt.RemoveListener(Events.OnShowHelicopterBtn_Delay, OnShowHelicopterBtn_Delay);
+        AppEntry.Evt.RemoveListener(Events.OnHelicopterBtnCB, OnHelicopterBtnCB);
+        AppEntry.Evt.RemoveListener(Events.ShowUnlockManger, UnlockManager);
+        AppEntry.Evt.RemoveListener(Events.OpenMapUI, OpenMap);
+        AppEntry.Evt.RemoveListener(Events.UpdateLang, ChangeLanguage);
+        AppEntry.Evt.RemoveListener(Events.RefreshGiftBagShow, RefreshGiftBagShow);
+        TimeScheduler.Ins.UnSchedule(UpdateBuffInfo);
+        TimeScheduler.Ins.UnSchedule(UpdateActivity);
+        TimeScheduler.Ins.UnSchedule(RefreshGiftBagShow);
 
     }
     #endregion
@@ -672,7 +718,7 @@ public class MainPanel : UIObject
 
     private void OpenMap(object[] param)
     {
-        StartCoroutine(OpenMap());
+        PririToMain.Instance.StartCoroutine(OpenMap());
     }
 
     IEnumerator OpenMap()

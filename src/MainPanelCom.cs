@@ -65,8 +65,38 @@ public class MainPanelCom : MonoBehaviour
     public DOTweenAnimation WSBtnTween;
     public Button MenuBtn;
 
+    /// <summary>
+    /// The parts MainPanel moves, fills and shows: the menu's node and how it slides, the money,
+    /// the order stage and its numbers, locks, buff effects, the gift bag's countdown, the
+    /// helicopter's gem hint and the language of the texts.
+    /// </summary>
+    public RectTransform move;
+    public Vector3 beforMoveVct;
+    public Vector2 toHideScreenVct;
+    public float tweenTime = 0.3f;
+    public Transform goldTrans;
+    public Text stage;
+    public Text stage0Num;
+    public Text stage1Num;
+    public Text stage2Num;
+    public Text stage3Num;
+    public GameObject lockGo;
+    public GameObject WSItemBtn_lock;
+    public GameObject ogEffect;
+    public GameObject goldEffect;
+    public CountDownCom giftBagBtnCoundDown;
+    public GameObject helicopterGem;
+    public LangCom lang;
+
+    public MainPanel mainPanel;
+
     private void Awake()
     {
         
+    }
+
+    public void Init(MainPanel panel)
+    {
+        mainPanel = panel;
     }
 }

@@ -31,6 +31,15 @@ public class ManagerModels
 	{
 		return GetManagerCardModels().FindAll(m => m.GetManagerType() == id);
 	}
+
+	/// <summary>
+	/// What a kind of manager keeps in store: the id of its unlocked manager, 0 while none is.
+	/// </summary>
+	public StorageItemInfo GetStorageItemInfo(int classify)
+	{
+		ManagerModel unlocked = GetManagerCardModels().Find(m => m.Classify == classify && m.IsUnlocked());
+		return new StorageItemInfo { itemId = unlocked == null ? 0 : unlocked.GetId() };
+	}
 }
 
 /// <summary>

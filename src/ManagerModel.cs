@@ -52,6 +52,20 @@ public class ManagerModel
 	/// </summary>
 	public EProductStatus ProductStatus;
 
+	/// <summary>
+	/// The main screen's view of the manager: the order at which it opens, its kind, and whether it
+	/// is unlocked.
+	/// </summary>
+	public int OpenConsitionvalue => _data.Priority;
+
+	public int Classify => _data.ManagerType;
+
+	public bool Unlock
+	{
+		get { return _info.isUnlocked; }
+		set { _info.isUnlocked = value; }
+	}
+
 	public int CurMShowStage;
 
 	public int MaxSellCount => _data.AutoOrder;

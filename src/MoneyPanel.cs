@@ -22,7 +22,7 @@ public class MoneyPanel : UIObject
     /// </summary>
     public static void AddMoneyPanel()
     {
-        UIMan.Instance.Show(UIID.MoneyPanel);
+        Mgr.uiMgr.Add<MoneyPanel>();
     }
 
     public override void Init()
@@ -64,7 +64,7 @@ public class MoneyPanel : UIObject
     /// </summary>
     private void CloseUI()
     {
-        UIMan.Instance.Close(UIID.MoneyPanel);
+        Mgr.uiMgr.Close<MoneyPanel>();
     }
     /// <summary>
     /// 删除事件
@@ -78,8 +78,6 @@ public class MoneyPanel : UIObject
     public override void Close()
     {
         DestoryEvents();
-        // The GUI entry is removed before base.Close runs.
-        GUIMan.Instance.RemoveItem(GUITypeID.MoneyPanelUI);//删除GUI上的组件
         base.Close();
     }
 }

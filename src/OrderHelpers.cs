@@ -727,4 +727,12 @@ public static class ButtonExtensions
     {
         btn.onClick.AddListener(() => cb());
     }
+
+    /// <summary>
+    /// The button shows after delay seconds.
+    /// </summary>
+    public static void Show(this Button btn, float delay)
+    {
+        DG.Tweening.DOVirtual.DelayedCall(delay, () => btn.gameObject.SetActive(true));
+    }
 }

@@ -56,6 +56,18 @@ public class OrderManager : IDisposable
 
     private int _rewardPer = 0; //附加奖励率
 
+    /// <summary>
+    /// Whether the first order stage is done, and whether the orders were refreshed once.
+    /// </summary>
+    public bool _isFirstStageFinish;
+
+    public static bool isFielrstRefresh;
+
+    public OrderInfo GetOrderInfo(int orderId)
+    {
+        return allOrders.Find(o => o.orderId == orderId);
+    }
+
     public void Init()
     {
         // Collections and probabilities are reset only on the first call. Later calls only reload
@@ -286,6 +298,12 @@ public class OrderManager : IDisposable
 
                 List<int> list = RandomNum(props);
 
+                // With no product unlocked there is nothing to order.
+                if (list.Count == 0)
+                {
+                    return;
+                }
+
                 //随机一个数字
                 int index = list[UnityEngine.Random.Range(0, list.Count)];
 
@@ -349,6 +367,12 @@ public class OrderManager : IDisposable
         }
 
         List<int> list = RandomNum(props);
+
+        // With no product unlocked there is nothing to order.
+        if (list.Count == 0)
+        {
+            return;
+        }
 
         //随机一个数字
         int index = list[UnityEngine.Random.Range(0, list.Count)];

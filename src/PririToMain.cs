@@ -50,6 +50,7 @@ public class PririToMain : MonoBehaviour
         _ = SupermarketManager.Inst;
         WorkshopManager.Inst.Init();
         OrderManager.Ins.Init();
+        Mgr.uiMgr.Add<MainPanel>();
     }
 
     private void Update()

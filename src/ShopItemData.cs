@@ -2,7 +2,7 @@ using System;
 using ProtoBuf;
 
 /// <summary>
-/// Binary fields are matched by ProtoMember number, not by name or order; keep numbers 1 to 11
+/// Binary fields are matched by ProtoMember number, not by name or order; keep numbers 1 to 13
 /// fixed.
 /// </summary>
 [ProtoContract]
@@ -31,6 +31,13 @@ public class ShopItemData
 	public string ProductId;
 	[ProtoMember(11)]
 	public float Discount;
+	/// <summary>
+	/// A gift bag's class and the time of day it ends ("HH:mm:ss").
+	/// </summary>
+	[ProtoMember(12)]
+	public int GiftbagClass;
+	[ProtoMember(13)]
+	public string EndTime;
 
 	/// <summary>
 	/// Num is not a column of the sheet: it stays 0.
@@ -48,6 +55,8 @@ public class ShopItemData
 		db.Props = (string) r[nameof(Props)];
 		db.ProductId = (string) r[nameof(ProductId)];
 		db.Discount = (float) r[nameof(Discount)];
+		db.GiftbagClass = (int) r[nameof(GiftbagClass)];
+		db.EndTime = (string) r[nameof(EndTime)];
 		return db;
 	}
 

@@ -51,6 +51,10 @@ public class ShopItemInfo
 
     public float Discount => _data.Discount;
 
+    public int GiftbagClass => _data.GiftbagClass;
+
+    public string EndTime => _data.EndTime;
+
     public int BuyTime => default(int);
 
     public int RefreshTime => _data.RefreshTime;

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Business;
-using Coffee.UIEffects;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;

@@ -17,7 +17,7 @@ public class UGUILocalzitionCom : MonoBehaviour
     }
 
 
-    void UpdateView(object[] param = null)
+    public void UpdateView(object[] param = null)
     {
         if (Mgr.localizationMgr == null)
         {

@@ -130,7 +130,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void ReplacedPropsChangeOnTheShelfOrInStockAndALevelChangeCachesTheMainMenu()
+        public void ReplacedPropsChangeOnTheShelfOrInStockAndALevelChangeLeavesTheShownMainMenu()
         {
             var market = Fresh();
             AppEntry.Evt.FireEvent(Events.ReplaceProps, ePropId.Wooden_short_Pants, (ePropId)105);
@@ -139,8 +139,9 @@ namespace Program.Tests
             Assert.Equal(106, market.GetInStockProps()[0].PropId);
 
             Game.Step(3);
+            Assert.IsType<MainPanel>(Mgr.uiMgr.GetTopLayer());
             AppEntry.Evt.FireEvent(Events.GameFactoryLvChange);
-            Assert.True(((CacheManager)Mgr.cacheMgr).IsLoadingAsset());
+            Assert.False(((CacheManager)Mgr.cacheMgr).IsLoadingAsset());
             Game.Step(3);
         }
 

@@ -19,6 +19,14 @@ namespace PririTo
             PlayerPrefs.Save();
         }
 
+        /// <summary>
+        /// The production lines' machines are the chapters' and are saved with the player.
+        /// </summary>
+        public static void SaveAllProductionLineItemData()
+        {
+            DataStatic.player.Save();
+        }
+
         public bool IsInited()
         {
             return true;

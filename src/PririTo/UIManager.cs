@@ -39,6 +39,11 @@ namespace PririTo
         public List<UIObject> maskUIs = new List<UIObject>();
 
         /// <summary>
+        /// Every screen opened and not yet closed, whether or not it still holds its layer.
+        /// </summary>
+        private readonly List<UIObject> opened = new List<UIObject>();
+
+        /// <summary>
         /// The views of the screens that show ads, while they are open.
         /// </summary>
         public static readonly List<Transform> adViews = new List<Transform>();
@@ -176,8 +181,16 @@ namespace PririTo
         {
             return false;
         }
+        /// <summary>
+        /// The screens still open close with the manager, so none keeps listening after it.
+        /// </summary>
         public void Dispose()
         {
+            foreach (UIObject ui in opened.ToArray())
+            {
+                ui.Close();
+            }
+            opened.Clear();
         }
         #endregion
         public Camera GetUICam()
@@ -336,6 +349,7 @@ namespace PririTo
         public virtual T Add<T>(bool playSound = true) where T : UIObject, new()
         {
             var ret = new T();
+            opened.Add(ret);
 
             cacheMgr.LoadAssetAsync(ret.mViewPath, (asset) =>
             {
@@ -500,6 +514,7 @@ namespace PririTo
         /// </summary>
         public void CloseUI(UIObject ui, bool force = false)
         {
+            opened.Remove(ui);
             if ((int)ui.uiLayer >= 0)
             {
                 m_currentUI[(int)ui.uiLayer] = null;

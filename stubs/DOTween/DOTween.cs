@@ -258,6 +258,12 @@ namespace DG.Tweening
         public static Tweener DOLocalMove(this Transform t, Vector3 endValue, float duration, bool snapping = false) =>
             DOTween.Vector(t, () => t.localPosition, v => t.localPosition = v, endValue, duration);
 
+        public static Tweener DORotate(this Transform t, Vector3 endValue, float duration) =>
+            DOTween.Vector(t, () => t.eulerAngles, v => t.eulerAngles = v, endValue, duration);
+
+        public static Tweener DOAnchorPos3D(this RectTransform t, Vector3 endValue, float duration) =>
+            DOTween.Vector(t, () => t.anchoredPosition3D, v => t.anchoredPosition3D = v, endValue, duration);
+
         /// <summary>To the Euler angles given; FastBeyond360 turns the whole way, past 360.</summary>
         public static Tweener DOLocalRotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {

@@ -212,6 +212,7 @@ namespace UnityEngine
     public static class Input
     {
         public static Vector3 mousePosition { get; set; }
+        public static Vector2 mouseScrollDelta { get; set; }
     }
 
     public class Renderer : Component

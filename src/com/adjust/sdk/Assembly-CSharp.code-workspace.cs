@@ -181,6 +181,19 @@ public enum BuffType : int
 	Double = 2,
 	VIP = 3,
 	Helicopter = 4,
+	/// <summary>
+	/// The kinds an activity's buff code names (ActivityInfo.GetBuffType).
+	/// </summary>
+	AddRewards,
+	HappyFactor,
+	AUTO,
+	ASSEMBLYLINE,
+	DOUBLECUTTING,
+	KINGHAPPYFACTOR,
+	KINGAUTO,
+	KINGASSEMBLY,
+	KINGSMART,
+	SMART,
 }
 
 public enum ButtonTypes : int
