@@ -48,4 +48,12 @@ public class AnalyticsManager
 	{
 		UnityEngine.Debug.Log("统计：removescreen " + name);
 	}
+
+	/// <summary>
+	/// Reports an event of the game's own by name, with its values.
+	/// </summary>
+	public void SendCustomEvent(string name, System.Collections.Generic.Dictionary<string, object> values)
+	{
+		UnityEngine.Debug.Log("统计：" + name + " " + Newtonsoft.Json.JsonConvert.SerializeObject(values));
+	}
 }

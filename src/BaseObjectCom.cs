@@ -12,6 +12,13 @@ public class BaseObjectCom : MonoBehaviour
 
 	protected float startTime;
 
+	/// <summary>
+	/// Whether a guide keeps pointing at the object; a guide's body goes under its top node.
+	/// </summary>
+	public bool AlwaysPoint;
+
+	public Transform topNodeTransform;
+
 	protected virtual void Update()
 	{
 	}
@@ -44,6 +51,14 @@ public class BaseObjectCom : MonoBehaviour
 	{
 		go.SetActive(true);
 		OpenAniWork(go.transform);
+	}
+
+	/// <summary>
+	/// The object hops up half a unit and back, to show a guide points at it.
+	/// </summary>
+	public void JumpEffect()
+	{
+		transform.DOLocalMoveY(transform.localPosition.y + 0.5f, 0.15f).SetLoops(2, LoopType.Yoyo);
 	}
 
 	protected void OpenAniWork(Transform t)

@@ -8,6 +8,7 @@ public class BaseTutorial
 {
     public eTutorialType type;
     public TutorialPanel panel;
+    public string name;
     /// <summary>
     /// Protected so subclasses can set it.
     /// </summary>
@@ -21,5 +22,13 @@ public class BaseTutorial
 
     public virtual void Exit()
     {
+    }
+
+    /// <summary>
+    /// The step is done: the panel exits it and starts the next.
+    /// </summary>
+    protected void Continue()
+    {
+        this.panel.OnFinish();
     }
 }

@@ -9,6 +9,7 @@ public class EventPermeate : MonoBehaviour, IPointerClickHandler, IEventSystemHa
 {
 	public void SetTarget(GameObject t)
 	{
+		this.target = t;
 	}
 
 	public void OnPointerDown(PointerEventData eventData)

@@ -9,7 +9,7 @@ public class GuidePanel : UIObject
     /// <summary>
     /// com组件
     /// </summary>
-    private GuidePanelCom m_panel;
+    public GuidePanelCom m_panel;
 
     /// <summary>
     /// 当前tipsModel
@@ -56,6 +56,14 @@ public class GuidePanel : UIObject
 
     private bool _isInit = false;
 
+    /// <summary>
+    /// The guide lies over the other screens, on the guide layer.
+    /// </summary>
+    public GuidePanel()
+    {
+        uiLayer = eUILayer.Guide;
+    }
+
     public override void Init()
     {
         // Init may be called more than once. The guard keeps ADInit and the popup_receive event to
@@ -63,10 +71,12 @@ public class GuidePanel : UIObject
         if (_isInit) return;
         _isInit = true;
         ADInit();
-        ThirdPartySDKManager.Instance.UnitySendCustomEvent("popup_receive", new Dictionary<string, object>
+        Mgr.analyMgr.SendCustomEvent("popup_receive", new Dictionary<string, object>
         {
             {"type","guide"}
         });
+        InitView();
+        PririToMgrProxy.AddUpdateListener(Update);
     }
 
     static public void AddGuide(GuideModel guidelModel)
@@ -74,12 +84,13 @@ public class GuidePanel : UIObject
         GuidePanel panel;
         // Reuses the guide panel already shown for this TabId rather than opening a second one.
         // InitModel must come before UpdateView, which reads _guideModel.
-        if (GuideController.Instance.CheckHasGuider(guidelModel.TabId))
-            panel = GuideController.Instance.GetGuidePanel() as GuidePanel;
-        else
-            panel = UIManager.Instance.OpenUI<GuidePanel>(GUI.GUIDEPANEL, false) as GuidePanel;
+        panel = Mgr.uiMgr.Get<GuidePanel>();
+        if (panel == null || panel._guideModel.TabId != guidelModel.TabId)
+            panel = Mgr.uiMgr.Add<GuidePanel>(false);
         panel.InitModel(guidelModel);
-        panel.UpdateView();
+        // Before the view has loaded only the model is kept; Init shows it then.
+        if (panel.m_panel != null)
+            panel.UpdateView();
     }
 
     public void InitModel(GuideModel guidelModel)
@@ -146,7 +157,7 @@ public class GuidePanel : UIObject
             {
                 // For example, with goldX 100 and a click area of 80x60, x becomes 100 + 2*80 =
                 // 260 and y rises by 60/3 = 20.
-                int goldX = GetComponentInParent<Canvas>().WorldToCanvasInt(CamaraManager.Instance.GoldTrans.position)
+                int goldX = transform.GetComponentInParent<Canvas>().WorldToCanvasInt(CamaraManager.Instance.GoldTrans.position)
                     .x;
                 UnityEngine.Vector3 pos = new UnityEngine.Vector3(goldX + 2 * m_panel.ClickAreaRect.sizeDelta.x,
                     m_panel.ClickArea.transform.localPosition.y + m_panel.ClickAreaRect.sizeDelta.y / 3, 0);
@@ -178,7 +189,7 @@ public class GuidePanel : UIObject
                 UpdateFocusingPos();
             }
 
-            UIManager.Instance.CloseUI<GuidePanel>(GUI.GUIDEPANEL);
+            Mgr.uiMgr.Close<GuidePanel>();
         }
     }
 
@@ -197,7 +208,8 @@ public class GuidePanel : UIObject
             entraceControl.ReaderData(id);
         }
 
-        bool isNewer = NewGuideManager.Instance.IsNewGuider();
+        // A new player is one who has not finished the intro tutorial.
+        bool isNewer = !DataStatic.tutorial.tutorialInfo.hasFinishNewTutorial;
         if (isNewer)
         {
             // Invoke finds the method by name, so renaming AcceptTime stops this call without a
@@ -206,7 +218,7 @@ public class GuidePanel : UIObject
         }
         else
         {
-            Close();
+            RealClose();
         }
     }
 
@@ -324,5 +336,6 @@ public class GuidePanel : UIObject
     {
         base.Close();
         ADRelease();
+        PririToMgrProxy.RemoveUpdateListener(Update);
     }
 }

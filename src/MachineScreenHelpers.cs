@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Numerics;
 using DG.Tweening;
+using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -279,6 +280,26 @@ public class GuideModel
 	public GuideDetailName GuideDetailName;
 
 	public TableGuideSubGroup guideSubGroup;
+
+	/// <summary>
+	/// A guide overlay's step (GuidePanel.AddGuide): its tab, how it is done, its texts, the size
+	/// of a new player's click area, its target and, for a drag, where the drag runs. None of it is
+	/// saved with the order desk's guide.
+	/// </summary>
+	[JsonIgnore] public int TabId;
+	[JsonIgnore] public ClickType Click;
+	[JsonIgnore] public string Title = "";
+	[JsonIgnore] public string Content = "";
+	[JsonIgnore] public bool AlwaysPoint;
+	[JsonIgnore] public float ZIndex;
+	[JsonIgnore] public bool IsNew;
+	[JsonIgnore] public UnityEngine.Vector2 NewSize;
+	[JsonIgnore] public int Id;
+	[JsonIgnore] public bool IsSetUpDataBase;
+	[JsonIgnore] public Component Target;
+	[JsonIgnore] public bool IsSetDragParam;
+	[JsonIgnore] public Vector3 DragStartPos;
+	[JsonIgnore] public Vector3 DragEndPos;
 
 	public void GuideOpen()
 	{

@@ -25,9 +25,12 @@ public class OutPutText : Text
         set
         {
             // Tag positions are rebuilt on every assignment because FixedUpdate looks them up in
-            // dic.
+            // dic. The text shows from its start again.
             dic = GetAllRichTextIndex(value);
-            base.text = value;
+            fullText = value;
+            index = 0;
+            isFinishTxtAnim = false;
+            base.text = "";
         }
     }
 
@@ -35,11 +38,11 @@ public class OutPutText : Text
     {
 
         Dictionary<int, string> originDic = new Dictionary<int, string>();
-        GetRichText(originDic, "</?\ba[^abd][^><]*>", t, "</a>");
-        GetRichText(originDic, "</?\bb[^><]*>", t, "</b>");
-        GetRichText(originDic, "</?\bc[^><]*>", t, "</c>");
-        GetRichText(originDic, "</?\bi[^><]*>", t, "</i>");
-        GetRichText(originDic, "</?\bs[^><]*>", t, "</s>");
+        GetRichText(originDic, @"</?\ba[^abd][^><]*>", t, "</a>");
+        GetRichText(originDic, @"</?\bb[^><]*>", t, "</b>");
+        GetRichText(originDic, @"</?\bc[^><]*>", t, "</c>");
+        GetRichText(originDic, @"</?\bi[^><]*>", t, "</i>");
+        GetRichText(originDic, @"</?\bs[^><]*>", t, "</s>");
 
         return originDic;
     }
@@ -62,10 +65,9 @@ public class OutPutText : Text
 
     protected override void Awake()
     {
-        isFinishTxtAnim = true;
         base.Awake();
-        // The reveal always works from this snapshot. Text assigned after Awake is not replayed.
-        fullText = text;
+        // The text the view starts with is revealed as text assigned later is.
+        text = base.text;
         lastUpdateTime = Time.time;
     }
 
@@ -84,12 +86,12 @@ public class OutPutText : Text
         }
         char c = fullText[index];
         string s = c.ToString();
-        index++;
         if (dic.ContainsKey(index))
         {
             s = dic[index];
             index = index + s.Length - 1;
         }
+        index++;
         base.text += s;
     }
     /// <summary>

@@ -49,6 +49,11 @@ public class PririToMain : MonoBehaviour
         _ = SupermarketManager.Inst;
         WorkshopManager.Inst.Init();
         OrderManager.Ins.Init();
+        // A player who has not been through the intro tutorial starts with it.
+        if (!DataStatic.tutorial.tutorialInfo.hasFinishNewTutorial)
+        {
+            TutorialMgr.AddNewTutorial();
+        }
     }
 
     private void Update()

@@ -1,8 +1,6 @@
 using PririTo;
 using DG.Tweening;
 using Firebase.RemoteConfig;
-using I2.Loc;
-using Unity.Collections.LowLevel.Unsafe;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -20,28 +18,31 @@ public class ShowInfoTutorial : BaseTutorial
 	{
 		this.panel.ShowInfoTxt(this.txt);
 		this.panel.ShowMask(true, true);
-		this.panel.TapToContinueBtn.gameObject.SetActive(true);
+		this.panel.m_panel.TapToContinueBtn.gameObject.SetActive(true);
 		this.panel.AddTapContinueCb(new UnityAction(this.OnTap));
 		// Points EventPermeate at the continue button for this step; OnTap clears it again with
 		// null.
-		this.panel.EventPermeate.SetTarget(this.panel.TapToContinueBtn.gameObject);
+		this.panel.m_panel.EventPermeate.SetTarget(this.panel.m_panel.TapToContinueBtn.gameObject);
 	}
 
+	/// <summary>
+	/// Clears the tap before it continues, as the next step sets its own.
+	/// </summary>
 	private void OnTap()
 	{
-		this.Continue();
 		this.panel.RemoveTapContinueCb(new UnityAction(this.OnTap));
-		this.panel.EventPermeate.SetTarget(null);
+		this.panel.m_panel.EventPermeate.SetTarget(null);
+		this.Continue();
 	}
 
 	public override void Exit()
 	{
-		this.panel.HandGo.SetActive(false);
+		this.panel.m_panel.HandGo.SetActive(false);
 		this.panel.ShowMask(false, false);
-		this.panel.InfoTxt.gameObject.SetActive(false);
-		this.panel.TapToContinueBtn.gameObject.SetActive(false);
+		this.panel.m_panel.InfoTxt.gameObject.SetActive(false);
+		this.panel.m_panel.TapToContinueBtn.gameObject.SetActive(false);
 		// Child 4 is the same child that ShowInfoTxt turned on.
-		this.panel.TalkContainer.transform.GetChild(4).gameObject.SetActive(false);
+		this.panel.m_panel.TalkContainer.transform.GetChild(4).gameObject.SetActive(false);
 	}
 
 	public string txt;

@@ -9,7 +9,8 @@ public class TutorialMgr
 	public static void AddNewTutorial()
 	{
 		Debug.Log("Begin NewTutorial");
-		TutorialPanel tutorialPanel = UIManager.Instance.ShowTutorial<TutorialPanel>("TutorialPanel", new Action(TutorialMgr.OnFinishNewTutorial), false, true);
+		TutorialPanel tutorialPanel = Mgr.uiMgr.Add<TutorialPanel>();
+		tutorialPanel.onClose = new Action(TutorialMgr.OnFinishNewTutorial);
 		// Capacity 7 only presizes the list; this adds a single step.
 		List<BaseTutorial> list = new List<BaseTutorial>(7);
 		list.Add(new ShowInfoTutorial
@@ -27,7 +28,12 @@ public class TutorialMgr
 		Debug.Log("Do Something When Finish New Tutorial");
 	}
 
+	/// <summary>
+	/// The intro is saved as done once its panel closes, so a later start does not show it again.
+	/// </summary>
 	private static void OnFinishNewTutorial()
 	{
+		DataStatic.tutorial.tutorialInfo.hasFinishNewTutorial = true;
+		DataStatic.tutorial.Save();
 	}
 }

@@ -3,13 +3,20 @@ using System.Collections.Generic;
 using PririTo;
 using DG.Tweening;
 using Firebase.RemoteConfig;
-using I2.Loc;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
 public class TutorialPanel : UIObject
 {
+	/// <summary>
+	/// The tutorial lies over the other screens, on the guide layer.
+	/// </summary>
+	public TutorialPanel()
+	{
+		this.uiLayer = eUILayer.Guide;
+	}
+
 	public override void Init()
 	{
 		this.m_panel.BGImg.color = new Color(1f, 1f, 1f, 0.5f);
@@ -21,6 +28,10 @@ public class TutorialPanel : UIObject
 		{
 			this.OnFinish();
 		};
+		if (this.isPlaying)
+		{
+			this.Start();
+		}
 	}
 
 	public void ShowTutorial(List<BaseTutorial> tutorials, Action cb)
@@ -36,7 +47,11 @@ public class TutorialPanel : UIObject
 		this.tutorials = tutorials;
 		this.finishCb = cb;
 		this.isPlaying = true;
-		this.Start();
+		// The view loads a frame after the panel opens; until then Init starts the steps.
+		if (this.m_panel != null)
+		{
+			this.Start();
+		}
 	}
 
 	public void SetTopLayer()
@@ -75,7 +90,7 @@ public class TutorialPanel : UIObject
 		// the children's order must not change.
 		this.m_panel.TalkContainer.transform.GetChild(4).gameObject.SetActive(true);
 		this.m_panel.InfoTxt.gameObject.SetActive(true);
-		this.m_panel.InfoTxt.Text = txt;
+		this.m_panel.InfoTxt.text = txt;
 	}
 
 	public void SetMaskHoleTo(Vector3 pos, bool showHand = false)
@@ -113,14 +128,14 @@ public class TutorialPanel : UIObject
 			Vector3 localScale = this.m_panel.HandGo.transform.localScale;
 			localScale.x = Mathf.Abs(localScale.x) * -1f;
 			this.m_panel.HandGo.transform.localScale = localScale;
-			Toast.Instance.Create(LocalizationManager.GetTermTranslation("gui_tutorial_1", true), 0);
+			TipPanel.Show(Mgr.localizationMgr.GetStr("gui_tutorial_1"));
 		}
 		if (this.currentTutorial.name == "Attack")
 		{
 			Vector3 localScale2 = this.m_panel.HandGo.transform.localScale;
 			localScale2.x = Mathf.Abs(localScale2.x) * -1f;
 			this.m_panel.HandGo.transform.localScale = localScale2;
-			Toast.Instance.Create(LocalizationManager.GetTermTranslation("gui_tutorial_2", true), 0);
+			TipPanel.Show(Mgr.localizationMgr.GetStr("gui_tutorial_2"));
 		}
 		if (this.m_panel.HandGo.activeSelf)
 		{
@@ -158,8 +173,29 @@ public class TutorialPanel : UIObject
 	{
 	}
 
-	private void OnFinish()
+	/// <summary>
+	/// The current step is done: it exits and the next starts. Past the last step the panel runs its
+	/// finish callback and closes.
+	/// </summary>
+	public void OnFinish()
 	{
+		if (!this.isPlaying)
+		{
+			return;
+		}
+		if (this.index < this.tutorials.Count)
+		{
+			this.currentTutorial.Exit();
+			this.index++;
+			this.StartCurrent();
+			return;
+		}
+		this.isPlaying = false;
+		if (this.finishCb != null)
+		{
+			this.finishCb();
+		}
+		this.RealClose();
 	}
 
 	public void AddTapContinueCb(UnityAction cb)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
     public enum eRollerDirection
@@ -228,6 +229,15 @@ namespace PririTo
         /// </summary>
         protected System.Action _exitCloseCb;
 
+        /// <summary>
+        /// The opener's callback for the close: the same as _exitCloseCb.
+        /// </summary>
+        public System.Action onClose
+        {
+            get { return _exitCloseCb; }
+            set { _exitCloseCb = value; }
+        }
+
         public UIObject()
         {
             mViewPath = GetType().Name;
@@ -283,6 +293,52 @@ namespace PririTo
         }
 
         public bool adScreen;
+
+        /// <summary>
+        /// Where a widget of the screen stands over the screen point pos, as the UI camera sees it.
+        /// </summary>
+        protected Vector3 GetUICameraPos(Vector3 pos)
+        {
+            return Mgr.uiMgr.GetUICam().ScreenToWorldPoint(pos);
+        }
+
+        /// <summary>
+        /// The object the view hangs under.
+        /// </summary>
+        protected Transform GetParent()
+        {
+            return transform.parent;
+        }
+
+        private readonly List<KeyValuePair<string, Coroutine>> invokes = new List<KeyValuePair<string, Coroutine>>();
+
+        /// <summary>
+        /// Calls the screen's method of that name time seconds later, as a behaviour's Invoke does:
+        /// on its view, so no call runs once the view is gone. CancelInvoke drops the waiting calls.
+        /// </summary>
+        protected void Invoke(string methodName, float time)
+        {
+            invokes.Add(new KeyValuePair<string, Coroutine>(methodName, m_view.StartCoroutine(InvokeAfter(methodName, time))));
+        }
+
+        private System.Collections.IEnumerator InvokeAfter(string methodName, float time)
+        {
+            yield return new WaitForSeconds(time);
+            GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public |
+                System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
+        }
+
+        protected void CancelInvoke(string methodName)
+        {
+            foreach (var invoke in invokes)
+            {
+                if (invoke.Key == methodName)
+                {
+                    m_view.StopCoroutine(invoke.Value);
+                }
+            }
+            invokes.RemoveAll(i => i.Key == methodName);
+        }
 
         protected static void Destroy(Object obj)
         {

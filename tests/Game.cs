@@ -18,6 +18,10 @@ namespace Program.Tests
         {
             Application.persistentDataPath = DataPath;
             Start();
+            // A new player's game opens with the intro tutorial (TutorialTests go through it); it
+            // is closed here, so that it lies over none of the screens the other tests open.
+            StepUntil(() => Mgr.uiMgr.Get<TutorialPanel>()?.m_panel != null);
+            Mgr.uiMgr.Close<TutorialPanel>();
         }
 
         public void Start()

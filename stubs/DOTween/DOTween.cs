@@ -357,7 +357,8 @@ namespace DG.Tweening
         public float delay;
         public bool autoPlay = true;
         public Tween tween = new Tween { active = false, autoKill = false };
-        public void DOPlay() => tween.Play();
+        /// <summary>Plays the tween: from its start the first time, as DOTween makes it then.</summary>
+        public void DOPlay() { if (tween.active) tween.Play(); else DORestart(); }
         public void DOPause() => tween.Pause();
         public void DORestart() { tween.duration = duration; tween.active = true; tween.Restart(); }
         public void DOKill() => tween.Kill();

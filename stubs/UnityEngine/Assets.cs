@@ -49,6 +49,9 @@ namespace UnityEngine
         public Material(Shader shader) { this.shader = shader; name = shader.name; }
         public Shader shader;
         public Color color { get; set; } = Color.white;
+        readonly Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4>();
+        public void SetVector(string name, Vector4 value) => vectors[name] = value;
+        public Vector4 GetVector(string name) => vectors.TryGetValue(name, out var v) ? v : Vector4.zero;
     }
 
     public class Font : Object { }

@@ -90,6 +90,11 @@ namespace UnityEngine.EventSystems
         protected override void OnEnable() { current = this; }
     }
 
+    public static class ExecuteEvents
+    {
+        public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
+    }
+
     public abstract class BaseInputModule : UIBehaviour { }
     public class StandaloneInputModule : BaseInputModule { }
     public abstract class BaseRaycaster : UIBehaviour { }
@@ -212,6 +217,7 @@ namespace UnityEngine
     public static class Input
     {
         public static Vector3 mousePosition { get; set; }
+        public static bool GetMouseButtonDown(int button) => false;
     }
 
     public class Renderer : Component
@@ -240,7 +246,8 @@ namespace UnityEngine.UI
     {
         public Color color = Color.white;
         public bool raycastTarget = true;
-        public Material material;
+        /// <summary>A graphic has a material of its own until one is set, as Unity's default.</summary>
+        public Material material = new Material();
         public RectTransform rectTransform => transform as RectTransform;
         public virtual void SetNativeSize() { }
         public void SetAllDirty() { }
