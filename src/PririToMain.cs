@@ -51,6 +51,11 @@ public class PririToMain : MonoBehaviour
         WorkshopManager.Inst.Init();
         OrderManager.Ins.Init();
         Mgr.uiMgr.Add<MainPanel>();
+        // A player who has not been through the intro tutorial starts with it.
+        if (!DataStatic.tutorial.tutorialInfo.hasFinishNewTutorial)
+        {
+            TutorialMgr.AddNewTutorial();
+        }
     }
 
     private void Update()

@@ -482,6 +482,14 @@ public class TimerManager
         timers.Remove(timer as Timer);
     }
 
+    /// <summary>
+    /// The timers carry no id; no timer of the guide's (AppInfo) runs in this game.
+    /// </summary>
+    public bool CheckTimerById(int id)
+    {
+        return false;
+    }
+
     private void Tick()
     {
         foreach (var timer in timers.ToArray())
