@@ -72,4 +72,21 @@ public class AnalyticsManager
 	{
 		UnityEngine.Debug.Log("统计：" + name + " " + Newtonsoft.Json.JsonConvert.SerializeObject(values));
 	}
+
+	/// <summary>
+	/// Reports currency earned: how much, of what, why and the detail.
+	/// </summary>
+	public void Earn(int amount, string currency, string reason, string detail)
+	{
+		UnityEngine.Debug.Log("统计：earn " + amount + " " + currency + " " + reason + " " + detail);
+	}
+
+	/// <summary>
+	/// Reports an item bought in a shop: its price, the shop, whether an ad paid for it, the
+	/// product and the amount.
+	/// </summary>
+	public void SuccessBuyItem(float price, string shop, bool ad, string productId, System.Numerics.BigInteger amount)
+	{
+		UnityEngine.Debug.Log("统计：buy " + price + " " + shop + " " + ad + " " + productId + " " + amount);
+	}
 }

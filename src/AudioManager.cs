@@ -91,4 +91,9 @@ public class AudioManager : IAudioManager
 			music.Pause();
 		}
 	}
+
+	public void PauseAll(bool pause)
+	{
+		AudioListener.pause = pause;
+	}
 }

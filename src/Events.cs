@@ -172,5 +172,6 @@ public enum Events
 	RefreshView,
 	UpdateLang,
 	MainPanelStagePerson,
-	AppraiseGuide
+	AppraiseGuide,
+	UpdateIndGoldShow
 }

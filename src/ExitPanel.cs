@@ -55,7 +55,7 @@ public class ExitPanel : UIObject
     private void OpenOfflineMan()
     {
         Mgr.uiMgr.Close<ExitPanel>();
-        // The offer itself, OfflineManagerPanel, comes into the build with the offline earnings.
+        Mgr.uiMgr.Add<OfflineManagerPanel>();
     }
     /// <summary>关闭UI</summary>
     private void CloseUI()

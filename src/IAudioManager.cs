@@ -17,6 +17,11 @@ public interface IAudioManager : IMgr
 	void EnableBgm(bool flag);
 
 	/// <summary>
+	/// Pauses all the game's audio, or lets it play on.
+	/// </summary>
+	void PauseAll(bool pause);
+
+	/// <summary>
 	/// The loop that plays under bullet time; its volume follows how far time is slowed.
 	/// </summary>
 	AudioSource SlowDown { get; }

@@ -29,11 +29,11 @@ public class OfflineManagerPanel : UIObject
     /// 初始化
     /// </summary>
     private void InitView() {
-        List<ShopItemInfo> shopItemCfgs = ConfigMan.Instance.IndMall.GetShopItemInfos(); // 获取商店所有配置
+        List<ShopItemInfo> shopItemCfgs = ShopDataMgr.Instance.shopOffLineManInfo; // 获取商店所有配置
         // Shop item 201 must exist in the config: Find returns null otherwise, and SetInfo on the
         // next line would then fail.
-        offlineMan = shopItemCfgs.Find(e => { return e.id == 201; });
-        m_panel.ScaleBtn.SetInfo(offlineMan.name, offlineMan.amount, offlineMan.price);
+        offlineMan = shopItemCfgs.Find(e => { return e.ShopId == 201; });
+        m_panel.ScaleBtn.SetInfo(offlineMan.Name, offlineMan.amount, offlineMan.cost);
         
     }
     /// <summary>
@@ -51,18 +51,23 @@ public class OfflineManagerPanel : UIObject
     {
         // The reward is granted only inside the ad completion callback, never when the button is
         // first pressed.
-        NoAd.Instance.ForceShow("offlineman_adbtn", () =>
+        Mgr.adMgr.ShowRewardVideoAD("offlineman_adbtn", rewarded =>
         {
+            // With no ad ready there is no reward.
+            if (!rewarded)
+            {
+                return;
+            }
             // amount is parsed as BigInteger here and as int below, so it must be a whole number
             // within int range; cfg must be an integer item id.
-            AnalyticsMana.Instance.SuccessBuyItem(offlineMan.price, "ind", true, null, BigInteger.Parse(offlineMan.amount));
+            Mgr.analyMgr.SuccessBuyItem(offlineMan.cost, "ind", true, null, BigInteger.Parse(offlineMan.amount));
             var offlineManNum = PlayerDataHelper.GetItemNum(int.Parse(offlineMan.cfg));
             // Adds to the current count, e.g. 3 owned plus amount 1 gives 4.
             PlayerDataHelper.SetItemNum(int.Parse(offlineMan.cfg), offlineManNum + int.Parse(offlineMan.amount));
-            MessageMan.Instance.SendMessage(MessageID.UpdateIndGoldShow);
-            FirebaseMan.Instance.LogEvent("adsuccess", new KeyValuePair<string, string>("location", "offlineman"));
+            AppEntry.Evt.FireEvent(Events.UpdateIndGoldShow);
+            Mgr.analyMgr.SendCustomEvent("adsuccess", new Dictionary<string, object> { { "location", "offlineman" } });
             CloseUI();
-        });
+        }, null);
         return;
     }
     /// <summary>
@@ -70,7 +75,7 @@ public class OfflineManagerPanel : UIObject
     /// </summary>
     private void CloseUI()
     {
-        UIMan.Instance.Close(UIID.OfflineManagerPanel);
+        Mgr.uiMgr.Close<OfflineManagerPanel>();
     }
     /// <summary>
     /// 删除事件

@@ -48,4 +48,8 @@ public class OfflineManagerPanelCom : MonoBehaviour
 	[Token(Token = "0x4001349")]
 	[FieldOffset(Offset = "0x60")]
 	public Text CostTxt;
+
+	public Button CancelBtn;
+
+	public ScaleBtn ScaleBtn;
 }

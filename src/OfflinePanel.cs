@@ -1,3 +1,4 @@
+using System;
 using System.Numerics;
 using PririTo;
 using Il2CppDummyDll;
@@ -58,12 +59,13 @@ public class OfflinePanel : UIObject
 		[Address(RVA = "0x798D8C", Offset = "0x798D8C", VA = "0x798D8C")]
 		get
 		{
-			return default(BigInteger);
+			return reward;
 		}
 		[Token(Token = "0x60013A9")]
 		[Address(RVA = "0x798D98", Offset = "0x798D98", VA = "0x798D98")]
 		set
 		{
+			reward = value;
 		}
 	}
 
@@ -105,6 +107,15 @@ public class OfflinePanel : UIObject
 	{
 	}
 
+	/// <summary>
+	/// The screen shows the gold earned away; cb runs when it closes.
+	/// </summary>
+	public void Init(int reward, Action cb)
+	{
+		Reward = reward;
+		_exitCloseCb = cb;
+	}
+
 	[Token(Token = "0x60013AF")]
 	[Address(RVA = "0x799B2C", Offset = "0x799B2C", VA = "0x799B2C")]
 	public OfflinePanel()
@@ -143,6 +154,7 @@ public class OfflinePanel : UIObject
 	[Address(RVA = "0x799E74", Offset = "0x799E74", VA = "0x799E74", Slot = "8")]
 	public override void Close()
 	{
+		_exitCloseCb?.Invoke();
 	}
 
 	/// <summary>

@@ -28,6 +28,7 @@ public class OfflineTimeCounter : MonoBehaviour
 	private void Awake()
 	{
 		saveTime = saveGapTime;
+		PririToMgrProxy.AddUpdateListener(OnUpdate);
 	}
 
 	private void Start()
@@ -49,72 +50,29 @@ public class OfflineTimeCounter : MonoBehaviour
 			return;
 		}
 		saveTime = saveGapTime;
-		// These version checks return without saving.
-		if (!AdConfig.Instance.inspecting)
-		{
-			if (UIManager.IsVerInspecting(1f))
-			{
-				if (Singleton<GameLogic>.Instance.villageMgr != null)
-				{
-					Singleton<GameLogic>.Instance.villageMgr.RandomNewBackNewVer(1f);
-				}
-				return;
-			}
-			if (UIManager.IsVerInspecting(3f))
-			{
-				if (Singleton<GameLogic>.Instance.villageMgr != null)
-				{
-					Singleton<GameLogic>.Instance.villageMgr.RandomNewBackNewVer(3f);
-				}
-				return;
-			}
-			if (UIManager.IsVerInspecting(4f))
-			{
-				if (Singleton<GameLogic>.Instance.villageMgr != null)
-				{
-					Singleton<GameLogic>.Instance.villageMgr.RandomNewBackNewVer(4f);
-				}
-				return;
-			}
-		}
 		Save();
 	}
 
 	private void Refresh()
 	{
-		AudioManager.instance.pauseAll(_pause: true);
+		Mgr.audioMgr.PauseAll(true);
 		try
 		{
-			// Exceptions here are swallowed so the refresh below still runs.
-			Vibrator.Open();
+			// Exceptions here are swallowed.
+			Handheld.Vibrate();
 		}
 		catch (Exception)
 		{
-		}
-		if (Tools.inst.IsFullScreenUIOpen())
-		{
-			Tools.inst.RemoveAllUI();
-		}
-		UIManager.get().UpdateSlotsUI();
-		if (Singleton<GameLogic>.Instance.coinMgr != null)
-		{
-			Singleton<GameLogic>.Instance.coinMgr.Refresh();
-		}
-		if (Singleton<GameLogic>.Instance.ui != null)
-		{
-			Singleton<GameLogic>.Instance.ui.OnShow();
-			Singleton<GameLogic>.Instance.ui.ResumeXDMTimeCounter(0);
 		}
 	}
 
 	private void HandleOfflineReward()
 	{
-		RestoreGrade.CheckRestore();
-		if (!File.Exists(HelperPath.GetPath_SaveFile_Time()))
+		if (!File.Exists(PathUtils.GetPath_SaveFile_Time()))
 		{
 			return;
 		}
-		string s = File.ReadAllText(HelperPath.GetPath_SaveFile_Time());
+		string s = File.ReadAllText(PathUtils.GetPath_SaveFile_Time());
 		if (string.IsNullOrEmpty(s))
 		{
 			return;
@@ -127,19 +85,17 @@ DateTimeStyles.AdjustToUniversal);
 		// The first 600s away pay nothing. At 1000s away, num2 is 400. Payout starts at 610s
 		// because of the 10-second minimum. A clock set back gives a negative num and no reward.
 		int num2 = Mathf.Max(0, num - showOfflinePanelGapTime);
-		if (num > showOfflinePanelGapTime && num2 >= 10)
+		// The gold is the current chapter's: with no chapter there is none to pay into.
+		ChapterInfo chapter = DataStatic.player.CurrentChapter();
+		if (num > showOfflinePanelGapTime && num2 >= 10 && chapter != null)
 		{
-			CollectionUtils.AddCount<int>(PlayerData.instance.currentSlotDataModel.resDic, 1, num2);
-			Finance_IAA.Earn(num2, "gold", "ReasonsLate", "leftTime" + num.ToString());
+			chapter.SetMoney(chapter.GetMoney() + num2);
+			Mgr.analyMgr.Earn(num2, "gold", "ReasonsLate", "leftTime" + num.ToString());
 			// Refresh runs when the dialog invokes this callback.
-			UIManager.Instance.Open<UI_OfflineRewardDlg>().Init(num2, delegate
+			Mgr.uiMgr.Add<OfflinePanel>().Init(num2, delegate
 			{
 				Refresh();
 			});
-			if (Tools.inst.IsFullScreenUIOpen())
-			{
-				Tools.inst.RemoveAllUI();
-			}
 		}
 	}
 
@@ -164,6 +120,6 @@ DateTimeStyles.AdjustToUniversal);
 	private void Save()
 	{
 		string s = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss");
-		File.WriteAllText(HelperPath.GetPath_SaveFile_Time(), s);
+		File.WriteAllText(PathUtils.GetPath_SaveFile_Time(), s);
 	}
 }

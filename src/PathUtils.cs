@@ -40,6 +40,14 @@ public class PathUtils
 		return "file://" + dir + "/" + name;
 	}
 	
+	/// <summary>
+	/// The file that keeps the UTC time the game was last seen (OfflineTimeCounter's stamp).
+	/// </summary>
+	public static string GetPath_SaveFile_Time()
+	{
+		return Path.Combine(Application.persistentDataPath, "SaveFile_Time.txt");
+	}
+
 	public static string GetResourceWebPath(eAssetType type, string name)
 	{
 		string dir = "";

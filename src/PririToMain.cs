@@ -51,6 +51,7 @@ public class PririToMain : MonoBehaviour
         WorkshopManager.Inst.Init();
         OrderManager.Ins.Init();
         Mgr.uiMgr.Add<MainPanel>();
+        OfflineTimeCounter.Init();
         // A player who has not been through the intro tutorial starts with it.
         if (!DataStatic.tutorial.tutorialInfo.hasFinishNewTutorial)
         {

@@ -70,6 +70,13 @@ public class ShopItemInfo
     public string Content => _data.Props;
 
     /// <summary>
+    /// The count of the item's first prop and that prop's item id, as text.
+    /// </summary>
+    public string amount => _props[0].PropNum.ToString();
+
+    public string cfg => _props[0].PropId.ToString();
+
+    /// <summary>
     /// The shop page the item shows on: the VIP offer, the coins, coupons and gems on theirs, the
     /// rest (gift bags, chests, the offline manager ...) on the special page.
     /// </summary>

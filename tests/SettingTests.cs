@@ -290,6 +290,9 @@ namespace Program.Tests
 
                 p.OfflineMan_Extend.OnPointerClick(null);
                 Assert.Null(Mgr.uiMgr.Get<ExitPanel>());
+                var offer = Mgr.uiMgr.Get<OfflineManagerPanel>();
+                Game.StepUntil(() => offer.gameObject != null);
+                Mgr.uiMgr.Close(offer);
                 DataStatic.shop.shopInfo.hasOfflineManager = false;
                 AppEntry.Evt.FireEvent(Events.OnHasOfflineManagerChange);
                 Assert.Equal("继续领取", p.OfflineMan_Desc.text);

@@ -44,7 +44,7 @@ namespace Program.Tests
             using (var shop = new Shop())
             {
                 var panel = shop.panel;
-                Assert.Equal(new[] { 1, 3, 2, 4, 1 }, panel.shopItemInfos.Select(p => p.Count));
+                Assert.Equal(new[] { 1, 4, 2, 4, 1 }, panel.shopItemInfos.Select(p => p.Count));
                 Assert.Equal(new[] { 1, 2 }, panel.shopItemInfos[(int)ShopPageType.COIN].Select(i => i.ShopId));
                 Assert.Equal(5, panel.m_panel.shopNodeList.items.Count);
                 Assert.Equal(new[] { 20, 21 }, panel.m_panel.GiftBagContent.datas.Cast<ShopItemInfo>().Select(i => i.ShopId));

@@ -103,10 +103,11 @@ namespace UnityEngine
         public void Pause() => isPlaying = false;
     }
 
-    /// <summary>Hears nothing: the listener only keeps the master volume.</summary>
+    /// <summary>Hears nothing: the listener only keeps the master volume and the pause of all audio.</summary>
     public class AudioListener : Behaviour
     {
         public static float volume { get; set; } = 1f;
+        public static bool pause { get; set; }
     }
 
     /// <summary>Draws nothing: a particle system only knows whether it plays.</summary>
@@ -234,8 +235,14 @@ namespace UnityEngine
         /// <summary>Tells every script the application quits (OnApplicationQuit), as Unity does.</summary>
         public static void Quit() => Loop.Broadcast("OnApplicationQuit", null);
 
-        /// <summary>Sends OnApplicationPause(paused) to every script, as the phone does.</summary>
-        public static void Pause(bool paused) => Loop.Broadcast("OnApplicationPause", new object[] { paused });
+        /// <summary>Sends OnApplicationPause(paused) to every script, as the phone does, with the focus
+        /// lost before a pause and regained after it (OnApplicationFocus), as Unity on Android.</summary>
+        public static void Pause(bool paused)
+        {
+            if (paused) Loop.Broadcast("OnApplicationFocus", new object[] { false });
+            Loop.Broadcast("OnApplicationPause", new object[] { paused });
+            if (!paused) Loop.Broadcast("OnApplicationFocus", new object[] { true });
+        }
     }
 
     internal static class Loop
