@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using PririTo;
 using DG.Tweening;
-using SkyTrain.Calendar;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -10,6 +9,11 @@ public class ChestOpenPanel : UIObject
 	public ChestOpenPanelCom m_panel;
 
 	private List<ChestReward> _rewardList;
+
+	/// <summary>
+	/// The results the reward box opens it with: each rolled item's model, count and quality.
+	/// </summary>
+	public List<ItemModel> itemModels;
 
 	public ManagerNode _managerNode;
 

@@ -172,5 +172,7 @@ public enum Events
 	RefreshView,
 	UpdateLang,
 	MainPanelStagePerson,
-	AppraiseGuide
+	AppraiseGuide,
+	OnSpinSound,
+	OpenGuideMsg
 }

@@ -63,6 +63,20 @@ public class GetPropsPanel : UIObject
         m_panel.MaskBtn.onClick.RemoveAllListeners();
 
         m_panel.MaskBtn.onClick.AddListener(() => NextProp());
+        // The first prop hides the mask: its button moves on.
+        m_panel.Btn.onClick.RemoveAllListeners();
+        m_panel.Btn.onClick.AddListener(() => NextProp());
+        AppEntry.Evt.RemoveListener(Events.GetPropsPanelUpdateNode, OnUpdateNode);
+        AppEntry.Evt.AddListener(Events.GetPropsPanelUpdateNode, OnUpdateNode);
+    }
+
+    /// <summary>
+    /// The node button hands on the staged prop: it shows, and a tap moves on again.
+    /// </summary>
+    private void OnUpdateNode(object[] args)
+    {
+        UpdateUI((PropInfo)args[0]);
+        _canClick = true;
     }
 
     /// <summary>
@@ -252,7 +266,7 @@ public class GetPropsPanel : UIObject
                 }
                 else
                 {
-                    Close();
+                    RealClose();
                     // reset cam 
                     CameraManager.Instance.EnableOrDisEnablePostFx(false);
                     CameraManager.Instance.ResetMainCamera();
@@ -261,7 +275,7 @@ public class GetPropsPanel : UIObject
         }
         else
         {                
-            Close();
+            RealClose();
         }
         // These run immediately, before the camera callback fires.
         m_panel.lightImg.gameObject.SetActive(false);
@@ -284,6 +298,7 @@ public class GetPropsPanel : UIObject
         m_panel.NodeTween.DORewind();
         m_panel.TextTween.DORewind();
         AppEntry.Evt.RemoveAllListeners(Events.GetPropsPanelAutoShow);
+        AppEntry.Evt.RemoveListener(Events.GetPropsPanelUpdateNode, OnUpdateNode);
     }
 
     /// <summary>
@@ -291,6 +306,8 @@ public class GetPropsPanel : UIObject
     /// </summary>
     public override void Close()
     {
+        Destory();
+
         #region  关闭幻灯片道具效果相关
 
         if (SceneManager.GetActiveScene().name != "Main")

@@ -24,7 +24,12 @@ public enum ItemType {
     /// </summary>
     Buff,
     /// <summary>
-    /// Count is 6, one past Buff, and includes None. Keep Count last so it stays correct.
+    /// The reward box's items, rolled from LittleBlue to LittleRed.
+    /// </summary>
+    LittleBlue,
+    LittleRed,
+    /// <summary>
+    /// Count is 8, one past LittleRed, and includes None. Keep Count last so it stays correct.
     /// </summary>
     Count
 }

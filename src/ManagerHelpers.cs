@@ -104,12 +104,14 @@ public enum ItemQuality
 }
 
 /// <summary>
-/// An item as a slot shows it: its icon and quality, and the size of its slot when that is fixed.
+/// An item as a slot shows it: its icon, quality and count, and the size of its slot when that is
+/// fixed.
 /// </summary>
 public class ItemModel
 {
 	public string Icon;
 	public ItemQuality Quality;
+	public int Num;
 	public bool IsTargetByFixed;
 	public float SizeX;
 	public float SizeY;
@@ -122,7 +124,14 @@ public static class ItemInfo
 	/// </summary>
 	public static ItemModel GetModelByType(ItemType type)
 	{
-		ItemData row = Mgr.protoMgr.GetData().m_ItemData.Find(d => d.Type == (int)type);
+		return GetModel(Mgr.protoMgr.GetData().m_ItemData.Find(d => d.Type == (int)type));
+	}
+
+	/// <summary>
+	/// The model of an item's row: a prop's slot shows its own item.
+	/// </summary>
+	public static ItemModel GetModel(ItemData row)
+	{
 		return new ItemModel { Icon = row == null ? null : row.Icon };
 	}
 }
@@ -137,6 +146,34 @@ public static class UITools
 		new Color(0x89 / 255f, 0xA5 / 255f, 0xA9 / 255f), new Color(0x89 / 255f, 0xFD / 255f, 1f),
 		new Color(1f, 0xA7 / 255f, 1f), new Color(1f, 0xD5 / 255f, 0x89 / 255f), new Color(1f, 0x8D / 255f, 0x99 / 255f)
 	};
+
+	/// <summary>
+	/// Where the art of the screens' own images lies.
+	/// </summary>
+	public const string CustomPath = "Custom/";
+
+	/// <summary>
+	/// An index drawn by the weights: index i with the chance weights[i] out of their sum.
+	/// </summary>
+	public static int GetProbability(int[] weights)
+	{
+		int r = Random.Range(0, weights.Sum());
+		int i = 0;
+		for (; r >= weights[i]; i++)
+		{
+			r -= weights[i];
+		}
+		return i;
+	}
+
+	/// <summary>
+	/// The colour of a hex code "RRGGBB".
+	/// </summary>
+	public static Color HexToColor(string hex)
+	{
+		int rgb = System.Convert.ToInt32(hex, 16);
+		return new Color((rgb >> 16 & 0xFF) / 255f, (rgb >> 8 & 0xFF) / 255f, (rgb & 0xFF) / 255f);
+	}
 
 	public static void SetImageSprite(Image image, string name)
 	{

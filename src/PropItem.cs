@@ -26,7 +26,7 @@ public class PropItem : BaseItemAdapter
         // param must be a PropInfo; any other type throws InvalidCastException.
         propInfo = (PropInfo)param;
         m_panel.NumTxt.text = "X" + propInfo.Num;
-        ItemModel itemModel = ItemInfo.GetModelByType((ItemType)propInfo.Type);
+        ItemModel itemModel = ItemInfo.GetModel(propInfo.GetItemData());
         UITools.SetImageSprite(m_panel.IconImg, itemModel.Icon);
 
         // A quality not matched below keeps the tint this reused slot had before.

@@ -23,7 +23,7 @@ public class PropItem2 : BaseItemAdapter
     {
         base.UpdateView(index, param);
         propInfo = (PropInfo)param;
-        ItemModel model = ItemInfo.GetModelByType((ItemType)propInfo.Type);
+        ItemModel model = ItemInfo.GetModel(propInfo.GetItemData());
         UITools.SetImageSprite(m_panel.IconImg, model.Icon);
 
         // Scaled items keep the sprite's native size. Other items are forced to 100 by 100 and get

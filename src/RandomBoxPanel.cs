@@ -25,6 +25,10 @@ public class RandomBoxPanel : UIObject
 
     private string _itemName;
 
+    // What OpenUI was given, shown once the view stands.
+    private List<WorkShopItemModel> _items;
+    private int _index;
+
     public RandomBoxPanel() : base()
     {
 
@@ -36,36 +40,39 @@ public class RandomBoxPanel : UIObject
         m_panel = _myGameObject.GetComponent<RandomBoxPanelCom>();
         m_panel.SpinBtn.onClick.AddListener(() =>
         {
-            EventManager.Send("OnSpinSound");
+            AppEntry.Evt.FireEvent(Events.OnSpinSound);
             OnClickSpinFirst();
         });
         m_panel.listAdapter.OnItemClick += OnChangeTitleName;
         m_panel.listAdapter.ScrollOver = OnScrollOver;
+        InitView(_items, _index);
     }
 
     /// <summary>
-    /// Every call builds a new panel; index must be a valid position in items.
+    /// Every call opens a new panel; index must be a valid position in items. The view loads on a
+    /// later frame and Init shows the items then.
     /// </summary>
     public static void OpenUI(List<WorkShopItemModel> items, int index)
     {
-        RandomBoxPanel r = new RandomBoxPanel();
-        r.InitView(items, index);
+        RandomBoxPanel r = Mgr.uiMgr.Add<RandomBoxPanel>();
+        r._items = items;
+        r._index = index;
     }
 
     public void InitView(List<WorkShopItemModel> items, int index)
     {
         _itemName = items[index].ItemType.ToString();
         // Clearing first keeps entries from an earlier call out of the new list.
-        if (m_panel.listAdapter.GetDataSetCount() > 0)
+        if (m_panel.listAdapter.datas.Count > 0)
         {
-            m_panel.listAdapter.Clear();
+            m_panel.listAdapter.Dispose();
         }
-        UITools.SetGameObjectActive(m_panel.SpinBtn.gameObject, true);
+        GameExtension.SetActive(m_panel.SpinBtn.gameObject, true);
         m_panel.listAdapter.SetShrinkDistance();
         // One column and one row per item, so GoToPage(index) lands on that item.
         m_panel.listAdapter.SetGridColsAndRows(1, items.Count);
         m_panel.listAdapter.spacing = new Vector2(0f, 0f);
-        m_panel.listAdapter.UpdateView(items);
+        m_panel.listAdapter.SetData(items);
         m_panel.listAdapter.GoToPage(index);
         UITools.SetImageSprite(m_panel.DiamondImg, UITools.CustomPath + "Diamond.png");
         UITools.SetImageSprite(m_panel.Diamond1Img, UITools.CustomPath + "Diamond.png");
@@ -76,7 +83,7 @@ public class RandomBoxPanel : UIObject
 
     private void OnClickSpinFirst()
     {
-        UIManager.GetInstance().ClosePanel<RandomBoxSelectChoice>();
+        Mgr.uiMgr.Close<RandomBoxSelectChoice>();
         if (SwapTimes <= 0)
         {
             // The scroll effect is set up only on the first spin after OnScrollOver reset
@@ -86,7 +93,7 @@ public class RandomBoxPanel : UIObject
         m_panel.ContentLygp.padding.left = 185;
         m_list.Clear();
 
-        UIManager.GetInstance().ClosePanel<RandomBoxSelectChoice>();
+        Mgr.uiMgr.Close<RandomBoxSelectChoice>();
         GameExtension.SetActive(m_panel.SpinBtn.gameObject, false);
         // Stops any running sweep and parks the light at x = -960, so the next sweep starts there.
         m_panel.LightImg.transform.DOKill();
@@ -118,6 +125,8 @@ public class RandomBoxPanel : UIObject
             }
             m_list.Add(r);
         }
+        // The list shows the rolled items, which the spin turns and a tap or the stop picks by index.
+        m_panel.listAdapter.SetData(m_list);
 
         // The sequence spins for 2 seconds, waits 1 second, then stops; the spin button returns
         // only after all three steps.
@@ -126,7 +135,7 @@ public class RandomBoxPanel : UIObject
         spinSequence.Append(t);
         spinSequence.AppendInterval(1f);
         // The old SwapTimes is used and then incremented, clamped to the last item. With 5 items,
-        // spins stop at 0, 1, 2, 3, 4, 4.
+        // spins stop at 0, 1, 2, 3, 4; the stop at the last ends the scroll, which starts it over.
         spinSequence.Append(m_panel.listScroll.BreakAtIndex(Mathf.Clamp(SwapTimes++, 0, m_list.Count - 1)));
         spinSequence.OnComplete(() =>
         {
@@ -139,9 +148,9 @@ public class RandomBoxPanel : UIObject
         // newIndex must be below m_list.Count, which is 0 until the first spin.
         _itemName = m_list[newIndex].ItemType.ToString();
 
-        AudioManager.GetInstance().PlayAudio(41);
+        Mgr.audioMgr.PlaySound("41", 1f);
         m_panel.listAdapter.ItemClick().Set(0, m_list[newIndex].ItemType, -1);
-        WorkShopItem2.OnClose();
+        Mgr.uiMgr.Close<WorkItemDetailPanel>();
 
         m_panel.listScroll.BreakAtIndex(newIndex);
     }
@@ -177,12 +186,12 @@ public class RandomBoxPanel : UIObject
             model.Quality = m_list[i].Quality;
             list.Add(model);
         }
-        UIManager.GetInstance().OpenPanel<RandomBoxResultUI>("Shop/ShopCenter/ChestOpenPanel/ChestOpenUI", list);
+        Mgr.uiMgr.Add<ChestOpenPanel>().itemModels = list;
     }
 
     private void OnClickSpinTwice()
     {
-        UIManager.GetInstance().ClosePanel<RandomBoxSelectChoice>();
+        Mgr.uiMgr.Close<RandomBoxSelectChoice>();
     }
 
     private void InspectGuide()
@@ -190,14 +199,14 @@ public class RandomBoxPanel : UIObject
         // Shows the tip only once per device; the PlayerPrefs key marks it as seen.
         if (!PlayerPrefs.HasKey("InspectGuide"))
         {
-            UIManager.GetInstance().OpenPanel<TipsOnThePanel>("TutorialPanel/TipsOnThePanel");
+            Mgr.uiMgr.Add<TipsOnThePanel>();
             PlayerPrefs.SetInt("InspectGuide", 1);
         }
     }
 
     public override void Close()
     {
-        EventManager.Send(new OpenGuideMsg(-1));
+        AppEntry.Evt.FireEvent(Events.OpenGuideMsg, -1);
         base.Close();
     }
 }

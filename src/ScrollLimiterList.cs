@@ -58,6 +58,18 @@ public class ScrollLimiterList : ScrollLimiterRect
 		this.DOLocalMoveIndex(index, 0.8f, onFinally);
 	}
 
+	/// <summary>
+	/// The list stops at the item: it moves there as Select does, then tells onBreak where it
+	/// stopped.
+	/// </summary>
+	public Tween BreakAtIndex(int index)
+	{
+		return this.DOLocalMoveIndex(index, 0.8f, delegate()
+		{
+			this.onBreak?.Invoke(index);
+		});
+	}
+
 	public int GetCenterItem()
 	{
 		// A Lerp with t of 0 returns its first argument: the item at the horizontal position.
@@ -98,4 +110,6 @@ public class ScrollLimiterList : ScrollLimiterRect
 	private List<Vector2> anchoredPositionList = new List<Vector2>();
 
 	public Action<int, int> onCenterItemChanged;
+
+	public Action<int> onBreak;
 }

@@ -22,6 +22,11 @@ public class ScrollLimiterRect : MonoBehaviour
 	public virtual void Awake()
 	{
 		this.ScrollRect = base.GetComponent<ScrollRect>();
+		// A view sets no content: the list moves its first child.
+		if (this.ScrollRect.content == null)
+		{
+			this.ScrollRect.content = base.transform.GetChild(0) as RectTransform;
+		}
 		this.Init();
 	}
 
@@ -41,9 +46,21 @@ public class ScrollLimiterRect : MonoBehaviour
 		return Mathf.RoundToInt(normalized * Mathf.Max(1, this.ActivedContent.childCount - 1));
 	}
 
+	/// <summary>
+	/// The move's ends are taken when it starts, from the items the content holds then.
+	/// </summary>
 	public Tween DOLocalMoveIndex(int index, float duration, Action onComplete)
 	{
-		float to = (float)index / Mathf.Max(1, this.ActivedContent.childCount - 1);
-		return DOTween.To(() => this.ScrollRect.horizontalNormalizedPosition, x => this.ScrollRect.horizontalNormalizedPosition = x, to, duration).SetTarget(this).OnComplete(() => onComplete?.Invoke());
+		float? from = null;
+		float to = 0f;
+		return DOVirtual.Float(0f, 1f, duration, k =>
+		{
+			if (from == null)
+			{
+				from = this.ScrollRect.horizontalNormalizedPosition;
+				to = (float)index / Mathf.Max(1, this.ActivedContent.childCount - 1);
+			}
+			this.ScrollRect.horizontalNormalizedPosition = Mathf.LerpUnclamped(from.Value, to, k);
+		}).SetTarget(this).OnComplete(() => onComplete?.Invoke());
 	}
 }

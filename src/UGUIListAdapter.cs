@@ -22,6 +22,58 @@ public class UGUIListAdapter : MonoBehaviour
 
     public int selected = -1;
 
+    /// <summary>
+    /// A tap on a cell: the index selected before and the one tapped. ScrollOver: the list's scroll
+    /// has come to its end.
+    /// </summary>
+    public Action<int, int> OnItemClick;
+
+    public Action ScrollOver;
+
+    private readonly ListItemClick itemClick = new ListItemClick();
+
+    /// <summary>
+    /// The space between the cells. Nothing is drawn here, so the cells' grid and how they shrink off
+    /// the centre change nothing.
+    /// </summary>
+    public Vector2 spacing;
+
+    public void SetGridColsAndRows(int cols, int rows)
+    {
+    }
+
+    public void SetShrinkDistance()
+    {
+    }
+
+    /// <summary>
+    /// The snapping scroll the list lies in moves to the page, one cell a page, at once.
+    /// </summary>
+    public void GoToPage(int page)
+    {
+        GetComponentInParent<ScrollLimiterList>().DOLocalMoveIndex(page, 0f, null);
+    }
+
+    /// <summary>
+    /// A tap on the cell at index: the cell hears it, it becomes the selected one, and OnItemClick
+    /// hears the one selected before and it.
+    /// </summary>
+    public void OnClickItem(int index)
+    {
+        int old = selected;
+        selected = index;
+        items[index].OnClickItem();
+        OnItemClick?.Invoke(old, index);
+    }
+
+    /// <summary>
+    /// What the last tap picked, as the list's owner tells it.
+    /// </summary>
+    public ListItemClick ItemClick()
+    {
+        return itemClick;
+    }
+
     public void AddItems(IList datas)
     {
         var template = transform.GetChild(0).gameObject;

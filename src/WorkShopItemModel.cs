@@ -23,6 +23,15 @@ public class WorkShopItemModel
 
 	public bool UnLock;
 
+	/// <summary>
+	/// As an item of the reward box: its type, quality and count.
+	/// </summary>
+	public ItemType ItemType;
+
+	public ItemQuality Quality;
+
+	public int Num;
+
 	public WorkShopItemModel()
 	{
 	}

@@ -145,6 +145,8 @@ namespace DG.Tweening
                 if (time >= start && tween.active)
                     tween.Advance(Math.Min(dt, time - start), Math.Min(dt, time - start));
             if (time < duration) return;
+            // At its end each of its tweens stands at its own end.
+            foreach (var (tween, _) in items) tween.Complete();
             active = false;
             onComplete?.Invoke();
         }
@@ -320,6 +322,7 @@ namespace DG.Tweening
         }
 
         public static int DOPlay(this Component target) => DOTween.Play(target);
+        public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target, complete);
 
         public static Tweener DOFade(this CanvasGroup g, float endValue, float duration)
         {
