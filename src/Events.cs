@@ -173,5 +173,7 @@ public enum Events
 	UpdateLang,
 	MainPanelStagePerson,
 	AppraiseGuide,
-	UpdateIndGoldShow
+	UpdateIndGoldShow,
+	OnSpinSound,
+	OpenGuideMsg
 }
