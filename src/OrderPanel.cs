@@ -234,7 +234,6 @@ public class OrderPanel : UIObject
         Mgr.uiMgr.Close<OrderPanel>();
         Mgr.uiMgr.Add<OrderSelectPanel>();
         Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshUI();
-        Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshUI();
         Mgr.audioMgr.PlaySound("order_close", 1f);
     }
 
@@ -348,7 +347,6 @@ public class OrderPanel : UIObject
         }
         Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshUI();
 
-        Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshUI();
         OwnOrderItem.RefreshNoView(true);
 
         isFirst = false;

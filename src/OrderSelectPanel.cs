@@ -16,8 +16,15 @@ public class OrderSelectPanel : UIObject
         RefreshUI();
     }
 
+    /// <summary>
+    /// Before the view has loaded there is nothing to fill: Init fills it then.
+    /// </summary>
     public void RefreshUI()
     {
+        if (m_panel == null)
+        {
+            return;
+        }
         List<OrderInfo> orders = DataManager.Instance.playerData.ManualOrders;
         m_panel.OrderList.Init(orders.Count);
         for (int i = orders.Count - 1; i >= 0; i--)
@@ -29,6 +36,10 @@ public class OrderSelectPanel : UIObject
 
     public void RefreshCd(BigInteger time)
     {
+        if (m_panel == null)
+        {
+            return;
+        }
         m_panel.CdTxt.text = time.ToString();
     }
 

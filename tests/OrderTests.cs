@@ -302,6 +302,11 @@ namespace Program.Tests
                     Assert.DoesNotContain(order, UserDataManager.Inst.GetData().AllOrders);
                     Assert.Equal(6, BagManager.GetBagSingleNum((int)ePropId.Washed));
                     Assert.InRange((int)saved.chapter.GetMoney(), 45, 55);
+
+                    panel.m_panel.CloseBtn.onClick.Invoke();
+                    Assert.Null(Mgr.uiMgr.Get<OrderPanel>());
+                    Game.StepUntil(() => Mgr.uiMgr.Get<OrderSelectPanel>()?.m_panel != null);
+                    Mgr.uiMgr.Close(Mgr.uiMgr.Get<OrderSelectPanel>(), true);
                 }
                 finally
                 {
