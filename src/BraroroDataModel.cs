@@ -95,12 +95,6 @@ public class OrderInfo : BaseSaveInfo
         }
     }
 
-    [Newtonsoft.Json.JsonIgnore]
-    public PropInfo PropInfo
-    {
-        get { return TargetProp; }
-    }
-
     public OrderInfoExt Convert2OrderInfoExt()
     {
         return Newtonsoft.Json.JsonConvert.DeserializeObject<OrderInfoExt>(Newtonsoft.Json.JsonConvert.SerializeObject(this));

@@ -62,7 +62,7 @@ public class ChapterModel
 		lines = transportTrucks.Select(t => t.line).ToList();
 		superMarket = new SuperMarketModel(player.supermarketInfo);
 		workShop = new WorkShopModel(player.workShopInfo);
-		List<ManagerModel> managers = (player.managers ?? new List<ManagerInfo>()).Select(m => new ManagerModel(m)).ToList();
+		List<ManagerModel> managers = ManagerModel.Instance.GetManagerCardModels();
 		sellingManager = managers.Find(m => m.GetManagerType() == eManagerType.Selling);
 		transportManager = managers.Find(m => m.GetManagerType() == eManagerType.Transport);
 		warehouseManager = managers.Find(m => m.GetManagerType() == eManagerType.Warehouse);

@@ -145,7 +145,7 @@ public class ForkliftCom : BaseCarCom
     protected override void OnDestroy()
     {
         base.OnDestroy();
-        AppEntry.Evt.RemoveListener(Events.OnForkliftUnlock, OnForkliftUnlock);
+        DestroyEvts();
     }
 
     public void DestroyEvts()

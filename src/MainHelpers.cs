@@ -183,7 +183,7 @@ public class LocalStorageLoader
 
     public void LocalSaveWSItemData()
     {
-        DataStatic.shop.Save();
+        CPlayerPrefs.Save();
     }
 
     public void SaveOrderData()

@@ -297,9 +297,17 @@ public class GoodsManager
         return WareHouseData.Props().Where(p => p.PropId == propId).Sum(p => p.PropNum);
     }
 
+    /// <summary>
+    /// The machine row that makes the prop; null for a prop no machine makes.
+    /// </summary>
+    public static MachineData MachineOf(int propId)
+    {
+        return Mgr.protoMgr.GetData().m_MachineData.Find(d => d.OutPropType == propId);
+    }
+
     public GoodsCFG GetGoodCFG(int propId)
     {
-        MachineData row = Mgr.protoMgr.GetData().m_MachineData.Find(d => d.OutPropType == propId);
+        MachineData row = MachineOf(propId);
         return new GoodsCFG { GoodsModel = new GoodsModel { ProduceTime = row == null ? 0 : (int)row.SecPerCase } };
     }
 }
@@ -372,7 +380,7 @@ public class PropUpgradeManager
 
     public Dictionary<int, ManagerModel> GetFullManagerDic()
     {
-        return (DataStatic.player.playerInfo.managers ?? new List<ManagerInfo>()).Select(m => new ManagerModel(m)).ToDictionary(m => m.GetId());
+        return ManagerModel.Instance.GetManagerCardModels().ToDictionary(m => m.GetId());
     }
 
     public List<PropInfo> GetCurUnLockProp()
@@ -391,7 +399,7 @@ public static class SystemsInfo
 {
     public static bool IsUnlockSystem(ESystems system)
     {
-        return (DataStatic.player.playerInfo.managers ?? new List<ManagerInfo>()).Exists(m => m.isUnlocked);
+        return ManagerModel.Instance.GetManagerCardModels().Exists(m => m.IsUnlocked());
     }
 }
 
@@ -404,7 +412,7 @@ public class ShopManager
 
     public int GetShopNoAllGetCount()
     {
-        return (DataStatic.player.playerInfo.managers ?? new List<ManagerInfo>()).Count(m => m.isUnlocked);
+        return ManagerModel.Instance.GetManagerCardModels().Count(m => m.IsUnlocked());
     }
 }
 
@@ -610,7 +618,7 @@ public class SDataManager
 
     public float GetGold(int propId)
     {
-        MachineData row = Mgr.protoMgr.GetData().m_MachineData.Find(d => d.OutPropType == propId);
+        MachineData row = GoodsManager.MachineOf(propId);
         return row == null ? 0f : row.Income;
     }
 

@@ -129,9 +129,9 @@ public class OrderPanel : UIObject
 
             if (num*propNum >= list[i].Value)
             {
-                playerProps.FirstOrDefault(e => e.PropId == list[i].PropInfo.PropId).PropNum++;
+                playerProps.FirstOrDefault(e => e.PropId == list[i].TargetProp.PropId).PropNum++;
                 
-                double coin = propNum * SDataManager.Instance.GetGold(list[i].PropInfo.PropId) * (1 + UnityEngine.Random.Range(-1f, 1f) * SDataManager.Instance.globalData.OrderReward.FloatingPrice);
+                double coin = propNum * SDataManager.Instance.GetGold(list[i].TargetProp.PropId) * (1 + UnityEngine.Random.Range(-1f, 1f) * SDataManager.Instance.globalData.OrderReward.FloatingPrice);
                 DataStatic.player.CurrentChapter().SetMoney(DataStatic.player.CurrentChapter().GetMoney() + (int)coin);
                 list.Remove(list[i]);
                 if (type == 100)
@@ -326,12 +326,12 @@ public class OrderPanel : UIObject
         var id = new List<int> { OrderReward.PropId };
         var index = playerProps.FindIndex(e => id.Contains(e.PropId));
         var index1 = DataManager.Instance.playerData.WareHouse.PropNums.FindIndex(e => e.PropId == OrderReward.PropId);
-        bool isAnim = OrderReward.PropId == OwnOrderItem.OrderInfo.PropInfo.PropId;
-        if (OwnOrderItem.OrderInfo.PropInfo.PropNum < (int)whNum)
+        bool isAnim = OrderReward.PropId == OwnOrderItem.OrderInfo.TargetProp.PropId;
+        if (OwnOrderItem.OrderInfo.TargetProp.PropNum < (int)whNum)
         {
-            var n = playerProps.FirstOrDefault(e => e.PropId == OwnOrderItem.OrderInfo.PropInfo.PropId);
+            var n = playerProps.FirstOrDefault(e => e.PropId == OwnOrderItem.OrderInfo.TargetProp.PropId);
             n.PropNum += (int)whNum;
-            var data = DataManager.Instance.playerData.ManualOrders.FirstOrDefault(e => e.PropInfo.PropId == OwnOrderItem.OrderInfo.PropInfo.PropId);
+            var data = DataManager.Instance.playerData.ManualOrders.FirstOrDefault(e => e.TargetProp.PropId == OwnOrderItem.OrderInfo.TargetProp.PropId);
             data.Progress += (int)whNum;
             OwnOrderItem.updateOrder = data;
             OwnOrderItem.UpdateSliderView();

@@ -21,16 +21,16 @@ public class OrderSelectItem : BaseItemAdapter
         index = idx;
         orderInfo = (OrderInfo)param;
         // If an order has no prop, the row keeps whatever icon it showed before.
-        if (orderInfo.PropInfo == null)
+        if (orderInfo.TargetProp == null)
         {
             return;
         }
 
-        bool isEnough = DataManager.Instance.playerData.WareHouse.IsEnoughByPropId(orderInfo.PropInfo.PropId);
+        bool isEnough = DataManager.Instance.playerData.WareHouse.IsEnoughByPropId(orderInfo.TargetProp.PropId);
 
         var parent = m_panel.HeadIconImg.transform.parent;
-        SpriteLibrary.UseSpriteLibraryToLoadSprite(parent?.gameObject,"props",orderInfo.PropInfo.PropId);
-        if (orderInfo.PropInfo.PropId.ToString().StartsWith("Drinks"))
+        SpriteLibrary.UseSpriteLibraryToLoadSprite(parent?.gameObject,"props",orderInfo.TargetProp.PropId);
+        if (orderInfo.TargetProp.PropId.ToString().StartsWith("Drinks"))
         {
             // Once the new-order run has ended, drink icons go back to full scale and skip the 0.8
             // fit.
@@ -66,7 +66,7 @@ public class OrderSelectItem : BaseItemAdapter
         else
         {
            // Before the run ends, the order is matched by prop id, and the first match wins.
-           item = DataManager.Instance.playerData.ManualOrders.FirstOrDefault(e => e.PropInfo.PropId == orderInfo.PropInfo.PropId);
+           item = DataManager.Instance.playerData.ManualOrders.FirstOrDefault(e => e.TargetProp.PropId == orderInfo.TargetProp.PropId);
         }
         if (item != null)
         {

@@ -68,7 +68,8 @@ public class PlayerModel : SaveModel
     {
         if (id == ePropId.Money)
         {
-            return CurrentChapter() != null && CurrentChapter().GetMoney() >= num;
+            ChapterInfo chapter = CurrentChapter();
+            return chapter != null && chapter.GetMoney() >= num;
         }
         return playerInfo.GetGem() >= num;
     }
@@ -81,7 +82,8 @@ public class PlayerModel : SaveModel
     {
         if (id == ePropId.Money)
         {
-            CurrentChapter().SetMoney(CurrentChapter().GetMoney() - num);
+            ChapterInfo chapter = CurrentChapter();
+            chapter.SetMoney(chapter.GetMoney() - num);
         }
         else
         {
