@@ -56,6 +56,20 @@ namespace Program.Tests
             Assert.True(done(), "not reached in " + maxFrames + " frames");
         }
 
+        /// <summary>A private field of a script, as a test reads it.</summary>
+        public static T Private<T>(object o, string field) =>
+            (T)o.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+
+        /// <summary>What the event carries each time it fires; undo takes the listener off again.</summary>
+        public static System.Collections.Generic.List<object[]> Listen(Events e, System.Collections.Generic.List<Action> undo)
+        {
+            var got = new System.Collections.Generic.List<object[]>();
+            Action<object[]> h = args => got.Add(args);
+            AppEntry.Evt.AddListener(e, h);
+            undo.Add(() => AppEntry.Evt.RemoveListener(e, h));
+            return got;
+        }
+
         public void Dispose()
         {
             try { Directory.Delete(DataPath, true); } catch (IOException) { }

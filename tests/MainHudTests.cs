@@ -25,18 +25,6 @@ namespace Program.Tests
             return Mgr.uiMgr.Get<MainPanel>();
         }
 
-        static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
-
-        static List<object[]> Listen(Events e, List<Action> undo)
-        {
-            var got = new List<object[]>();
-            Action<object[]> h = args => got.Add(args);
-            AppEntry.Evt.AddListener(e, h);
-            undo.Add(() => AppEntry.Evt.RemoveListener(e, h));
-            return got;
-        }
-
         [Fact]
         public void TheStartOpensTheMainScreenBoundToItsViewWithItsHandlers()
         {
@@ -81,8 +69,8 @@ namespace Program.Tests
         public void AnOrderStageShowsItsTextFliesToItsSlotAndPostsAtTenAndFifteenOnce()
         {
             var undo = new List<Action>();
-            var person = Listen(Events.MainPanelStagePerson, undo);
-            var appraise = Listen(Events.AppraiseGuide, undo);
+            var person = Game.Listen(Events.MainPanelStagePerson, undo);
+            var appraise = Game.Listen(Events.AppraiseGuide, undo);
             var main = Main();
             PlayerPrefs.DeleteKey("AppraiseCA");
             try
@@ -127,7 +115,7 @@ namespace Program.Tests
             Game.Step(11);
             Assert.True(main.m_panel.GiftBagButton.gameObject.activeSelf);
             Assert.Equal(1f, main.m_panel.giftBagBtnCoundDown.background_img.fillAmount);
-            var model = Field<MainModel>(main, "m_model");
+            var model = Game.Private<MainModel>(main, "m_model");
             model.giftPackTimeNum = 3;
             Game.Step(10);
             Assert.Equal(2, model.giftPackTimeNum);
@@ -167,7 +155,7 @@ namespace Program.Tests
         {
             Main();
             var undo = new List<Action>();
-            var saves = Listen(Events.SaveOrder, undo);
+            var saves = Game.Listen(Events.SaveOrder, undo);
             try
             {
                 DataStatic.player.playerInfo.gem = 77;
@@ -223,7 +211,7 @@ namespace Program.Tests
         public void TheHelicopterButtonSendsItOutAndWaitsForItsMoveAndItsFirstStateShowsTheGem()
         {
             var undo = new List<Action>();
-            var moves = Listen(Events.OnHelicopterMove, undo);
+            var moves = Game.Listen(Events.OnHelicopterMove, undo);
             var main = Main();
             PlayerPrefs.DeleteKey(GameDataKey.HelicopterShow);
             PlayerPrefs.DeleteKey(GameDataKey.HelicopterFirstMove);
@@ -286,7 +274,7 @@ namespace Program.Tests
                 DataStatic.player.playerInfo.chapters = new List<ChapterInfo> { new ChapterInfo { id = 1, isUnlocked = true }, new ChapterInfo { id = 2 } };
                 main.m_panel.MapBtn.onClick.Invoke();
                 Game.StepUntil(() => Mgr.uiMgr.Get<MapPanel>()?.m_panel != null);
-                var models = Field<List<ChapterModel>>(Mgr.uiMgr.Get<MapPanel>(), "_chapterModels");
+                var models = Game.Private<List<ChapterModel>>(Mgr.uiMgr.Get<MapPanel>(), "_chapterModels");
                 Assert.Equal(new[] { false, true }, models.Select(m => m.isLock));
                 Mgr.uiMgr.Close(Mgr.uiMgr.Get<MapPanel>(), true);
 

@@ -64,15 +64,6 @@ namespace Program.Tests
             }
         }
 
-        static List<object[]> Listen(Events e, List<Action> undo)
-        {
-            var got = new List<object[]>();
-            Action<object[]> h = args => got.Add(args);
-            AppEntry.Evt.AddListener(e, h);
-            undo.Add(() => AppEntry.Evt.RemoveListener(e, h));
-            return got;
-        }
-
         [Fact]
         public void TheStartRestoresTheSavedOrdersAndTimersThatTheSaveEventWrote()
         {
@@ -114,7 +105,7 @@ namespace Program.Tests
         {
             using (new Saved())
             {
-                var senior = (float[])typeof(OrderManager).GetField("Senior", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(OrderManager.Ins);
+                var senior = Game.Private<float[]>(OrderManager.Ins, "Senior");
                 DataStatic.currentDay = 64;
                 OrderManager.Ins.ChangerChapter();
                 Assert.Equal(0.5f, senior[0]);
@@ -139,7 +130,7 @@ namespace Program.Tests
         public void AnUnlockedManagerGetsASlotItsOrderFollowsTheSlotAndALastStageIsHeldForTheGift()
         {
             var undo = new List<Action>();
-            var gifts = Listen(Events.RefreshGiftBagShow, undo);
+            var gifts = Game.Listen(Events.RefreshGiftBagShow, undo);
             using (var saved = new Saved(new ManagerInfo { id = 1, isUnlocked = true }))
             {
                 try
@@ -201,8 +192,8 @@ namespace Program.Tests
         public void AcceptingAWaitingOrderAndCompletingOnePostTheirEvents()
         {
             var undo = new List<Action>();
-            var accepted = Listen(Events.AcceptOrderById, undo);
-            var completed = Listen(Events.CompleteOrderById, undo);
+            var accepted = Game.Listen(Events.AcceptOrderById, undo);
+            var completed = Game.Listen(Events.CompleteOrderById, undo);
             using (new Saved())
             {
                 try
@@ -229,7 +220,7 @@ namespace Program.Tests
         public void TheTutorialOrderAsksForOneWashedPotatoAndItsCompletionAddsAWaitingCopy()
         {
             var undo = new List<Action>();
-            var completed = Listen(Events.CompleteOrderById, undo);
+            var completed = Game.Listen(Events.CompleteOrderById, undo);
             using (new Saved())
             {
                 try
@@ -263,7 +254,7 @@ namespace Program.Tests
         public void TheOrderScreenEndsAWaitForGemsTakesStockAndTheAdRewardAndPaysSettledOrders()
         {
             var undo = new List<Action>();
-            var rewards = Listen(Events.CreateRewards, undo);
+            var rewards = Game.Listen(Events.CreateRewards, undo);
             using (var saved = new Saved())
             {
                 var player = DataStatic.player.playerInfo;
@@ -276,7 +267,7 @@ namespace Program.Tests
                 var panel = Open(order);
                 try
                 {
-                    var row = (OrderItem)typeof(OrderPanel).GetField("OwnOrderItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(panel);
+                    var row = Game.Private<OrderItem>(panel, "OwnOrderItem");
                     Assert.Same(order, row.OrderInfo);
                     player.SetGem(3);
                     row.status = 2;

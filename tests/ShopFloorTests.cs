@@ -241,16 +241,13 @@ namespace Program.Tests
                 Game.Step(11);
                 vending.OnClick();
                 Game.Step(2);
-                Assert.True(Reflect<float>(vending, "_curPer") > 0f);
+                Assert.True(Game.Private<float>(vending, "_curPer") > 0f);
                 AppEntry.Evt.FireEvent(Events.UpdateVendingMachines, 2);
-                Assert.True(Reflect<float>(vending, "_curPer") > 0f);
+                Assert.True(Game.Private<float>(vending, "_curPer") > 0f);
                 AppEntry.Evt.FireEvent(Events.UpdateVendingMachines, 1);
-                Assert.Equal(0f, Reflect<float>(vending, "_curPer"));
+                Assert.Equal(0f, Game.Private<float>(vending, "_curPer"));
             }
         }
-
-        static T Reflect<T>(object o, string field) =>
-            (T)o.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
 
         [Fact]
         public void AVendingClickSpendsTwentyMoneyAndItsEffectRisesForShowTimeEachClickThenFalls()
@@ -265,16 +262,16 @@ namespace Program.Tests
                 {
                     vending.OnClick();
                     Game.Step(4);
-                    Assert.InRange(Reflect<float>(vending, "_curPer"), 0.35f, 0.45f + 0.5f * click);
+                    Assert.InRange(Game.Private<float>(vending, "_curPer"), 0.35f, 0.45f + 0.5f * click);
                     Game.Step(2);
-                    Assert.False(Reflect<bool>(vending, "_isShow"));
+                    Assert.False(Game.Private<bool>(vending, "_isShow"));
                 }
                 Assert.Equal(60, chapter.info.GetMoney());
                 Game.Step(20);
-                Assert.True(Reflect<float>(vending, "_curPer") <= 0f);
+                Assert.True(Game.Private<float>(vending, "_curPer") <= 0f);
                 chapter.info.money = "10";
                 vending.OnClick();
-                Assert.False(Reflect<bool>(vending, "_isShow"));
+                Assert.False(Game.Private<bool>(vending, "_isShow"));
                 Assert.Equal(10, chapter.info.GetMoney());
             }
         }
@@ -450,7 +447,7 @@ namespace Program.Tests
             using (var chapter = new Chapter())
             {
                 var shop = chapter.com.workShopCom;
-                var model = chapter.com.workShopCom.GetType().GetField("_workShopMode", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(shop) as WorkShopModel;
+                var model = Game.Private<WorkShopModel>(shop, "_workShopMode");
                 shop.propCom.Add(Child("Cost0", shop.transform).AddComponent<CostPropCom>());
                 shop.propCom[0].moneySign = Child("sign", shop.transform, false);
                 model.CostList.Add(new PropInfo { PropId = (int)ePropId.Money, PropNum = 30 });
