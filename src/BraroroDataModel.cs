@@ -307,7 +307,7 @@ public class PotatoFieldInfo : BaseSaveInfo
 
     public static PotatoFieldInfo GetDefault(int i, bool unlocked = false)
     {
-        return null;
+        return new PotatoFieldInfo { id = i, isUnlocked = unlocked };
     }
 }
 
@@ -629,7 +629,7 @@ public class TransportTruckInfo : BaseSaveInfo
 
     public static TransportTruckInfo GetDefault(bool unlocked = false)
     {
-        return null;
+        return new TransportTruckInfo { isUnlocked = unlocked };
     }
 }
 

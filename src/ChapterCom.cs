@@ -54,15 +54,16 @@ public class ChapterCom : MonoBehaviour
         centerMachine.Init(chpModel.centerMachine);
 
         InitPotatoFields(chpModel.potatoFields);
-        InitTransportTrucks(chpModel.transportTrucks);
-        InitPileMachine();
 
         // Each line gets its position in the list plus the whole line model list, so the order of
-        // lineMachines must match the model data.
+        // lineMachines must match the model data. The lines have their ids before their trucks.
         for (int i = 0; i < lineMachines.Count; i++)
         {
             lineMachines[i].Init(i, chpModel.lines);
         }
+
+        InitTransportTrucks(chpModel.transportTrucks);
+        InitPileMachine();
 
         InitOrderTruckRoot();
 

@@ -50,13 +50,59 @@ public class ChapterData
     [ProtoMember(19)]
     public int MaxNum;
 
+    /// <summary>
+    /// UnlockedMachineId is split on ','.
+    /// </summary>
     public ChapterData GetData(DataRow r)
     {
-        return null;
+        ChapterData db = new ChapterData();
+        db.Id = (int) r[nameof(Id)];
+        db.Order = (int) r[nameof(Order)];
+        db.DisplayName = (string) r[nameof(DisplayName)];
+        db.SceneName = (string) r[nameof(SceneName)];
+        db.InitCoin = (string) r[nameof(InitCoin)];
+        db.ChapterIcon = (string) r[nameof(ChapterIcon)];
+        db.SceneInfo = (string) r[nameof(SceneInfo)];
+        db.ChapterType = (int) r[nameof(ChapterType)];
+        db.K = (float) r[nameof(K)];
+        db.UnlockCost = (string) r[nameof(UnlockCost)];
+        db.CanUnlcokWashMachineNum = (int) r[nameof(CanUnlcokWashMachineNum)];
+        db.CanUnlcokMachineNum = (int) r[nameof(CanUnlcokMachineNum)];
+        db.ManagerId = (int) r[nameof(ManagerId)];
+        db.ChestId = (int) r[nameof(ChestId)];
+        db.MinAutoLv = (int) r[nameof(MinAutoLv)];
+        db.UnlockedMachineId = TableUtility.Str2ints((string) r[nameof(UnlockedMachineId)], ',');
+        db.AddCost = (int) r[nameof(AddCost)];
+        db.AddCostPlus = (int) r[nameof(AddCostPlus)];
+        db.MaxNum = (int) r[nameof(MaxNum)];
+        return db;
     }
 
+    /// <summary>
+    /// UnlockedMachineId is shared with the original.
+    /// </summary>
     public ChapterData Clone()
     {
-        return null;
+        ChapterData db = new ChapterData();
+        db.Id = Id;
+        db.Order = Order;
+        db.DisplayName = DisplayName;
+        db.SceneName = SceneName;
+        db.InitCoin = InitCoin;
+        db.ChapterIcon = ChapterIcon;
+        db.SceneInfo = SceneInfo;
+        db.ChapterType = ChapterType;
+        db.K = K;
+        db.UnlockCost = UnlockCost;
+        db.CanUnlcokWashMachineNum = CanUnlcokWashMachineNum;
+        db.CanUnlcokMachineNum = CanUnlcokMachineNum;
+        db.ManagerId = ManagerId;
+        db.ChestId = ChestId;
+        db.MinAutoLv = MinAutoLv;
+        db.UnlockedMachineId = UnlockedMachineId;
+        db.AddCost = AddCost;
+        db.AddCostPlus = AddCostPlus;
+        db.MaxNum = MaxNum;
+        return db;
     }
 }

@@ -1,19 +1,51 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Numerics;
 using UnityEngine;
 
 // Token: 0x0200024F RID: 591
 public class ChapterInfo : BaseSaveInfo
 {
+    /// <summary>
+    /// The chapter's other parts, each from its own rows: the forklifts in the list of their step
+    /// (ForkliftId), the fields, open where their UnlockChapter names the chapter, and the trucks.
+    /// </summary>
     public void InitOtherDefault()
     {
+        DataSources data = Mgr.protoMgr.GetData();
+        List<ForkliftInfo> Step(int step) => data.m_ForkliftData.Where(f => f.ForkliftId == step).Select(f => ForkliftInfo.GetDefault(f.Id, isUnlocked)).ToList();
+        step1Forklifts = Step(1);
+        step2Forklifts = Step(2);
+        step5Forklifts = Step(5);
+        step6Forklifts = Step(6);
+        potatoFields = data.m_PotatoFieldData.Select(f => PotatoFieldInfo.GetDefault(f.Id, f.UnlockChapter?.Contains(id) == true)).ToList();
+        transportTrucks = data.m_TransportTruckData.Select(t =>
+        {
+            TransportTruckInfo truck = TransportTruckInfo.GetDefault(isUnlocked);
+            truck.id = t.Id;
+            return truck;
+        }).ToList();
     }
 
     /// <summary>
-    /// The lists and centerMachineInfo have no initializers and start null until assigned.
+    /// A new chapter of its ChapterData row (by id): InitCoin as its money, one machine for each
+    /// machine row, those of UnlockedMachineId built, and its other parts.
     /// </summary>
     public override void InitDefault()
     {
+        DataSources data = Mgr.protoMgr.GetData();
+        ChapterData chapter = data.m_ChapterData.Find(c => c.Id == id);
+        money = chapter.InitCoin;
+        machines = data.m_MachineData.Select(m =>
+        {
+            MachineInfo machine = MachineInfo.GetDefault((eMachineType)m.MachineType, m.PositionId, chapter.UnlockedMachineId?.Contains(m.Id) == true);
+            machine.dataId = m.Id;
+            return machine;
+        }).ToList();
+        propsInWarehouse = new List<PropInfo>();
+        currentOrders = new List<OrderInfo>();
+        centerMachineInfo = new CenterMachineInfo();
+        InitOtherDefault();
     }
 
     /// <summary>

@@ -9,7 +9,7 @@ public class ForkliftInfo : BaseSaveInfo
 
     public static ForkliftInfo GetDefault(int i, bool unlocked = false)
     {
-        return null;
+        return new ForkliftInfo { id = i, lv = 1, isUnlocked = unlocked };
     }
 
     public ForkliftInfo()

@@ -89,6 +89,8 @@ public class HarvesterCom : BaseCarCom
 
 	public void Init(HarvesterModel hm, PotatoFieldCom pf)
 	{
+		harvesterModel = hm;
+		@field = pf;
 	}
 
 	public override void OnReachPoint(int id)

@@ -8,9 +8,12 @@ public class MachineInfo : BaseSaveInfo
     {
     }
 
+    /// <summary>
+    /// A machine of the type at the position; a built one starts at level 1.
+    /// </summary>
     public static MachineInfo GetDefault(eMachineType t, int p, bool unlocked = false)
     {
-        return null;
+        return new MachineInfo { machineType = t, positionId = p, isUnlocked = unlocked, lv = unlocked ? 1 : 0 };
     }
 
     public MachineInfo()

@@ -17,8 +17,8 @@ public class PlayerInfo : BaseSaveInfo
     public UserData userData = new UserData();
     
     /// <summary>
-    /// Starting balances for a new save are 200 gems and 2000 order coins. chapters, buffs and
-    /// slotRewardInfo stay null until set elsewhere.
+    /// Starting balances for a new save are 200 gems and 2000 order coins. buffs and slotRewardInfo
+    /// stay null until set elsewhere; a new player's chapters are set by PlayerModel.InitNewPlayer.
     /// </summary>
     public override void InitDefault()
     {

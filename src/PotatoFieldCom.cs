@@ -26,13 +26,21 @@ public class PotatoFieldCom : BaseObjectCom
 	public PotatoFieldModel model;
 
 	/// <summary>
-	/// The field takes its saved model and id.
+	/// The field takes its saved model and id, and hands its harvester model to the harvester that
+	/// works it.
 	/// </summary>
 	public void Init(PotatoFieldModel m)
 	{
 		model = m;
 		id = m.GetId();
 		hasUnlocked = m.IsUnlocked();
+		foreach (HarvesterCom harvester in FindObjectsOfType<HarvesterCom>())
+		{
+			if (harvester.@field == this)
+			{
+				harvester.Init(m.harvester, this);
+			}
+		}
 	}
 
 	public void InitEvts()

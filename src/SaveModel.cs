@@ -1,3 +1,4 @@
+using System.Linq;
 using Newtonsoft.Json;
 using UnityEngine;
 
@@ -47,9 +48,18 @@ public class PlayerModel : SaveModel
 
     protected override BaseSaveInfo Info => playerInfo;
 
+    /// <summary>
+    /// A new save: one chapter for each ChapterData row, by Order, the first unlocked.
+    /// </summary>
     public void InitNewPlayer()
     {
         playerInfo.InitDefault();
+        playerInfo.SetChapters(Mgr.protoMgr.GetData().m_ChapterData.OrderBy(d => d.Order).Select((d, i) =>
+        {
+            ChapterInfo chapter = new ChapterInfo { id = d.Id, isUnlocked = i == 0 };
+            chapter.InitDefault();
+            return chapter;
+        }).ToList());
         Save();
     }
 

@@ -15,11 +15,17 @@ public class TransportTruckData
 
 	public TransportTruckData GetData(DataRow r)
 	{
-		return null;
+		TransportTruckData db = new TransportTruckData();
+		db.Id = (int) r[nameof(Id)];
+		db.TransportTruckId = (int) r[nameof(TransportTruckId)];
+		return db;
 	}
 
 	public TransportTruckData Clone()
 	{
-		return null;
+		TransportTruckData db = new TransportTruckData();
+		db.Id = Id;
+		db.TransportTruckId = TransportTruckId;
+		return db;
 	}
 }

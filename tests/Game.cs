@@ -32,12 +32,40 @@ namespace Program.Tests
         }
 
         /// <summary>The phone closes the game and opens it again: PlayerPrefs are read from the file.</summary>
-        public void Restart()
+        public void Restart(string dataPath = null)
         {
+            dataPath = dataPath ?? Application.persistentDataPath;
             UnityEngine.Object.Destroy(PririToMain.Instance.gameObject);
             Step();
-            Application.persistentDataPath = DataPath;
+            Application.persistentDataPath = dataPath;
             Start();
+        }
+
+        /// <summary>
+        /// A new player: the game starts over a save of its own, its intro tutorial closed; the
+        /// game's save is back when it is disposed.
+        /// </summary>
+        public IDisposable NewPlayer()
+        {
+            var player = new Game.Player(this);
+            Restart(player.path);
+            StepUntil(() => Mgr.uiMgr.Get<TutorialPanel>()?.m_panel != null);
+            Mgr.uiMgr.Close<TutorialPanel>();
+            return player;
+        }
+
+        sealed class Player : IDisposable
+        {
+            readonly Game game;
+            public readonly string path = Path.Combine(Path.GetTempPath(), "program-tests-" + Guid.NewGuid().ToString("N"));
+
+            public Player(Game game) => this.game = game;
+
+            public void Dispose()
+            {
+                game.Restart(game.DataPath);
+                try { Directory.Delete(path, true); } catch (IOException) { }
+            }
         }
 
         public static void Step(int frames = 1)

@@ -51,14 +51,21 @@ namespace Program.Tests
                 mesh.effObjects.Add(new GameObject("cut4"));
                 mesh.effObjects[0].SetActive(false);
                 go.SetActive(true);
-                var model = new MachineModel(new MachineInfo { dataId = dataId, isUnlocked = true, speedLv = speedLv });
-                DataStatic.machines.Add(model);
+                // The new save's machine of the row, built at the speed level.
+                var model = DataStatic.FindMachineById(dataId);
+                saved = model.Clone().info;
+                model.info.isUnlocked = true;
+                model.info.speedLv = speedLv;
                 machine.Init(model, true);
             }
 
+            readonly MachineInfo saved;
+
             public void Dispose()
             {
-                DataStatic.machines.Remove(machine.model);
+                machine.model.info.isUnlocked = saved.isUnlocked;
+                machine.model.info.speedLv = saved.speedLv;
+                machine.model.managers.Clear();
                 UnityEngine.Object.Destroy(machine.gameObject);
                 UnityEngine.Object.Destroy(next.gameObject);
                 Game.Step();

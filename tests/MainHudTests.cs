@@ -265,13 +265,10 @@ namespace Program.Tests
         [Fact]
         public void TheMapOpensWithEveryChapterModelAndTheMoneyPopupClosesOnEachButton()
         {
-            var player = DataStatic.player.playerInfo;
-            var saved = player.chapters;
-            player.chapters = new List<ChapterInfo> { new ChapterInfo { id = 1, isUnlocked = true }, new ChapterInfo { id = 2 } };
-            try
+            using (game.NewPlayer())
             {
-                var main = Main();
-                DataStatic.player.playerInfo.chapters = new List<ChapterInfo> { new ChapterInfo { id = 1, isUnlocked = true }, new ChapterInfo { id = 2 } };
+                var main = Mgr.uiMgr.Get<MainPanel>();
+                Game.StepUntil(() => main.m_panel != null);
                 main.m_panel.MapBtn.onClick.Invoke();
                 Game.StepUntil(() => Mgr.uiMgr.Get<MapPanel>()?.m_panel != null);
                 var models = Game.Private<List<ChapterModel>>(Mgr.uiMgr.Get<MapPanel>(), "_chapterModels");
@@ -285,10 +282,6 @@ namespace Program.Tests
                     button(Mgr.uiMgr.Get<MoneyPanel>().m_panel).onClick.Invoke();
                     Assert.Null(Mgr.uiMgr.Get<MoneyPanel>());
                 }
-            }
-            finally
-            {
-                DataStatic.player.playerInfo.chapters = saved;
             }
         }
 

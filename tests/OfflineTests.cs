@@ -11,7 +11,14 @@ namespace Program.Tests
     [Collection("game")]
     public class OfflineTests
     {
-        static readonly string Stamp = PathUtils.GetPath_SaveFile_Time();
+        readonly Game game;
+
+        public OfflineTests(Game game)
+        {
+            this.game = game;
+        }
+
+        static string Stamp => PathUtils.GetPath_SaveFile_Time();
 
         /// <summary>The phone goes away: the counter writes its stamp, which is then made secondsAgo old.</summary>
         static void Away(int secondsAgo)
@@ -29,9 +36,10 @@ namespace Program.Tests
         [Fact]
         public void BackAfterMoreThanTenMinutesPaysTheSecondsBeyondInGoldOpensTheEarningsAndItsCloseRefreshes()
         {
+            var newPlayer = game.NewPlayer();
             var player = DataStatic.player.playerInfo;
             var chapters = player.chapters;
-            var chapter = new ChapterInfo { id = 1, isUnlocked = true, money = "5" };
+            var chapter = DataStatic.player.CurrentChapter();
             var logs = new List<string>();
             Application.LogCallback log = (text, stack, type) => logs.Add(text);
             Application.logMessageReceived += log;
@@ -47,15 +55,15 @@ namespace Program.Tests
                 EngineLoop.Pause(false);
                 Assert.Null(Mgr.uiMgr.Get<OfflinePanel>());
 
-                player.chapters = new List<ChapterInfo> { chapter };
+                player.chapters = chapters;
                 Away(500);
                 EngineLoop.Pause(false);
-                Assert.Equal(5, chapter.GetMoney());
+                Assert.Equal(1000, chapter.GetMoney());
                 Assert.Null(Mgr.uiMgr.Get<OfflinePanel>());
 
                 Away(1000);
                 EngineLoop.Pause(false);
-                Assert.Equal(405, chapter.GetMoney());
+                Assert.Equal(1400, chapter.GetMoney());
                 Assert.Contains("统计：earn 400 gold ReasonsLate leftTime1000", logs);
                 var panel = Loaded(Mgr.uiMgr.Get<OfflinePanel>());
                 Assert.Equal(new BigInteger(400), panel.Reward);
@@ -72,8 +80,8 @@ namespace Program.Tests
             {
                 Application.logMessageReceived -= log;
                 AudioListener.pause = false;
-                player.chapters = chapters;
                 Mgr.uiMgr.Close<OfflinePanel>();
+                newPlayer.Dispose();
             }
         }
 

@@ -17,27 +17,19 @@ namespace Program.Tests
         }
 
         /// <summary>
-        /// A saved chapter 1 with the wash machine (it makes washed potatoes) and the given
-        /// managers; it goes when the test ends.
+        /// A new player's first chapter, with the wash machine built (it makes washed potatoes),
+        /// and the given managers; the new player goes when the test ends.
         /// </summary>
         sealed class Saved : IDisposable
         {
-            readonly List<ChapterInfo> chapters;
-            readonly List<ManagerInfo> managers;
-            readonly UserData data;
+            readonly IDisposable newPlayer;
             public readonly ChapterInfo chapter;
 
-            public Saved(params ManagerInfo[] unlocked)
+            public Saved(Game game, params ManagerInfo[] unlocked)
             {
-                var player = DataStatic.player.playerInfo;
-                chapters = player.chapters;
-                managers = player.managers;
-                data = player.userData;
-                player.userData = new UserData();
-                chapter = new ChapterInfo { id = 1, isUnlocked = true, money = "0", machines = new List<MachineInfo> { new MachineInfo { dataId = 1, isUnlocked = true, lv = 1 } } };
-                player.chapters = new List<ChapterInfo> { chapter };
-                player.managers = unlocked.ToList();
-                DataStatic.machines.Add(new MachineModel(chapter.machines[0]));
+                newPlayer = game.NewPlayer();
+                chapter = DataStatic.player.CurrentChapter();
+                DataStatic.player.playerInfo.managers = unlocked.ToList();
                 OrderManager.Ins.Init();
             }
 
@@ -54,20 +46,14 @@ namespace Program.Tests
 
             public void Dispose()
             {
-                var player = DataStatic.player.playerInfo;
-                DataStatic.machines.RemoveAll(m => m.info == chapter.machines[0]);
-                player.chapters = chapters;
-                player.managers = managers;
-                player.userData = data;
-                DataStatic.player.Save();
-                OrderManager.Ins.Init();
+                newPlayer.Dispose();
             }
         }
 
         [Fact]
         public void TheStartRestoresTheSavedOrdersAndTimersThatTheSaveEventWrote()
         {
-            using (var saved = new Saved())
+            using (var saved = new Saved(game))
             {
                 OrderManager.Ins.InspectGuideOrder();
                 OrderManager.Ins.CompeleteGuideOrder();
@@ -80,13 +66,12 @@ namespace Program.Tests
                 Assert.Contains(OrderManager.Ins.GetManualOrders(), o => o.orderId == id);
                 Assert.True(UserDataManager.Inst.GetData().OrderTime > 0f);
             }
-            game.Restart();
         }
 
         [Fact]
         public void EveryTenSecondsAWaitingOrderAsksForAnUnlockedProductUntilTheCap()
         {
-            using (new Saved())
+            using (new Saved(game))
             {
                 Game.Step(101);
                 var orders = OrderManager.Ins.GetAllOrders();
@@ -103,7 +88,7 @@ namespace Program.Tests
         [Fact]
         public void TheChapterOddsChangeAtTheirLevelsAndNoIntervalOrderComesWhileTheSlotsAreDone()
         {
-            using (new Saved())
+            using (new Saved(game))
             {
                 var senior = Game.Private<float[]>(OrderManager.Ins, "Senior");
                 DataStatic.currentDay = 64;
@@ -131,7 +116,7 @@ namespace Program.Tests
         {
             var undo = new List<Action>();
             var gifts = Game.Listen(Events.RefreshGiftBagShow, undo);
-            using (var saved = new Saved(new ManagerInfo { id = 1, isUnlocked = true }))
+            using (var saved = new Saved(game, new ManagerInfo { id = 1, isUnlocked = true }))
             {
                 try
                 {
@@ -169,7 +154,7 @@ namespace Program.Tests
         [Fact]
         public void RemovingAManagerOrderReplacesItForThatManagerAndQueriesFilterByStatus()
         {
-            using (var saved = new Saved(new ManagerInfo { id = 1, isUnlocked = true }))
+            using (var saved = new Saved(game, new ManagerInfo { id = 1, isUnlocked = true }))
             {
                 var order = saved.ManagerOrder();
                 Assert.Same(order.AutoOrderExt, OrderManager.Ins.GetAutoOrderCountDownByOrderId(order.orderId));
@@ -194,7 +179,7 @@ namespace Program.Tests
             var undo = new List<Action>();
             var accepted = Game.Listen(Events.AcceptOrderById, undo);
             var completed = Game.Listen(Events.CompleteOrderById, undo);
-            using (new Saved())
+            using (new Saved(game))
             {
                 try
                 {
@@ -221,7 +206,7 @@ namespace Program.Tests
         {
             var undo = new List<Action>();
             var completed = Game.Listen(Events.CompleteOrderById, undo);
-            using (new Saved())
+            using (new Saved(game))
             {
                 try
                 {
@@ -255,7 +240,7 @@ namespace Program.Tests
         {
             var undo = new List<Action>();
             var rewards = Game.Listen(Events.CreateRewards, undo);
-            using (var saved = new Saved())
+            using (var saved = new Saved(game))
             {
                 var player = DataStatic.player.playerInfo;
                 var order = new OrderInfoExt { orderId = 7, OrderType = EOrderType.Normal, OrderStatus = EOrderStatus.Waiting, WaitTime = 30 };
@@ -292,7 +277,7 @@ namespace Program.Tests
                     panel.OnNotification("UpdateRes", null);
                     Assert.DoesNotContain(order, UserDataManager.Inst.GetData().AllOrders);
                     Assert.Equal(6, BagManager.GetBagSingleNum((int)ePropId.Washed));
-                    Assert.InRange((int)saved.chapter.GetMoney(), 45, 55);
+                    Assert.InRange((int)saved.chapter.GetMoney(), 1045, 1055);
 
                     panel.m_panel.CloseBtn.onClick.Invoke();
                     Assert.Null(Mgr.uiMgr.Get<OrderPanel>());
@@ -310,7 +295,7 @@ namespace Program.Tests
         [Fact]
         public void AnOrderRowShowsItsIconAndSelectionAndItsClickOpensTheOrderAndClosesTheList()
         {
-            using (new Saved())
+            using (new Saved(game))
             {
                 var order = new OrderInfoExt { orderId = 3 };
                 order.AddProp(new OrderProp((int)ePropId.Washed, 2, 1, 0, false));

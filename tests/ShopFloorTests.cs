@@ -12,6 +12,13 @@ namespace Program.Tests
     [Collection("game")]
     public class ShopFloorTests
     {
+        readonly Game game;
+
+        public ShopFloorTests(Game game)
+        {
+            this.game = game;
+        }
+
         static T Add<T>(string name, List<GameObject> all, Transform parent = null) where T : Component
         {
             var go = new GameObject(name);
@@ -41,33 +48,23 @@ namespace Program.Tests
         static ManagerInfo ManagerOf(int id, bool unlocked) => new ManagerInfo { id = id, isUnlocked = unlocked };
 
         /// <summary>
-        /// The chapter scene as S1 finds it, over a saved chapter 1 with machines 2 (new) and 1,
-        /// a field, a forklift and the truck of line 7; the warehouse (WareHouse 8) and selling
-        /// managers are unlocked.
+        /// The chapter scene as S1 finds it, over a new player's first chapter: two machine slots,
+        /// a field with its harvester, a forklift and a line with its truck; the warehouse
+        /// (WareHouse 8) and selling managers are unlocked.
         /// </summary>
         sealed class Chapter : IDisposable
         {
             public readonly List<GameObject> all = new List<GameObject>();
             public readonly ChapterCom com;
             public readonly ChapterInfo info;
-            readonly List<ChapterInfo> savedChapters;
-            readonly List<ManagerInfo> savedManagers;
+            public readonly HarvesterCom harvester;
+            readonly IDisposable newPlayer;
 
-            public Chapter()
+            public Chapter(Game game)
             {
+                newPlayer = game.NewPlayer();
                 var player = DataStatic.player.playerInfo;
-                savedChapters = player.chapters;
-                savedManagers = player.managers;
-                info = new ChapterInfo
-                {
-                    id = 1, isUnlocked = true, money = "100",
-                    machines = new List<MachineInfo> { new MachineInfo { dataId = 2 }, new MachineInfo { dataId = 1, isUnlocked = true } },
-                    step1Forklifts = new List<ForkliftInfo> { new ForkliftInfo { id = 1, isUnlocked = true } },
-                    potatoFields = new List<PotatoFieldInfo> { new PotatoFieldInfo { id = 1, isUnlocked = true } },
-                    transportTrucks = new List<TransportTruckInfo> { new TransportTruckInfo { id = 7 } },
-                    centerMachineInfo = new CenterMachineInfo { id = 3 },
-                };
-                player.chapters = new List<ChapterInfo> { info };
+                info = DataStatic.player.CurrentChapter();
                 player.managers = new List<ManagerInfo> { ManagerOf(4, false), ManagerOf(5, true), ManagerOf(6, true) };
                 player.supermarketInfo.IsUnlocked = false;
 
@@ -91,7 +88,6 @@ namespace Program.Tests
                     com.cleanMachines.Add(machine);
                 }
                 var line = Add<LineCom>("Line", all);
-                line.id = 7;
                 line.machines.AddRange(com.cleanMachines);
                 line.moneyEff = Child("money", line.transform).AddComponent<ParticleSystem>();
                 var truck = line.transportTruckCom = Child("Truck", null, false).AddComponent<TransportTruckCom>();
@@ -102,6 +98,8 @@ namespace Program.Tests
                 all.Add(truck.gameObject);
                 com.lineMachines.Add(line);
                 com.potatoFields.Add(Add<PotatoFieldCom>("Field", all));
+                harvester = Add<HarvesterCom>("Harvester", all);
+                harvester.@field = com.potatoFields[0];
                 truck.currentField = com.potatoFields[0];
                 var forkliftGo = new GameObject("Forklift");
                 forkliftGo.SetActive(false);
@@ -148,16 +146,14 @@ namespace Program.Tests
             {
                 all.ForEach(UnityEngine.Object.Destroy);
                 Game.Step();
-                DataStatic.player.playerInfo.chapters = savedChapters;
-                DataStatic.player.playerInfo.managers = savedManagers;
-                DataStatic.player.Save();
+                newPlayer.Dispose();
             }
         }
 
         [Fact]
         public void S1SetsTheCurrentChapterUpItsPartsMachinesForkliftsManagersAndBuildings()
         {
-            using (var chapter = new Chapter())
+            using (var chapter = new Chapter(game))
             {
                 var com = chapter.com;
                 Assert.Same(chapter.info.centerMachineInfo, com.centerMachine.model.info);
@@ -165,11 +161,13 @@ namespace Program.Tests
                 Assert.True(com.cleanMachines.All(m => m.GetComponentInChildren<BasePileCom>().val.unlocked));
                 Assert.Equal(8, com.warehousePiles[0].capacity);
                 Assert.Same(com.potatoFields[0], com.GetPotatoFieldById(1));
-                Assert.Same(com.lineMachines[0].transportTruckCom, com.GetTransportTruckById(7));
-                Assert.Equal(7, com.lineMachines[0].transportTruckCom.model.id);
+                Assert.Same(chapter.harvester.harvesterModel, com.potatoFields[0].model.harvester);
+                // The line takes its id from the chapter's trucks, then its truck.
+                Assert.Same(com.lineMachines[0].transportTruckCom, com.GetTransportTruckById(1));
+                Assert.Equal(1, com.lineMachines[0].transportTruckCom.model.id);
                 Assert.True(com.lineMachines[0].transportTruckCom.gameObject.activeSelf);
 
-                // Machines go in id order: machine 1 to the first slot, new machine 2 to the second.
+                // Machines go in id order: built machine 1 to the first slot, machine 2 to the second.
                 Assert.Equal(new[] { 1, 2 }, com.cleanMachines.Select(m => m.GetId()));
                 Assert.Same(com.cleanMachines[1], com.GetMachineById(2));
                 Assert.Null(com.GetMachineById(9));
@@ -190,7 +188,7 @@ namespace Program.Tests
         [Fact]
         public void ANewMachineAfterAnOldOneOpensWithItsUnlockEffectOnlyTheFirstOfARun()
         {
-            using (var chapter = new Chapter())
+            using (var chapter = new Chapter(game))
             {
                 var ms = new List<MachineModel>
                 {
@@ -207,7 +205,7 @@ namespace Program.Tests
         [Fact]
         public void ChapterEventsUnlockMachinesPlayMoneyShowBubblesHideBackgroundsAndRefresh()
         {
-            using (var chapter = new Chapter())
+            using (var chapter = new Chapter(game))
             {
                 var com = chapter.com;
                 AppEntry.Evt.FireEvent(Events.OnMachineUnlocked, 2, 9);
@@ -215,7 +213,7 @@ namespace Program.Tests
                 AppEntry.Evt.FireEvent(Events.OnMachineUnlocked, 2, 1);
                 Assert.True(com.cleanMachines[1].model.unlocked);
 
-                AppEntry.Evt.FireEvent(Events.OnMoneyEff, new[] { 7 });
+                AppEntry.Evt.FireEvent(Events.OnMoneyEff, new[] { 1 });
                 Assert.True(com.lineMachines[0].moneyEff.isPlaying);
                 Assert.True(com.vendingMachines[0].MoneyTween.tween.IsPlaying());
 
@@ -252,7 +250,7 @@ namespace Program.Tests
         [Fact]
         public void AVendingClickSpendsTwentyMoneyAndItsEffectRisesForShowTimeEachClickThenFalls()
         {
-            using (var chapter = new Chapter())
+            using (var chapter = new Chapter(game))
             {
                 var vending = chapter.com.vendingMachines[0];
                 vending.StepPer = 1f;
@@ -266,7 +264,7 @@ namespace Program.Tests
                     Game.Step(2);
                     Assert.False(Game.Private<bool>(vending, "_isShow"));
                 }
-                Assert.Equal(60, chapter.info.GetMoney());
+                Assert.Equal(960, chapter.info.GetMoney());
                 Game.Step(20);
                 Assert.True(Game.Private<float>(vending, "_curPer") <= 0f);
                 chapter.info.money = "10";
@@ -381,7 +379,7 @@ namespace Program.Tests
         [Fact]
         public void TheScarecrowShowsOnceItsMachineIsUnlockedTakesTheMapsPropTipsAndIsCollected()
         {
-            using (var chapter = new Chapter())
+            using (var chapter = new Chapter(game))
             {
                 var go = new GameObject("Scarecrow");
                 go.SetActive(false);
@@ -417,7 +415,7 @@ namespace Program.Tests
         [Fact]
         public void TheSupermarketOpensItsLevelPartsOnUnlockAndAClickSendsATutorialEvent()
         {
-            using (var chapter = new Chapter())
+            using (var chapter = new Chapter(game))
             {
                 var market = chapter.com.supermarketCom;
                 DataStatic.player.playerInfo.supermarketInfo.IsUnlocked = true;
@@ -444,7 +442,7 @@ namespace Program.Tests
         [Fact]
         public void TheWorkshopShowsItsCostsAndAClickPaysAndStartsItsUnlockOrPlaysTheUnlockEffect()
         {
-            using (var chapter = new Chapter())
+            using (var chapter = new Chapter(game))
             {
                 var shop = chapter.com.workShopCom;
                 var model = Game.Private<WorkShopModel>(shop, "_workShopMode");
@@ -459,7 +457,7 @@ namespace Program.Tests
                 shop.OnClick();
                 Game.Step(3);
                 Assert.Single(model.CostList);
-                Assert.Equal(70, chapter.info.GetMoney());
+                Assert.Equal(970, chapter.info.GetMoney());
                 Assert.True(model.IsUnlocked());
                 Assert.True(shop.UnLock[0].activeSelf);
 
