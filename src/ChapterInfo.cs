@@ -29,7 +29,7 @@ public class ChapterInfo : BaseSaveInfo
 
     /// <summary>
     /// A new chapter of its ChapterData row (by id): InitCoin as its money, one machine for each
-    /// machine row, those of UnlockedMachineId built, and its other parts.
+    /// machine row, those of UnlockedMachineId built once the chapter is open, and its other parts.
     /// </summary>
     public override void InitDefault()
     {
@@ -38,7 +38,7 @@ public class ChapterInfo : BaseSaveInfo
         money = chapter.InitCoin;
         machines = data.m_MachineData.Select(m =>
         {
-            MachineInfo machine = MachineInfo.GetDefault((eMachineType)m.MachineType, m.PositionId, chapter.UnlockedMachineId?.Contains(m.Id) == true);
+            MachineInfo machine = MachineInfo.GetDefault((eMachineType)m.MachineType, m.PositionId, isUnlocked && chapter.UnlockedMachineId?.Contains(m.Id) == true);
             machine.dataId = m.Id;
             return machine;
         }).ToList();

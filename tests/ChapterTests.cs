@@ -30,6 +30,7 @@ namespace Program.Tests
                 Assert.Equal(rows[0].InitCoin, first.money);
                 Assert.Equal(data.m_MachineData.Select(m => m.Id), first.machines.Select(m => m.dataId));
                 Assert.Equal(rows[0].UnlockedMachineId, first.machines.Where(m => m.isUnlocked && m.lv == 1).Select(m => m.dataId));
+                Assert.DoesNotContain(chapters[1].machines, m => m.isUnlocked);
                 Assert.Contains(DataStatic.machines, m => m.info == first.machines[0]);
                 // Forklifts go to the list of their step; a field is open in the chapters it names.
                 Assert.Equal(new[] { 1 }, first.step1Forklifts.Select(f => f.id));
