@@ -343,8 +343,7 @@ public class PropInfo : BaseSaveInfo
     /// </summary>
     public int GoodsIdPop => PropId;
 
-    [Newtonsoft.Json.JsonIgnore]
-    public int PropLvel; // not save
+    public int PropLvel;
 
     [Newtonsoft.Json.JsonIgnore]
     public float CurProductTime; // not save
@@ -560,7 +559,8 @@ public class PropInfo : BaseSaveInfo
 
     /// <summary>
     /// The props preview's view of the prop: its item's icons, type and name (its key), its level.
-    /// Props here have no levels to climb: a prop is at its last, with its bar full.
+    /// A prop climbs the levels its row's ExtItem lists, each entry the count of the prop the
+    /// next level takes: its bar fills with the count it holds toward that, full at its last.
     /// </summary>
     [Newtonsoft.Json.JsonIgnore]
     public PropAddInfo addInfo => GetAddInfo();
@@ -575,19 +575,24 @@ public class PropInfo : BaseSaveInfo
     public int Level => PropLvel;
 
     [Newtonsoft.Json.JsonIgnore]
-    public float Process => 1f;
+    public float Process => IsLvMax() ? 1f : (float)PropNum / NextLvNum();
 
     [Newtonsoft.Json.JsonIgnore]
     public int Id => PropId;
 
     public bool IsLvMax()
     {
-        return true;
+        return PropLvel >= (GetItemData()?.ExtItem?.Length ?? 0);
     }
 
     public bool IsCan2Upgrade()
     {
-        return false;
+        return !IsLvMax() && PropNum >= NextLvNum();
+    }
+
+    private int NextLvNum()
+    {
+        return int.Parse(GetItemData().ExtItem[PropLvel]);
     }
 
     public PropAddInfo GetAddInfo()

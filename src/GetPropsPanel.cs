@@ -138,9 +138,10 @@ public class GetPropsPanel : UIObject
             typeName = Mgr.localizationMgr.GetStr("300");
         m_panel.TipsTxt.text = string.Format(Mgr.localizationMgr.GetStr("299"), typeName);
         // Coins have no level, so the level art, text and progress are cleared rather than left
-        // from the previous prop.
+        // from the previous prop; their count goes on the icon, where the close reads it.
         if (propInfo.Key == GamePropsManager.PROPS_COIN)
         {
+            m_panel.IconImg.GetComponent<ItemStat>().ItemNum.text = propInfo.Num.ToString();
             m_panel.LevelImg.sprite = null;
             m_panel.LevelTextTxt.text = "";
             m_panel.ProgressBarImg.fillAmount = 0;

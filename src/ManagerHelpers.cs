@@ -128,11 +128,12 @@ public static class ItemInfo
 	}
 
 	/// <summary>
-	/// The model of an item's row: a prop's slot shows its own item.
+	/// The model of an item's row: a prop's slot shows its own item, tinted by the quality its row
+	/// gives as its Type2.
 	/// </summary>
 	public static ItemModel GetModel(ItemData row)
 	{
-		return new ItemModel { Icon = row == null ? null : row.Icon };
+		return new ItemModel { Icon = row == null ? null : row.Icon, Quality = row == null ? ItemQuality.White : (ItemQuality)row.Type2 };
 	}
 }
 

@@ -138,7 +138,7 @@ public partial class ManagerPanel : UIObject
     private void OnClickButton()
     {
         Mgr.audioMgr.PlaySound("sfx_ui_general_click_btn", 1f);
-        MMVibrationManager.Haptic(HapticTypes.LightImpact);
+        VibrationUtils.Vibrate(HapticTypes.LightImpact);
         // Every caller reports "manager_close", including the hire tab. Both result callbacks are
         // empty.
         Mgr.analyMgr.SendUIClickDot("manager_close", "button");

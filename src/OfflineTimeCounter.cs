@@ -59,7 +59,7 @@ public class OfflineTimeCounter : MonoBehaviour
 		try
 		{
 			// Exceptions here are swallowed.
-			Handheld.Vibrate();
+			VibrationUtils.Vibrate();
 		}
 		catch (Exception)
 		{

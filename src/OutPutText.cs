@@ -53,12 +53,7 @@ public class OutPutText : Text
         MatchCollection collection = reg.Matches(txt);
         foreach (Match item in collection)
         {
-            // Closing tags equal to endStr are skipped. Keys are match start indices, so two
-            // matches at the same index would throw on Add.
-            if (item.Value.Equals(endStr))
-            {
-                continue;
-            }
+            // Keys are match start indices, so two matches at the same index would throw on Add.
             originDic.Add(item.Index, item.Value);
         }
     }

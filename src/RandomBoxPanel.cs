@@ -14,8 +14,7 @@ public class RandomBoxPanel : UIObject
     public RandomBoxPanelCom m_panel;
 
     /// <summary>
-    /// Should be at least 1. With no rolled items, the stop index clamps to -1 and the results list
-    /// is empty.
+    /// As many as the box shows: InitView sets it from its items.
     /// </summary>
     public int MinItemCount;
     // 交换次数
@@ -62,6 +61,10 @@ public class RandomBoxPanel : UIObject
     public void InitView(List<WorkShopItemModel> items, int index)
     {
         _itemName = items[index].ItemType.ToString();
+        // The box rolls as many items as it shows, and a tap before the first spin picks one of
+        // these.
+        MinItemCount = items.Count;
+        m_list = new List<WorkShopItemModel>(items);
         // Clearing first keeps entries from an earlier call out of the new list.
         if (m_panel.listAdapter.datas.Count > 0)
         {
@@ -145,7 +148,6 @@ public class RandomBoxPanel : UIObject
 
     private void OnChangeTitleName(int oldIndex, int newIndex)
     {
-        // newIndex must be below m_list.Count, which is 0 until the first spin.
         _itemName = m_list[newIndex].ItemType.ToString();
 
         Mgr.audioMgr.PlaySound("41", 1f);

@@ -35,6 +35,7 @@ public class RateUsPanel : UIObject
         var rateAndroidData = RateAndroidData.Ins;
 
         rateAndroidData.CurLanguage = Mgr.localizationMgr.GetCurLanguage();
+        rateAndroidData.Star = 0;
 
 
         {
@@ -115,7 +116,7 @@ public class RateUsPanel : UIObject
     /// </summary>
     private void OnClickRateBtnIos()
     {
-        Handheld.Vibrate();
+        VibrationUtils.Vibrate();
         Application.OpenURL(GameConfig.MarketURL);
         // Must be set before the delayed Close, whose JumpToMarket would otherwise open the store
         // a second time.
@@ -125,16 +126,17 @@ public class RateUsPanel : UIObject
 
     private void OnClickRateBtnAndroid()
     {
-        Handheld.Vibrate();
+        VibrationUtils.Vibrate();
         // Ratings below four stars go to the feedback panel instead of the store; JumpToMarket in
         // Close skips the store for these as well.
         if (RateAndroidData.Ins.Star < 4)
         {
+            // Closes at once, without the 0.1 second delay the other paths use, before the feedback
+            // takes its screen slot.
+            ClosePanel();
+
             //弹出评分不高反馈
             Mgr.uiMgr.Add<AdvicePanel>();
-
-            // Closes at once, without the 0.1 second delay the other paths use.
-            ClosePanel();
             return;
         }
 
@@ -359,7 +361,7 @@ public class RateUsPanel : UIObject
             Debug.Log($"<color=red>休闲游戏 --- tester {Application.platform}{Url}</color>");
             if (RateAndroidData.Ins.Star >= 4)
             {
-                Handheld.Vibrate();
+                VibrationUtils.Vibrate();
                 Application.OpenURL(Url);
             }
         }
@@ -367,6 +369,6 @@ public class RateUsPanel : UIObject
 
     private void ClosePanel()
     {
-        Close();
+        RealClose();
     }
 }

@@ -48,7 +48,12 @@ public class SettingPanel : UIObject
 
     private void InitData()
     {
-        
+        ChangeSelectedState(m_panel.MusicOnBtn.gameObject, SaveStatic.GetSettinginfoBgm());
+        ChangeSelectedState(m_panel.MusicOffBtn.gameObject, !SaveStatic.GetSettinginfoBgm());
+        ChangeSelectedState(m_panel.SoundOnBtn.gameObject, SaveStatic.GetSettinginfoSound());
+        ChangeSelectedState(m_panel.SoundOffBtn.gameObject, !SaveStatic.GetSettinginfoSound());
+        ChangeSelectedState(m_panel.VibrationOnBtn.gameObject, SaveStatic.GetSettinginfoVibrate());
+        ChangeSelectedState(m_panel.VibrationOffBtn.gameObject, !SaveStatic.GetSettinginfoVibrate());
     }
 
     private void InitCheat()
@@ -222,7 +227,7 @@ public class SettingPanel : UIObject
 
     private void MailBtnCB()
     {
-        Handheld.Vibrate();
+        VibrationUtils.Vibrate();
     }
 
     private void OnClickSound()
@@ -237,7 +242,7 @@ public class SettingPanel : UIObject
 
     private void OnClickRestore()
     {
-        Handheld.Vibrate();
+        VibrationUtils.Vibrate();
 
         #if LANDFALL_REVIEW
             return;
@@ -289,14 +294,14 @@ public class SettingPanel : UIObject
 
     private void OnClickPrivacyBtn()
     {
-        Handheld.Vibrate();
+        VibrationUtils.Vibrate();
 
         Application.OpenURL(GameConfig.PrivacyPolicyUrl);
     }
 
     private void OnClickCloseBtn()
     {
-        Close();
+        RealClose();
     }
 
     private void OnClickButton()

@@ -274,11 +274,13 @@ public static class GamePropsManager
     }
 
     /// <summary>
-    /// The prop at the level the preview showed.
+    /// The prop at the level the preview showed, kept in the save: a prop the player holds is
+    /// saved with the player.
     /// </summary>
     public static void UpdatePropInfo(PropInfo prop, int level)
     {
         prop.PropLvel = level;
+        DataStatic.player.Save();
     }
 }
 

@@ -8,12 +8,23 @@ public class VibrationUtils
     {
     }
 
+    /// <summary>
+    /// The phone vibrates, or plays the haptic, only while the vibration setting is on.
+    /// </summary>
     public static void Vibrate(float sec = 0f)
     {
+        if (vibrate)
+        {
+            UnityEngine.Handheld.Vibrate();
+        }
     }
 
     public static void Vibrate(HapticTypes type)
     {
+        if (vibrate)
+        {
+            MMVibrationManager.Haptic(type);
+        }
     }
 
     /// <summary>

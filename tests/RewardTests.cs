@@ -10,6 +10,10 @@ namespace Program.Tests
     [Collection("game")]
     public class RewardTests
     {
+        readonly Game game;
+
+        public RewardTests(Game game) => this.game = game;
+
         /// <summary>The reward box opened on three items at index 2, rolling three a spin; closed after.</summary>
         sealed class Box : IDisposable
         {
@@ -21,7 +25,6 @@ namespace Program.Tests
                 RandomBoxPanel.OpenUI(items, 2);
                 panel = Mgr.uiMgr.Get<RandomBoxPanel>();
                 Game.StepUntil(() => panel.m_panel != null, 30);
-                panel.MinItemCount = 3;
             }
 
             public UGUIListAdapter List => panel.m_panel.listAdapter;
@@ -56,6 +59,10 @@ namespace Program.Tests
                 Assert.Equal(2, box.panel.m_panel.listScroll.CenterIndex);
                 Assert.Equal("Diamond.png", box.panel.m_panel.Diamond4Img.sprite.name);
                 Assert.True(box.panel.m_panel.SpinBtn.gameObject.activeSelf);
+
+                // A tap before the first spin picks a shown item.
+                box.List.OnClickItem(1);
+                Assert.Equal(ItemType.LittleBlue, box.List.ItemClick().type);
             }
         }
 
@@ -113,20 +120,26 @@ namespace Program.Tests
             // The order screen's bag: the prop's icon, "X" and its count, the white tint.
             var bag = UserDataManager.Inst.GetData().Bag;
             var prop = PropInfo.GetNew(ePropId.Washed, 4);
+            var rare = PropInfo.GetNew(ePropId.RareChest, 1);
             bag.Add(prop);
+            bag.Add(rare);
             var order = Mgr.uiMgr.Add<OrderPanel>();
             order.orderInfo = new OrderInfoExt { orderId = 3 };
             try
             {
                 Game.StepUntil(() => order.m_panel != null, 30);
-                var slot = order.m_panel.PropList.items.Cast<PropItem>().Last();
+                var cells = order.m_panel.PropList.items.Cast<PropItem>().ToList();
+                var slot = cells[cells.Count - 2];
                 Assert.Equal("X4", slot.m_panel.NumTxt.text);
                 Assert.Equal("Icon_Washed", slot.m_panel.IconImg.sprite.name);
                 Assert.Equal(UITools.HexToColor("89A5A9"), slot.m_panel.PropItemImg.color);
+                // The rare chest's row gives it the blue tint.
+                Assert.Equal(UITools.HexToColor("89FDFF"), cells.Last().m_panel.PropItemImg.color);
             }
             finally
             {
                 bag.Remove(prop);
+                bag.Remove(rare);
                 Mgr.uiMgr.Close(order, true);
             }
 
@@ -188,6 +201,43 @@ namespace Program.Tests
             {
                 AppEntry.Evt.RemoveListener(Events.SpecialToast, toast);
                 Mgr.uiMgr.Close<GetPropsPanel>(force: true);
+            }
+        }
+
+        [Fact]
+        public void ThePreviewShowsAPropsLevelBarAndDotFromItsCountAndRowSavesItsLevelAndAMoneyListCloses()
+        {
+            using (game.NewPlayer())
+            {
+                // The rare chest's levels take 2, 4 and 8 of it.
+                var first = PropInfo.GetNew(ePropId.RareChest, 1);
+                var held = PropInfo.GetNew(ePropId.RareChest, 4);
+                held.PropLvel = 1;
+                UserDataManager.Inst.GetData().Bag.Add(held);
+                GetPropsPanel.OpenUI(new List<PropInfo> { first, held });
+                var preview = Mgr.uiMgr.Get<GetPropsPanel>();
+                Game.StepUntil(() => preview.m_panel != null, 30);
+                var view = preview.m_panel;
+                Assert.Equal(("LV.0", 0.5f), (view.LevelTextTxt.text, view.ProgressBarImg.fillAmount));
+                Assert.True(view.ProgressBgImg.gameObject.activeSelf);
+                Assert.False(view.RedPointImg.gameObject.activeSelf);
+
+                view.Btn.onClick.Invoke();
+                view.ManagerNodeBtn.onClick.Invoke();
+                Assert.Equal(("LV.1", 1f), (view.LevelTextTxt.text, view.ProgressBarImg.fillAmount));
+                Assert.True(view.RedPointImg.gameObject.activeSelf);
+                view.MaskBtn.onClick.Invoke();
+                Game.Step(5);
+                // The close saved the shown prop at its level.
+                var saved = Newtonsoft.Json.JsonConvert.DeserializeObject<PlayerInfo>(PlayerPrefs.GetString(eKeys.PlayerInfo.ToString()));
+                Assert.Equal(1, Assert.Single(saved.userData.Bag).PropLvel);
+
+                GetPropsPanel.OpenUI(new List<PropInfo> { GamePropsManager.GetCurrentPropInfo("Money") });
+                preview = Mgr.uiMgr.Get<GetPropsPanel>();
+                Game.StepUntil(() => preview.m_panel != null, 30);
+                preview.m_panel.Btn.onClick.Invoke();
+                Game.Step(5);
+                Assert.True(preview.gameObject == null);
             }
         }
     }

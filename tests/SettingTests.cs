@@ -45,11 +45,14 @@ namespace Program.Tests
         public void EitherButtonOfAPairFlipsItsSettingMarksTheButtonsAndTheSettingReachesTheSoundAndTheSave()
         {
             var restore = KeepSettings();
+            SaveStatic.SaveSettinginfoSound(false);
             var panel = Open<SettingPanel>();
             var p = panel.m_panel;
             try
             {
-                bool bgm = SaveStatic.GetSettinginfoBgm();
+                bool bgm = SaveStatic.GetSettinginfoBgm(), vibrate = SaveStatic.GetSettinginfoVibrate();
+                Assert.Equal(new[] { bgm, !bgm, false, true, vibrate, !vibrate },
+                    new[] { p.MusicOnBtn, p.MusicOffBtn, p.SoundOnBtn, p.SoundOffBtn, p.VibrationOnBtn, p.VibrationOffBtn }.Select(Selected));
                 p.MusicOffBtn.OnPointerClick(null);
                 Assert.Equal(!bgm, SaveStatic.GetSettinginfoBgm());
                 Assert.Equal((!bgm, bgm), (Selected(p.MusicOnBtn), Selected(p.MusicOffBtn)));
@@ -71,6 +74,8 @@ namespace Program.Tests
                 // A flip is saved: the settings read back from the save keep it.
                 SaveStatic.LoadSettingInfo();
                 Assert.Equal((false, false), (SaveStatic.GetSettinginfoSound(), SaveStatic.GetSettinginfoVibrate()));
+                p.CloseBtn.OnPointerClick(null);
+                Assert.Null(Mgr.uiMgr.Get<SettingPanel>());
             }
             finally
             {
@@ -122,6 +127,7 @@ namespace Program.Tests
             var logged = new List<string>();
             Application.LogCallback log = (text, stack, type) => logged.Add(text);
             Application.logMessageReceived += log;
+            SaveStatic.SaveSettinginfoVibrate(true);
             try
             {
                 var panel = Open<SettingPanel>();
@@ -131,6 +137,18 @@ namespace Program.Tests
                 p.RestoreBtn.OnPointerClick(null);
                 Assert.True(Toast("Restore successfully"));
                 Assert.Contains("商店：restore", logged);
+                Assert.Contains("Handheld.Vibrate", logged);
+
+                // With the vibration off, neither the phone nor a haptic vibrates.
+                p.VibrationOffBtn.OnPointerClick(null);
+                logged.Clear();
+                p.RestoreBtn.OnPointerClick(null);
+                var managers = Mgr.uiMgr.Add<ManagerPanel>();
+                Game.StepUntil(() => managers.m_panel != null);
+                managers.m_panel.HireBtn.onClick.Invoke();
+                Mgr.uiMgr.Close(managers);
+                Assert.DoesNotContain("Handheld.Vibrate", logged);
+                Assert.DoesNotContain("Haptic LightImpact", logged);
 
                 p.ClickAreaImg.GetComponent<UGUIEventTriggerCom>().OnPointerClick(null);
                 var languages = Mgr.uiMgr.Get<LanguagePanel>();
@@ -241,6 +259,13 @@ namespace Program.Tests
                 Assert.True(rate.gameObject != null);
                 Game.Step(2);
                 Assert.True(rate.gameObject == null);
+                Assert.Null(Mgr.uiMgr.Get<RateUsPanel>());
+                Assert.Equal(2, logged.Count(l => l == Store));
+
+                // A new popup starts unrated: closing it opens no store.
+                rate = Open<RateUsPanel>();
+                rate.m_panel.CloseBtnAndroid.OnPointerClick(null);
+                Game.Step(2);
                 Assert.Equal(2, logged.Count(l => l == Store));
             }
             finally

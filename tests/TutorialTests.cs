@@ -139,14 +139,14 @@ namespace Program.Tests
                 });
                 Assert.Equal(new[] { "", "a", "a<color=red>", "a<color=red>b", "a<color=red>b</color>" }, shown);
 
-                txt.text = "<b>bold</b> text";
-                Game.StepUntil(() => txt.text.Length > 0);
-                Assert.Equal("<b>", txt.text);
+                txt.text = "<b>b</b> text";
+                Game.StepUntil(() => txt.text.Length > 4);
+                Assert.Equal("<b>b</b>", txt.text);
                 Assert.False(txt.isFinishTxtAnim);
                 txt.FinishTxt();
                 Assert.True(txt.isFinishTxtAnim);
                 Game.Step(3);
-                Assert.Equal("<b>bold</b> text", txt.text);
+                Assert.Equal("<b>b</b> text", txt.text);
             }
             finally
             {
