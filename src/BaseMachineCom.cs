@@ -230,9 +230,12 @@ public class BaseMachineCom : ReceiverCom
 		this.isUnlocked = unlocked;
 	}
 
+	/// <summary>
+	/// Only an unlocked mesh that is not playing or working takes input.
+	/// </summary>
 	public override bool CanReceive()
 	{
-		return true;
+		return this.isUnlocked && this.IsFinished();
 	}
 
 	private void Update()
@@ -250,6 +253,13 @@ public class BaseMachineCom : ReceiverCom
 		if (this.loopWorkerCounter != null)
 		{
 			this.loopWorkerCounter.gameObject.SetActive(this.isWorking);
+		}
+		// The work loop lasts targetDuration; then the exit clip plays, and its "exit_end" hands
+		// the output on.
+		if (this.isLoopWorking && this.GetProgress() >= 1f)
+		{
+			this.isLoopWorking = false;
+			this.anim.Play(this.exitAnim);
 		}
 	}
 

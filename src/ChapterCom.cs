@@ -326,13 +326,13 @@ public class ChapterCom : MonoBehaviour
     }
 
     /// <summary>
-    /// args[2] is the chapter and args[3] says whether the warehouse room was clicked. A warehouse
+    /// args[0] is the chapter and args[1] says whether the warehouse room was clicked. A warehouse
     /// click shows only the warehouse manager's bubble.
     /// </summary>
     private void OnClickManagerRoom(object[] args)
     {
-        int chapterId = (int) args[2];
-        bool isWH = (bool) args[3];
+        int chapterId = (int) args[0];
+        bool isWH = (bool) args[1];
         if (chapterModel.chapter == chapterId)
         {
             if (!isWH)
@@ -354,7 +354,7 @@ public class ChapterCom : MonoBehaviour
 
     private void OnClickWareHouse(object[] args)
     {
-        int chapterId = (int) args[2];
+        int chapterId = (int) args[0];
         if (chapterModel.chapter == chapterId)
         {
             foreach (var pm in sellingManager)
@@ -397,17 +397,17 @@ public class ChapterCom : MonoBehaviour
         ms.Sort(delegate(MachineModel m1, MachineModel m2) { return m1.id - m2.id; });
 
         // After the sort the last entry has the highest machineId. Its machine value is applied to
-        // every clean machine first.
+        // every clean machine once Init has found the machine's meshes.
         int usingMachineId = ms[ms.Count - 1].id;
         for (int i = 0; i < cleanMachines.Count; i++)
         {
-            cleanMachines[i].ChangeMachine(usingMachineId);
             if (ms[i] == null)
             {
                 Debug.LogError("machine error " + i);
             }
 
             cleanMachines[i].Init(ms[i], !chapterModel.isLock);
+            cleanMachines[i].ChangeMachine(usingMachineId);
 
             // Only the first machine in a run of new ones plays the unlock animation. Example:
             // isNew [false, true, true] animates index 1 only.
@@ -610,11 +610,12 @@ public class ChapterCom : MonoBehaviour
     }
 
     /// <summary>
-    /// param[0] is the chapter, and other chapters ignore the event.
+    /// param[0] is the prop, param[1] its stage and param[2] the chapter; other chapters ignore
+    /// the event.
     /// </summary>
     public void ChangeWareHouseProps(object[] param)
     {
-        int chapter = (int) param[0];
+        int chapter = (int) param[2];
         if (chapterModel.chapter == chapter)
         {
             warehouseManager.ChangeWareHousePropsView();

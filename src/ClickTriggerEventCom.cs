@@ -19,10 +19,11 @@ public class ClickTriggerEventCom : MonoBehaviour
 
     /// <summary>
     /// The click sound plays before the configured event fires, so every clicker sounds the same.
+    /// The event carries the current chapter and whether the clicked room is the warehouse's.
     /// </summary>
     private void OnClick()
     {
         Mgr.audioMgr.PlaySound("ClickTwo", 1f);
-        AppEntry.Evt.FireEvent(triggerEvent);
+        AppEntry.Evt.FireEvent(triggerEvent, DataStatic.player.CurrentChapter().id, GetComponentInParent<WarehouseCom>() != null);
     }
 }

@@ -84,8 +84,8 @@ public class ForkliftCom : BaseCarCom
     }
 
     /// <summary>
-    /// Picks the nearest unlocked pile. Piles 10000 or more away are ignored. If none qualifies,
-    /// the index stays 0 and the first pile is returned.
+    /// Picks the nearest unlocked pile that still needs cases. Piles 10000 or more away are
+    /// ignored. If none qualifies, the index stays 0 and the first pile is returned.
     /// </summary>
     private BasePileCom GetMinNumPile(List<BasePileCom> piles)
     {
@@ -99,7 +99,7 @@ public class ForkliftCom : BaseCarCom
         for (int i = 0; i < piles.Count; i++)
         {
             p = piles[i];
-            if (p.isLock)
+            if (p.isLock || p.val.currentNeed >= p.val.model.need)
             {
                 continue;
             }
@@ -200,11 +200,12 @@ public class ForkliftCom : BaseCarCom
     }
 
     /// <summary>
-    /// Sets the displayed count rather than adding to it. The first num slots are shown and the
-    /// rest are hidden. num &lt;= 0 hides all of them.
+    /// Sets the held and displayed count rather than adding to it. The first num slots are shown
+    /// and the rest are hidden. num &lt;= 0 hides all of them.
     /// </summary>
     public virtual void Take(int num)
     {
+        val.currentHold = num;
         var cs = casePosList;
         int k = 0;
         for (int i = 0; i < cs.Count; i++)
@@ -255,11 +256,11 @@ public class ForkliftCom : BaseCarCom
     }
 
     /// <summary>
-    /// Only the held count changes. The shown cases are left as they are.
+    /// The cases given leave the forklift: it holds and shows the rest.
     /// </summary>
     public virtual void Give(int num)
     {
-        val.currentHold -= num;
+        Take(val.currentHold - num);
     }
 
     /// <summary>

@@ -119,23 +119,22 @@ public class ForkliftTakeState : BaseState
 
         Log($"targetPile.val.currentNum {targetPile.val.currentNum}");
         var s = forklift.GetCurrentCaseNum();
-        // An empty pile still fills the forklift to capacity and sends it straight to delivery.
+        // An empty pile loads nothing and sends the forklift straight to delivery.
         if (targetPile.val.currentNum == 0)
         {
             forklift.ToStop();
-            var n = forklift.GetCapacity();
-            mfunc(n);
+            mfunc(0);
             forklift.Free();
             forklift.GoToGive();
             return;
         }
 
-        // When the pile holds fewer cases than are already carried, a full capacity is loaded.
+        // When the pile holds fewer cases than are already carried, what it holds is loaded.
         // Otherwise the load is min(pile, capacity): capacity 6 with pile 4 loads 4, and with pile
         // 10 loads 6.
         if (targetPile.val.currentNum < s)
         {
-            var num = forklift.GetCapacity();
+            var num = targetPile.val.currentNum;
             Log($"take num {targetPile.val.currentNum} cap {num}");
             mfunc(num);
         }
@@ -172,9 +171,11 @@ public class ForkliftTakeState : BaseState
             return;
         }
 
+        // Back from the pile, the forklift is free to take again once it has given.
         void onLeftFinish(BaseCarCom c)
         {
             c.ChangeType(false);
+            forklift.Free();
             forklift.GoToGive();
         }
 

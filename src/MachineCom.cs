@@ -350,6 +350,11 @@ public class MachineCom : BaseObjectCom
 		{
 			this.hasUnlocked = false;
 		}
+		// A locked machine's meshes take no input.
+		for (int i = 0; i < this.machineMeshs.Count; i++)
+		{
+			this.machineMeshs[i].SetUnlock(this.hasUnlocked);
+		}
 		this.UpdateClassifications();
 		// Managers are spawned only for manager machines, and only when managerCom is unset or has
 		// no children.
@@ -400,12 +405,16 @@ public class MachineCom : BaseObjectCom
 	}
 
 	/// <summary>
-	/// The current mesh has finished and gone: the next one, if any, takes its place.
+	/// The current mesh has finished and gone: the next one, if any, takes its place and shows.
 	/// </summary>
 	public void OnCurrentMachineDestroy()
 	{
 		this.machineMeshs.RemoveAll(m => m == null || m == this.currentMesh);
-		this.currentMesh = this.machineMeshs.Count > 0 ? this.machineMeshs[0] : null;
+		this.currentMesh = null;
+		if (this.machineMeshs.Count > 0)
+		{
+			this.ActiveMesh(0);
+		}
 	}
 
 	/// <summary>
@@ -569,9 +578,9 @@ public class MachineCom : BaseObjectCom
 		{
 			Mgr.audioMgr.PlaySound("53", 1f);
 			LineCom lineById = Managers.level.GetLineById(this.model.currentLineDay);
-			// Only the first machine of line day 0 shows the shopping bubble. This needs worker
-			// and progressBubbleCom to be set.
-			if (this.model.currentLineDay == 0 && lineById.machines.IndexOf(this) == 0)
+			// Only the first machine of line day 0 shows the shopping bubble, when that line is in
+			// the scene. This needs worker and progressBubbleCom to be set.
+			if (this.model.currentLineDay == 0 && lineById != null && lineById.machines.IndexOf(this) == 0)
 			{
 				this.progressBubbleCom.SetData(this.worker.model.shoppingBubble, -1);
 				SoLogger.Log("day1 cutting machine is here , show shopping bubble!", "gx");

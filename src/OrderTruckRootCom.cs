@@ -38,14 +38,21 @@ public class OrderTruckRootCom : BasePileCom
 
     public void InitPiles()
     {
+        // The chapter and Start both call this; each pile's callback is added once.
         foreach (WareHousePileCom pile in wareHouses)
         {
+            pile.onPileNumChangeCb -= OnPileNumChange;
             pile.onPileNumChangeCb += OnPileNumChange;
         }
     }
 
     private void OnPileNumChange(WareHousePileCom pile)
     {
+        // Before the first order there is no progress to count.
+        if (targetOrder == null)
+        {
+            return;
+        }
         // Progress is rebuilt from scratch over every warehouse pile, whatever its goods type. For
         // example, piles holding 3 and 4 give curNum 7.
         targetOrder.Value = wareHouses.Sum(p => p.curCarrierNum);

@@ -67,6 +67,17 @@ public class TransportTruckUnloadPotatoState : BaseState
         // Set when the unload animation starts.
         isFinished = true;
 
+        // The load goes to the first machine of the truck's line, the one that takes unwashed
+        // potatoes, as an out pile sends on; the truck's load is cleared after.
+        LineCom line = Managers.level.GetLineById(truck.model.line);
+        MachineCom first = line == null ? null : line.machines.Find(m => m.model.data.InPropType == (int)ePropId.UnWashed);
+        ReceiverCom target = first == null ? null : first.GetCurrentMesh();
+        if (truck.model.currentPotatoNum > 0 && target != null && target.CanReceive())
+        {
+            target.SetReceiveResNum(ePropId.UnWashed);
+            target.Receive(truck.model.currentPotatoNum, truck.transform.position);
+        }
+
         truck.PlayUnloadAnim();
     }
 

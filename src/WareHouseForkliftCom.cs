@@ -121,11 +121,11 @@ public class WareHouseForkliftCom : ForkliftCom
             GameObject.Destroy(x);
 
 
-            // Pile i gets the case for loop step i, so giveWareHousePiles needs at least num
-            // entries.
-            giveWareHousePiles[i].model.caseNum += 1;
+            // The cases go round the piles: pile i gets the case for loop step i, past the last
+            // pile the first again.
+            giveWareHousePiles[i % giveWareHousePiles.Count].model.caseNum += 1;
 
-            giveWareHousePiles[i].UpdateStatus();
+            giveWareHousePiles[i % giveWareHousePiles.Count].UpdateStatus();
         }
 
 
@@ -157,8 +157,8 @@ public class WareHouseForkliftCom : ForkliftCom
 
             //Remove from source
 
-            giveWareHousePiles[i].model.caseNum -= 1;
-            giveWareHousePiles[i].UpdateStatus();
+            giveWareHousePiles[i % giveWareHousePiles.Count].model.caseNum -= 1;
+            giveWareHousePiles[i % giveWareHousePiles.Count].UpdateStatus();
         }
 
     }

@@ -156,7 +156,7 @@ public class WareHousePileCom : BasePileCom
 			yield return null;
 		}
 		WareHousePileCom.isBusy = true;
-		this.SetWareHouseProps(1, t, startPos);
+		this.SetWareHouseProps(num, t, startPos);
 		this.Sort();
 		yield return new WaitForSeconds(0.05f);
 		ePropId eprop = t;
@@ -310,20 +310,12 @@ public class WareHousePileCom : BasePileCom
 
 	public void ClearPile()
 	{
-		// Destroys the children of each anchor's children. Destroy is deferred to the end of the
-		// frame, so childCount stays stable during the loop.
-		for (int i = 0; i < this.PropTransform.Count; i++)
+		// Destroys every case the pile holds: they sit under PropTrans beside the anchors.
+		foreach (List<GameObject> cases in this.pileCases.Values)
 		{
-			foreach (object obj in this.PropTransform[i])
+			for (int j = 0; j < cases.Count; j++)
 			{
-				Transform transform = (Transform)obj;
-				if (transform.childCount > 0)
-				{
-					for (int j = 0; j < transform.childCount; j++)
-					{
-						global::UnityEngine.Object.Destroy(transform.GetChild(j).gameObject);
-					}
-				}
+				global::UnityEngine.Object.Destroy(cases[j]);
 			}
 		}
 		this.pileCases.Clear();

@@ -22,6 +22,7 @@ namespace Program.Tests
             foreach (var p in points)
             {
                 var cp = new GameObject("CP");
+                cp.AddComponent<CurvySplineSegment>();
                 cp.transform.SetParent(spline.transform);
                 cp.transform.localPosition = p;
             }

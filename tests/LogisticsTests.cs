@@ -18,6 +18,7 @@ namespace Program.Tests
             foreach (var p in points)
             {
                 var cp = new GameObject("CP");
+                cp.AddComponent<CurvySplineSegment>();
                 cp.transform.SetParent(spline.transform);
                 cp.transform.localPosition = p;
             }
@@ -66,9 +67,11 @@ namespace Program.Tests
             supply.transform.position = new Vector3(10, 0, 0);
             var give = Pile(eType.givepile, 0, 10, Spline("GiveSpline", new Vector3(10, 0, 0), new Vector3(10, 0, 10)));
             give.val.currentNeed = 7;
+            var other = Pile(eType.givepile, 0, 10, Spline("OtherSpline", new Vector3(20, 0, 0), new Vector3(20, 0, 10)));
+            other.transform.position = new Vector3(20, 0, 0);
             forklift.takePiles = new List<BasePileCom> { locked, supply };
             forklift.takeSplines = new List<CurvySpline> { Spline("TakeA", Vector3.zero, new Vector3(1, 0, 0)), Spline("TakeB", Vector3.zero, new Vector3(10, 0, 0)) };
-            forklift.givePiles = new List<BasePileCom> { give };
+            forklift.givePiles = new List<BasePileCom> { give, other };
             Game.Step();
 
             var onTriggerStay = typeof(ForkliftCom).GetMethod("OnTriggerStay", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -87,7 +90,20 @@ namespace Program.Tests
 
             forklift.anim.AnimEvt(ForkliftCom.GIVE_ANIM_EVT);
             Assert.Equal(10, give.val.currentNeed);
-            Assert.Equal(-3, forklift.val.currentHold);
+            Assert.Equal((3, 3), (forklift.val.currentHold, forklift.GetCurrentCaseNum()));
+
+            // The next trips: a pile holding fewer than shown loads what it holds, and goes to the
+            // pile that still needs cases; an empty pile loads nothing.
+            onTriggerStay.Invoke(forklift, new object[] { supply.GetComponent<BoxCollider>() });
+            supply.val.currentNum = 2;
+            forklift.anim.AnimEvt(ForkliftCom.TAKE_ANIM_EVT);
+            Assert.Equal(2, forklift.GetCurrentCaseNum());
+            Game.StepUntil(() => forklift.GetState() is ForkliftGiveState, 40);
+            forklift.anim.AnimEvt(ForkliftCom.GIVE_ANIM_EVT);
+            Assert.Equal(2, other.val.currentNeed);
+            onTriggerStay.Invoke(forklift, new object[] { supply.GetComponent<BoxCollider>() });
+            forklift.anim.AnimEvt(ForkliftCom.TAKE_ANIM_EVT);
+            Assert.Equal(0, forklift.GetCurrentCaseNum());
         }
 
         [Fact]
@@ -142,14 +158,14 @@ namespace Program.Tests
             Assert.Equal(5, warehouse.takingCase);
             Assert.Equal(1, forklift.GetCurrentCaseNum());
 
-            forklift.Take(2);
-            Assert.Equal(3, forklift.AddedList.Count);
-            Assert.Equal(new[] { 1, 1, 0 }, forklift.giveWareHousePiles.Select(p => p.curCarrierNum));
-            forklift.Give(3);
+            forklift.Take(5);
+            Assert.Empty(forklift.AddedList);
+            Assert.Equal(new[] { 2, 2, 1 }, forklift.giveWareHousePiles.Select(p => p.curCarrierNum));
+            forklift.Give(4);
             Assert.Equal(4, forklift.AddedList.Count);
-            Assert.Equal(0, forklift.giveWareHousePiles[0].model.caseNum);
+            Assert.Equal(new[] { 0, 1, 0 }, forklift.giveWareHousePiles.Select(p => p.model.caseNum));
 
-            AppEntry.Evt.FireEvent(Events.ChangeWareHouseProps, ePropId.Fried, eTransformType.Fried);
+            AppEntry.Evt.FireEvent(Events.ChangeWareHouseProps, ePropId.Fried, eTransformType.Fried, 1);
             Assert.Equal("Fried", forklift.friedPrefab.GetComponent<MeshFilter>().mesh.name);
             Assert.Equal("Fried", forklift.friedPrefab.GetComponent<MeshRenderer>().material.name);
             UnityEngine.Object.Destroy(forklift.gameObject);
@@ -164,23 +180,26 @@ namespace Program.Tests
             int changes = 0;
             pile.onPileNumChangeCb = p => changes++;
             pile.WareHouseReceive(1, ePropId.Cutted, Vector3.zero);
-            pile.WareHouseReceive(1, ePropId.Cutted, Vector3.zero);
+            pile.WareHouseReceive(3, ePropId.Cutted, Vector3.zero);
             Assert.True(pile.CanReceive());
             Game.StepUntil(() => changes == 2, 20);
-            Assert.Equal(2, pile.GetCaseNum(ePropId.Cutted));
+            Assert.Equal(4, pile.GetCaseNum(ePropId.Cutted));
 
             bool handed = false;
             var taken = pile.WareHouseTakeAway(new PropInfo { PropId = (int)ePropId.Cutted, PropNum = 1 }, new Vector3(0, 0, 5), () => handed = true, null);
             Game.StepUntil(() => handed, 20);
             Assert.Single(taken);
             Assert.Equal(new Vector3(0, 0.07f, 5), taken[0].transform.position);
-            Assert.Equal(1, pile.GetCaseNum(ePropId.Cutted));
+            Assert.Equal(3, pile.GetCaseNum(ePropId.Cutted));
 
             pile.ChangeProp(ePropId.Cutted, ePropId.Packed);
             Assert.Equal(0, pile.GetCaseNum(ePropId.Cutted));
-            Assert.Equal(1, pile.GetCaseNum(ePropId.Packed));
+            Assert.Equal(3, pile.GetCaseNum(ePropId.Packed));
+            var cases = pile.pileCases[ePropId.Packed].ToList();
             pile.ClearPile();
             Assert.Equal(0, pile.GetCaseNum());
+            Game.Step();
+            Assert.All(cases, c => Assert.True(c == null));
             UnityEngine.Object.Destroy(pile.gameObject);
         }
 
@@ -234,14 +253,17 @@ namespace Program.Tests
             fried.goodsType = (int)ePropId.Fried;
             root.wareHouses.Add(packed);
             root.wareHouses.Add(fried);
+            // The chapter sets the piles up before Start does.
+            root.InitPiles();
             go.SetActive(true);
             var fired = new List<Events>();
-            var listened = new[] { Events.FollowTruck, Events.OnOrderSlotUpdate, Events.TruckLoaded };
+            var listened = new[] { Events.FollowTruck, Events.OnOrderSlotUpdate, Events.TruckLoaded, Events.UpdateOrderStage };
             var handlers = listened.Select(e => (e, h: (Action<object[]>)(args => fired.Add(e)))).ToList();
             handlers.ForEach(x => AppEntry.Evt.AddListener(x.e, x.h));
             try
             {
                 Game.Step();
+                packed.UpdateStatus();
                 var waiting = root.truck;
                 var order = new OrderInfo { TargetProp = new PropInfo { PropId = (int)ePropId.Packed, PropNum = 3 } };
                 root.ReceiveOrder(order);
@@ -259,9 +281,13 @@ namespace Program.Tests
                 root.Receive(new PropInfo { PropId = (int)ePropId.Packed, PropNum = 1 }, Vector3.zero);
                 Game.StepUntil(() => fired.Contains(Events.TruckLoaded), 30);
                 Assert.Contains(Events.OnOrderSlotUpdate, fired);
+                foreach (var id in new[] { ePropId.Cutted, ePropId.Fried })
+                    root.Receive(new PropInfo { PropId = (int)id, PropNum = 1 }, Vector3.zero);
 
                 packed.model.caseNum = 2;
+                fired.Clear();
                 packed.UpdateStatus();
+                Assert.Single(fired, Events.UpdateOrderStage);
                 Assert.Equal(2, order.Value);
                 AppEntry.Evt.FireEvent(Events.OrderNumChange, order);
                 Assert.Equal(6, packed.targetCarrierNum);

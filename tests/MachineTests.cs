@@ -181,7 +181,6 @@ namespace Program.Tests
                     Assert.Contains("后台事件：FRAME_SYNC CUTTING_MACHINE_CLICK_FUNC {\"machineId\":2}", logged);
 
                     Managers.gameDaily.playagain = true;
-                    wash.machine.model.currentLineDay = 1;
                     wash.machine.CollisionsCom.OnPointerClick(null);
                     Assert.Same(wash.machine.CollisionsCom, camera.followTarget);
                     Assert.Contains(logged, l => l.StartsWith("统计：MachineClick Wash 1000"));
@@ -209,13 +208,14 @@ namespace Program.Tests
             Assert.Same(line.machines[1], line.GetNewestUnlockedMachine());
             line.machines = new List<MachineCom> { machine(false) };
             Assert.Null(line.GetNewestUnlockedMachine());
+            UnityEngine.Object.Destroy(line.gameObject);
         }
 
         static CurvySpline Spline(string name, Vector3 from, Vector3 to)
         {
             var spline = new GameObject(name).AddComponent<CurvySpline>();
-            new GameObject("CP0").transform.SetParent(spline.transform);
-            new GameObject("CP1").transform.SetParent(spline.transform);
+            new GameObject("CP0").AddComponent<CurvySplineSegment>().transform.SetParent(spline.transform);
+            new GameObject("CP1").AddComponent<CurvySplineSegment>().transform.SetParent(spline.transform);
             spline.transform.GetChild(0).localPosition = from;
             spline.transform.GetChild(1).localPosition = to;
             return spline;
@@ -242,6 +242,7 @@ namespace Program.Tests
             var box = pile.currentSplines[0].transform.GetChild(2).gameObject;
             Assert.Equal(new Vector3(0, 1.72f, 0), box.transform.position);
             Game.Step(11);
+            Assert.Equal(new Vector3(5, 1.72f, 0), box.transform.position);
             Assert.Equal(0, line.curCarrierNum);
             Game.StepUntil(() => line.curCarrierNum == 1, 30);
             Assert.Same(line.pileMachinesAnimationPositions.point1.transform, box.transform.parent);
@@ -259,6 +260,7 @@ namespace Program.Tests
             {
                 DataStatic.pileMachineLevel = 1;
                 UnityEngine.Object.Destroy(go);
+                UnityEngine.Object.Destroy(line.gameObject);
             }
         }
 

@@ -49,8 +49,8 @@ namespace Program.Tests
 
         /// <summary>
         /// The chapter scene as S1 finds it, over a new player's first chapter: two machine slots,
-        /// a field with its harvester, a forklift and a line with its truck; the warehouse
-        /// (WareHouse 8) and selling managers are unlocked.
+        /// each with two meshes and its out pile, a field with its harvester, a forklift and a line
+        /// with its truck; the warehouse (WareHouse 8) and selling managers are unlocked.
         /// </summary>
         sealed class Chapter : IDisposable
         {
@@ -84,9 +84,19 @@ namespace Program.Tests
                     var machine = Add<MachineCom>("Machine" + id, all);
                     machine.unlockSignal = Child("signal", machine.transform);
                     machine.unlockEff = Child("unlockEff", machine.transform).AddComponent<ParticleSystem>();
-                    Child("pile", machine.transform).AddComponent<BasePileCom>();
+                    var pile = machine.gameObject.AddComponent<OutPileCom>();
+                    for (int k = 0; k < 2; k++)
+                    {
+                        var mesh = Child("Mesh" + k, machine.transform).AddComponent<BaseMachineCom>();
+                        mesh.anim = mesh.gameObject.AddComponent<Animation>();
+                        mesh.animCom = mesh.gameObject.AddComponent<AnimCom>();
+                        mesh.CollisionsCom = mesh.gameObject.AddComponent<CollisionsCom>();
+                        (mesh.outPile, mesh.upperMachine, mesh.enterAnim, mesh.workAnim, mesh.exitAnim) = (pile, machine, "enter", "work", "exit");
+                    }
                     com.cleanMachines.Add(machine);
                 }
+                // The wash machine's products go to the cutter's mesh for machine 2.
+                com.cleanMachines[0].GetComponent<OutPileCom>().target = com.cleanMachines[1].transform.Find("Mesh1").GetComponent<BaseMachineCom>();
                 var line = Add<LineCom>("Line", all);
                 line.machines.AddRange(com.cleanMachines);
                 line.moneyEff = Child("money", line.transform).AddComponent<ParticleSystem>();
@@ -217,10 +227,16 @@ namespace Program.Tests
                 Assert.True(com.lineMachines[0].moneyEff.isPlaying);
                 Assert.True(com.vendingMachines[0].MoneyTween.tween.IsPlaying());
 
-                AppEntry.Evt.FireEvent(Events.OnClickManagerRoom, 0, 0, 1, true);
+                // Taps on the warehouse's manager room and on the warehouse carry the chapter.
+                var room = Add<ClickTriggerEventCom>("Room", chapter.all, Add<WarehouseCom>("WareHouse", chapter.all).transform);
+                room.triggerEvent = Events.OnClickManagerRoom;
+                var door = Add<ClickTriggerEventCom>("Door", chapter.all);
+                door.triggerEvent = Events.OnClickWareHouse;
+                Game.Step();
+                room.GetComponent<UGUIEventTriggerCom>().OnPointerClick(null);
                 Assert.True(com.warehouseManager.bubble.activeSelf);
                 Assert.False(com.sellingManager[0].bubble.activeSelf);
-                AppEntry.Evt.FireEvent(Events.OnClickWareHouse, 0, 0, 1);
+                door.GetComponent<UGUIEventTriggerCom>().OnPointerClick(null);
                 Assert.True(com.sellingManager[0].bubble.activeSelf && com.transportManager[0].bubble.activeSelf);
 
                 DataStatic.player.playerInfo.managers[0].isUnlocked = true;
@@ -229,9 +245,9 @@ namespace Program.Tests
                 Assert.False(com.transportManager[0].bg.activeSelf);
 
                 DataStatic.player.playerInfo.managers[1].isUnlocked = false;
-                AppEntry.Evt.FireEvent(Events.ChangeWareHouseProps, 2);
+                AppEntry.Evt.FireEvent(Events.ChangeWareHouseProps, ePropId.Fried, eTransformType.Fried, 2);
                 Assert.True(com.warehouseManager.canvasView.activeSelf);
-                AppEntry.Evt.FireEvent(Events.ChangeWareHouseProps, 1);
+                AppEntry.Evt.FireEvent(Events.ChangeWareHouseProps, ePropId.Fried, eTransformType.Fried, 1);
                 Assert.False(com.warehouseManager.canvasView.activeSelf);
 
                 var vending = com.vendingMachines[0];
@@ -244,6 +260,50 @@ namespace Program.Tests
                 Assert.True(Game.Private<float>(vending, "_curPer") > 0f);
                 AppEntry.Evt.FireEvent(Events.UpdateVendingMachines, 1);
                 Assert.Equal(0f, Game.Private<float>(vending, "_curPer"));
+            }
+        }
+
+        [Fact]
+        public void ATrucksLoadStartsTheWashMachineWhoseMeshWorksItsLoopAndHandsItsCaseToTheNextBuiltMachine()
+        {
+            using (var chapter = new Chapter(game))
+            {
+                var wash = chapter.com.cleanMachines[0];
+                var cut = chapter.com.cleanMachines[1];
+                var pile = wash.GetComponent<OutPileCom>();
+                // The machines show the mesh of the newest machine, 2.
+                var mesh = wash.GetCurrentMesh();
+                Assert.Equal("Mesh1", mesh.name);
+                Assert.False(wash.transform.Find("Mesh0").gameObject.activeSelf);
+
+                var truck = chapter.com.lineMachines[0].transportTruckCom;
+                truck.animCom.gameObject.AddComponent<Animation>();
+                chapter.all.Add(Child("UnloadRoot", null));
+                var road = Spline("Unload", chapter.all, chapter.all.Last().transform, Vector3.zero, new Vector3(0, 0, 5));
+                truck.model.currentPotatoNum = 4;
+                truck.UnloadPotatos(road[1], road);
+                chapter.all.Add(truck.followCar);
+                truck.OnReachPoint(4);
+                Assert.Equal(0, truck.model.currentPotatoNum);
+                Assert.Equal(ePropId.UnWashed, mesh.resType);
+                Assert.Equal("enter", mesh.anim.playing);
+
+                mesh.animCom.AnimEvt("enter_end");
+                mesh.animCom.AnimEvt("case");
+                Game.StepUntil(() => mesh.anim.playing == "exit", 30);
+                mesh.animCom.AnimEvt("exit_end");
+                // The cutter is not built: the case waits on the pile, and the next mesh shows.
+                Assert.Equal(1, pile.val.currentNum);
+                Game.Step();
+                Assert.True(wash.GetCurrentMesh().gameObject.activeSelf);
+
+                AppEntry.Evt.FireEvent(Events.OnMachineUnlocked, 2, 1);
+                pile.ToSend();
+                Assert.Equal(0, pile.val.currentNum);
+                Assert.Equal("enter", cut.GetCurrentMesh().anim.playing);
+                pile.Receive(1, Vector3.zero);
+                pile.ToSend();
+                Assert.Equal(1, pile.val.currentNum);
             }
         }
 
@@ -277,7 +337,7 @@ namespace Program.Tests
         static CurvySpline Spline(string name, List<GameObject> all, Transform parent, params Vector3[] points)
         {
             var spline = Add<CurvySpline>(name, all, parent);
-            foreach (var p in points) Child("CP", spline.transform).transform.localPosition = p;
+            foreach (var p in points) Child("CP", spline.transform).AddComponent<CurvySplineSegment>().transform.localPosition = p;
             return spline;
         }
 

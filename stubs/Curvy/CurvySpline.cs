@@ -1,8 +1,9 @@
 // Stand-in for Curvy (FluffyUnderware.Curvy), the spline library, not the library itself: a spline
-// runs through its control points, the child objects in order, straight from one to the next. TF
-// is the fraction of the length (0 at the first point, 1 at the last), positions are local to the
-// spline. Only the members the game calls are here; the enums and event arguments the game keeps
-// in src/FluffyUnderware are not repeated.
+// runs through its control points, the child objects that carry a CurvySplineSegment, in order,
+// straight from one to the next (other children, such as what rides the spline, are no part of
+// its path). TF is the fraction of the length (0 at the first point, 1 at the last), positions are
+// local to the spline. Only the members the game calls are here; the enums and event arguments the
+// game keeps in src/FluffyUnderware are not repeated.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -10,14 +11,21 @@ namespace FluffyUnderware.Curvy
 {
     public partial class CurvySpline : MonoBehaviour
     {
-        List<Vector3> Points()
+        /// <summary>The control points: the children that carry a CurvySplineSegment, in order.</summary>
+        List<CurvySplineSegment> ControlPoints()
         {
-            var points = new List<Vector3>();
-            for (int i = 0; i < transform.childCount; i++) points.Add(transform.GetChild(i).localPosition);
+            var points = new List<CurvySplineSegment>();
+            for (int i = 0; i < transform.childCount; i++)
+            {
+                var segment = transform.GetChild(i).GetComponent<CurvySplineSegment>();
+                if (segment != null) points.Add(segment);
+            }
             return points;
         }
 
-        public int ControlPointCount => transform.childCount;
+        List<Vector3> Points() => ControlPoints().ConvertAll(cp => cp.transform.localPosition);
+
+        public int ControlPointCount => ControlPoints().Count;
 
         public float Length
         {

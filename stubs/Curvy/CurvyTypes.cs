@@ -59,8 +59,7 @@ namespace FluffyUnderware.Curvy
         {
             get
             {
-                var point = transform.GetChild(index).gameObject;
-                var segment = point.GetComponent<CurvySplineSegment>() ?? point.AddComponent<CurvySplineSegment>();
+                var segment = ControlPoints()[index];
                 segment.Distance = DistanceAt(index);
                 return segment;
             }
