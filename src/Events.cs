@@ -175,5 +175,9 @@ public enum Events
 	AppraiseGuide,
 	UpdateIndGoldShow,
 	OnSpinSound,
-	OpenGuideMsg
+	OpenGuideMsg,
+	ManagerRecend,
+	ShopRecend,
+	RedPointCtrl,
+	InspectRedPoint
 }

@@ -86,7 +86,7 @@ public class FLM : LinkedList<FLMTask>
     /// <summary>
     /// The new delay is counted from the task's original add offset. A current task that is already
     /// overdue fires at once and is dropped. Any other task is reinserted before the first task
-    /// that ends later.
+    /// that ends later; the queue then runs from its head and adds after its tail.
     /// </summary>
     public void ModifySec(Action cb, float sec)
     {
@@ -128,6 +128,9 @@ public class FLM : LinkedList<FLMTask>
                     {
                         AddLast(node);
                     }
+
+                    currentTask = First;
+                    lastTask = Last;
                 }
                 break;
             }
@@ -159,10 +162,11 @@ public class FLM : LinkedList<FLMTask>
         }
 
         // Finishing needs no task pending and more than 1 second since the start. The list is then
-        // emptied.
+        // emptied, and the callback runs once.
         if(onFinishCb != null && currentTask == null && Time.time - startTime > 1f)
 		{
 			onFinishCb();
+			onFinishCb = null;
 			Dispose();
 			finished = true;
 		}

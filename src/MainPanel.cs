@@ -91,6 +91,7 @@ public class MainPanel : UIObject
         LanguageTools.InitLanguage();
         m_panel.lang.OnChangeLanguage();
         UIUtils.Instance.CreatMoneyChange(m_model.gold, m_panel.goldTrans, null);
+        RedPointManager.Inst.InspectAll();
     }
 
     private void InitInfo()

@@ -19,14 +19,16 @@ public static partial class NumberUtils
 	{
 		var n1 = n;
 		var tenMoreInt = 0;
+		var tt = 0;
 		double x = 0;
-		// Only a lowercase 'e' is split on. The exponent part is added to the scale.
+		// Only a lowercase 'e' is split on. The exponent part shifts the product: up by a positive
+		// one, down by a negative one.
 		if(_x.Contains("e"))
 		{
 			var arr = _x.Split('e');
 			x = float.Parse(arr[0]);
-			var tt = (int)float.Parse(arr[1]);
-			tenMoreInt = tt + (int)MathUtils.FloatMoreTen((double)x);
+			tt = (int)float.Parse(arr[1]);
+			tenMoreInt = (int)MathUtils.FloatMoreTen((double)x);
 		}
 		else
 		{
@@ -35,7 +37,7 @@ public static partial class NumberUtils
 		}
 		
 		var tenMoreIntToBigInt = 10f.PowBigInt(tenMoreInt);
-		n1 = BigInteger.Multiply(n, double2bigint(x, tenMoreInt)) / tenMoreIntToBigInt;
+		n1 = BigInteger.Multiply(n, double2bigint(x, tenMoreInt)) * 10f.PowBigInt(tt) / (tenMoreIntToBigInt * 10f.PowBigInt(-tt));
 		return n1;
 	}
 	

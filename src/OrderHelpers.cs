@@ -30,6 +30,19 @@ public class UserData
     public List<PropInfo> Bag = new List<PropInfo>();
     public GuideModel GuideFlag = new GuideModel();
 
+    /// <summary>
+    /// The red dots' save: while the guide runs, the screens from InstruTypeMin up to, not
+    /// including, InstruTypeLimmit look at no dot; the guide's skips; the free ads allowed and
+    /// taken, and the kelp and algae held, which the shop's dot counts.
+    /// </summary>
+    public eInspectRedPointType InstruTypeMin;
+    public eInspectRedPointType InstruTypeLimmit;
+    public int EventGuideSkip;
+    public int AdvertisingSheetGetTimes;
+    public int AdvertisingSheetGetCount;
+    public int ChiliKelpCount;
+    public int ChiliAlgaeCount;
+
     [JsonIgnore]
     private List<OrderInfo> orders = new List<OrderInfo>();
 
@@ -127,6 +140,14 @@ public class FullScreenGuideManager
     {
         cb();
     }
+
+    /// <summary>
+    /// The guide is unlocked once it has a step.
+    /// </summary>
+    public bool GetIsUnlockFullScreenGuide()
+    {
+        return CurGuideStep != EnumFullScreenGuideStep.None;
+    }
 }
 
 public enum EOrderType
@@ -165,7 +186,8 @@ public enum ESystemTabType
 
 public enum ESystems
 {
-    PropsUpgrade
+    PropsUpgrade,
+    Map
 }
 
 /// <summary>
@@ -368,6 +390,33 @@ public class MapManager
     {
         return DataStatic.currentDay;
     }
+
+    /// <summary>
+    /// Whether the player can go on into the next chapter: one follows the current, and the
+    /// current chapter's money pays its unlock.
+    /// </summary>
+    public bool GetEnterNextChapter()
+    {
+        ChapterInfo chapter = DataStatic.player.CurrentChapter();
+        List<ChapterInfo> chapters = DataStatic.player.playerInfo.chapters;
+        if (chapter == null || chapter == chapters[chapters.Count - 1])
+        {
+            return false;
+        }
+        ChapterInfo next = chapters[chapters.IndexOf(chapter) + 1];
+        ChapterData data = Mgr.protoMgr.GetData().m_ChapterData.Find(d => d.Id == next.id);
+        return chapter.GetMoney() >= BigInteger.Parse(data.UnlockCost);
+    }
+
+    /// <summary>
+    /// The chapter whose reward the map gives next: the first whose reward is not taken; none
+    /// (past every level) once all are.
+    /// </summary>
+    public int GetMapRewardLevel()
+    {
+        ChapterInfo chapter = DataStatic.player.playerInfo.chapters?.Find(c => !c.GetReward);
+        return chapter == null ? int.MaxValue : chapter.id;
+    }
 }
 
 /// <summary>
@@ -393,12 +442,17 @@ public class PropUpgradeManager
 }
 
 /// <summary>
-/// Unlocked systems: the props upgrade opens once a manager is unlocked.
+/// Unlocked systems: the map opens on the main screens that have it (MainPanel.MapCB), the props
+/// upgrade once a manager is unlocked.
 /// </summary>
 public static class SystemsInfo
 {
     public static bool IsUnlockSystem(ESystems system)
     {
+        if (system == ESystems.Map)
+        {
+            return GameData.curPanelType == 1 || GameData.curPanelType == 2;
+        }
         return ManagerModel.Instance.GetManagerCardModels().Exists(m => m.IsUnlocked());
     }
 }

@@ -19,6 +19,8 @@ public class PromptPopPanel : UIObject
 
     private string showStr;
 
+    private Tween _timer;
+
     public override void Init()
     {
         base.Init();
@@ -49,8 +51,8 @@ public class PromptPopPanel : UIObject
         transform.localPosition = new Vector3(0, 0, 0);
         transform.localScale = Vector3.one;
         transform.DOPlay();
-        // The pop-up closes itself after 2 seconds.
-        DOVirtual.DelayedCall(2f, PopFinish);
+        // The pop-up closes itself after 2 seconds; its timer goes with it if it closes earlier.
+        _timer = DOVirtual.DelayedCall(2f, PopFinish);
 
         // Integer halves of the screen size: 1080x1920 gives (540, 960).
         var vec3 = new Vector3(Screen.width / 2, Screen.height / 2, 0f);
@@ -75,6 +77,7 @@ public class PromptPopPanel : UIObject
 
     public override void Close()
     {
+        _timer?.Kill();
         base.Close();
     }
 }

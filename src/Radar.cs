@@ -96,7 +96,8 @@ public class Radar : MathPath
     	float t1 = -m_yspeed / G + Mathf.Sqrt((m_yspeed * m_yspeed + 2 * g * (m_start.y - p)) / (g * g));
         float t2 = -m_yspeed / G - Mathf.Sqrt((m_yspeed * m_yspeed + 2 * g * (m_start.y - p)) / (g * g));
 
-        var time = Mathf.Max(t1, t2) * -1;
+        // -t1 is the earlier root and -t2 the later: a root before the start is not on the path.
+        var time = t1 <= 0 ? -t1 : -t2;
         return time;
     }
     

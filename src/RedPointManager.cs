@@ -20,6 +20,11 @@ public class RedPointManager : IDisposable
 
     public static RedPointManager Inst => inst;
 
+    private RedPointManager()
+    {
+        InitEvent();
+    }
+
     private eInspectRedPointType insType = eInspectRedPointType.Manager;
 
     public void InspectAll()
@@ -30,23 +35,23 @@ public class RedPointManager : IDisposable
 
         // The job dot appears only when the player is not entering the next chapter. The map
         // reward level must also not exceed the current level once the full-screen guide has
-        // ended, or the base level before that.
-        if (!MapManager.Inst.GetEnterNextChapter() && MapManager.Inst.GetMapRewardLevel() <= (FullScreenGuideManager.Instance.CurGuideStep == EnumFullScreenGuideStep.End ? MapManager.Inst.GetCurLevel() : MapManager.Inst.GetBasetLevel()))
+        // ended, or the current chapter before that.
+        if (!MapManager.Inst.GetEnterNextChapter() && MapManager.Inst.GetMapRewardLevel() <= (FullScreenGuideManager.Instance.CurGuideStep == EnumFullScreenGuideStep.End ? MapManager.Inst.GetCurLevel() : MapManager.Inst.GetChapter()))
         {
             Job.instance.ShowRedPiont();
         }
 
         // Both seat events depend on the same CheckHasProduce result. When it is false, no event
         // is sent and the dots keep their last state.
-        if(EatheringStageIntroPopMgr.Inst.CheckHasProduce())EventManager.Inst.eventRegister.Invoke_Int_String(EventId.InspectRedPoint, (int)eInspectRedPointType.SubSeat, "SubSeat");
-        if (EatheringStageIntroPopMgr.Inst.CheckHasProduce())EventManager.Inst.eventRegister.Invoke_Int_String(EventId.InspectRedPoint, (int)eInspectRedPointType.Seat, "Seat");
+        if(EatheringStageIntroPopMgr.Inst.CheckHasProduce())AppEntry.Evt.FireEvent(Events.InspectRedPoint, (int)eInspectRedPointType.SubSeat, "SubSeat");
+        if (EatheringStageIntroPopMgr.Inst.CheckHasProduce())AppEntry.Evt.FireEvent(Events.InspectRedPoint, (int)eInspectRedPointType.Seat, "Seat");
 
     }
 
 
     private void InitEvent()
     {
-
+        AppEntry.Evt.AddListener(Events.RedPointEvent, InspectAll);
 
     }
 
@@ -54,10 +59,10 @@ public class RedPointManager : IDisposable
     public void InspectManager()
     {
         eInspectRedPointType currentType = PopLvlManager.Inst.Get_PopLvl();
-        PlayerData playerData = UserDataManager.Inst.GetData();
+        UserData playerData = UserDataManager.Inst.GetData();
         // While the guide is unfinished, pop levels from InstruTypeMin up to but not including
         // InstruTypeLimmit skip the check without sending any event.
-        if (!playerData.IsGuideOver && currentType < playerData.InstruTypeLimmit && currentType >= playerData.InstruTypeMin)
+        if (!playerData.GuideFlag.guideFin && currentType < playerData.InstruTypeLimmit && currentType >= playerData.InstruTypeMin)
         {
             return;
         }
@@ -68,24 +73,24 @@ public class RedPointManager : IDisposable
         }
         bool has = false;
         //管理员是否有闲置
-        List<ManagerModel> ManagerModels = UserDataManager.Inst.GetData().ManagerDatas.FindAll(e => e.Unlocked);
+        List<ManagerModel> ManagerModels = ManagerModel.Instance.GetManagerCardModels().FindAll(e => e.Unlock);
         for (int i = 0; i < ManagerModels.Count; i++)
         {
             ManagerModel man = ManagerModels[i];
-            if (man.ProductStatus == EProductStatus.Inactive)
+            if (man.ProductStatus == EProductStatus.None)
             {
                 has = true;
                 break;
             }
         }
-        EventManager.Inst.eventRegister.Invoke_Bool_String(EventId.ManagerRecend, has, string.Empty);
+        AppEntry.Evt.FireEvent(Events.ManagerRecend, has, string.Empty);
 
     }
     public void InspectShop()
     {
         eInspectRedPointType currentType = PopLvlManager.Inst.Get_PopLvl();
-        PlayerData playerData = UserDataManager.Inst.GetData();
-        if (!playerData.IsGuideOver && currentType < playerData.InstruTypeLimmit && currentType >= playerData.InstruTypeMin)
+        UserData playerData = UserDataManager.Inst.GetData();
+        if (!playerData.GuideFlag.guideFin && currentType < playerData.InstruTypeLimmit && currentType >= playerData.InstruTypeMin)
         {
             return;
         }
@@ -93,13 +98,13 @@ public class RedPointManager : IDisposable
         {
             return;
         }
-        SystemInfo systemInfo = new SystemInfo();
-        bool goldAd = systemInfo.IsShopAdReady(EProductStatus.HoursOut) || systemInfo.IsShopAdReady(EProductStatus.AddBouns);
-        bool giftBad = systemInfo.IsShopAdReady(EProductStatus.ProduceRate);
-        giftBad |= systemInfo.IsShopAdReady(EProductStatus.GiftInstant);
-        giftBad |= systemInfo.IsShopAdReady(EProductStatus.GiftChiliAll);
-        giftBad |= systemInfo.IsShopAdReady(EProductStatus.GiftTool);
-        giftBad |= systemInfo.IsShopAdReady(EProductStatus.GiftChiliExp);
+        ShopDataMgr systemInfo = ShopDataMgr.Instance;
+        bool goldAd = systemInfo.IsShopAdReady(ShopItemType.OfflineManager) || systemInfo.IsShopAdReady(ShopItemType.Money);
+        bool giftBad = systemInfo.IsShopAdReady(ShopItemType.GiftBag);
+        giftBad |= systemInfo.IsShopAdReady(ShopItemType.Chest);
+        giftBad |= systemInfo.IsShopAdReady(ShopItemType.Gem);
+        giftBad |= systemInfo.IsShopAdReady(ShopItemType.Coupon);
+        giftBad |= systemInfo.IsShopAdReady(ShopItemType.ConstructionPoints);
 
         // Free chili ads left is allowed times minus times used. Only a positive result lights the
         // dot.
@@ -114,16 +119,16 @@ public class RedPointManager : IDisposable
             chiliKelp >= 8,
         };
 
-        ShopExitPage.Inst.Ho();
+        AppEntry.Evt.FireEvent(Events.RefreshShopPanel);
 
-        EventManager.Inst.eventRegister.Invoke_Bool_String(EventId.ShopRecend, goldAd || giftBad || chiliShopTypes.Contains(true), string.Empty);
+        AppEntry.Evt.FireEvent(Events.ShopRecend, goldAd || giftBad || chiliShopTypes.Contains(true), string.Empty);
     }
 
     public void InspectMap()
     {
         eInspectRedPointType currentType = PopLvlManager.Inst.Get_PopLvl();
-        PlayerData playerData = UserDataManager.Inst.GetData();
-        if (!playerData.IsGuideOver && currentType < playerData.InstruTypeLimmit && currentType >= playerData.InstruTypeMin)
+        UserData playerData = UserDataManager.Inst.GetData();
+        if (!playerData.GuideFlag.guideFin && currentType < playerData.InstruTypeLimmit && currentType >= playerData.InstruTypeMin)
         {
             return;
         }
@@ -134,15 +139,14 @@ public class RedPointManager : IDisposable
         // Once the map check passes before the guide is over, the upper limit becomes Max. From
         // then on all three checks stay silent for every pop level from InstruTypeMin upward.
         // InspectAll runs manager and shop first, so they are not affected in the same pass.
-        if (!playerData.IsGuideOver)
+        if (!playerData.GuideFlag.guideFin)
             playerData.InstruTypeLimmit = eInspectRedPointType.Max;
 
-        SystemInfo systemInfo = new SystemInfo();
-        bool isActive = systemInfo.GetSystemActiveState(ESystems.Map);
+        bool isActive = SystemsInfo.IsUnlockSystem(ESystems.Map);
 
         // Unlike InspectAll, a positive EventGuideSkip also selects the current level over the
-        // base level.
-        EventManager.Inst.eventRegister.Invoke_Bool_String(EventId.RedPointCtrl, isActive && !MapManager.Inst.GetEnterNextChapter() && MapManager.Inst.GetMapRewardLevel() <= (FullScreenGuideManager.Instance.CurGuideStep == EnumFullScreenGuideStep.End || UserDataManager.Inst.GetData().EventGuideSkip > 0 ? MapManager.Inst.GetCurLevel() : MapManager.Inst.GetBasetLevel()), ESystems.Map.ToString());
+        // current chapter.
+        AppEntry.Evt.FireEvent(Events.RedPointCtrl, isActive && !MapManager.Inst.GetEnterNextChapter() && MapManager.Inst.GetMapRewardLevel() <= (FullScreenGuideManager.Instance.CurGuideStep == EnumFullScreenGuideStep.End || UserDataManager.Inst.GetData().EventGuideSkip > 0 ? MapManager.Inst.GetCurLevel() : MapManager.Inst.GetChapter()), ESystems.Map.ToString());
 
     }
 

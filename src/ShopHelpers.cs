@@ -76,6 +76,15 @@ public class ShopDataMgr
             cb(info, param);
         }
     }
+
+    /// <summary>
+    /// Whether an ad gets the player something of the type here: an item of it that an ad pays
+    /// for, of which the player has none yet.
+    /// </summary>
+    public bool IsShopAdReady(ShopItemType type)
+    {
+        return shopOffLineManInfo.Exists(e => e.ShopItemType == type && e.costType == ShopItemCostType.Ad && e.Props.Exists(p => PlayerDataHelper.GetItemNum(p.PropId) == 0));
+    }
 }
 
 public static class ShopDataConvert

@@ -9,4 +9,7 @@ public enum eInspectRedPointType {
     Manager = 1,
     Order = 2,
     Shop = 3,
+    SubSeat = 4,
+    Seat = 5,
+    Max = 6,
 }

@@ -24,21 +24,21 @@ namespace Program.Tests
             flm.Add(0.55f, b);
             flm.Add(0.85f, c);
             flm.Remove(a);
-            flm.ModifySec(c, 1.45f);
-            bool finished = false;
-            flm.SetFinishCb(() => finished = true);
+            // Re-timed before the current task, c comes first; d, added next, comes last.
+            flm.ModifySec(c, 0.15f);
+            flm.Add(1.05f, d);
+            int finished = 0;
+            flm.SetFinishCb(() => finished++);
 
-            Game.Step(7);
-            Assert.Equal(new[] { "b" }, fired);
-            Game.Step(8);
-            Assert.Equal(new[] { "b", "c" }, fired);
             Game.Step(2);
-            Assert.True(finished);
-
-            flm.Add(0.05f, d);
-            Game.Step(3);
+            Assert.Equal(new[] { "c" }, fired);
+            Game.Step(4);
+            Assert.Equal(new[] { "c", "b" }, fired);
+            Game.Step(5);
+            Assert.Equal(new[] { "c", "b", "d" }, fired);
+            Game.Step(5);
             SupportBehavior.RemoveUpdateAction(flm.Update);
-            Assert.Equal(new[] { "b", "c", "d" }, fired);
+            Assert.Equal(1, finished);
         }
 
         [Fact]
@@ -80,19 +80,20 @@ namespace Program.Tests
         {
             var ball = new GameObject("Ball").AddComponent<BallCom>();
             ball.GRAVITY = -10f;
-            ball.FlyTo(new Vector3(4, 0, 2), 1f);
+            ball.FlyTo(new Vector3(4, -1, 2), 1f);
             Game.Step(5);
+            // Half way along its arc, y = 4t - 5t², where its path puts it.
             var mid = ball.transform.localPosition;
-            Assert.InRange(mid.x, 1.9f, 2.1f);
-            Assert.InRange(mid.z, 0.9f, 1.1f);
-            Assert.True(mid.y > 0.5f);
+            Assert.Equal(2f, mid.x, 3);
+            Assert.Equal(0.75f, mid.y, 3);
+            Assert.Equal(1f, mid.z, 3);
+            Assert.Equal(mid.y, ball.m_currentPath.GetPointAt(ball.GetCurrentTime()).y, 3);
             Assert.InRange(ball.GetRadarPercent(), 0.45f, 0.55f);
+            // Downhill, y -0.45 comes at 0.9 s on the path, not before it started.
+            Assert.Equal(0.9f, ball.GetTimeAtY(-0.45f), 3);
             Game.Step(10);
             var end = ball.transform.localPosition;
-            // It lands within a frame's step of the target.
-            Assert.InRange(end.x, 3.5f, 4.1f);
-            Assert.InRange(end.z, 1.75f, 2.1f);
-            Assert.Equal(0f, end.y);
+            Assert.Equal(new Vector3(4, -1, 2), end);
             Game.Step(3);
             Assert.Equal(end, ball.transform.localPosition);
             UnityEngine.Object.Destroy(ball.gameObject);
@@ -118,6 +119,9 @@ namespace Program.Tests
             Assert.Equal(new BigInteger(2500), n.Mutifloat(2.5f));
             Assert.Equal(new BigInteger(100), n.Mutifloat(0.1f));
             Assert.Equal(new BigInteger(1250), n.MutiDouble("1.25"));
+            Assert.Equal(new BigInteger(24690000), new BigInteger(12345).MutiDouble("2e3"));
+            Assert.Equal(new BigInteger(18), new BigInteger(12345).MutiDouble("1.5e-3"));
+            Assert.Equal(BigInteger.Pow(10, 30) * 3, new BigInteger(2).MutiDouble("1.5e30"));
             Assert.Equal(2.5f, new BigInteger(10).DivideToFloat(new BigInteger(4)));
             Assert.Equal(5f, new BigInteger(10).DivideToFloat(new BigInteger(2)));
             Assert.Equal(new BigInteger(1000), 10f.PowBigInt(3));

@@ -11,6 +11,10 @@ namespace Program.Tests
     [Collection("game")]
     public class WidgetTests
     {
+        readonly Game game;
+
+        public WidgetTests(Game game) => this.game = game;
+
         static Transform UIRoot => Mgr.uiMgr.GetUIRoot().transform;
 
         static GameObject Inactive(string name)
@@ -46,17 +50,66 @@ namespace Program.Tests
         [Fact]
         public void APopUpShowsItsTextReplacesAnOpenOneAndClosesAfterTwoSeconds()
         {
+            // One replaced before its view comes leaves no view behind.
+            PromptPopPanel.ShowStr("zero");
             PromptPopPanel.ShowStr("first");
             Game.StepUntil(() => Mgr.uiMgr.Get<PromptPopPanel>()?.m_panel != null);
             var first = Mgr.uiMgr.Get<PromptPopPanel>();
             Assert.Equal("first", first.m_panel.TipsTextTxt.text);
+            Game.Step(11);
 
             PromptPopPanel.ShowStr("second");
             Game.StepUntil(() => Mgr.uiMgr.Get<PromptPopPanel>()?.m_panel != null);
             Assert.True(first.gameObject == null);
+            Assert.Single(UIRoot.GetComponentsInChildren<PromptPopPanelCom>());
+            // The first one's time is up, not the second's.
+            Game.Step(12);
             Assert.Equal("second", Mgr.uiMgr.Get<PromptPopPanel>().m_panel.TipsTextTxt.text);
-            Game.Step(21);
+            Game.Step(9);
             Assert.Null(Mgr.uiMgr.Get<PromptPopPanel>());
+        }
+
+        [Fact]
+        public void TheRedDotsAreLookedAtWhenTheMainScreenOpensAndWhenTheManagerScreenGoesBack()
+        {
+            var undo = new List<Action>();
+            var manager = Game.Listen(Events.ManagerRecend, undo);
+            var shop = Game.Listen(Events.ShopRecend, undo);
+            var map = Game.Listen(Events.RedPointCtrl, undo);
+            var seat = Game.Listen(Events.InspectRedPoint, undo);
+            Job.instance.redPoint = false;
+            try
+            {
+                using (game.NewPlayer())
+                {
+                    // No manager, the shop's offline manager to be had for an ad, the first
+                    // chapter's map reward not reached on day 0, nothing made yet.
+                    Assert.Equal(new object[] { false, "" }, Assert.Single(manager));
+                    Assert.Equal(new object[] { true, "" }, Assert.Single(shop));
+                    Assert.Equal(new object[] { false, "Map" }, Assert.Single(map));
+                    Assert.Empty(seat);
+
+                    // Nothing in the game hires a manager yet: one is written in.
+                    DataStatic.player.playerInfo.managers.Add(new ManagerInfo { id = 1, isUnlocked = true });
+                    var offer = Mgr.uiMgr.Add<OfflineManagerPanel>();
+                    Game.StepUntil(() => offer.m_panel != null);
+                    offer.m_panel.BuyBtn.onClick.Invoke();
+                    offer.m_panel.BuyBtn.onClick.Invoke();
+                    DataStatic.currentDay = 1;
+                    var managers = Mgr.uiMgr.Add<ManagerPanel>();
+                    Game.StepUntil(() => managers.m_panel != null);
+                    managers.m_panel.CloseBtn.onClick.Invoke();
+                    Assert.Equal(new object[] { true, "" }, manager.Last());
+                    Assert.Equal(new object[] { false, "" }, shop.Last());
+                    Assert.Equal(new object[] { true, "Map" }, map.Last());
+                    Assert.True(Job.instance.redPoint);
+                }
+            }
+            finally
+            {
+                DataStatic.currentDay = 0;
+                undo.ForEach(u => u());
+            }
         }
 
         [Fact]

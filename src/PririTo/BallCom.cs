@@ -34,18 +34,17 @@ namespace PririTo
         {
             float m_totalTime = GetFullTime();
 
-            // Past the path's total time the ball is held at the target height each frame instead
-            // of integrating further.
+            // Past the path's total time the ball lies on its target instead of integrating further.
             if (Time.time - m_pathStartTime > m_totalTime)
             {
-                transform.localPosition = new Vector3(transform.localPosition.x, m_targetPos.y, transform.localPosition.z);
+                transform.localPosition = m_targetPos;
                 return;
             }
-            transform.localPosition = new Vector3(transform.localPosition.x + m_loss.x * Time.deltaTime, transform.localPosition.y + m_averSpeed.y * Time.deltaTime + m_timePlus, transform.localPosition.z + m_loss.z * Time.deltaTime);
+            transform.localPosition = new Vector3(transform.localPosition.x + m_loss.x * Time.deltaTime, transform.localPosition.y + (m_averSpeed.y + m_timePlus + GRAVITY * Time.deltaTime / 2) * Time.deltaTime, transform.localPosition.z + m_loss.z * Time.deltaTime);
 
-            // The gravity term grows by g*dt*dt/2 every frame and is added to y on the next frame.
-            // With GRAVITY -10 and dt 0.02 it grows by -0.002 per frame.
-            m_timePlus += GRAVITY * Time.deltaTime * Time.deltaTime / 2;
+            // The speed gravity has added so far: it grows by g*dt every frame, and y moves by the
+            // frame's mean speed. With GRAVITY -10 and dt 0.02 it grows by -0.2 per frame.
+            m_timePlus += GRAVITY * Time.deltaTime;
 
             // Dropping below the target height clamps y to it, so the ball never sinks under its
             // landing height before Rebound runs.
@@ -81,13 +80,13 @@ namespace PririTo
         public void FlyTo(Vector3 p, float sec, float startTime = 0)
         {
             m_pathStartTime = Time.time + startTime;
-            m_currentPath = new Radar(transform.localPosition, p, sec, GRAVITY);
+            m_currentPath = new Radar(transform.localPosition, p, sec, -GRAVITY);
             m_targetPos = p;
             m_averSpeed.x = (p.x - transform.localPosition.x) / sec;
             m_loss.x = m_averSpeed.x;
             m_averSpeed.z = (p.z - transform.localPosition.z) / sec;
             m_loss.z = m_averSpeed.z;
-            m_averSpeed.y = -1f * (transform.localPosition.y - p.y) / (sec * 2) - 0.5f * GRAVITY * sec;
+            m_averSpeed.y = -1f * (transform.localPosition.y - p.y) / sec - 0.5f * GRAVITY * sec;
             m_timePlus = 0;
         }
 

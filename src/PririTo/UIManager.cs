@@ -353,6 +353,11 @@ namespace PririTo
 
             cacheMgr.LoadAssetAsync(ret.mViewPath, (asset) =>
             {
+                // A screen closed before its view came gets none.
+                if (!opened.Contains(ret))
+                {
+                    return;
+                }
                 var prefab = asset as GameObject;
 
                 var go = GameObject.Instantiate(prefab) as GameObject;
