@@ -80,7 +80,7 @@ public class AcceleratePanel : UIObject
         m_panel.CloseBtn.onClick.AddListener(OnClickCloseBtn);
         m_panel.CancelBtn.onClick.AddListener(OnClickCancelBtn);
         m_panel.ConfirmBtn.onClick.AddListener(OnClickConfirmBtn);
-        m_panel.RewardButton.OnClickCB = () => Mgr.adMgr.ShowRewardVideoAD("boost", OnRewardResult, null);
+        m_panel.RewardButton.SetListener(() => Mgr.adMgr.ShowRewardVideoAD("boost", OnRewardResult, null));
     }
 
     void RemoveEvent()
@@ -171,8 +171,13 @@ public class AcceleratePanel : UIObject
 
     void OnClickCancelBtn()
     {
-        // The free boost is marked used and saved before the unlock steps run.
+        // The free boost is marked used and saved before the unlock steps run; once used, it is
+        // gone.
         JObject info = CPlayerPrefs.GetJObject<WorkShopBoostFreeInfo>();
+        if ((bool?)info["isUsedFree"] == true)
+        {
+            return;
+        }
         info["isUsedFree"] = true;
 
         CPlayerPrefs.SetJObject<WorkShopBoostFreeInfo>(info);

@@ -46,17 +46,37 @@ public class PririToMain : MonoBehaviour
     {
         DataStatic.Init();
         SaveStatic.Init();
-        // The supermarket sets itself up on first use.
-        _ = SupermarketManager.Inst;
+        // The supermarket sets itself up from the player's save.
+        SupermarketManager.Inst.Init();
         WorkshopManager.Inst.Init();
         OrderManager.Ins.Init();
         Mgr.uiMgr.Add<MainPanel>();
         OfflineTimeCounter.Init();
+        AppEntry.Evt.AddListener(Events.CreateRewards, OnCreateRewards);
         // A player who has not been through the intro tutorial starts with it.
         if (!DataStatic.tutorial.tutorialInfo.hasFinishNewTutorial)
         {
             TutorialMgr.AddNewTutorial();
         }
+    }
+
+    /// <summary>
+    /// A reward handed out lands: coins in the current chapter's money, gems in the player's gems,
+    /// reported as earned.
+    /// </summary>
+    private void OnCreateRewards(object[] param)
+    {
+        Reward reward = (Reward)param[0];
+        if (reward.type == eRewardType.gem)
+        {
+            DataStatic.player.playerInfo.SetGem(DataStatic.player.playerInfo.GetGem() + reward.num);
+        }
+        else
+        {
+            ChapterInfo chapter = DataStatic.player.CurrentChapter();
+            chapter.SetMoney(chapter.GetMoney() + reward.num);
+        }
+        Mgr.analyMgr.Earn(reward.num, reward.type == eRewardType.gem ? "gem" : "gold", "Reward", reward.type.ToString());
     }
 
     private void Update()
@@ -74,6 +94,7 @@ public class PririToMain : MonoBehaviour
 
     private void OnDestroy()
     {
+        AppEntry.Evt.RemoveListener(Events.CreateRewards, OnCreateRewards);
         DataStatic.Dispose();
         Mgr.inst.Dispose();
     }

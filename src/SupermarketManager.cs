@@ -9,11 +9,6 @@ public class SupermarketManager : IDisposable
 {
     public static SupermarketManager Inst { get; } = new SupermarketManager();
 
-    static SupermarketManager()
-    {
-        Inst.Init();
-    }
-
     private int _maxConstructionPoints = StaticGlobalDataManager.Max_Construction_Points;
     public int MaxConstructionPoints
     {
@@ -44,13 +39,16 @@ public class SupermarketManager : IDisposable
     private int _bonusProduceTime = 0;
     private double _unlockTime = -1;
     private int MaxPropNum = 0;
+    private SuperMarketModel _model;
 
     public void Init()
     {
         //清空背债检测
         SupermarketData.needPayValue = 0;
 
-        SetCurConstructionPoints(0);
+        // The player's supermarket record is the save; a new record's points are 0.
+        _model = new SuperMarketModel(DataStatic.player.playerInfo.supermarketInfo);
+        SetCurConstructionPoints(_model.GetCurCPoints());
 
         MaxPropNum = StaticGlobalDataManager.Max_Shelf_Display_Num;
         _inStockProps = new List<PropInfo>(MaxPropNum);
@@ -84,6 +82,23 @@ public class SupermarketManager : IDisposable
                 _inStockProps.Add(TempInfo);
             }
         }
+        // A record set up before brings its shelf, stock and order back, and the manager works on
+        // its lists; a new record takes the ones just made.
+        if (DataStatic.player.playerInfo.supermarketInfo.isInit)
+        {
+            _capacityProps = _model.GetCapacityProps();
+            _inStockProps = _model.GetInStockProps();
+            _orderProps = _model.GetOrderProps();
+        }
+        else
+        {
+            _model.SetCapacityProps(_capacityProps);
+            _model.SetInStockProps(_inStockProps);
+            _model.SetOrderProps(_orderProps);
+            DataStatic.player.playerInfo.supermarketInfo.isInit = true;
+        }
+        // A saved order is in production; with none, a new one is rolled.
+        _supermarketOrderStage = _orderProps.Count > 0 ? eSupermarketOrderStage.Inproduce : eSupermarketOrderStage.DoneOrder;
         CreateOrder();
 
         InitEvent();
@@ -134,7 +149,9 @@ public class SupermarketManager : IDisposable
             {
                 var prop = StaticGlobalDataManager.SupermarketPropIds[x + i];
                 var TempInfo = new PropInfo(prop, StaticGlobalDataManager.InstockInitNum, false);
-                _inStockProps.Add(TempInfo);
+                // A good already in the saved stock stays as it is.
+                if (_inStockProps.Find(e => e.GetPropId() == prop) == null)
+                    _inStockProps.Add(TempInfo);
             }
         }
         _inStockProps.Sort((PropInfo pa, PropInfo pb) =>
@@ -149,6 +166,9 @@ public class SupermarketManager : IDisposable
 
     private void InitEvent()
     {
+        // Each start sets the supermarket up again, so the listeners are taken off first.
+        AppEntry.Evt.RemoveListener(Events.GameFactoryLvChange, ManagerLvChange);
+        AppEntry.Evt.RemoveListener(Events.ReplaceProps, ChangeWareHouseProps);
         AppEntry.Evt.AddListener(Events.GameFactoryLvChange, ManagerLvChange);
         AppEntry.Evt.AddListener(Events.ReplaceProps, ChangeWareHouseProps);
     }
@@ -160,6 +180,7 @@ public class SupermarketManager : IDisposable
         {
             _supermarketOrderStage = eSupermarketOrderStage.Inproduce;
             _time = StaticGlobalDataManager.Order_Time_Init_Second;
+            _orderProps.Clear();
 
             int randNum = UnityEngine.Random.Range(StaticGlobalDataManager.Order_Prop_Min_Num, StaticGlobalDataManager.Order_Prop_Max_Num);
             for (int indexProp = 0; indexProp < randNum; indexProp++)
@@ -196,6 +217,9 @@ public class SupermarketManager : IDisposable
                     } while (--num > 0);
                     break;
                 }
+                // Another try while a good in stock can still be ordered.
+                else if (_inStockProps.Exists(e => e.PropNum > 0 && MiscData.OrderProps.Contains(e.GetPropId()) && !_orderProps.Exists(o => o.GetPropId() == e.GetPropId())))
+                    indexProp--;
             }
 
 
@@ -427,6 +451,7 @@ public class SupermarketManager : IDisposable
     private void SetCurConstructionPoints(int value)
     {
         _curConstructionPoints = Mathf.Clamp(value, 0, StaticGlobalDataManager.Max_Construction_Points);
+        _model.SetCurCPoints(_curConstructionPoints);
     }
 
     private void OnUpdate()

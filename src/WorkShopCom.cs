@@ -25,9 +25,13 @@ public class WorkShopCom : BaseObjectCom
 
 	private void UpdateInfo(params object[] param)
 	{
-		// Lock and UnLock are indexed by workshop Type and need an entry for every type used.
-		this.Lock[this._workShopMode.Type].SetActive(!this._workShopMode.IsUnlocked());
-		this.UnLock[this._workShopMode.Type].SetActive(this._workShopMode.IsUnlocked());
+		// Lock and UnLock are indexed by workshop Type: only the current Type's lock, or its unlock
+		// once its unlock runs, shows.
+		for (int i = 0; i < this.Lock.Count; i++)
+		{
+			this.Lock[i].SetActive(i == this._workShopMode.Type && !this._workShopMode.IsUnlocked());
+			this.UnLock[i].SetActive(i == this._workShopMode.Type && this._workShopMode.IsUnlocked());
+		}
 		if (this._workShopMode.IsUnlocked())
 		{
 			return;

@@ -36,9 +36,9 @@ public static class ConfigManager
 	}
 
 	/// <summary>
-	/// Six unlock stages of 10, 20 ... 60 minutes.
+	/// Six unlock stages of 10, 20 ... 60 minutes, costing 5000, 10000 ... 30000 money.
 	/// </summary>
-	public static readonly WorkShopLevel[] Workshops = Enumerable.Range(0, 6).Select(i => new WorkShopLevel { Group = (MachineStage)i, Time = 10 * (i + 1) }).ToArray();
+	public static readonly WorkShopLevel[] Workshops = Enumerable.Range(0, 6).Select(i => new WorkShopLevel { Group = (MachineStage)i, Time = 10 * (i + 1), Cost = 5000 * (i + 1) }).ToArray();
 }
 
 public class WorkShopLevel
@@ -49,6 +49,11 @@ public class WorkShopLevel
 	/// Minutes.
 	/// </summary>
 	public int Time;
+
+	/// <summary>
+	/// The money the stage's unlock costs.
+	/// </summary>
+	public int Cost;
 }
 
 /// <summary>

@@ -61,6 +61,7 @@ public class WorkShopModel
     {
         // Stage follows the unlock count directly, so UnlockTime 2 gives (MachineStage)2.
         Stage = (MachineStage)_info.UnlockTime;
+        CostList = new List<PropInfo> { PropInfo.GetNew(ePropId.Money, GetLevel().Cost) };
     }
 
     public void RefreshWSItems()
@@ -313,10 +314,17 @@ public class WorkShopModel
 
     public int GetMaxUnlockTime()
     {
-        // Throws if no workshop row matches the current Stage. A Time of 30 minutes gives 1800
-        // seconds.
-        WorkShopLevel workShopLevel = ConfigManager.Workshops.First(item => item.Group == Stage);
+        // A Time of 30 minutes gives 1800 seconds.
+        WorkShopLevel workShopLevel = GetLevel();
         return workShopLevel.Time * 60;
+    }
+
+    /// <summary>
+    /// The workshop row of the current Stage; past the last row, the last row stands.
+    /// </summary>
+    private WorkShopLevel GetLevel()
+    {
+        return ConfigManager.Workshops.Last(item => item.Group <= Stage);
     }
 
     public void SetAccelTime(int time) //设置解锁用时

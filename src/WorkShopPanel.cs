@@ -159,12 +159,12 @@ public class UIRollerAnimManager
     }
 
     /// <summary>
-    /// Returns the y the caller writes back, with x and z forced to 0. After passing offset, the
-    /// returned y is originProgress.
+    /// Returns the y the caller writes back, speed further on, with x and z forced to 0. After
+    /// passing offset, the returned y is originProgress.
     /// </summary>
     Vector3 MovePosition(int i)
     {
-        progress[i] = rewardImgList[i].transform.localPosition.y;
+        progress[i] = rewardImgList[i].transform.localPosition.y + speed;
         if (progress[i] > offset)
         {
             progress[i] = originProgress;
@@ -175,14 +175,15 @@ public class UIRollerAnimManager
     }
     
     /// <summary>
-    /// delta is half the travel between originProgress and offset. Distances are clamped to delta,
-    /// so the scale runs from 1 (far) up to 1 + 1/space (at distance 0). Example: delta 500,
-    /// distance 250, space 2 gives 0.5 / 2 + 1 = 1.25.
+    /// delta is half the travel between originProgress and offset, and the distance is the
+    /// image's from the middle of that travel. Distances are clamped to delta, so the scale runs
+    /// from 1 (far) up to 1 + 1/space (at distance 0). Example: delta 500, distance 250, space 2
+    /// gives 0.5 / 2 + 1 = 1.25.
     /// </summary>
     Vector3 MoveScale(int i)
     {
         var delta = Mathf.Abs(originProgress - offset) / 2;
-        var origin = Mathf.Abs(rewardImgList[i].transform.localPosition.y - (delta+progress[i]));
+        var origin = Mathf.Abs(progress[i] - (delta+originProgress));
         if (origin >= delta)
         {
             origin = delta;

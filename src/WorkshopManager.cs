@@ -17,6 +17,7 @@ public class WorkshopManager : IDisposable
 {
     public static WorkshopManager Inst { get; } = new WorkshopManager();
     private float _time;
+    private float _showItemTime;
     private Dictionary<AdditionType, float> _additionInfos = new Dictionary<AdditionType, float>();
     private Dictionary<eMachineType, float> _machineAdds = new Dictionary<eMachineType, float>();
 
@@ -316,13 +317,13 @@ public class WorkshopManager : IDisposable
 
         if (CPlayerPrefs.HasJObject<WorkShopReuseTimer>() == false)
         {
-            // RefreshTime starts 3600 after the first-run timestamp, while each later refresh adds
-            // 86400000.
+            // RefreshTime starts 3600 s after the first-run timestamp, while each later refresh adds
+            // a day (86400 s).
             JObject jo = new JObject
             {
                 {"UnlockCompleteTime", TimeUtils.GetNowSec()},
                 {"AccelTime", 0},
-                {"RefreshTime", TimeUtils.GetNowSec() + 3600f},
+                {"RefreshTime", TimeUtils.GetNowSec() + 3600},
             };
 
             CPlayerPrefs.SetJObject<WorkShopReuseTimer>(jo);
@@ -334,35 +335,36 @@ public class WorkshopManager : IDisposable
         double refTime = (double) timers["RefreshTime"];
         // Once RefreshTime has passed, three items are rolled from info ranges 0–5, 6–11 and
         // 12–17, with skill ids 1–6 (the integer Random.Range max is exclusive). RefreshTime then
-        // advances by exactly one 86400000 step, however far behind it is.
+        // advances by exactly one day (86400 s), however far behind it is.
         if (refTime < TimeUtils.GetNowSec())
         {
             double space = TimeUtils.GetNowSec() - refTime;
-            CManager.AddModel(new WorkShopItemModel()
+            var rolled = new List<WorkShopItemModel>();
+            rolled.Add(CManager.AddModel(new WorkShopItemModel()
             {
                 id = 4000,
                 info = CManager.AddModel(Random.Range(0, 6)),
                 skillId = 1 + Random.Range(0, 6),
-                time = refTime + 86400000
-            });
-            CManager.AddModel(new WorkShopItemModel()
+                time = refTime + 86400
+            }));
+            rolled.Add(CManager.AddModel(new WorkShopItemModel()
             {
                 id = 4003,
                 info = CManager.AddModel(Random.Range(6, 12)),
                 skillId = 1 + Random.Range(0, 6),
-                time = refTime + 86400000
-            });
-            CManager.AddModel(new WorkShopItemModel()
+                time = refTime + 86400
+            }));
+            rolled.Add(CManager.AddModel(new WorkShopItemModel()
             {
                 id = 4006,
                 info = CManager.AddModel(Random.Range(12, 18)),
                 skillId = 1 + Random.Range(0, 6),
-                time = refTime + 86400000
-            });
-            // count is the number of whole 86400000 periods in the time since RefreshTime plus the
-            // time since AwayCheckTime.
+                time = refTime + 86400
+            }));
+            // count is the number of whole days in the time since RefreshTime plus the time since
+            // AwayCheckTime.
             int count = (int) ((space + (TimeUtils.GetNowSec() - CPlayerPrefs.GetDataTime("AwayCheckTime"))) /
-                               86400000);
+                               86400);
             var jObject = CPlayerPrefs.GetJObject<ReadyLevelUpInfo>();
             // Adds 3 per period plus 5, then either 1–3 (when the 0–100 roll is 50 or more, 51 of
             // 101 outcomes) or −1, capped at 19. Example: 4 + 3 + 5 + 2 = 14.
@@ -377,10 +379,17 @@ public class WorkshopManager : IDisposable
             CPlayerPrefs.Save();
             var timer = CPlayerPrefs.GetJObject<WorkShopReuseTimer>();
 
-            timer["RefreshTime"] = (double) (refTime + 86400000);
+            timer["RefreshTime"] = (double) (refTime + 86400);
+            // The rolled items are kept with the record, so the next start shows them again.
+            timer["Items"] = JArray.FromObject(rolled);
 
             CPlayerPrefs.SetJObject<WorkShopReuseTimer>(timer);
             CPlayerPrefs.Save();
+        }
+        else if (timers["Items"] != null && CManager.IsExistModel<WorkShopItemModel>() == false)
+        {
+            // A start before the next refresh brings back the items the last one rolled.
+            timers["Items"].ToObject<List<WorkShopItemModel>>().ForEach(e => CManager.AddModel(e));
         }
 
         var items = CManager.GetModels<WorkShopItemModel>(e => e.info.group == 2);
@@ -440,6 +449,9 @@ public class WorkshopManager : IDisposable
         {
             CManager.AddModel(info);
         }
+        // The outputs (group 4) stand from the start, each once, and AddAllItem counts them up.
+        WorkShopConfig.Infos.FindAll(e => e.group == 4 && CManager.GetModel<WorkShopItemModel>(m => m.info.Id == e.Id) == null)
+            .ForEach(e => CManager.AddModel(new WorkShopItemModel(e.Id)));
     }
 
     private void Update()
@@ -515,9 +527,9 @@ public class WorkshopManager : IDisposable
     /// </summary>
     public void InspectShowItem()
     {
-        // Only while no acceleration time remains. The first group-4 item at or above leastOutput
-        // shows the bonus object and starts the 10-second recheck.
-        if (GetAccelTime() == 0)
+        // Only while no acceleration time remains, at most once in 10 s. The first group-4 item at
+        // or above leastOutput shows the bonus object and starts the 10-second recheck.
+        if (GetAccelTime() == 0 && Time.time >= _showItemTime)
         {
             var models = CManager.GetModels<WorkShopItemModel>(e => e.info.group == 4);
             if (models == null || models.Count == 0) return;
@@ -525,6 +537,7 @@ public class WorkshopManager : IDisposable
             {
                 if (model.count >= model.leastOutput)
                 {
+                    _showItemTime = Time.time + 10f;
                     AppEntry.Evt.FireEvent(Events.ShowBonusObj);
                     PririToMain.Instance.StartCoroutine(WaitInMainPanel());
                     break;
@@ -568,7 +581,7 @@ public class WorkshopManager : IDisposable
     {
         // The panel check happens before the wait. Because InspectShowItem restarts this
         // coroutine, the check repeats every 10 s while the panel stays closed and output is
-        // ready.
+        // ready; AddAllItem's checks in between find the 10 s not yet gone.
         if (Mgr.uiMgr.Get<WorkShopPanel>() == null)
         {
             yield return new WaitForSeconds(10);

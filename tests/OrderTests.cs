@@ -277,7 +277,8 @@ namespace Program.Tests
                     panel.OnNotification("UpdateRes", null);
                     Assert.DoesNotContain(order, UserDataManager.Inst.GetData().AllOrders);
                     Assert.Equal(6, BagManager.GetBagSingleNum((int)ePropId.Washed));
-                    Assert.InRange((int)saved.chapter.GetMoney(), 1045, 1055);
+                    // The settled order's coins and the ad's 100 landed.
+                    Assert.InRange((int)saved.chapter.GetMoney(), 1145, 1155);
 
                     panel.m_panel.CloseBtn.onClick.Invoke();
                     Assert.Null(Mgr.uiMgr.Get<OrderPanel>());

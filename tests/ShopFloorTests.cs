@@ -137,6 +137,8 @@ namespace Program.Tests
                     com.workShopCom.UnLock.Add(Child("unlock" + i, com.workShopCom.transform, false));
                 }
                 com.workShopCom.cost = com.workShopCom.gameObject.AddComponent<CostCom>();
+                com.workShopCom.propCom.Add(Child("Cost0", com.workShopCom.transform).AddComponent<CostPropCom>());
+                com.workShopCom.propCom[0].moneySign = Child("sign", com.workShopCom.transform, false);
                 root.AddComponent<S1>().chapterCom = com;
                 forkliftGo.SetActive(true);
                 root.SetActive(true);
@@ -446,20 +448,21 @@ namespace Program.Tests
             {
                 var shop = chapter.com.workShopCom;
                 var model = Game.Private<WorkShopModel>(shop, "_workShopMode");
-                shop.propCom.Add(Child("Cost0", shop.transform).AddComponent<CostPropCom>());
-                shop.propCom[0].moneySign = Child("sign", shop.transform, false);
-                model.CostList.Add(new PropInfo { PropId = (int)ePropId.Money, PropNum = 30 });
-                model.CostList.Add(new PropInfo { PropId = (int)ePropId.Gem, PropNum = 0 });
-                AppEntry.Evt.FireEvent(Events.RefreshWorkShop);
+                // The first stage's unlock costs 5000 money: a new player's 1000 pays nothing.
+                Assert.Equal(5000, model.CostList.Single().PropNum);
                 Assert.True(shop.propCom[0].moneySign.activeSelf);
                 Assert.Same(model.CostList, shop.cost.costs);
-
                 shop.OnClick();
                 Game.Step(3);
-                Assert.Single(model.CostList);
-                Assert.Equal(970, chapter.info.GetMoney());
+                Assert.False(model.IsUnlocked());
+
+                chapter.info.money = "5030";
+                shop.OnClick();
+                Game.Step(3);
+                Assert.Equal(30, chapter.info.GetMoney());
                 Assert.True(model.IsUnlocked());
                 Assert.True(shop.UnLock[0].activeSelf);
+                Assert.False(shop.Lock[0].activeSelf);
 
                 shop.unlockEff = Child("eff", shop.transform, false).AddComponent<ParticleSystem>();
                 shop.unlockSignal = Child("signal", shop.transform);
@@ -467,7 +470,19 @@ namespace Program.Tests
                 shop.OnClick();
                 Assert.True(shop.unlockEff.gameObject.activeSelf);
                 Assert.False(shop.unlockSignal.activeSelf);
-                model.SetUnlocked(false);
+
+                // Done, only the next stage's lock shows, at its cost; past the sixth stage the
+                // last one's time stands.
+                model.Unlocked();
+                AppEntry.Evt.FireEvent(Events.RefreshWorkShop);
+                Assert.Equal(new[] { false, true, false, false, false, false }, shop.Lock.Concat(shop.UnLock).Select(o => o.activeSelf));
+                Assert.Equal(10000, model.CostList.Single().PropNum);
+                for (int i = 0; i < 6; i++)
+                {
+                    model.StartUnlock();
+                    model.Unlocked();
+                }
+                Assert.Equal(3600, model.GetMaxUnlockTime());
             }
         }
 

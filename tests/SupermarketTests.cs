@@ -20,6 +20,7 @@ namespace Program.Tests
         {
             var info = DataStatic.player.playerInfo.supermarketInfo;
             info.IsUnlocked = unlockedHoursAgo;
+            info.isInit = false;
             info.UnlockTimeStr = DateTime.Now.AddHours(-3).ToString();
             MiscData.OfflineTime = 0;
             MiscData.OrderStage = 0;
@@ -146,18 +147,47 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void PassingTheBuildFillsThePointsAndABonusHandsOutCoins()
+        public void ANewPlayersOrdersAskForItsStockItKeepsShelfStockOrderAndPointsOverTwoStartsAndItsBonusLands()
         {
-            var market = Fresh();
-            market.PassBuild();
-            Assert.Equal(StaticGlobalDataManager.Max_Construction_Points, market.CurConstructionPoints);
-            Reward reward = null;
-            Action<object[]> take = args => reward = (Reward)args[0];
-            AppEntry.Evt.AddListener(Events.CreateRewards, take);
-            market.GetBonus();
-            AppEntry.Evt.RemoveListener(Events.CreateRewards, take);
-            Assert.Equal(eRewardType.coin, reward.type);
-            Assert.Equal(100, reward.num);
+            using (game.NewPlayer())
+            {
+                var market = SupermarketManager.Inst;
+                // However the goods are drawn, each order asks first for the one good in stock.
+                for (int i = 0; i < 10; i++)
+                {
+                    Assert.Equal(102, market.GetOrderProps()[0].PropId);
+                    market.SupermarketOrderStage = eSupermarketOrderStage.Success;
+                    market.AcceptOrder();
+                }
+                market.PassBuild();
+                market.AddCapacityProp(new PropInfo((ePropId)104, 1, false));
+                var order = market.GetOrderProps().Select(p => (p.PropId, p.PropNum)).ToList();
+                // The main screen saves every store as the player quits; the next start reads them.
+                Game.StepUntil(() => Mgr.uiMgr.Get<MainPanel>()?.m_panel != null);
+                AppEntry.Evt.FireEvent(Events.CloseAllPanels);
+                game.Restart();
+                Assert.Equal(StaticGlobalDataManager.Max_Construction_Points, market.CurConstructionPoints);
+                Assert.Equal(order, market.GetOrderProps().Select(p => (p.PropId, p.PropNum)));
+                Assert.Equal(new[] { 101, 103, 104, 90 }, Ids(market.GetCapacityProps()));
+                Assert.Equal(new[] { 102 }, Ids(market.GetInStockProps()));
+
+                // A failed order takes its goods off the stock; the next starts afresh and, with
+                // nothing in stock to ask for, stays empty.
+                int taken = order.Where(p => p.PropId == 102).Sum(p => p.PropNum);
+                market.SupermarketOrderStage = eSupermarketOrderStage.Fail;
+                market.AcceptOrder();
+                Assert.Equal(5 - taken, market.GetInStockProps()[0].PropNum);
+                Assert.Empty(market.GetOrderProps());
+
+                // A bonus's coins land in the chapter's money, a gem reward in the player's gems.
+                var chapter = DataStatic.player.CurrentChapter();
+                var money = chapter.GetMoney();
+                market.GetBonus();
+                Assert.Equal(money + 100, chapter.GetMoney());
+                int gems = DataStatic.player.playerInfo.GetGem();
+                AppEntry.Evt.FireEvent(Events.CreateRewards, new Reward { type = eRewardType.gem, num = 5 });
+                Assert.Equal(gems + 5, DataStatic.player.playerInfo.GetGem());
+            }
         }
 
         [Fact]

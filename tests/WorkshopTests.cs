@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Newtonsoft.Json.Linq;
 using PririTo;
 using UnityEngine;
@@ -28,27 +27,56 @@ namespace Program.Tests
         static void Clear() => CManager.RemoveModels<WorkShopItemModel>(m => true);
 
         [Fact]
-        public void TheStartWritesTheTimersAndAPassedRefreshRollsThreeItemsAndKeepsAcrossARestart()
+        public void TheStartWritesTheTimersARefreshRollsThreeItemsForTheNextStartTooAndTheOutputsPayTheBonus()
         {
-            Assert.False(Workshop.IsUnlocked());
-            Assert.InRange(TimeUtils.GetNowSec() - Workshop.GetUnlockCompleteTime(), 0, 600);
-            Clear();
-            var timer = CPlayerPrefs.GetJObject<WorkShopReuseTimer>();
-            double due = TimeUtils.GetNowSec() - 10;
-            timer["RefreshTime"] = due;
-            CPlayerPrefs.SetJObject<WorkShopReuseTimer>(timer);
-            Workshop.Init();
-            var rolled = CManager.GetModels<WorkShopItemModel>(m => true);
-            Assert.Equal(new[] { 4000, 4003, 4006 }, rolled.Select(m => m.id));
-            Assert.Equal(new[] { 2, 1, 0 }, rolled.Select(m => m.info.group));
-            Assert.Equal(due + 86400000, Workshop.GetRefreshhTime());
+            using (game.NewPlayer())
+            {
+                Assert.False(Workshop.IsUnlocked());
+                // A new record's refresh is an hour on; a start past it rolls three, a day on.
+                Assert.InRange(Workshop.GetRefreshhTime() - Workshop.GetUnlockCompleteTime(), 3600, 3601);
+                var timer = CPlayerPrefs.GetJObject<WorkShopReuseTimer>();
+                double due = TimeUtils.GetNowSec() - 10;
+                timer["RefreshTime"] = due;
+                CPlayerPrefs.SetJObject<WorkShopReuseTimer>(timer);
+                CPlayerPrefs.Save();
+                Clear();
+                game.Restart();
+                var rolled = CManager.GetModels<WorkShopItemModel>(m => m.info.group < 4).Select(m => (m.id, m.info.Id, m.info.group, m.skillId, m.time)).ToList();
+                Assert.Equal(new[] { 4000, 4003, 4006 }, rolled.Select(m => m.id));
+                Assert.Equal(new[] { 2, 1, 0 }, rolled.Select(m => m.group));
+                Assert.Equal(due + 86400, Workshop.GetRefreshhTime());
 
-            Workshop.SetAccelTime(30);
-            game.Restart();
-            Assert.Equal(30, Workshop.GetAccelTime());
-            Assert.Equal(due + 86400000, Workshop.GetRefreshhTime());
-            Workshop.SetAccelTime(0);
-            Clear();
+                // A new program holds no models: the next start brings the rolled ones back.
+                Workshop.SetAccelTime(30);
+                Clear();
+                game.Restart();
+                Assert.Equal(30, Workshop.GetAccelTime());
+                Assert.Equal(due + 86400, Workshop.GetRefreshhTime());
+                Assert.Equal(rolled, CManager.GetModels<WorkShopItemModel>(m => m.info.group < 4).Select(m => (m.id, m.info.Id, m.info.group, m.skillId, m.time)));
+
+                // The outputs count one a second; one at its least (10) shows the bonus, again 10 s
+                // on; collecting pays the coins of 4025's output (count x 2 / 1.8) into the chapter.
+                Workshop.SetAccelTime(0);
+                var undo = new List<Action>();
+                var shown = Game.Listen(Events.ShowBonusObj, undo);
+                var output = CManager.GetModel<WorkShopItemModel>(m => m.info.Id == 4025);
+                try
+                {
+                    Game.StepUntil(() => shown.Count > 0, 200);
+                    Assert.Equal(10f, output.count);
+                    Game.Step(150);
+                    Assert.Equal(2, shown.Count);
+                    var chapter = DataStatic.player.CurrentChapter();
+                    var money = chapter.GetMoney() + (int)((int)(output.count * 2) / 1.8f);
+                    Workshop.CheckItem();
+                    Assert.Equal(money, chapter.GetMoney());
+                }
+                finally
+                {
+                    undo.ForEach(u => u());
+                    Clear();
+                }
+            }
         }
 
         [Fact]
@@ -82,37 +110,6 @@ namespace Program.Tests
             Assert.Equal(complete, CManager.GetModel<WorkShopItemModel>(m => m.info.Id == 4012).time);
             Workshop.SetAccelTime(0);
             Clear();
-        }
-
-        [Fact]
-        public void TheBonusItemPaysItsCoinsAndOutputGrowsUntilTheBonusShows()
-        {
-            Clear();
-            var output = Item(4025, 4025);
-            output.count = 50;
-            Item(4003, 4006);
-            Reward paid = null;
-            int shown = 0;
-            Action<object[]> pay = args => paid = (Reward)args[0];
-            Action<object[]> show = args => shown++;
-            AppEntry.Evt.AddListener(Events.CreateRewards, pay);
-            AppEntry.Evt.AddListener(Events.ShowBonusObj, show);
-            try
-            {
-                Workshop.CheckItem();
-                Assert.Equal(55, paid.num);
-                output.count = 9f;
-                Game.Step();
-                Assert.Equal(0, shown);
-                Game.StepUntil(() => shown > 0, 15);
-                Assert.Equal(10f, output.count);
-            }
-            finally
-            {
-                AppEntry.Evt.RemoveListener(Events.CreateRewards, pay);
-                AppEntry.Evt.RemoveListener(Events.ShowBonusObj, show);
-                Clear();
-            }
         }
 
         static AcceleratePanel OpenSpeedUp()
@@ -156,9 +153,14 @@ namespace Program.Tests
                 Assert.Null(Mgr.uiMgr.Get<AcceleratePanel>());
                 Game.Step();
 
+                // The free boost is gone; the ad button's first tap loads an ad, the next boosts.
+                Workshop.SetAccelTime(100);
                 panel = OpenSpeedUp();
+                panel.m_panel.CancelBtn.OnPointerClick(null);
+                Assert.Equal(100, Workshop.GetAccelTime());
                 float count = X_GameTools.i_BoostCount;
-                typeof(AcceleratePanel).GetMethod("OnRewardResult", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { true });
+                panel.m_panel.RewardButton.Btn.OnPointerClick(null);
+                panel.m_panel.RewardButton.Btn.OnPointerClick(null);
                 Assert.Equal(count + 1, X_GameTools.i_BoostCount);
                 Assert.Equal((int)count + 1, PlayerPrefs.GetInt("BoostCount"));
                 Assert.Equal((int)count + 1, CollectdataForALGA.BoostUnclockNum);
@@ -225,7 +227,10 @@ namespace Program.Tests
             UIRollerAnimList.Add(7, reel);
             reel.SetAnim(0.5f);
             Game.Step(2);
-            Assert.Equal(0f, images[2].transform.localPosition.y);
+            // Each step moves them up by the speed (10), the one past the offset back to the
+            // bottom; the one nearer the middle of the travel grows more.
+            Assert.Equal(new[] { 20f, 70f, 10f }, images.Select(i => i.transform.localPosition.y));
+            Assert.Equal(1.3f, images[1].transform.localScale.x, 3);
             Assert.False(UIRollerAnimList.IsStop(7));
             images[2].transform.localPosition = new Vector3(0, 120, 0);
             reel.isReadyStop = true;
