@@ -115,6 +115,9 @@ public class DetailsPanel : UIObject
 		//2.收益更新
 		float nextCurveValue = _managerModel.GetAddPlusByLv(_managerModel.GetLv() + 1);
 		m_panel.nextProfitTxt.text = nextCurveValue.ToString("F2");
+		// The next level is bought only with the money it costs.
+		CostRes cost = _managerModel.GetCurrentUpgradeCost();
+		m_panel.LevelUpBtn.interactable = DataStatic.player.IsEnough(cost.type, cost.num);
         Debug.Log("更新后的经营管理信息  "+managerModel.GetLv()+"    "+ managerModel.GetCurrentAddPlus()+"  "+ nextCurveValue);
 	
         

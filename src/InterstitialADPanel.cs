@@ -20,10 +20,13 @@ public class InterstitialADPanel : UIObject
         UIManager.AddADView(m_tf);
     }
 
-    static public void OpenPanel()
+    /// <summary>
+    /// money is the reward the popup tells of.
+    /// </summary>
+    static public void OpenPanel(BigInteger money)
     {
         // The view loads on a later frame; Init sets it up.
-        Mgr.uiMgr.Add<InterstitialADPanel>();
+        Mgr.uiMgr.Add<InterstitialADPanel>()._money = money;
     }
 
     public void InitView()

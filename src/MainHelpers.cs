@@ -22,7 +22,7 @@ public class MainModel
         }
     }
 
-    public float giftPackRefreshTime = 1;
+    public float giftPackRefreshTime;
 
     public int giftPackTimeNum;
 
@@ -219,9 +219,26 @@ public static class PoolMgr
 
 public class GoPool
 {
+    private readonly Dictionary<string, List<ActionGo>> pool = new Dictionary<string, List<ActionGo>>();
+
+    /// <summary>
+    /// An icon of the view that has hidden is used again; a new one is made while all show.
+    /// </summary>
     public ActionGo Get(string name)
     {
-        return new ActionGo { go = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(name)) };
+        List<ActionGo> gos;
+        if (!pool.TryGetValue(name, out gos))
+        {
+            pool[name] = gos = new List<ActionGo>();
+        }
+        gos.RemoveAll(a => a.go == null);
+        ActionGo got = gos.Find(a => !a.Active);
+        if (got == null)
+        {
+            got = new ActionGo { go = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(name)) };
+            gos.Add(got);
+        }
+        return got;
     }
 }
 

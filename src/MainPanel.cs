@@ -169,6 +169,9 @@ public class MainPanel : UIObject
         if (item != null)
         {
             _shopItemInfo = item;
+            // The pack runs today until its end time: the countdown's whole and what is left of it.
+            m_model.giftPackRefreshTime = BeginTime.Time2Second(item.EndTime);
+            m_model.giftPackTimeNum = BeginTime.Time2Second(item.EndTime) - (int) DateTime.Now.TimeOfDay.TotalSeconds;
             // Removing first keeps repeated InitGiftBag calls from subscribing the handler twice.
             AppEntry.Evt.RemoveListener(Events.RefreshGiftBagShow, RefreshGiftBagShow);
             AppEntry.Evt.AddListener(Events.RefreshGiftBagShow, RefreshGiftBagShow);
@@ -330,6 +333,14 @@ public class MainPanel : UIObject
         BubbleMgr.Ins.DestoryAll();
     }
 
+    /// <summary>
+    /// The gold shows the chapter's money as it stands.
+    /// </summary>
+    public void OnShow()
+    {
+        UIUtils.Instance.CreatMoneyChange(m_model.gold, m_panel.goldTrans, null);
+    }
+
     private void RefreshView(object[] param)
     {
         m_panel.lockGo.SetActive(false);
@@ -357,7 +368,7 @@ public class MainPanel : UIObject
                     continue;
                 float t = BeginTime.Time2Second(buff.BeginTime[buff.BeginIndex + i]);
 
-                if (t - DateTime.Now.TimeOfDay.TotalSeconds > 0)
+                if (t - DateTime.Now.TimeOfDay.TotalSeconds > -1)
                 {
                     if (t - DateTime.Now.TimeOfDay.TotalSeconds < time)
                     {
@@ -368,8 +379,8 @@ public class MainPanel : UIObject
 
             }
 
-            // The callback was timed to land on a start, so anything within 1 s counts as starting
-            // now. A 9999 result never triggers.
+            // The callback was timed to land on a start, so anything within 1 s of it, before or
+            // after, counts as starting now. A 9999 result never triggers.
             if (time <= 1)
             {
                 BuffMgr.Ins.BuffStart(buff);
@@ -411,9 +422,9 @@ public class MainPanel : UIObject
         
         if (time > 0)
         {
-            // The fill is the ratio of the stored refresh time to the model's. A zero model value
+            // The fill is the ratio of the time left to the pack's whole time. A zero model value
             // makes this float division give NaN or infinity.
-            m_panel.giftBagBtnCoundDown.background_img.fillAmount = (float) _giftBagRefreshTime / m_model.giftPackRefreshTime;
+            m_panel.giftBagBtnCoundDown.background_img.fillAmount = (float) m_model.giftPackTimeNum / m_model.giftPackRefreshTime;
             m_panel.GiftBagButton.gameObject.SetActive(true);
         }
         else
@@ -461,7 +472,7 @@ public class MainPanel : UIObject
 
     private void ShopBtnCB()
     {
-        Mgr.uiMgr.Add<ShopPanel>();
+        ShopPanel.OpenUI();
     }
 
     private void ManagerBtnCB()
@@ -638,10 +649,13 @@ public class MainPanel : UIObject
         m_panel.ManagerBtn.gameObject.SetActive(false);
         foreach (int t in UnlockManagerId)
         {
-            var go = UIUtils.Instance.CreateUIGo("NewManagerAnim", m_panel.ManagerBtn.transform);
+            // In the button's place, beside it: under the hidden button it would not show.
+            var go = UIUtils.Instance.CreateUIGo("NewManagerAnim", m_panel.ManagerBtn.transform.parent);
+            go.transform.position = m_panel.ManagerBtn.transform.position;
             // Plays one unlock animation per id in sequence. Each waits until its object
-            // deactivates, then 0.1 s more.
+            // deactivates, then 0.1 s more, and goes.
             await UIUtils.ReturnAsyncCommonOperateWithAwaitTaskToWait(new WaitUntil(() => go.activeInHierarchy == false), delaySecond: 0.1f);
+            Destroy(go);
         }
         // Runs the unlock check again after the animations, so the next qualifying manager is
         // handled in turn. The list is cleared only after that returns.

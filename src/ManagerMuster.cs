@@ -25,11 +25,8 @@ public class ManagerMuster : BaseItemAdapter
         ManagerModel nodeModel = musterModel.Managers[0];
         if (nodeModel == null) return;
         m_panel.ManagerMusterImg.sprite = Mgr.assetMgr.LoadFromResource<Sprite>(eAssetType.Texture, "ManagerMuster_" + nodeModel.GetManagerType());
-        // The set's managers are the cards of its row.
-        foreach (var manager in musterModel.Managers)
-        {
-            m_panel.Content.AddData(manager);
-        }
+        // The set's managers are the cards of its row, in place of those it showed.
+        m_panel.Content.SetData(musterModel.Managers);
     }
 
     public override void Dispose()

@@ -55,14 +55,21 @@ public class OfflineTimeCounter : MonoBehaviour
 
 	private void Refresh()
 	{
-		Mgr.audioMgr.PauseAll(true);
+		Mgr.audioMgr.PauseAll(false);
 		try
 		{
-			// Exceptions here are swallowed.
+			// Exceptions here are swallowed so the refresh below still runs.
 			Handheld.Vibrate();
 		}
 		catch (Exception)
 		{
+		}
+		// The coins and the main screen show the gold paid. The main screen is found in the scene:
+		// the earnings screen took its place in its layer.
+		MainPanelCom ui = FindObjectOfType<MainPanelCom>();
+		if (ui != null)
+		{
+			ui.mainPanel.OnShow();
 		}
 	}
 

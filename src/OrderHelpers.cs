@@ -568,7 +568,7 @@ public static class InfosPanel
     /// </summary>
     public static void UpdatePlayerInfo(PlayerData data)
     {
-        AppEntry.Evt.FireEvent(Events.OnCurrencyChange);
+        AppEntry.Evt.FireEvent(Events.OnCurrencyChange, BigInteger.Zero, ePropId.Money);
     }
 }
 

@@ -131,5 +131,13 @@ public class ResourceNotEnoughPanel : UIObject
 
     private void RefreshUi(object[] args = null)
     {
+        // What the next level lacks: its cards, and the money its cost goes beyond the chapter's.
+        // The gems are what that money costs at the shop: its coin pack against its gem pack.
+        CostRes cost = manager.GetCurrentUpgradeCost();
+        GapCard = Mathf.Max(0, manager.GetCurrentUpgradeCard() - manager.GetUnusedCardNum());
+        CoinGap = (int)System.Numerics.BigInteger.Max(0, cost.num - DataStatic.player.CurrentChapter().GetMoney());
+        ShopItemInfo coins = ShopDataMgr.Instance.shopOffLineManInfo.Find(i => i.ShopItemType == ShopItemType.Money);
+        ShopItemInfo gems = ShopDataMgr.Instance.shopOffLineManInfo.Find(i => i.ShopItemType == ShopItemType.Gem);
+        needGem = Mathf.CeilToInt(CoinGap * gems.Props[0].PropNum * coins.cost / (coins.Props[0].PropNum * gems.cost));
     }
 }

@@ -159,9 +159,9 @@ namespace Program.Tests
             ADConfig.CASUAL_M_POP_TRACKING = 1;
             try
             {
-                var panel = Open<InterstitialADPanel>(InterstitialADPanel.OpenPanel);
+                var panel = Open<InterstitialADPanel>(() => InterstitialADPanel.OpenPanel(250));
                 Assert.Equal("Ad Break", panel.m_panel.TitleTxt.text);
-                Assert.Equal("Reward: 0", panel.m_panel.ContentTxt.text);
+                Assert.Equal("Reward: 250", panel.m_panel.ContentTxt.text);
                 Assert.Contains("FEVER", heard.sounds);
                 Assert.False(Mgr.adMgr.interstitialADPanelShow);
                 Assert.Contains(panel.m_tf, UIManager.adViews);

@@ -102,6 +102,19 @@ namespace Program.Tests
         {
             try { Directory.Delete(DataPath, true); } catch (IOException) { }
         }
+
+        /// <summary>Frames at real speed, as Unity runs them: each frame's deltaTime is the time since the last.</summary>
+        public static void RealTimeStepUntil(Func<bool> done, double maxSeconds)
+        {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            for (double last = 0, now; !done() && last < maxSeconds; last = now)
+            {
+                System.Threading.Thread.Sleep(20);
+                now = clock.Elapsed.TotalSeconds;
+                EngineLoop.Step((float)(now - last));
+            }
+            Assert.True(done(), "not reached in " + maxSeconds + " s");
+        }
     }
 
     [CollectionDefinition("game")]

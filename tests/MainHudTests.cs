@@ -43,20 +43,21 @@ namespace Program.Tests
         {
             var player = DataStatic.player.playerInfo;
             var saved = player.buffs;
-            string soon = DateTime.Now.AddSeconds(1.5).ToString("HH:mm:ss");
-            if (DateTime.Now.AddSeconds(4).Date != DateTime.Now.Date)
+            var begin = DateTime.Today + TimeSpan.Parse(DateTime.Now.AddSeconds(3).ToString("HH:mm:ss"));
+            if (DateTime.Now.AddSeconds(10).Date != DateTime.Now.Date)
             {
                 return;
             }
-            player.buffs = new List<BuffInfo> { new BuffInfo { BuffType = (int)BuffType.Accel, BeginTime = new List<string> { "00:00:00", soon }, Amount = 2 } };
+            player.buffs = new List<BuffInfo> { new BuffInfo { BuffType = (int)BuffType.Accel, BeginTime = new List<string> { "00:00:00", begin.ToString("HH:mm:ss") }, Amount = 2 } };
             DataStatic.player.Save();
             try
             {
-                var main = Main();
+                game.Restart();
+                Game.RealTimeStepUntil(() => Mgr.uiMgr.Get<MainPanel>()?.m_panel != null, 5);
+                var main = Mgr.uiMgr.Get<MainPanel>();
                 main.m_panel.ogEffect.SetActive(false);
-                Game.Step(2);
-                Assert.False(main.m_panel.ogEffect.activeSelf);
-                Game.StepUntil(() => main.m_panel.ogEffect.activeSelf, 600);
+                Game.RealTimeStepUntil(() => main.m_panel.ogEffect.activeSelf, 6);
+                Assert.InRange((DateTime.Now - begin).TotalSeconds, -0.5, 1);
             }
             finally
             {
@@ -76,7 +77,7 @@ namespace Program.Tests
             try
             {
                 AppEntry.Evt.FireEvent(Events.UpdateOrderStage, new OrderInfo { orderId = 1230507, Value = 7, OrderNum = 1 });
-                Assert.StartsWith("2305", main.m_panel.stage.text);
+                Assert.Equal("2305 Level", main.m_panel.stage.text);
                 Assert.Equal((7, 0), RedDotSys.values[RedDotType.WSItemCom]);
                 var slot = main.m_panel.transform.Find("OrderBtn/Scroll View/Scroll View/Viewport/Content/S2");
                 var icon = main.m_panel.transform.GetChild(main.m_panel.transform.childCount - 1);
@@ -86,6 +87,7 @@ namespace Program.Tests
                 Assert.False(icon.gameObject.activeSelf);
 
                 AppEntry.Evt.FireEvent(Events.UpdateOrderStage, new OrderInfo { Value = 10 });
+                Assert.True(icon.gameObject.activeSelf);
                 Assert.Single(person);
                 AppEntry.Evt.FireEvent(Events.UpdateOrderStage, new OrderInfo { Value = 15 });
                 AppEntry.Evt.FireEvent(Events.UpdateOrderStage, new OrderInfo { Value = 15 });
@@ -114,19 +116,24 @@ namespace Program.Tests
             main.m_panel.GiftBagButton.gameObject.SetActive(false);
             Game.Step(11);
             Assert.True(main.m_panel.GiftBagButton.gameObject.activeSelf);
-            Assert.Equal(1f, main.m_panel.giftBagBtnCoundDown.background_img.fillAmount);
+            // The pack runs today until 23:59:59: the fill is what is left of it.
+            Assert.Equal((86399 - (int)DateTime.Now.TimeOfDay.TotalSeconds) / 86399f, main.m_panel.giftBagBtnCoundDown.background_img.fillAmount, 2);
             var model = Game.Private<MainModel>(main, "m_model");
-            model.giftPackTimeNum = 3;
+            int left = model.giftPackTimeNum;
             Game.Step(10);
-            Assert.Equal(2, model.giftPackTimeNum);
-            Game.Step(30);
-            Assert.Equal(0, model.giftPackTimeNum);
+            Assert.Equal(left - 1, model.giftPackTimeNum);
         }
 
         [Fact]
         public void EachMenuButtonOpensItsScreen()
         {
             var main = Main();
+            var tutorial = DataStatic.tutorial.tutorialInfo;
+            bool done = tutorial.hasFinishNewTutorial;
+            tutorial.hasFinishNewTutorial = false;
+            main.m_panel.ShopBtn.onClick.Invoke();
+            Assert.Null(Mgr.uiMgr.Get<ShopPanel>());
+            tutorial.hasFinishNewTutorial = true;
             var buttons = new (Func<MainPanelCom, Button> button, Func<PririTo.UIObject> screen)[]
             {
                 (c => c.SetBtn, () => Mgr.uiMgr.Get<SettingPanel>()),
@@ -140,14 +147,21 @@ namespace Program.Tests
                 (c => c.WSBtn, () => Mgr.uiMgr.Get<WorkShopPanel>()),
                 (c => c.VIPBtn, () => Mgr.uiMgr.Get<VIPPanel>()),
             };
-            foreach (var (button, screen) in buttons)
+            try
             {
-                Assert.Null(screen());
-                button(main.m_panel).onClick.Invoke();
-                Assert.NotNull(screen());
-                Game.Step(2);
+                foreach (var (button, screen) in buttons)
+                {
+                    Assert.Null(screen());
+                    button(main.m_panel).onClick.Invoke();
+                    Assert.NotNull(screen());
+                    Game.Step(2);
+                }
             }
-            game.Restart();
+            finally
+            {
+                tutorial.hasFinishNewTutorial = done;
+                game.Restart();
+            }
         }
 
         [Fact]
@@ -250,9 +264,11 @@ namespace Program.Tests
                 AppEntry.Evt.FireEvent(Events.ShowUnlockManger, new List<int>());
                 Assert.True(DataStatic.player.playerInfo.managers.All(m => m.isUnlocked));
                 Assert.False(main.m_panel.ManagerBtn.gameObject.activeSelf);
-                var anim = main.m_panel.ManagerBtn.transform.Find("NewManagerAnim(Clone)");
+                var anim = main.m_panel.ManagerBtn.transform.parent.Find("NewManagerAnim(Clone)");
+                Assert.True(anim.gameObject.activeInHierarchy);
                 anim.gameObject.SetActive(false);
                 Game.StepUntil(() => main.m_panel.ManagerBtn.gameObject.activeSelf, 20);
+                Assert.True(anim == null);
             }
             finally
             {

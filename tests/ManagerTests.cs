@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using PririTo;
 using UnityEngine;
 using Xunit;
@@ -104,6 +103,8 @@ namespace Program.Tests
                 var rows = list.items.ConvertAll(i => (ManagerMuster)i);
                 Assert.Equal("ManagerMuster_Pack", rows[0].m_panel.ManagerMusterImg.sprite.name);
                 Assert.Equal(2, rows[0].m_panel.Content.items.Count);
+                list.Refresh();
+                Assert.Equal(2, rows[0].m_panel.Content.items.Count);
                 // The second row's set has one manager.
                 Assert.Equal("ManagerMuster_Wash", rows[1].m_panel.ManagerMusterImg.sprite.name);
                 Assert.IsType<ManagerNode>(Assert.Single(rows[1].m_panel.Content.items));
@@ -178,11 +179,16 @@ namespace Program.Tests
 
                 com.CloseBtn.onClick.Invoke();
                 Assert.Null(Mgr.uiMgr.Get<DetailsPanel>());
+                DataStatic.player.CurrentChapter().SetMoney(50);
                 DetailsPanel.AddDetailPanel(new ManagerModel(Info(1, 3)));
                 com = Open(Mgr.uiMgr.Get<DetailsPanel>()).m_panel;
-                // At the last priced level the bar is full.
+                // At the last priced level the bar is full; 50 money does not pay its 400.
                 Assert.Equal("3", com.LevelTxt.text);
                 Assert.Equal(1f, com.ExpSlider.value);
+                Assert.False(com.LevelUpBtn.interactable);
+                DataStatic.player.CurrentChapter().SetMoney(400);
+                InfosPanel.UpdatePlayerInfo(DataManager.Instance.playerData);
+                Assert.True(com.LevelUpBtn.interactable);
                 AppEntry.Evt.FireEvent(Events.CloseDetailsPanel);
                 Assert.Null(Mgr.uiMgr.Get<DetailsPanel>());
             }
@@ -191,7 +197,7 @@ namespace Program.Tests
         [Fact]
         public void TheNotEnoughDialogPointsTheJumpAtTheShopReportsItselfAndClosingGivesTheGems()
         {
-            using (var save = new Save(new[] { Events.ShowFloatingAnimation }, Info(1)))
+            using (var save = new Save(new[] { Events.ShowFloatingAnimation }, Info(1, 2)))
             {
                 var logs = save.logs;
                 var dialog = Mgr.uiMgr.Add<ResourceNotEnoughPanel>();
@@ -204,7 +210,7 @@ namespace Program.Tests
                 com.JumpBtn.onClick.Invoke();
                 Assert.Contains("统计：Button_ClickShop_InBillboard Shop", logs);
 
-                typeof(ResourceNotEnoughPanel).GetField("needGem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dialog, 3);
+                // The next level's 400 is 280 beyond the chapter's 120: 2.8, so 3 gems at the shop's 1000 money and 10 gems a pack.
                 int gem = DataStatic.player.playerInfo.GetGem();
                 com.CloseBtn.onClick.Invoke();
                 Assert.Equal(gem + 3, DataStatic.player.playerInfo.GetGem());

@@ -68,7 +68,8 @@ namespace Program.Tests
                 var panel = Loaded(Mgr.uiMgr.Get<OfflinePanel>());
                 Assert.Equal(new BigInteger(400), panel.Reward);
                 Mgr.uiMgr.Close(panel);
-                Assert.True(AudioListener.pause);
+                Assert.False(AudioListener.pause);
+                Assert.Equal("1400", UnityEngine.Object.FindObjectOfType<MainPanelCom>().goldTrans.GetComponentInChildren<Text>().text);
                 Assert.Contains("Handheld.Vibrate", logs);
 
                 // The stamp is also kept every 30 s.
