@@ -65,6 +65,16 @@ public class BaseCarCom : BaseObjectCom
 		transform.LookAt(SplineCtrlCom.transform);
 	}
 
+	/// <summary>
+	/// The body keeps CONFIG_DIST_FOLLOW_TARGET from the point it chases, facing it.
+	/// </summary>
+	public void FollowChasingTarget()
+	{
+		Vector3 target = SplineCtrlCom.transform.position;
+		transform.position = target + (transform.position - target).normalized * CONFIG_DIST_FOLLOW_TARGET;
+		LookChasingTarget();
+	}
+
 	private bool unlocked;
 
 	private bool backward;

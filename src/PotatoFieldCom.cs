@@ -4,8 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// A potato field of the chapter: the lines trucks drive in it, the point where a truck turns in,
-/// the exit places trucks reserve (each reservation also queues that place as the truck's unload
-/// place at the warehouse, bossTruckIds) and the field's factory.
+/// the exit places trucks reserve until they leave them (each reservation also queues that place
+/// as the truck's unload place at the warehouse, bossTruckIds) and the field's factory.
 /// </summary>
 public class PotatoFieldCom : BaseObjectCom
 {
@@ -80,6 +80,14 @@ public class PotatoFieldCom : BaseObjectCom
 			}
 		}
 		return -1;
+	}
+
+	/// <summary>
+	/// The truck has left the exit place: it is free again.
+	/// </summary>
+	public void FreeExitPos(int index)
+	{
+		reserved.Remove(index);
 	}
 }
 

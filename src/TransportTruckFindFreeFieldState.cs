@@ -5,7 +5,6 @@ public class TransportTruckFindFreeFieldState : BaseState
 {
     private TransportTruckCom truck;
 
-    private int targetPosId;
     private PotatoFieldCom targetField;
 
     private CurvySpline enterSpline;
@@ -20,7 +19,6 @@ public class TransportTruckFindFreeFieldState : BaseState
     public override void Enter()
     {
         startEnterField = false;
-        truck.onReachPointCb = OnReachPoint;
 
         //Hack
         //Thannsport straigh to comapny
@@ -31,10 +29,12 @@ public class TransportTruckFindFreeFieldState : BaseState
             truck.GetComponent<WarehouseTriggerCom>().TakeAllObj();
 
             truck.SplineCtrlCom.Spline = fieldSpline;
+            truck.Spline = fieldSpline;
 
             return;
         }
 
+        truck.onReachPointCb = OnReachPoint;
         truck.Spline = truck.SplineCtrlCom.Spline;
 
         // Keeps the model 0.07 lower. Execute applies the same offset to every target position.
@@ -49,6 +49,12 @@ public class TransportTruckFindFreeFieldState : BaseState
 
         Vector3 posSp = truck.Spline.Interpolate(percent);
 
+        // Held at the enter point: asks again each frame for a free exit place.
+        if (!truck.SplineCtrlCom.enabled)
+        {
+            OnReachPoint(truck.currentField.truckEnterPos.indexInCurve);
+        }
+
         if (startEnterField)
         {
             // Each frame closes 5*dt of the gap, about 8% at 60 fps, so the motion eases in.
@@ -61,7 +67,7 @@ public class TransportTruckFindFreeFieldState : BaseState
             // state.
             if ((finalPos - truck.transform.localPosition).sqrMagnitude < 1f)
             {
-                truck.GoToUnloadPotato(targetPosId);
+                truck.GoToUnloadPotato(truck.currentField.liners.FindIndex(l => l.Spline == truck.Spline));
             }
         }
         else
@@ -77,16 +83,15 @@ public class TransportTruckFindFreeFieldState : BaseState
         if (id == truck.currentField.truckEnterPos.indexInCurve)
         {
             int targetExitPosIndex = truck.currentField.GetFreeExitPosIndex(truck);
-            // -1 means no free exit spot. The truck holds and faces its target until a later reach
-            // of the enter point finds one.
+            // -1 means no free exit spot. The chase point holds there and the truck faces it until
+            // Execute finds one.
+            truck.SplineCtrlCom.enabled = targetExitPosIndex != -1;
             if (targetExitPosIndex != -1)
             {
                 startEnterField = true;
 
                 // The harvester unloads only after a spot is reserved for this truck.
                 truck.targetHarvester.UnloadPotato();
-
-                targetPosId = targetExitPosIndex;
             }
             else
             {

@@ -41,6 +41,9 @@ public class TransportTruckGoOutFieldState : BaseState
 
             truck.currentField.bossTruckIds.RemoveAt(0);
 
+            // The truck has left its exit place: the place is free again.
+            truck.currentField.FreeExitPos(posId);
+
             WarehouseCom ware = truck.currentField.GetComponentInChildren<WarehouseCom>();
 
             truck.Spline = ware.exitTruckSpl;
@@ -66,6 +69,7 @@ public class TransportTruckGoOutFieldState : BaseState
 
     public override void Execute()
     {
+        truck.FollowChasingTarget();
     }
 
     public override void Exit()

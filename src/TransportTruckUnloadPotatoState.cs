@@ -40,11 +40,13 @@ public class TransportTruckUnloadPotatoState : BaseState
 
     public override void Execute()
     {
-        // Runs every frame: the start point stays pinned to enterPos while the follow distance
-        // stays 0.5.
+        // Runs every frame: the start point stays pinned to enterPos while the body follows its
+        // chase point 0.5 behind.
         truck.CONFIG_DIST_FOLLOW_TARGET = 0.5f;
 
         truck.Spline[0].globalPosition = enterPos.Position;
+
+        truck.FollowChasingTarget();
 
         // A squared distance under 0.2 is about 0.45 units. This check repeats every frame, so
         // StartMove reassigns the spline again each time.

@@ -15,6 +15,13 @@ namespace Program.Tests
     [Collection("game")]
     public class FieldTests
     {
+        readonly Game game;
+
+        public FieldTests(Game game)
+        {
+            this.game = game;
+        }
+
         static CurvySpline Spline(string name, Transform parent, params Vector3[] points)
         {
             var spline = new GameObject(name).AddComponent<CurvySpline>();
@@ -67,10 +74,17 @@ namespace Program.Tests
                 harvester.@field = field;
                 harvester.harvesterModel = new HarvesterModel(new HarvesterInfo { id = 1 }) { currentPotatoNum = 12 };
 
+                truck = Truck(road);
+                all.AddRange(new[] { field.gameObject, road.gameObject, warehouse.exitTruckSpl.gameObject, warehouse.positionTruckDrive.gameObject, place.gameObject, field.truckEnterPos.gameObject, harvester.gameObject });
+            }
+
+            /// <summary>A truck on the road, for the field's harvester.</summary>
+            public TransportTruckCom Truck(CurvySpline road)
+            {
                 var go = new GameObject("Truck");
                 go.SetActive(false);
                 go.AddComponent<Animation>();
-                truck = go.AddComponent<TransportTruckCom>();
+                var truck = go.AddComponent<TransportTruckCom>();
                 truck.animCom = go.AddComponent<AnimCom>();
                 go.AddComponent<WarehouseTriggerCom>().warehouse = warehouse;
                 truck.SplineCtrlCom = new GameObject("Chased").AddComponent<SplineCtrlCom>();
@@ -78,7 +92,8 @@ namespace Program.Tests
                 truck.currentField = field;
                 truck.targetHarvester = harvester;
                 go.SetActive(true);
-                all.AddRange(new[] { field.gameObject, road.gameObject, warehouse.exitTruckSpl.gameObject, warehouse.positionTruckDrive.gameObject, place.gameObject, field.truckEnterPos.gameObject, harvester.gameObject, go, truck.SplineCtrlCom.gameObject });
+                all.AddRange(new[] { go, truck.SplineCtrlCom.gameObject });
+                return truck;
             }
 
             public void Dispose()
@@ -88,11 +103,24 @@ namespace Program.Tests
             }
         }
 
+        /// <summary>The body keeps its distance from its chase point (which moves on after it in a frame), facing it.</summary>
+        static void Follows(BaseCarCom car, float distance)
+        {
+            var to = car.SplineCtrlCom.transform.position - car.transform.position;
+            Assert.InRange(to.magnitude, distance - 0.01f, distance + 0.71f);
+            Assert.InRange(Vector3.Dot(car.transform.forward, to.normalized), 0.9f, 1.01f);
+        }
+
         [Fact]
         public void ATruckDrivesToItsFieldReservesAnExitPlaceTakesTheHarvestAndLeavesForItsUnloadPlace()
         {
             using (var farm = new Farm(1))
             {
+                // One exit place; this truck comes in on the field's second road.
+                farm.field.exitPosCount = 1;
+                var road1 = Spline("Road1", farm.field.transform, Enumerable.Range(0, 7).Select(i => new Vector3(0, 0, 10 * i)).ToArray());
+                farm.field.liners.Add(new FieldLiner { Spline = road1 });
+                farm.truck.SplineCtrlCom.Spline = road1;
                 farm.truck.Init(new TransportTruckModel(new TransportTruckInfo { id = 1 }));
                 Assert.IsType<TransportTruckFindFreeFieldState>(farm.truck.StateObj);
                 Game.Step(8);
@@ -100,26 +128,49 @@ namespace Program.Tests
                 Game.StepUntil(() => farm.truck.StateObj is TransportTruckGoOutFieldState, 60);
                 Assert.Equal(12, farm.truck.model.currentPotatoNum);
                 Assert.Equal(new[] { 0 }, farm.field.bossTruckIds);
-                Assert.Equal(0, farm.truck.currentFieldLineId);
+                Assert.Equal(1, farm.truck.currentFieldLineId);
+
+                // A second truck finds the place taken and waits at the enter point, while the
+                // first leaves on the road it came in on, its body behind its chase point.
+                var second = farm.Truck(farm.field.liners[0].Spline);
+                second.Init(new TransportTruckModel(new TransportTruckInfo { id = 2 }));
+                Game.Step(30);
+                Assert.IsType<TransportTruckFindFreeFieldState>(second.StateObj);
+                Assert.InRange(second.SplineCtrlCom.transform.position.z, 10f, 11f);
+                Assert.Same(road1, farm.truck.SplineCtrlCom.Spline);
+                Follows(farm.truck, 1f);
 
                 Game.StepUntil(() => farm.truck.SplineCtrlCom.Spline == farm.warehouse.exitTruckSpl, 80);
-                Assert.Empty(farm.field.bossTruckIds);
                 Assert.Equal(new Vector3(7, 0, 3), farm.warehouse.exitTruckSpl[2].globalPosition);
                 Assert.Equal(new Vector3(7, 0, 3), farm.warehouse.exitTruckSpl[3].globalPosition);
                 Assert.Same(farm.warehouse, farm.truck.GetComponent<WarehouseTriggerCom>().warehouse);
+                // The first truck has left its place: the second goes in.
+                Game.StepUntil(() => second.StateObj is TransportTruckGoOutFieldState, 20);
+                Game.Step(3);
+                Follows(farm.truck, 1f);
             }
         }
 
         [Fact]
         public void TheBossFieldsTruckGoesStraightToTheWarehouseWithItsLoad()
         {
-            using (var farm = new Farm(GAME_VALUE.BOSS_FIELD_ID))
+            using (game.NewPlayer())
+            using (var farm = new Farm(1))
             {
-                var model = new TransportTruckModel(new TransportTruckInfo { id = 2 }) { currentPotatoNum = 8 };
+                // The field and the truck as a new player's chapter has them.
+                var chapter = new ChapterModel(DataStatic.player.CurrentChapter());
+                farm.field.Init(chapter.potatoFields.Single(f => f.GetId() == GAME_VALUE.BOSS_FIELD_ID));
+                var model = chapter.transportTrucks[1];
+                model.currentPotatoNum = 8;
                 farm.truck.Init(model);
                 Assert.Same(farm.warehouse.positionTruckDrive, farm.truck.SplineCtrlCom.Spline);
                 Assert.Equal(8, farm.warehouse.takingCase);
                 Assert.Equal(0, model.currentPotatoNum);
+                // Its body drives to the drive's end; it does not turn into the field on the way.
+                Game.Step(15);
+                Assert.Equal(5f, farm.truck.transform.position.z, 1);
+                Assert.Empty(farm.field.bossTruckIds);
+                Assert.IsType<TransportTruckFindFreeFieldState>(farm.truck.StateObj);
             }
         }
 
@@ -143,6 +194,8 @@ namespace Program.Tests
                 farm.truck.UnloadPotatos(enterPos, unload);
                 Game.StepUntil(() => farm.truck.GetComponent<Animation>().playing == TransportTruckCom.UNLOAD_POTATO_ANIM, 40);
                 Assert.Equal(0, farm.truck.model.currentPotatoNum);
+                Game.Step();
+                Follows(farm.truck, 0.5f);
 
                 farm.truck.animCom.AnimEvt(TransportTruckCom.UNLOAD_POTATO_EVT);
                 var shown = farm.truck.followCar.GetComponentInChildren<RectUI>(true);
