@@ -12,6 +12,7 @@ public class MachineItem : BaseItemAdapter
     public MachineItemCom m_panel;
     private OperationType _type;
     private MachineModel _machineModel;
+    private ManagerModel _managerModel;
     private string btnIcon;
     private BigInteger _costValue;
     private int[] needManagerLv;
@@ -55,6 +56,7 @@ public class MachineItem : BaseItemAdapter
     {
         _type = type;
         _machineModel = machineModel;
+        _managerModel = managerModel;
         switch (type)
         {
             case OperationType.Upgrade:
@@ -252,7 +254,7 @@ public class MachineItem : BaseItemAdapter
 
     /// <summary>
     /// Both modes play the same sound. They differ only in the controller call and the update type
-    /// sent to the machine list.
+    /// sent to the machine list. The card then shows the machine as it now is: built, it upgrades.
     /// </summary>
     private void BtnCB()
     {
@@ -270,6 +272,7 @@ public class MachineItem : BaseItemAdapter
                 AppEntry.Evt.FireEvent(Events.MachineShareManager, MachinesCom.UpdateUIType.BuildMachine, 1);
                 break;
         }
+        UpdateInfo(_machineModel.IsBuilt ? OperationType.Upgrade : OperationType.Build, _machineModel, _managerModel);
     }
 
     private void OnCanSpeedEvolve(object[] param)

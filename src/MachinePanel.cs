@@ -126,9 +126,10 @@ public class MachinePanel : UIObject
                 m_panel.Left.sizeDelta = new Vector2(546, 0);
                 break;
         }
-        // Both cards show the same machine in upgrade mode.
-        machineItem1.UpdateInfo(OperationType.Upgrade, _machineModel, _manager);
-        machineItem2.UpdateInfo(OperationType.Upgrade, _machineModel, _manager);
+        // Both cards show the same machine: built, it upgrades, else it builds.
+        OperationType type = _machineModel.IsBuilt ? OperationType.Upgrade : OperationType.Build;
+        machineItem1.UpdateInfo(type, _machineModel, _manager);
+        machineItem2.UpdateInfo(type, _machineModel, _manager);
         
         if (_machineModel.IsBuilt)
         {

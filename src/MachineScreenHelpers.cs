@@ -47,12 +47,12 @@ public static class GameTools
 public static class Tools
 {
 	/// <summary>
-	/// Whether a machine researcher's temporary bonus works on machines of the type. This game
-	/// has no researchers, so none does.
+	/// Whether a manager's bonus works on machines of the type: the type's manager is hired.
 	/// </summary>
 	public static bool CheckIsUseMachineApplysMgr(eMachineType type)
 	{
-		return false;
+		ManagerModel manager = MachineController.Inst().GetManager(type);
+		return manager != null && manager.IsUnlocked();
 	}
 }
 
@@ -128,15 +128,19 @@ public static class MMAnim
 	public static class Utils
 	{
 		/// <summary>
-		/// The object's children punch in (up a tenth and back) and cb runs when they have.
+		/// A tap on the object punches its children in (up a tenth and back) and cb runs when they
+		/// have.
 		/// </summary>
 		public static void AddPunchScaleChildEvent(GameObject go, Action cb)
 		{
-			foreach (Transform child in go.transform)
+			EventTriggerListener.Get(go).onClick = g =>
 			{
-				child.DOScale(1.1f, 0.1f).OnComplete(() => child.DOScale(1f, 0.1f));
-			}
-			DOVirtual.DelayedCall(0.2f, () => cb());
+				foreach (Transform child in go.transform)
+				{
+					child.DOScale(1.1f, 0.1f).OnComplete(() => child.DOScale(1f, 0.1f));
+				}
+				DOVirtual.DelayedCall(0.2f, () => cb());
+			};
 		}
 	}
 }
@@ -234,11 +238,11 @@ public class TableGuideGatherGroup
 }
 
 /// <summary>
-/// A guide step shows for machines below this level: the ones not levelled yet.
+/// A guide step shows for machines below this level.
 /// </summary>
 public class TableGuideSubGroup
 {
-	public int LessOrEqualThanLevel = 1;
+	public int LessOrEqualThanLevel;
 }
 
 /// <summary>
@@ -257,9 +261,12 @@ public class GuideInfo
 			{GuideGatherType.MachineFirstTime, new TableGuideGatherGroup()}
 		};
 
+	/// <summary>
+	/// The named guide at its step: it shows for machines below the step's level.
+	/// </summary>
 	public GuideModel GetGuideModel(GuideGatherType gather, GuideDetailName name, int step)
 	{
-		return new GuideModel {GuideDetailName = name, guideSubGroup = new TableGuideSubGroup()};
+		return new GuideModel {GuideDetailName = name, guideSubGroup = new TableGuideSubGroup {LessOrEqualThanLevel = step}};
 	}
 
 	public bool CheckHasGuide(GuideDetailName name)

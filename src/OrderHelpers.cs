@@ -592,8 +592,8 @@ public static class DataTools
 }
 
 /// <summary>
-/// The order desk's tables: a reward is one of an ItemData prop, a prop's price is what its machine
-/// earns a case, and the desk's constants.
+/// The order desk's tables: an order's reward is its ItemData prop, as many as the order's props
+/// earn, a prop's price is what its machine earns a case, and the desk's constants.
 /// </summary>
 public class SDataManager
 {
@@ -601,14 +601,21 @@ public class SDataManager
 
     public readonly OrderGlobalData globalData = new OrderGlobalData();
 
-    public PropInfo GetRewardById(int id)
+    /// <summary>
+    /// The reward of the order: the prop its OrderActivityData names, as many as the props it asks
+    /// for earn at their machine's price.
+    /// </summary>
+    public PropInfo GetRewardById(OrderInfo order)
     {
-        return PropInfo.GetNew((ePropId)id, 1);
+        return PropInfo.GetNew((ePropId)order.OrderActivityData.Reward, (int)(order.Value * GetGold(order.TargetProp.PropId)));
     }
 
-    public List<PropInfo> GetPorpLvByRewardID(PropInfo reward)
+    /// <summary>
+    /// The props the order's rows ask for, each with its number and level.
+    /// </summary>
+    public List<PropInfo> GetPorpLvByRewardID(OrderInfo order)
     {
-        return new List<PropInfo> { reward };
+        return order.Props.Select(p => new PropInfo { PropId = p.PropId, PropNum = p.Num, PropLvel = p.Lv }).ToList();
     }
 
     public int GetActivityIntesityNum(int factor)
@@ -635,7 +642,16 @@ public class OrderGlobalData
     public ItemOrderShowCd ItemOrderShowCd = new ItemOrderShowCd();
     public int ItemOrderCd = 100;
     public int OrderAutoLimit = 3;
-    public Reward AdsReward = new Reward { type = eRewardType.coin, num = 100 };
+
+    /// <summary>
+    /// What an ad pays on the order's screen: the order's reward, in gems when it is gems, else in
+    /// coins.
+    /// </summary>
+    public Reward AdsReward(OrderInfo order)
+    {
+        PropInfo reward = SDataManager.Instance.GetRewardById(order);
+        return new Reward { type = reward.PropId == (int)ePropId.Gem ? eRewardType.gem : eRewardType.coin, num = reward.PropNum };
+    }
 }
 
 public class OrderRewardData

@@ -33,11 +33,14 @@ public class OrderItem : BaseItemAdapter
 		orderInfo = (OrderInfo)param;
 		updateOrder = orderInfo;
 		UpdateSliderView();
+		status = orderInfo.WaitTime > 0 ? 2 : orderInfo.Progress < orderInfo.Value ? 3 : -1;
+		m_panel.CostTextTxt.text = ((orderInfo.WaitTime + 59) / 60).ToString();
+		SetStatus();
 	}
 
 	/// <summary>
-	/// The row's state: -1 ready, 2 its wait ran out (gems end it), 3 waiting (an ad or gems speed
-	/// it up).
+	/// The row's state, from its order: -1 ready, 2 in its wait (gems end it, a gem a started
+	/// minute), 3 short of its props (an ad or the gems take the warehouse's stock into it).
 	/// </summary>
 	public int status = -1;
 

@@ -30,6 +30,8 @@ public class OrderManager : IDisposable
     private float orderTime = 0f;   // 每10秒刷新一次玩家充满仓库 额外 随机生成一个订单 
     private float orderTimeTen = 0f;
 
+    private float waitTime = 0f;    // the part of a second the manual waits have yet to count
+
     /// <summary>
     /// Chance of an ordinary rather than a senior order. Index 0 is used below chapter 2 and index
     /// 1 after. For example, 0.8 gives 80% ordinary and 20% senior.
@@ -107,12 +109,10 @@ public class OrderManager : IDisposable
 
         var lst = UserDataManager.Inst.GetData().AllOrders;
 
-        allOrders.Clear();
+        allOrders = lst;
         foreach (var order in lst)
         {
             order.SaveViewInfo();
-
-            allOrders.Add(order);
         }
 
         // The next InspectOrder sends InitShop and HaveOrderCheck once, then clears this flag.
@@ -491,8 +491,8 @@ public class OrderManager : IDisposable
     }
     
     /// <summary>
-    /// Returns -1 at the top warehouse level. Before the guide ends, non-senior calls return
-    /// MaxOrderId+2, even when no order was renumbered.
+    /// Returns -1 at the top warehouse level; otherwise MaxOrderId takes the id returned. Before
+    /// the guide ends, non-senior calls return MaxOrderId+2, even when no order was renumbered.
     /// </summary>
     private int GetOrderId(bool isSenior=false)
     {
@@ -517,8 +517,6 @@ public class OrderManager : IDisposable
             if (curOrder != null)
             {
                 curOrder.ResetOrderId(maxOrderId + 1);
-                
-                UserDataManager.Inst.GetData().MaxOrderId = maxOrderId + 1;
 
                 //一定存在
                 var viewInfo = allOrders.Find(order => order.orderId == GuideDataManager.orderGuideID);
@@ -532,9 +530,13 @@ public class OrderManager : IDisposable
                 
             }
 
+            UserDataManager.Inst.GetData().MaxOrderId = maxOrderId + 2;
+
             return maxOrderId + 2;
         }
         
+        UserDataManager.Inst.GetData().MaxOrderId = maxOrderId + 1;
+
         return maxOrderId + 1;
     }
 
@@ -665,7 +667,7 @@ public class OrderManager : IDisposable
                 if (man.Value.IsUnlocked() && !autoOrderReceivingTime.ContainsKey(man.Value.GetId()))
                 {
                     int managerId = man.Value.GetId();
-                    int orderGap = (int)man.Value.GetOrderGap(man.Value.GetLv());
+                    int orderGap = (int)(OSAStatic.Order_Interval * man.Value.GetOrderGap(man.Value.GetLv()));
 
                     AutoOrderExt ext = new AutoOrderExt(managerId, orderGap);
                     
@@ -825,9 +827,13 @@ public class OrderManager : IDisposable
         var orders = allOrders.FindAll(order => order.OrderType == EOrderType.Normal && order.OrderStatus == EOrderStatus.Waiting);
         if (null != orders)
         {
+            // The waits (whole seconds) run down by the seconds gone.
+            waitTime += Time.deltaTime;
+            int seconds = (int)waitTime;
+            waitTime -= seconds;
             foreach (var order in orders)
             {
-                order.ClearWaitTime();
+                order.SetWaitTime(Mathf.Max(0, order.WaitTime - seconds));
             }
 
             // These events fire on every call, including when no order is waiting.

@@ -114,9 +114,7 @@ public class OrderPanel : UIObject
 
         for (int i = 0; i < list.Count;)
         {
-            PropInfo reward = SDataManager.Instance.GetRewardById(list[i].OrderActivityData.Reward);
-
-            List<PropInfo> propNums= SDataManager.Instance.GetPorpLvByRewardID(reward);
+            List<PropInfo> propNums= SDataManager.Instance.GetPorpLvByRewardID(list[i]);
 
             int num = (int)Mathf.Ceil((float)list[i].Progress / (float)list[i].Value);
 
@@ -129,7 +127,7 @@ public class OrderPanel : UIObject
 
             if (num*propNum >= list[i].Value)
             {
-                playerProps.FirstOrDefault(e => e.PropId == list[i].TargetProp.PropId).PropNum++;
+                BagProp(list[i].TargetProp.PropId).PropNum++;
                 
                 double coin = propNum * SDataManager.Instance.GetGold(list[i].TargetProp.PropId) * (1 + UnityEngine.Random.Range(-1f, 1f) * SDataManager.Instance.globalData.OrderReward.FloatingPrice);
                 DataStatic.player.CurrentChapter().SetMoney(DataStatic.player.CurrentChapter().GetMoney() + (int)coin);
@@ -290,7 +288,7 @@ public class OrderPanel : UIObject
         Mgr.audioMgr.PlaySound("bedo_click_HD", 1f);
 
         DataManager.Instance.playerData.NewOrder.CanOrder = true;
-        DataOperation.Instance.GetSignleReward(new List<Reward> { SDataManager.Instance.globalData.AdsReward }, transform.position, () => 
+        DataOperation.Instance.GetSignleReward(new List<Reward> { SDataManager.Instance.globalData.AdsReward(OwnOrderItem.OrderInfo) }, transform.position, () => 
         {
             m_panel.Alice.Skip();
             DestroyEvent();
@@ -325,13 +323,14 @@ public class OrderPanel : UIObject
         PropInfo OrderReward = PropInfo.GetNew((ePropId)DataManager.Instance.playerData.NewOrder.OrderReward[0], DataManager.Instance.playerData.NewOrder.OrderReward[1]);
         var id = new List<int> { OrderReward.PropId };
         var index = playerProps.FindIndex(e => id.Contains(e.PropId));
-        var index1 = DataManager.Instance.playerData.WareHouse.PropNums.FindIndex(e => e.PropId == OrderReward.PropId);
+        var index1 = DataManager.Instance.playerData.WareHouse.PropNums.FindIndex(e => e.PropId == OwnOrderItem.OrderInfo.TargetProp.PropId);
         bool isAnim = OrderReward.PropId == OwnOrderItem.OrderInfo.TargetProp.PropId;
+        whNum = GoodsManager.Inst.GetGoodNum(OwnOrderItem.OrderInfo.TargetProp.PropId);
         if (OwnOrderItem.OrderInfo.TargetProp.PropNum < (int)whNum)
         {
-            var n = playerProps.FirstOrDefault(e => e.PropId == OwnOrderItem.OrderInfo.TargetProp.PropId);
+            var n = BagProp(OwnOrderItem.OrderInfo.TargetProp.PropId);
             n.PropNum += (int)whNum;
-            var data = DataManager.Instance.playerData.ManualOrders.FirstOrDefault(e => e.TargetProp.PropId == OwnOrderItem.OrderInfo.TargetProp.PropId);
+            var data = OwnOrderItem.OrderInfo;
             data.Progress += (int)whNum;
             OwnOrderItem.updateOrder = data;
             OwnOrderItem.UpdateSliderView();
@@ -374,7 +373,22 @@ public class OrderPanel : UIObject
             BagManager.Instance.bagListCache.Add(data);
             m_panel.PropList.AddData(data);
         }
+        DataManager.Instance.UpDataPlayerData();
+    }
 
+    /// <summary>
+    /// The prop's entry in the bag; one of none is added when the bag has none.
+    /// </summary>
+    private PropInfo BagProp(int propId)
+    {
+        var prop = playerProps.FirstOrDefault(e => e.PropId == propId);
+        if (prop == null)
+        {
+            prop = PropInfo.GetNew((ePropId)propId, 0);
+            BagManager.Instance.bagListCache.Add(prop);
+            playerProps.Add(prop);
+        }
+        return prop;
     }
 
     /// <summary>

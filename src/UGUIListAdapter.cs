@@ -6,7 +6,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// A scrolling list whose cells are BaseItemAdapters. Its first child is the cell template, named
-/// after the cell's adapter type; each item added gets a copy of it and an adapter of that type.
+/// after the cell's adapter type; each item added gets a copy of it and an adapter of that type,
+/// and a tap on the copy is a tap on its cell.
 /// A list with no template keeps only the data of its cells.
 /// </summary>
 public class UGUIListAdapter : MonoBehaviour
@@ -87,6 +88,7 @@ public class UGUIListAdapter : MonoBehaviour
             item.Init(go);
             item.UpdateView(items.Count, data);
             items.Add(item);
+            go.AddComponent<UGUIEventTriggerCom>().onPointerClick = () => OnClickItem(items.IndexOf(item));
         }
     }
 

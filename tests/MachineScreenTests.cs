@@ -113,6 +113,12 @@ namespace Program.Tests
                 var card = Card(panel, 1);
                 Assert.True(card.Btn.interactable);
                 Assert.NotEqual(Color.red, card.CostTxt.color);
+                // The card punches and tells of it on a tap only.
+                Game.Step(3);
+                Assert.DoesNotContain(chapter.told, a => a.Length == 1);
+                foreach (var tap in card.GetComponents<UnityEngine.EventSystems.IPointerClickHandler>()) tap.OnPointerClick(null);
+                Game.Step(3);
+                Assert.Contains(chapter.told, a => a.Length == 1 && (MachinesCom.UpdateUIType)a[0] == MachinesCom.UpdateUIType.AnimFinish);
 
                 card.Btn.OnPointerClick(null);
                 Assert.Equal(2, cut.Level);
@@ -121,7 +127,6 @@ namespace Program.Tests
                 Assert.Contains(chapter.told, a => a.Length == 2 && (MachinesCom.UpdateUIType)a[0] == MachinesCom.UpdateUIType.AnimFinish);
 
                 // Level 2 costs 110, more than the 50 left.
-                panel.InitView(cut);
                 Assert.Equal("110", card.CostTxt.text);
                 Assert.Equal(Color.red, card.CostTxt.color);
                 Assert.False(card.Btn.interactable);
@@ -159,6 +164,8 @@ namespace Program.Tests
                 DataStatic.player.playerInfo.managers.Add(new ManagerInfo { id = 8, lv = 2, isUnlocked = true });
                 panel.InitView(chapter[0]);
                 Assert.True(card.Btn.interactable);
+                // The hired manager's bonus works on the form: the card is highlighted.
+                Assert.Equal(Color.black, card.InfoTxt.color);
             }
         }
 
@@ -169,11 +176,8 @@ namespace Program.Tests
                        Machine(1, eMachineType.Wash, 1)))
             {
                 var fry = chapter[0];
-                var panel = Open(chapter[2]);
-                var card = new MachineItem();
-                card.Init(panel.m_panel.Item1);
+                var panel = Open(fry);
                 var view = Card(panel, 1);
-                card.UpdateInfo(OperationType.Build, fry, MachineController.Inst().GetManager(fry.machineType));
                 Assert.Equal("2000", view.CostTxt.text);
                 Assert.Equal(Color.red, view.CostTxt.color);
                 view.Btn.OnPointerClick(null);
@@ -189,12 +193,17 @@ namespace Program.Tests
                 Assert.Equal(3000, (int)chapter.info.GetMoney());
                 Assert.Equal(3, unlocked);
                 Assert.Contains(chapter.told, a => a.Length == 2 && (MachinesCom.UpdateUIType)a[0] == MachinesCom.UpdateUIType.BuildMachine);
+                // Built, the card upgrades it.
+                Assert.Equal(Mgr.localizationMgr.GetStr("UI_BtnTitle_Level"), view.BtnTitleTxt.text);
 
+                var card = new MachineItem();
+                card.Init(panel.m_panel.Item1);
                 card.UpdateInfo(OperationType.Build, chapter[1], null);
                 Assert.True(view.SliderImg.gameObject.activeSelf);
                 Assert.False(view.InfosLygp.gameObject.activeSelf);
                 card.Dispose();
             }
+            PlayerPrefs.DeleteKey("GuideMachineFirstAuto");
         }
 
         [Fact]

@@ -124,6 +124,7 @@ namespace Program.Tests
                     Game.Step();
                     var slot = UserDataManager.Inst.GetData().AutoOrderDic[1];
                     Assert.Same(slot, order.AutoOrderExt);
+                    Assert.Equal(60f, slot.MaxTime);
                     Assert.Contains(OrderManager.Ins.GetAllOrders(), o => o.OrderType != EOrderType.Manager);
                     slot.MaxTime = 0.45f;
                     slot.NowTime = 0f;
@@ -236,53 +237,62 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void TheOrderScreenEndsAWaitForGemsTakesStockAndTheAdRewardAndPaysSettledOrders()
+        public void OrdersMadeSinceTheStartTakeNewIdsAndShowAndTheScreenEndsAWaitMovesTheTargetsStockAndPaysAnOrderForGood()
         {
             var undo = new List<Action>();
             var rewards = Game.Listen(Events.CreateRewards, undo);
             using (var saved = new Saved(game))
             {
+                Game.Step(601);
+                var orders = OrderManager.Ins.GetAllOrders();
+                Assert.Equal(orders.Count, orders.Select(o => o.orderId).Distinct().Count());
+                var list = Mgr.uiMgr.Add<OrderSelectPanel>();
+                Game.StepUntil(() => list.m_panel != null);
+                Assert.Equal(orders.Count, list.m_panel.OrderList.items.Count);
+                Mgr.uiMgr.Close(list, true);
+
+                var order = OrderManager.Ins.GetManualOrders()[0];
+                OrderManager.Ins.SetOrderByOrderId(order.orderId, 90);
+                Game.Step(15);
+                Assert.InRange(order.WaitTime, 88, 89);
                 var player = DataStatic.player.playerInfo;
-                var order = new OrderInfoExt { orderId = 7, OrderType = EOrderType.Normal, OrderStatus = EOrderStatus.Waiting, WaitTime = 30 };
-                order.AddProp(new OrderProp((int)ePropId.Washed, 2, 1, 0, false));
-                order.Value = 5;
-                UserDataManager.Inst.GetData().AllOrders.Add(order);
-                UserDataManager.Inst.GetData().Bag.Add(PropInfo.GetNew(ePropId.Washed, 1));
-                saved.chapter.propsInWarehouse = new List<PropInfo> { PropInfo.GetNew(ePropId.Washed, 4) };
+                saved.chapter.propsInWarehouse = new List<PropInfo> { PropInfo.GetNew(ePropId.Washed, 4), PropInfo.GetNew(ePropId.Cutted, 3) };
                 var panel = Open(order);
                 try
                 {
                     var row = Game.Private<OrderItem>(panel, "OwnOrderItem");
-                    Assert.Same(order, row.OrderInfo);
-                    player.SetGem(3);
-                    row.status = 2;
-                    row.m_panel.CostTextTxt.text = "5";
-                    panel.m_panel.DemPassBtn.onClick.Invoke();
                     Assert.Equal(2, row.status);
-                    player.SetGem(8);
+                    Assert.Equal("2", row.m_panel.CostTextTxt.text);
+                    player.SetGem(1);
                     panel.m_panel.DemPassBtn.onClick.Invoke();
-                    Assert.Equal(3, player.GetGem());
+                    Assert.True(order.WaitTime > 0);
+                    player.SetGem(3);
+                    panel.m_panel.DemPassBtn.onClick.Invoke();
+                    Assert.Equal(1, player.GetGem());
                     Assert.Equal(-1, row.status);
                     Assert.Equal(0, order.WaitTime);
+                    Mgr.uiMgr.Close(panel, true);
 
-                    row.status = 3;
+                    // Opened again, the order is short of its one washed potato: the ad takes the
+                    // washed stock only, pays the order's worth and settles it.
+                    panel = Open(order);
                     panel.m_panel.AdPassBtn.Btn.onClick.Invoke();
-                    Assert.Equal(100, ((Reward)rewards.Single()[0]).num);
+                    Assert.Equal(10, ((Reward)rewards.Single()[0]).num);
                     Assert.Equal(4, order.Progress);
+                    Assert.Equal(0, GoodsManager.Inst.GetGoodNum((int)ePropId.Washed));
+                    Assert.Equal(3, GoodsManager.Inst.GetGoodNum((int)ePropId.Cutted));
                     Assert.Equal(5, BagManager.GetBagSingleNum((int)ePropId.Washed));
                     Assert.Equal(1, BagManager.GetBagSingleNum((int)ePropId.Gem));
-                    Assert.Contains(order, UserDataManager.Inst.GetData().AllOrders);
-
-                    order.OrderActivityData.ActivityIntensityFactor = 5;
-                    panel.OnNotification("UpdateRes", null);
-                    Assert.DoesNotContain(order, UserDataManager.Inst.GetData().AllOrders);
-                    Assert.Equal(6, BagManager.GetBagSingleNum((int)ePropId.Washed));
-                    Assert.InRange((int)saved.chapter.GetMoney(), 1045, 1055);
-
+                    // 10 for the settled order, and the ad's 10 where a listener credits it.
+                    Assert.InRange((int)saved.chapter.GetMoney(), 1009, 1021);
                     panel.m_panel.CloseBtn.onClick.Invoke();
                     Assert.Null(Mgr.uiMgr.Get<OrderPanel>());
                     Game.StepUntil(() => Mgr.uiMgr.Get<OrderSelectPanel>()?.m_panel != null);
                     Mgr.uiMgr.Close(Mgr.uiMgr.Get<OrderSelectPanel>(), true);
+                    AppEntry.Evt.FireEvent(Events.SaveOrder);
+                    game.Restart();
+                    Assert.DoesNotContain(OrderManager.Ins.GetAllOrders(), o => o.orderId == order.orderId);
+                    Assert.Equal(5, BagManager.GetBagSingleNum((int)ePropId.Washed));
                 }
                 finally
                 {
@@ -297,7 +307,7 @@ namespace Program.Tests
         {
             using (new Saved(game))
             {
-                var order = new OrderInfoExt { orderId = 3 };
+                var order = new OrderInfoExt { orderId = 3, Progress = 2 };
                 order.AddProp(new OrderProp((int)ePropId.Washed, 2, 1, 0, false));
                 UserDataManager.Inst.GetData().AllOrders.Add(order);
                 var list = Mgr.uiMgr.Add<OrderSelectPanel>();
@@ -308,9 +318,11 @@ namespace Program.Tests
                 row.SetSelect(true);
                 Assert.True(com.SelectImg.gameObject.activeSelf);
 
-                row.OnClickItem();
+                foreach (var tap in com.GetComponents<UnityEngine.EventSystems.IPointerClickHandler>()) tap.OnPointerClick(null);
                 Game.StepUntil(() => Mgr.uiMgr.Get<OrderPanel>()?.m_panel != null);
                 Assert.Same(order, Mgr.uiMgr.Get<OrderPanel>().orderInfo);
+                // Its stock was in: the empty bag takes one washed potato as the order settles.
+                Assert.Equal(1, BagManager.GetBagSingleNum((int)ePropId.Washed));
                 Assert.Null(Mgr.uiMgr.Get<OrderSelectPanel>());
                 Mgr.uiMgr.Close(Mgr.uiMgr.Get<OrderPanel>(), true);
             }
