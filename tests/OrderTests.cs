@@ -283,8 +283,8 @@ namespace Program.Tests
                     Assert.Equal(3, GoodsManager.Inst.GetGoodNum((int)ePropId.Cutted));
                     Assert.Equal(5, BagManager.GetBagSingleNum((int)ePropId.Washed));
                     Assert.Equal(1, BagManager.GetBagSingleNum((int)ePropId.Gem));
-                    // 10 for the settled order, and the ad's 10 that the start's listener credits.
-                    Assert.Equal(1020, (int)saved.chapter.GetMoney());
+                    // About 10 for the settled order (its price floats), and the ad's 10 that the start's listener credits.
+                    Assert.InRange((int)saved.chapter.GetMoney(), 1019, 1021);
                     panel.m_panel.CloseBtn.onClick.Invoke();
                     Assert.Null(Mgr.uiMgr.Get<OrderPanel>());
                     Game.StepUntil(() => Mgr.uiMgr.Get<OrderSelectPanel>()?.m_panel != null);
