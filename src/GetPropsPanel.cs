@@ -262,8 +262,8 @@ public class GetPropsPanel : UIObject
                 if (_propInfos[_index].Key == GamePropsManager.PROPS_COIN)
                 {
                     AppEntry.Evt.FireEvent(Events.MainEffectClose, 0.15f, "closed");
-                    AppEntry.Evt.FireEvent(Events.OnCurrencyChange, long.Parse(m_panel.IconImg.GetComponent<ItemStat>().ItemNum.text));
-                    AppEntry.Evt.FireEvent(Events.OnCurrencyChange, double.Parse(m_panel.IconImg.GetComponent<ItemStat>().ItemNum.text));
+                    AppEntry.Evt.FireEvent(Events.OnCurrencyChange, long.Parse(m_panel.IconImg.GetComponent<ItemStat>().ItemNum.text), ePropId.Money);
+                    AppEntry.Evt.FireEvent(Events.OnCurrencyChange, double.Parse(m_panel.IconImg.GetComponent<ItemStat>().ItemNum.text), ePropId.Money);
                 }
                 else
                 {
@@ -317,8 +317,8 @@ public class GetPropsPanel : UIObject
             // long.Parse and double.Parse throw if the ItemStat text is not a plain number.
             if (_propInfos[0].Key == GamePropsManager.PROPS_COIN)
             {
-                AppEntry.Evt.FireEvent(Events.OnCurrencyChange, long.Parse(m_panel.IconImg.GetComponent<ItemStat>().ItemNum.text));
-                AppEntry.Evt.FireEvent(Events.OnCurrencyChange, double.Parse(m_panel.IconImg.GetComponent<ItemStat>().ItemNum.text));
+                AppEntry.Evt.FireEvent(Events.OnCurrencyChange, long.Parse(m_panel.IconImg.GetComponent<ItemStat>().ItemNum.text), ePropId.Money);
+                AppEntry.Evt.FireEvent(Events.OnCurrencyChange, double.Parse(m_panel.IconImg.GetComponent<ItemStat>().ItemNum.text), ePropId.Money);
             }
 
             if (_propInfos[0].Key == GamePropsManager.PROPS_WARPSCREEN_EFFECT)
@@ -337,14 +337,14 @@ public class GetPropsPanel : UIObject
             {
                 DataManager.Instance.UserData.SetDiscStat(27);
                 DataManager.Instance.UserData.SetMoneyToServer(10000);
-                AppEntry.Evt.FireEvent(Events.OnCurrencyChange, 10000);
+                AppEntry.Evt.FireEvent(Events.OnCurrencyChange, 10000, ePropId.Money);
             }
 
             if (_propInfos[0].Key == GamePropsManager.PROPS_INDEX)
             {
                 DataManager.Instance.UserData.SetDiscStat(28);
                 DataManager.Instance.UserData.SetStarToServer(10000);
-                AppEntry.Evt.FireEvent(Events.OnCurrencyChange, 10000L);
+                AppEntry.Evt.FireEvent(Events.OnCurrencyChange, 10000L, ePropId.Star);
             }
 
             // After UpdateUI, SaveInfo always has two entries, so the shown prop is stored at its

@@ -232,12 +232,18 @@ namespace Program.Tests
                 var saved = Newtonsoft.Json.JsonConvert.DeserializeObject<PlayerInfo>(PlayerPrefs.GetString(eKeys.PlayerInfo.ToString()));
                 Assert.Equal(1, Assert.Single(saved.userData.Bag).PropLvel);
 
+                var undo = new List<Action>();
+                var currency = Game.Listen(Events.OnCurrencyChange, undo);
                 GetPropsPanel.OpenUI(new List<PropInfo> { GamePropsManager.GetCurrentPropInfo("Money") });
                 preview = Mgr.uiMgr.Get<GetPropsPanel>();
                 Game.StepUntil(() => preview.m_panel != null, 30);
                 preview.m_panel.Btn.onClick.Invoke();
                 Game.Step(5);
+                undo.ForEach(u => u());
                 Assert.True(preview.gameObject == null);
+                // The coins' close tells the readers which currency changed.
+                Assert.All(currency, args => Assert.Equal(ePropId.Money, args[1]));
+                Assert.NotEmpty(currency);
             }
         }
     }
