@@ -172,7 +172,7 @@ public class MainPanel : UIObject
             _shopItemInfo = item;
             // The pack runs today until its end time: the countdown's whole and what is left of it.
             m_model.giftPackRefreshTime = BeginTime.Time2Second(item.EndTime);
-            m_model.giftPackTimeNum = BeginTime.Time2Second(item.EndTime) - (int) DateTime.Now.TimeOfDay.TotalSeconds;
+            m_model.giftPackTimeNum = (int) m_model.giftPackRefreshTime - (int) DateTime.Now.TimeOfDay.TotalSeconds;
             // Removing first keeps repeated InitGiftBag calls from subscribing the handler twice.
             AppEntry.Evt.RemoveListener(Events.RefreshGiftBagShow, RefreshGiftBagShow);
             AppEntry.Evt.AddListener(Events.RefreshGiftBagShow, RefreshGiftBagShow);
