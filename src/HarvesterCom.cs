@@ -42,6 +42,11 @@ public class HarvesterCom : BaseCarCom
 
 	private const float ACC_SPEED = 2f;
 
+	/// <summary>
+	/// The part of a potato harvested so far.
+	/// </summary>
+	private float harvested;
+
 	private void Start()
 	{
 	}
@@ -60,10 +65,19 @@ public class HarvesterCom : BaseCarCom
 
 	/// <summary>
 	/// Overrides BaseCarCom.Update, and Unity calls this override each frame, so the base Update
-	/// runs only if called from here.
+	/// runs only if called from here. The harvester harvests its field: its load rises to the most
+	/// it holds over its row's fillSec.
 	/// </summary>
 	protected override void Update()
 	{
+		if (harvesterModel == null)
+		{
+			return;
+		}
+		harvested += harvesterModel.maxPotatoNum * Time.deltaTime / Mgr.protoMgr.GetData().m_HarvesterData.Find(d => d.Id == idx).fillSec;
+		int whole = (int)harvested;
+		harvested -= whole;
+		harvesterModel.currentPotatoNum = Mathf.Min(harvesterModel.maxPotatoNum, harvesterModel.currentPotatoNum + whole);
 	}
 
 	public void OnFinishLoad()
@@ -103,11 +117,12 @@ public class HarvesterCom : BaseCarCom
 	}
 
 	/// <summary>
-	/// The harvester tips its potatoes into the truck that came for it.
+	/// The harvester tips its potatoes into the truck that came for it; they leave it.
 	/// </summary>
 	public void UnloadPotato()
 	{
 		currentTruck.model.currentPotatoNum += harvesterModel.currentPotatoNum;
+		harvesterModel.currentPotatoNum = 0;
 	}
 
 	public void CurrentLineReborn(int lineId)

@@ -38,11 +38,8 @@ public class MachineCom : BaseObjectCom
 			Transform child = base.transform.GetChild(i);
 			if (child.gameObject.GetComponent<BaseMachineCom>() != null)
 			{
-				// Each mesh reports to this machine: its start sound and its products.
 				BaseMachineCom mesh = child.gameObject.GetComponent<BaseMachineCom>();
-				mesh.parentCom = this;
-				mesh.onStartPlayAnimCb = this.OnStartPlayAnim;
-				mesh.onCreateProductCb = this.OnCreateProduct;
+				this.HookMesh(mesh);
 				this.machineMeshs.Add(mesh);
 			}
 		}
@@ -52,6 +49,16 @@ public class MachineCom : BaseObjectCom
 		}
 		// The out pile comes from this GameObject itself, not from a child.
 		this.outPile = base.GetComponent<BasePileCom>();
+	}
+
+	/// <summary>
+	/// Each mesh reports to this machine: its start sound and its products.
+	/// </summary>
+	private void HookMesh(BaseMachineCom mesh)
+	{
+		mesh.parentCom = this;
+		mesh.onStartPlayAnimCb = this.OnStartPlayAnim;
+		mesh.onCreateProductCb = this.OnCreateProduct;
 	}
 
 	public int GetId()
@@ -405,16 +412,26 @@ public class MachineCom : BaseObjectCom
 	}
 
 	/// <summary>
-	/// The current mesh has finished and gone: the next one, if any, takes its place and shows.
+	/// The current mesh has finished and goes: a fresh one like it, idle, takes its place and shows,
+	/// so the machine keeps the look ChangeMachine chose; the out piles that fed the old one feed it.
 	/// </summary>
 	public void OnCurrentMachineDestroy()
 	{
-		this.machineMeshs.RemoveAll(m => m == null || m == this.currentMesh);
-		this.currentMesh = null;
-		if (this.machineMeshs.Count > 0)
+		int index = this.machineMeshs.IndexOf(this.currentMesh);
+		BaseMachineCom fresh = UnityEngine.Object.Instantiate<BaseMachineCom>(this.currentMesh, base.transform);
+		fresh.isWorking = false;
+		fresh.anim.Stop();
+		this.HookMesh(fresh);
+		fresh.SetUnlock(this.hasUnlocked);
+		foreach (OutPileCom pile in UnityEngine.Object.FindObjectsOfType<OutPileCom>())
 		{
-			this.ActiveMesh(0);
+			if (pile.target == this.currentMesh)
+			{
+				pile.target = fresh;
+			}
 		}
+		this.machineMeshs[index] = fresh;
+		this.ActiveMesh(index);
 	}
 
 	/// <summary>

@@ -62,8 +62,8 @@ public class MachineController
 	}
 
 	/// <summary>
-	/// Paid at its price, the machine is built: a new one joins the current chapter, and it is
-	/// unlocked.
+	/// Paid at its price, the machine is built: a new one joins the current chapter, at level 1 at
+	/// least, as a new save's built machines are; the scene opens its slot, and it is unlocked.
 	/// </summary>
 	public void Build(MachineModel model)
 	{
@@ -79,9 +79,11 @@ public class MachineController
 			chapter.machines.Add(model.info);
 			DataStatic.machines.Add(model);
 		}
+		model.info.lv = Math.Max(model.info.lv, 1);
+		// The chapter scene unlocks the slots still locked, so the event goes before the unlock.
+		AppEntry.Evt.FireEvent(Events.OnMachineUnlocked, model.id, chapter.id);
 		model.info.isUnlocked = true;
 		DataStatic.player.Save();
-		AppEntry.Evt.FireEvent(Events.OnMachineUnlocked, model.id, chapter.id);
 	}
 
 	/// <summary>

@@ -83,6 +83,8 @@ public class OrderTruckRootCom : BasePileCom
         // Start and the chapter both call this; the handler is registered once.
         AppEntry.Evt.RemoveListener(Events.ChangeWareHouseProps, ChangeWareHouseProps);
         AppEntry.Evt.AddListener(Events.ChangeWareHouseProps, ChangeWareHouseProps);
+        AppEntry.Evt.RemoveListener(Events.TruckLoaded, FinishOrder);
+        AppEntry.Evt.AddListener(Events.TruckLoaded, FinishOrder);
     }
 
     private void ChangeWareHouseProps(object[] param)
@@ -90,8 +92,22 @@ public class OrderTruckRootCom : BasePileCom
         RestoreOrders();
     }
 
+    /// <summary>
+    /// Free of an order, the truck comes for the first waiting order whose goods the warehouse
+    /// holds; from then on the goods are the truck's.
+    /// </summary>
     private void RestoreOrders()
     {
+        if (targetOrder != null)
+        {
+            return;
+        }
+        OrderInfo order = OrderManager.Ins.GetAllOrders().Find(o => o.OrderStatus == EOrderStatus.Waiting && GoodsManager.Inst.GetGoodNum(o.TargetProp.PropId) >= o.TargetProp.PropNum);
+        if (order != null)
+        {
+            WareHouseData.Props().Find(p => p.PropId == order.TargetProp.PropId).PropNum -= order.TargetProp.PropNum;
+            ReceiveOrder(order);
+        }
     }
 
     private void OrderNumAdd(object[] args)
@@ -134,8 +150,21 @@ public class OrderTruckRootCom : BasePileCom
         }
     }
 
+    /// <summary>
+    /// The loaded truck leaves with its order. Where it ends (point 2) the order is done: it leaves
+    /// the orders, pays the chapter its goods' worth, and the truck is free for the next.
+    /// </summary>
     private void FinishOrder(object[] args)
     {
+        OrderInfo order = targetOrder;
+        truck.FinishLoadAndGo();
+        truck.onArrivePointCb = () =>
+        {
+            DataManager.Instance.playerData.ManualOrders.Remove(order);
+            AppEntry.Evt.FireEvent(Events.CreateRewards, new Reward { type = eRewardType.coin, num = (int)(order.TargetProp.PropNum * SDataManager.Instance.GetGold(order.TargetProp.PropId)) });
+            targetOrder = null;
+            RestoreOrders();
+        };
     }
 
     private void UpdateOrderStage(object[] args)
@@ -332,6 +361,10 @@ public class OrderTruckRootCom : BasePileCom
     {
         UnityEngine.Debug.Log("ontruckarrive");
         isTruckArrived = true;
+        // The order's goods go from a warehouse pile onto the truck.
+        PropInfo goods = targetOrder.TargetProp;
+        WareHousePileCom pile = wareHouses.Find(p => p.CanTake(goods.GetPropId(), goods.PropNum));
+        pile.WareHouseTakeAway(PropInfo.GetNew(goods.GetPropId(), goods.PropNum), truck.transform.position, () => Receive(goods, truck.transform.position), null);
         // Moves the parent of currentTruck, then reparents the truck under the first child once
         // the 6 s move ends.
         currentTruck.transform.parent.DOMove(new Vector3(-30f, 0f, 3f), 6f).SetEase(Ease.Linear).OnComplete(delegate
@@ -349,5 +382,12 @@ public class OrderTruckRootCom : BasePileCom
     {
         AppEntry.Evt.RemoveListener(Events.RefreshWarehouseCapacity, RefreshWarehouseCapacity);
         AppEntry.Evt.RemoveListener(Events.ChangeWareHouseProps, ChangeWareHouseProps);
+        AppEntry.Evt.RemoveListener(Events.TruckLoaded, FinishOrder);
+        // And what TruckGo registers.
+        AppEntry.Evt.RemoveListener(Events.OrderNumChange, OrderNumAdd);
+        AppEntry.Evt.RemoveListener(Events.CancelOrder, CancelOrder);
+        AppEntry.Evt.RemoveListener(Events.FinishOrder, FinishOrder);
+        AppEntry.Evt.RemoveListener(Events.UpdateOrderStage, UpdateOrderStage);
+        AppEntry.Evt.RemoveListener(Events.OnWareHousePileNumChange, OnWareHousePileNumChange);
     }
 }

@@ -79,17 +79,40 @@ public class TransportTruckCom : BaseCarCom
         StateObj = new TransportTruckUnloadPotatoState(this, p, spl);
     }
 
+    /// <summary>
+    /// The truck leaves its unload place, which is free again, and drives the road it came in on
+    /// back to its field for the next load.
+    /// </summary>
     public void FindFreeFieldAndGo()
     {
+        currentField.FreeExitPos(GetComponentInChildren<WarehouseTriggerCom>().placeIndex);
+        SplineCtrlCom.Spline = currentField.liners[currentFieldLineId].Spline;
+        StateObj = new TransportTruckFindFreeFieldState(this);
+    }
+
+    /// <summary>
+    /// The load goes to the first machine of the truck's line, the one that takes unwashed
+    /// potatoes, as an out pile sends on.
+    /// </summary>
+    public void GiveLoadToLine()
+    {
+        LineCom line = Managers.level.GetLineById(model.line);
+        MachineCom first = line == null ? null : line.machines.Find(m => m.model.data.InPropType == (int)ePropId.UnWashed);
+        ReceiverCom target = first == null ? null : first.GetCurrentMesh();
+        if (model.currentPotatoNum > 0 && target != null && target.CanReceive())
+        {
+            target.SetReceiveResNum(ePropId.UnWashed);
+            target.Receive(model.currentPotatoNum, transform.position);
+        }
     }
 
     public void GoToUnloadPotato(int lastLindId)
     {
         currentFieldLineId = lastLindId;
 
-        // A placeholder spline only: TransportTruckGoOutFieldState.Enter replaces it with the line
-        // at lastLindId.
-        Spline = currentField.liners[0].Spline;
+        // The road the truck came in on, which TransportTruckGoOutFieldState.Enter sets again: the
+        // chase point keeps going along it.
+        Spline = currentField.liners[lastLindId].Spline;
 
         SplineCtrlCom.Spline = Spline;
 

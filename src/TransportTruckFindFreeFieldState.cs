@@ -31,6 +31,16 @@ public class TransportTruckFindFreeFieldState : BaseState
             truck.SplineCtrlCom.Spline = fieldSpline;
             truck.Spline = fieldSpline;
 
+            // At the drive's end the truck comes back and drives it again with its next load.
+            truck.onReachPointCb = id =>
+            {
+                if (id == fieldSpline.ControlPointCount - 1)
+                {
+                    truck.SplineCtrlCom.Spline = null;
+                    truck.StateObj = new TransportTruckFindFreeFieldState(truck);
+                }
+            };
+
             return;
         }
 
@@ -90,7 +100,8 @@ public class TransportTruckFindFreeFieldState : BaseState
             {
                 startEnterField = true;
 
-                // The harvester unloads only after a spot is reserved for this truck.
+                // The harvester unloads only after a spot is reserved for this truck, into it.
+                truck.targetHarvester.currentTruck = truck;
                 truck.targetHarvester.UnloadPotato();
             }
             else

@@ -41,9 +41,6 @@ public class TransportTruckGoOutFieldState : BaseState
 
             truck.currentField.bossTruckIds.RemoveAt(0);
 
-            // The truck has left its exit place: the place is free again.
-            truck.currentField.FreeExitPos(posId);
-
             WarehouseCom ware = truck.currentField.GetComponentInChildren<WarehouseCom>();
 
             truck.Spline = ware.exitTruckSpl;
@@ -51,6 +48,8 @@ public class TransportTruckGoOutFieldState : BaseState
             truck.SplineCtrlCom.Spline = truck.Spline;
 
             truck.GetComponentInChildren<WarehouseTriggerCom>().warehouse = ware;
+            // The place stays the truck's until it leaves it (TransportTruckCom.FindFreeFieldAndGo).
+            truck.GetComponentInChildren<WarehouseTriggerCom>().placeIndex = posId;
 
             // Points 2 and 3 are pinned to the slot's pose, so the route ends at that unload spot
             // facing its direction.

@@ -10,6 +10,13 @@ public class TransportTruckUnloadPotatoState : BaseState
 
     private bool isFinished;
 
+    private float unloadTime;
+
+    /// <summary>
+    /// The potatoes the truck unloaded, which its clip's coins are for.
+    /// </summary>
+    private int load;
+
     public TransportTruckUnloadPotatoState(TransportTruckCom t, CurvySplineSegment p, CurvySpline spl)
     {
         truck = t;
@@ -40,6 +47,20 @@ public class TransportTruckUnloadPotatoState : BaseState
 
     public override void Execute()
     {
+        if (isFinished && Time.time - unloadTime >= TransportTruckCom.UNLOAD_POTATO_SEC)
+        {
+            truck.FindFreeFieldAndGo();
+            return;
+        }
+
+        // A squared distance under 0.2 is about 0.45 units. This check repeats every frame, so
+        // StartMove reassigns the spline again each time; it comes first, so that the pin below
+        // holds the unload road's start, not the road the truck arrived on.
+        if ((truck.followCar.transform.position - enterPos.Position).sqrMagnitude < 0.2f)
+        {
+            StartMove();
+        }
+
         // Runs every frame: the start point stays pinned to enterPos while the body follows its
         // chase point 0.5 behind.
         truck.CONFIG_DIST_FOLLOW_TARGET = 0.5f;
@@ -47,13 +68,6 @@ public class TransportTruckUnloadPotatoState : BaseState
         truck.Spline[0].globalPosition = enterPos.Position;
 
         truck.FollowChasingTarget();
-
-        // A squared distance under 0.2 is about 0.45 units. This check repeats every frame, so
-        // StartMove reassigns the spline again each time.
-        if ((truck.followCar.transform.position - enterPos.Position).sqrMagnitude < 0.2f)
-        {
-            StartMove();
-        }
     }
 
     void OnReachPoint(int id)
@@ -66,19 +80,12 @@ public class TransportTruckUnloadPotatoState : BaseState
 
     private void PlayUnloadAnim()
     {
-        // Set when the unload animation starts.
+        // Set when the unload animation starts; the truck goes back UNLOAD_POTATO_SEC later.
         isFinished = true;
+        unloadTime = Time.time;
+        load = truck.model.currentPotatoNum;
 
-        // The load goes to the first machine of the truck's line, the one that takes unwashed
-        // potatoes, as an out pile sends on; the truck's load is cleared after.
-        LineCom line = Managers.level.GetLineById(truck.model.line);
-        MachineCom first = line == null ? null : line.machines.Find(m => m.model.data.InPropType == (int)ePropId.UnWashed);
-        ReceiverCom target = first == null ? null : first.GetCurrentMesh();
-        if (truck.model.currentPotatoNum > 0 && target != null && target.CanReceive())
-        {
-            target.SetReceiveResNum(ePropId.UnWashed);
-            target.Receive(truck.model.currentPotatoNum, truck.transform.position);
-        }
+        truck.GiveLoadToLine();
 
         truck.PlayUnloadAnim();
     }
@@ -86,7 +93,7 @@ public class TransportTruckUnloadPotatoState : BaseState
     private void OnAnimEvt(string evt)
     {
         // Without a harvester both the count and the coin label are 0.
-        int num = truck.targetHarvester == null ? 0 : truck.targetHarvester.harvesterModel.currentPotatoNum;
+        int num = truck.targetHarvester == null ? 0 : load;
         int moneyFloor = truck.targetHarvester == null ? 0 : GAME_VALUE.GetCoinAddToPotatoFloor(truck.targetHarvester.idx, num);
 
         RectUI followCarText = truck.followCar.GetComponentInChildren<RectUI>(true);
@@ -134,5 +141,6 @@ public class TransportTruckUnloadPotatoState : BaseState
     public override void Exit()
     {
         truck.animCom.OnAnimEvent -= OnAnimEvt;
+        GameObject.Destroy(truck.followCar);
     }
 }

@@ -66,12 +66,48 @@ public class WareHouseForkliftCom : ForkliftCom
         AppEntry.Evt.RemoveListener(Events.ChangeWareHouseProps, ChangeWareHouseProps);
     }
 
+    /// <summary>
+    /// The cases waiting at the ends of its lines, made by each line's newest built machine, come
+    /// onto the forklift and go on to the warehouse.
+    /// </summary>
     public override void GoToTake()
     {
+        foreach (LineCom line in takeLines)
+        {
+            if (line.curCarrierNum > 0)
+            {
+                TakeObj(null, line.curCarrierNum, (ePropId)line.GetNewestUnlockedMachine().model.data.OutPropType);
+                line.curCarrierNum = 0;
+                foreach (Transform box in line.pileMachinesAnimationPositions.point1.transform)
+                {
+                    Destroy(box.gameObject);
+                }
+            }
+        }
+
+        GoToGive();
     }
 
+    /// <summary>
+    /// The cases on the forklift go into the warehouse piles and the chapter's warehouse, which
+    /// hears of them; the forklift is then free to take again.
+    /// </summary>
     public override void GoToGive()
     {
+        int num = AddedList.Count;
+        if (num > 0)
+        {
+            Take(num);
+            PropInfo stock = WareHouseData.Props().Find(p => p.PropId == (int)currentCaseType);
+            if (stock == null)
+            {
+                WareHouseData.Props().Add(stock = PropInfo.GetNew(currentCaseType, 0));
+            }
+            stock.PropNum += num;
+            AppEntry.Evt.FireEvent(Events.ChangeWareHouseProps, currentCaseType, (eTransformType)(currentCaseType - ePropId.Cutted), DataStatic.player.CurrentChapter().id);
+        }
+
+        Free();
     }
 
     public void TakeObj(GameObject prefab, int num, ePropId t)
@@ -122,7 +158,8 @@ public class WareHouseForkliftCom : ForkliftCom
 
 
             // The cases go round the piles: pile i gets the case for loop step i, past the last
-            // pile the first again.
+            // pile the first again, and shows it.
+            giveWareHousePiles[i % giveWareHousePiles.Count].WareHouseReceive(1, currentCaseType, x.transform.position);
             giveWareHousePiles[i % giveWareHousePiles.Count].model.caseNum += 1;
 
             giveWareHousePiles[i % giveWareHousePiles.Count].UpdateStatus();

@@ -156,6 +156,7 @@ public class WareHousePileCom : BasePileCom
 			yield return null;
 		}
 		WareHousePileCom.isBusy = true;
+		this.adding = true;
 		this.SetWareHouseProps(num, t, startPos);
 		this.Sort();
 		yield return new WaitForSeconds(0.05f);
@@ -172,6 +173,7 @@ public class WareHousePileCom : BasePileCom
 		// Cleared one frame after the change callback, so CanReceive stays true across that
 		// callback.
 		WareHousePileCom.isBusy = false;
+		this.adding = false;
 		yield break;
 	}
 
@@ -372,6 +374,20 @@ public class WareHousePileCom : BasePileCom
 	/// Set while any warehouse pile adds a case.
 	/// </summary>
 	private static bool isBusy;
+
+	/// <summary>
+	/// Whether this pile holds isBusy: its add stops if it goes, so it lets the others add again.
+	/// </summary>
+	private bool adding;
+
+	private void OnDisable()
+	{
+		if (this.adding)
+		{
+			WareHousePileCom.isBusy = false;
+			this.adding = false;
+		}
+	}
 
 	/// <summary>
 	/// The cases the warehouse keeps on this pile, apart from the ones shown.

@@ -23,12 +23,15 @@ public class WarehouseCom : MonoBehaviour
 }
 
 /// <summary>
-/// One unload place of the warehouse: where the truck stands (truckPosCom.t).
+/// One unload place of the warehouse: where the truck stands (truckPosCom.t), and the road it
+/// unloads along from there.
 /// </summary>
 [System.Serializable]
 public class UnloadPlace
 {
 	public TruckPosCom truckPosCom;
+
+	public CurvySpline unloadSpl;
 }
 
 public class TruckPosCom : MonoBehaviour

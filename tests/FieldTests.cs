@@ -36,7 +36,10 @@ namespace Program.Tests
             return spline;
         }
 
-        /// <summary>A field with its road, warehouse and factory, a harvester holding 12 potatoes and a truck on the road.</summary>
+        /// <summary>
+        /// A field with its road, warehouse (its unload place and the place's road) and factory, its
+        /// harvester and a truck on the road; the engine's triggers.
+        /// </summary>
         sealed class Farm : IDisposable
         {
             public PotatoFieldCom field;
@@ -62,7 +65,10 @@ namespace Program.Tests
                 var place = new GameObject("Place").AddComponent<TruckPosCom>();
                 place.t = place.transform;
                 place.transform.position = new Vector3(7, 0, 3);
-                warehouse.unloadPlypack.Add(new UnloadPlace { truckPosCom = place });
+                place.gameObject.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
+                var unload = new GameObject("Unload");
+                new GameObject("Label").AddComponent<RectUI>().transform.SetParent(unload.transform);
+                warehouse.unloadPlypack.Add(new UnloadPlace { truckPosCom = place, unloadSpl = Spline("UnloadRoad", unload.transform, Enumerable.Range(0, 6).Select(i => new Vector3(7 + 2 * i, 0, 3)).ToArray()) });
                 field.factory = new GameObject("Factory").AddComponent<FactoryCom>();
                 field.factory.factoryCartPos = new GameObject("Cart").transform;
                 field.factory.factoryCartPos.gameObject.SetActive(false);
@@ -73,10 +79,10 @@ namespace Program.Tests
 
                 harvester = new GameObject("Harvester").AddComponent<HarvesterCom>();
                 harvester.@field = field;
-                harvester.harvesterModel = new HarvesterModel(new HarvesterInfo { id = 1 }) { currentPotatoNum = 12 };
+                harvester.harvesterModel = new HarvesterModel(new HarvesterInfo { id = 1 });
 
                 truck = Truck(road);
-                all.AddRange(new[] { field.gameObject, road.gameObject, warehouse.exitTruckSpl.gameObject, warehouse.positionTruckDrive.gameObject, place.gameObject, field.truckEnterPos.gameObject, harvester.gameObject });
+                all.AddRange(new[] { field.gameObject, road.gameObject, warehouse.exitTruckSpl.gameObject, warehouse.positionTruckDrive.gameObject, place.gameObject, unload, field.truckEnterPos.gameObject, harvester.gameObject, new GameObject("Triggers").AddComponent<Triggers>().gameObject });
             }
 
             /// <summary>A truck on the road, for the field's harvester.</summary>
@@ -88,6 +94,7 @@ namespace Program.Tests
                 var truck = go.AddComponent<TransportTruckCom>();
                 truck.animCom = go.AddComponent<AnimCom>();
                 go.AddComponent<WarehouseTriggerCom>().warehouse = warehouse;
+                go.AddComponent<BoxCollider>();
                 truck.SplineCtrlCom = new GameObject("Chased").AddComponent<SplineCtrlCom>();
                 truck.SplineCtrlCom.Spline = road;
                 truck.currentField = field;
@@ -113,7 +120,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void ATruckDrivesToItsFieldReservesAnExitPlaceTakesTheHarvestAndLeavesForItsUnloadPlace()
+        public void ATruckTakesTheHarvestUnloadsAtItsPlaceComesBackAndOnlyThenIsTheExitPlaceFreeAgain()
         {
             using (var farm = new Farm(1))
             {
@@ -127,9 +134,16 @@ namespace Program.Tests
                 Game.Step(8);
                 Assert.InRange(farm.truck.transform.localPosition.z, 0.5f, 5f);
                 Game.StepUntil(() => farm.truck.StateObj is TransportTruckGoOutFieldState, 60);
-                Assert.Equal(12, farm.truck.model.currentPotatoNum);
+                // What the harvester made meanwhile (5 a second) went into the truck that reserved
+                // the place, and left the harvester.
+                var harvest = farm.harvester.harvesterModel;
+                Assert.InRange(farm.truck.model.currentPotatoNum, 5, 9);
+                Assert.True(harvest.currentPotatoNum < farm.truck.model.currentPotatoNum);
                 Assert.Equal(new[] { 0 }, farm.field.bossTruckIds);
                 Assert.Equal(1, farm.truck.currentFieldLineId);
+                // Its chase point goes on along the road from the enter point.
+                Game.Step();
+                Assert.InRange(farm.truck.SplineCtrlCom.transform.position.z, 10f, 14f);
 
                 // A second truck finds the place taken and waits at the enter point, while the
                 // first leaves on the road it came in on, its body behind its chase point.
@@ -145,21 +159,33 @@ namespace Program.Tests
                 Assert.Equal(new Vector3(7, 0, 3), farm.warehouse.exitTruckSpl[2].globalPosition);
                 Assert.Equal(new Vector3(7, 0, 3), farm.warehouse.exitTruckSpl[3].globalPosition);
                 Assert.Same(farm.warehouse, farm.truck.GetComponent<WarehouseTriggerCom>().warehouse);
-                // The first truck has left its place: the second goes in.
-                Game.StepUntil(() => second.StateObj is TransportTruckGoOutFieldState, 20);
-                Game.Step(3);
-                Follows(farm.truck, 1f);
+                // Meeting its place, the truck unloads along the place's road while the second still
+                // waits; then it drives its road back, and the place is the second's.
+                Game.StepUntil(() => farm.truck.SplineCtrlCom.Spline == farm.warehouse.unloadPlypack[0].unloadSpl, 40);
+                Assert.IsType<TransportTruckUnloadPotatoState>(farm.truck.StateObj);
+                Game.StepUntil(() => farm.truck.model.currentPotatoNum == 0, 40);
+                Assert.IsType<TransportTruckFindFreeFieldState>(second.StateObj);
+                var follow = farm.truck.followCar;
+                Game.StepUntil(() => farm.truck.StateObj is TransportTruckFindFreeFieldState, 30);
+                Assert.Same(road1, farm.truck.SplineCtrlCom.Spline);
+                Assert.Equal(Vector3.zero, farm.warehouse.exitTruckSpl[0].globalPosition);
+                Game.Step();
+                Assert.True(follow == null);
+                Game.StepUntil(() => second.StateObj is TransportTruckGoOutFieldState, 5);
+                // The harvester filled up to the most it holds while the second waited.
+                Assert.Equal(harvest.maxPotatoNum, second.model.currentPotatoNum);
             }
         }
 
         [Fact]
-        public void TheBossFieldsTruckGoesStraightToTheWarehouseWithItsLoad()
+        public void TheBossFieldsTruckGoesStraightToTheWarehouseWithItsLoadAndComesBack()
         {
             using (game.NewPlayer())
             using (var farm = new Farm(1))
             {
                 // The field and the truck as a new player's chapter has them.
                 var chapter = new ChapterModel(DataStatic.player.CurrentChapter());
+                farm.harvester.@field = null;
                 farm.field.Init(chapter.potatoFields.Single(f => f.GetId() == GAME_VALUE.BOSS_FIELD_ID));
                 var model = chapter.transportTrucks[1];
                 model.currentPotatoNum = 8;
@@ -167,10 +193,13 @@ namespace Program.Tests
                 Assert.Same(farm.warehouse.positionTruckDrive, farm.truck.SplineCtrlCom.Spline);
                 Assert.Equal(8, farm.warehouse.takingCase);
                 Assert.Equal(0, model.currentPotatoNum);
-                // Its body drives to the drive's end; it does not turn into the field on the way.
-                Game.Step(15);
-                Assert.Equal(5f, farm.truck.transform.position.z, 1);
+                // Its body drives toward the drive's end; it does not turn into the field on the way.
+                Game.Step(7);
+                Assert.InRange(farm.truck.transform.position.z, 3f, 5f);
                 Assert.Empty(farm.field.bossTruckIds);
+                // At the end it comes back and drives it again with its next load.
+                Game.Step(2);
+                Assert.InRange(farm.truck.SplineCtrlCom.transform.position.z, 0f, 1.5f);
                 Assert.IsType<TransportTruckFindFreeFieldState>(farm.truck.StateObj);
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using PririTo;
 using UnityEngine;
@@ -114,6 +115,57 @@ namespace Program.Tests
                 EngineLoop.Step((float)(now - last));
             }
             Assert.True(done(), "not reached in " + maxSeconds + " s");
+        }
+    }
+
+    /// <summary>
+    /// The engine's part for the scene's clips: a clip named here raises its animation event
+    /// through the AnimCom beside its Animation once it has played Length seconds, and a looping
+    /// clip again each Length seconds it plays on.
+    /// </summary>
+    public sealed class Clips : MonoBehaviour
+    {
+        public const float Length = 0.5f;
+        public readonly Dictionary<string, (string evt, bool loop)> events = new Dictionary<string, (string, bool)>();
+
+        void Update()
+        {
+            foreach (var com in FindObjectsOfType<AnimCom>())
+            {
+                var anim = com.GetComponent<Animation>();
+                if (anim == null || anim.playing == null || !events.TryGetValue(anim.playing, out var e)) continue;
+                var state = anim[anim.playing];
+                float before = state.time;
+                state.time += Time.deltaTime;
+                if ((int)(state.time / Length) > (int)(before / Length) && (e.loop || before < Length)) com.AnimEvt(e.evt);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The engine's part for triggers: each frame, a body whose box overlaps another's (rotation
+    /// aside) gets OnTriggerEnter on the frame they meet and OnTriggerStay while they touch.
+    /// </summary>
+    public sealed class Triggers : MonoBehaviour
+    {
+        readonly HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
+
+        void Update()
+        {
+            var boxes = FindObjectsOfType<BoxCollider>();
+            foreach (var a in boxes)
+                foreach (var b in boxes)
+                {
+                    Vector3 d = a.transform.TransformPoint(a.center) - b.transform.TransformPoint(b.center);
+                    Vector3 reach = (Vector3.Scale(a.size, a.transform.lossyScale) + Vector3.Scale(b.size, b.transform.lossyScale)) / 2;
+                    if (a == b || Mathf.Abs(d.x) > reach.x || Mathf.Abs(d.y) > reach.y || Mathf.Abs(d.z) > reach.z)
+                    {
+                        touching.Remove((a, b));
+                        continue;
+                    }
+                    if (touching.Add((a, b))) a.SendMessage("OnTriggerEnter", b);
+                    a.SendMessage("OnTriggerStay", b);
+                }
         }
     }
 

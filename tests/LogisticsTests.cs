@@ -12,6 +12,13 @@ namespace Program.Tests
     [Collection("game")]
     public class LogisticsTests
     {
+        readonly Game game;
+
+        public LogisticsTests(Game game)
+        {
+            this.game = game;
+        }
+
         static CurvySpline Spline(string name, params Vector3[] points)
         {
             var spline = new GameObject(name).AddComponent<CurvySpline>();
@@ -140,36 +147,69 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void TheWarehouseForkliftStacksCasesMovesThemIntoThePilesTakesSomeBackAndSwapsTheirLook()
+        public void TheWarehouseForkliftTakesTheLinesCasesIntoThePilesAndTheChaptersWarehouseTakesSomeBackAndSwapsTheirLook()
         {
-            var warehouse = new GameObject("WareHouse").AddComponent<WarehouseCom>();
-            var forklift = Forklift<WareHouseForkliftCom>(0);
-            forklift.cuttedPrefab = new GameObject("Cut");
-            forklift.friedPrefab = new GameObject("Fry");
-            forklift.friedPrefab.AddComponent<MeshFilter>();
-            forklift.friedPrefab.AddComponent<MeshRenderer>();
-            forklift.packedPrefab = new GameObject("Pack");
-            forklift.giveWareHousePiles = new List<WareHousePileCom> { WarehousePile("P0", warehouse.transform), WarehousePile("P1", warehouse.transform), WarehousePile("P2", warehouse.transform) };
-            Game.Step();
+            var undo = new List<Action>();
+            var told = Game.Listen(Events.ChangeWareHouseProps, undo);
+            using (game.NewPlayer())
+            {
+                var warehouse = new GameObject("WareHouse").AddComponent<WarehouseCom>();
+                var forklift = Forklift<WareHouseForkliftCom>(0);
+                forklift.cuttedPrefab = new GameObject("Cut");
+                forklift.cuttedPrefab.AddComponent<MeshFilter>();
+                forklift.friedPrefab = new GameObject("Fry");
+                forklift.friedPrefab.AddComponent<MeshFilter>();
+                forklift.friedPrefab.AddComponent<MeshRenderer>();
+                forklift.packedPrefab = new GameObject("Pack");
+                forklift.giveWareHousePiles = new List<WareHousePileCom> { WarehousePile("P0", warehouse.transform), WarehousePile("P1", warehouse.transform), WarehousePile("P2", warehouse.transform) };
+                // Five cases wait at the end of a line whose newest built machine is the cutter.
+                var line = new GameObject("Line").AddComponent<LineCom>();
+                line.machines.Add(new GameObject("Cutter").AddComponent<MachineCom>());
+                line.machines[0].model = new MachineModel(new MachineInfo { dataId = 2, isUnlocked = true });
+                line.machines.Add(new GameObject("Fryer").AddComponent<MachineCom>());
+                line.machines[1].model = new MachineModel(new MachineInfo { dataId = 3 });
+                line.pileMachinesAnimationPositions = new PileMachinesAnimationPositions { point1 = new GameObject("Point1") };
+                for (int i = 0; i < 5; i++) new GameObject("Box").transform.SetParent(line.pileMachinesAnimationPositions.point1.transform);
+                line.curCarrierNum = 5;
+                forklift.takeLines.Add(line);
+                Game.Step();
+                try
+                {
+                    forklift.GoToTake();
+                    Assert.Equal(0, line.curCarrierNum);
+                    Assert.Equal(5, warehouse.takingCase);
+                    Assert.Empty(forklift.AddedList);
+                    Assert.False(forklift.val.IsOccupied(0));
+                    Assert.Equal(new[] { 2, 2, 1 }, forklift.giveWareHousePiles.Select(p => p.curCarrierNum));
+                    Assert.Equal(5, GoodsManager.Inst.GetGoodNum((int)ePropId.Cutted));
+                    Assert.Equal(new object[] { ePropId.Cutted, eTransformType.Cutted, 1 }, told.Single());
+                    Assert.Equal("Cutted", forklift.cuttedPrefab.GetComponent<MeshFilter>().mesh.name);
+                    Game.StepUntil(() => forklift.giveWareHousePiles.Sum(p => p.GetCaseNum(ePropId.Cutted)) == 5, 30);
+                    Assert.Equal(0, line.pileMachinesAnimationPositions.point1.transform.childCount);
+                    // Nothing waits: the forklift takes nothing more.
+                    forklift.GoToTake();
+                    Assert.Equal(5, GoodsManager.Inst.GetGoodNum((int)ePropId.Cutted));
 
-            forklift.TakeObj(null, 5, ePropId.Cutted);
-            Assert.Equal(5, forklift.AddedList.Count);
-            Assert.Equal(new Vector3(0.3f, 0.4f, -0.5f), forklift.AddedList[4].transform.localPosition);
-            Assert.Equal(5, warehouse.takingCase);
-            Assert.Equal(1, forklift.GetCurrentCaseNum());
+                    forklift.TakeObj(null, 5, ePropId.Cutted);
+                    Assert.Equal(new Vector3(0.3f, 0.4f, -0.5f), forklift.AddedList[4].transform.localPosition);
+                    Assert.Equal(1, forklift.GetCurrentCaseNum());
+                    forklift.Take(5);
+                    forklift.Give(4);
+                    Assert.Equal(4, forklift.AddedList.Count);
+                    Assert.Equal(new[] { 2, 3, 1 }, forklift.giveWareHousePiles.Select(p => p.model.caseNum));
 
-            forklift.Take(5);
-            Assert.Empty(forklift.AddedList);
-            Assert.Equal(new[] { 2, 2, 1 }, forklift.giveWareHousePiles.Select(p => p.curCarrierNum));
-            forklift.Give(4);
-            Assert.Equal(4, forklift.AddedList.Count);
-            Assert.Equal(new[] { 0, 1, 0 }, forklift.giveWareHousePiles.Select(p => p.model.caseNum));
-
-            AppEntry.Evt.FireEvent(Events.ChangeWareHouseProps, ePropId.Fried, eTransformType.Fried, 1);
-            Assert.Equal("Fried", forklift.friedPrefab.GetComponent<MeshFilter>().mesh.name);
-            Assert.Equal("Fried", forklift.friedPrefab.GetComponent<MeshRenderer>().material.name);
-            UnityEngine.Object.Destroy(forklift.gameObject);
-            UnityEngine.Object.Destroy(warehouse.gameObject);
+                    AppEntry.Evt.FireEvent(Events.ChangeWareHouseProps, ePropId.Fried, eTransformType.Fried, 1);
+                    Assert.Equal("Fried", forklift.friedPrefab.GetComponent<MeshFilter>().mesh.name);
+                    Assert.Equal("Fried", forklift.friedPrefab.GetComponent<MeshRenderer>().material.name);
+                }
+                finally
+                {
+                    undo.ForEach(u => u());
+                    UnityEngine.Object.Destroy(forklift.gameObject);
+                    UnityEngine.Object.Destroy(warehouse.gameObject);
+                    UnityEngine.Object.Destroy(line.gameObject);
+                }
+            }
         }
 
         [Fact]
@@ -192,9 +232,18 @@ namespace Program.Tests
             Assert.Equal(new Vector3(0, 0.07f, 5), taken[0].transform.position);
             Assert.Equal(3, pile.GetCaseNum(ePropId.Cutted));
 
+            // A pile that goes while it adds lets the others add again.
+            var gone = WarehousePile("Gone", null);
+            Game.Step();
+            gone.WareHouseReceive(1, ePropId.Cutted, Vector3.zero);
+            UnityEngine.Object.Destroy(gone.gameObject);
+            Game.Step();
+            pile.WareHouseReceive(1, ePropId.Cutted, Vector3.zero);
+            Game.StepUntil(() => pile.GetCaseNum(ePropId.Cutted) == 4, 20);
+
             pile.ChangeProp(ePropId.Cutted, ePropId.Packed);
             Assert.Equal(0, pile.GetCaseNum(ePropId.Cutted));
-            Assert.Equal(3, pile.GetCaseNum(ePropId.Packed));
+            Assert.Equal(4, pile.GetCaseNum(ePropId.Packed));
             var cases = pile.pileCases[ePropId.Packed].ToList();
             pile.ClearPile();
             Assert.Equal(0, pile.GetCaseNum());
@@ -238,68 +287,84 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void TheOrderTruckTakesAnOrderShowsItsGoodsFliesPropsInAndTracksThePiles()
+        public void TheOrderTruckTakesAnOrderShowsItsGoodsLoadsThemFromAPileOnArrivalAndDeliversItForItsWorth()
         {
-            var cms = Splines();
-            var camera = new GameObject("Camera").AddComponent<CameraCom>();
-            var go = new GameObject("OrderTruckRoot");
-            go.SetActive(false);
-            var root = go.AddComponent<OrderTruckRootCom>();
-            root.truck = Van("Waiting");
-            root.currentTruck = Van("Current");
-            var packed = WarehousePile("Packed", null);
-            packed.goodsType = (int)ePropId.Packed;
-            var fried = WarehousePile("Fried", null);
-            fried.goodsType = (int)ePropId.Fried;
-            root.wareHouses.Add(packed);
-            root.wareHouses.Add(fried);
-            // The chapter sets the piles up before Start does.
-            root.InitPiles();
-            go.SetActive(true);
-            var fired = new List<Events>();
-            var listened = new[] { Events.FollowTruck, Events.OnOrderSlotUpdate, Events.TruckLoaded, Events.UpdateOrderStage };
-            var handlers = listened.Select(e => (e, h: (Action<object[]>)(args => fired.Add(e)))).ToList();
-            handlers.ForEach(x => AppEntry.Evt.AddListener(x.e, x.h));
-            try
+            using (game.NewPlayer())
             {
+                var cms = Splines();
+                var camera = new GameObject("Camera").AddComponent<CameraCom>();
+                var boxes = new GameObject("Boxes").AddComponent<PackPropCollectionCom>();
+                var go = new GameObject("OrderTruckRoot");
+                go.SetActive(false);
+                var root = go.AddComponent<OrderTruckRootCom>();
+                root.truck = Van("Waiting");
+                root.currentTruck = Van("Current");
+                var packed = WarehousePile("Packed", null);
+                packed.goodsType = (int)ePropId.Packed;
+                var fried = WarehousePile("Fried", null);
+                fried.goodsType = (int)ePropId.Fried;
+                root.wareHouses.Add(packed);
+                root.wareHouses.Add(fried);
+                // The chapter sets the piles up before Start does.
+                root.InitPiles();
+                go.SetActive(true);
+                var fired = new List<Events>();
+                var listened = new[] { Events.FollowTruck, Events.OnOrderSlotUpdate, Events.TruckLoaded, Events.UpdateOrderStage };
+                var handlers = listened.Select(e => (e, h: (Action<object[]>)(args => fired.Add(e)))).ToList();
+                handlers.ForEach(x => AppEntry.Evt.AddListener(x.e, x.h));
+                try
+                {
+                    Game.Step();
+                    packed.WareHouseReceive(3, ePropId.Packed, Vector3.zero);
+                    Game.StepUntil(() => packed.GetCaseNum(ePropId.Packed) == 3, 20);
+                    var order = new OrderInfo { TargetProp = new PropInfo { PropId = (int)ePropId.Packed, PropNum = 3 } };
+                    UserDataManager.Inst.GetData().AllOrders.Add(order);
+                    var waiting = root.truck;
+                    root.ReceiveOrder(order);
+                    Assert.Same(waiting, root.currentTruck);
+                    Assert.Equal(OrderStage.Has, order.GetStage());
+                    Assert.Equal(3, packed.targetCarrierNum);
+                    Assert.Equal(0, fried.targetCarrierNum);
+                    Assert.True(root.truck.slots[0].activeSelf);
+                    Assert.False(root.truck.slots[1].activeSelf);
+                    Assert.Equal(3, root.truck.slots[0].GetComponentInChildren<GridProgressCom>().target);
+                    Assert.Contains(Events.FollowTruck, fired);
+                    Assert.False(camera.canMove);
+                    Assert.False(root.CanReceive());
+
+                    packed.model.caseNum = 2;
+                    fired.Clear();
+                    packed.UpdateStatus();
+                    Assert.Single(fired, Events.UpdateOrderStage);
+                    Assert.Equal(2, order.Value);
+                    AppEntry.Evt.FireEvent(Events.OrderNumChange, order);
+                    Assert.Equal(6, packed.targetCarrierNum);
+                    AppEntry.Evt.FireEvent(Events.CancelOrder, order);
+                    Assert.Equal(3, packed.targetCarrierNum);
+
+                    // Arrived, the truck takes the order's cases from the pile; loaded, it leaves,
+                    // and where it ends the order is gone and paid: three packs at the packer's 10.
+                    Game.StepUntil(() => root.CanReceive(), 80);
+                    Game.StepUntil(() => fired.Contains(Events.TruckLoaded), 30);
+                    Assert.Equal(0, packed.GetCaseNum(ePropId.Packed));
+                    Assert.Contains(Events.OnOrderSlotUpdate, fired);
+                    var chapter = DataStatic.player.CurrentChapter();
+                    var money = chapter.GetMoney();
+                    Game.StepUntil(() => root.targetOrder == null, 30);
+                    Assert.Equal(money + 30, chapter.GetMoney());
+                    Assert.DoesNotContain(order, UserDataManager.Inst.GetData().AllOrders);
+                }
+                finally
+                {
+                    handlers.ForEach(x => AppEntry.Evt.RemoveListener(x.e, x.h));
+                    foreach (var o in new UnityEngine.Object[] { go, cms.gameObject, camera.gameObject, boxes.gameObject, packed.gameObject, fried.gameObject })
+                        UnityEngine.Object.Destroy(o);
+                }
+                // Gone, the truck hears no more of the order stages.
                 Game.Step();
-                packed.UpdateStatus();
-                var waiting = root.truck;
-                var order = new OrderInfo { TargetProp = new PropInfo { PropId = (int)ePropId.Packed, PropNum = 3 } };
-                root.ReceiveOrder(order);
-                Assert.Same(waiting, root.currentTruck);
-                Assert.Equal(OrderStage.Has, order.GetStage());
-                Assert.Equal(3, packed.targetCarrierNum);
-                Assert.Equal(0, fried.targetCarrierNum);
-                Assert.True(root.truck.slots[0].activeSelf);
-                Assert.False(root.truck.slots[1].activeSelf);
-                Assert.Equal(3, root.truck.slots[0].GetComponentInChildren<GridProgressCom>().target);
-                Assert.Contains(Events.FollowTruck, fired);
-                Assert.False(camera.canMove);
-                Assert.False(root.CanReceive());
-
-                root.Receive(new PropInfo { PropId = (int)ePropId.Packed, PropNum = 1 }, Vector3.zero);
-                Game.StepUntil(() => fired.Contains(Events.TruckLoaded), 30);
-                Assert.Contains(Events.OnOrderSlotUpdate, fired);
-                foreach (var id in new[] { ePropId.Cutted, ePropId.Fried })
-                    root.Receive(new PropInfo { PropId = (int)id, PropNum = 1 }, Vector3.zero);
-
-                packed.model.caseNum = 2;
-                fired.Clear();
-                packed.UpdateStatus();
-                Assert.Single(fired, Events.UpdateOrderStage);
-                Assert.Equal(2, order.Value);
-                AppEntry.Evt.FireEvent(Events.OrderNumChange, order);
-                Assert.Equal(6, packed.targetCarrierNum);
-                AppEntry.Evt.FireEvent(Events.CancelOrder, order);
-                Assert.Equal(3, packed.targetCarrierNum);
-                Game.StepUntil(() => root.CanReceive(), 80);
-            }
-            finally
-            {
-                handlers.ForEach(x => AppEntry.Evt.RemoveListener(x.e, x.h));
-                foreach (var o in new UnityEngine.Object[] { go, cms.gameObject, camera.gameObject, packed.gameObject, fried.gameObject })
-                    UnityEngine.Object.Destroy(o);
+                var stage = new OrderInfo { Value = 7 };
+                AppEntry.Evt.FireEvent(Events.UpdateOrderStage, stage);
+                Assert.Equal(7, stage.Value);
             }
         }
 

@@ -190,6 +190,7 @@ namespace Program.Tests
                 view.Btn.OnPointerClick(null);
                 AppEntry.Evt.RemoveListener(Events.OnMachineUnlocked, onUnlocked);
                 Assert.True(fry.IsBuilt);
+                Assert.Equal(1, fry.Level);
                 Assert.Equal(3000, (int)chapter.info.GetMoney());
                 Assert.Equal(3, unlocked);
                 Assert.Contains(chapter.told, a => a.Length == 2 && (MachinesCom.UpdateUIType)a[0] == MachinesCom.UpdateUIType.BuildMachine);

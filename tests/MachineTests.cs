@@ -102,9 +102,15 @@ namespace Program.Tests
                 scene.mesh.animCom.AnimEvt("exit_end");
                 Assert.Equal(2, scene.next.val.currentNum);
                 Assert.Equal(ePropId.Packed, scene.next.resType);
-                Assert.Null(scene.machine.GetCurrentMesh());
+                // A fresh mesh like it takes its place, idle, and takes the next load.
+                var fresh = scene.machine.GetCurrentMesh();
                 Game.Step();
                 Assert.True(scene.mesh == null);
+                Assert.True(fresh.gameObject.activeSelf && fresh.CanReceive());
+                fresh.Receive(1, Vector3.zero);
+                fresh.animCom.AnimEvt("enter_end");
+                fresh.animCom.AnimEvt("case");
+                Assert.Equal(1, scene.outPile.val.currentNum);
             }
         }
 

@@ -60,7 +60,7 @@ namespace Program.Tests
             public readonly HarvesterCom harvester;
             readonly IDisposable newPlayer;
 
-            public Chapter(Game game)
+            public Chapter(Game game, Action<Chapter> scene = null)
             {
                 newPlayer = game.NewPlayer();
                 var player = DataStatic.player.playerInfo;
@@ -149,6 +149,7 @@ namespace Program.Tests
                 com.workShopCom.cost = com.workShopCom.gameObject.AddComponent<CostCom>();
                 com.workShopCom.propCom.Add(Child("Cost0", com.workShopCom.transform).AddComponent<CostPropCom>());
                 com.workShopCom.propCom[0].moneySign = Child("sign", com.workShopCom.transform, false);
+                scene?.Invoke(this);
                 root.AddComponent<S1>().chapterCom = com;
                 forkliftGo.SetActive(true);
                 root.SetActive(true);
@@ -159,6 +160,178 @@ namespace Program.Tests
                 all.ForEach(UnityEngine.Object.Destroy);
                 Game.Step();
                 newPlayer.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// What the S1 scene holds beside for the idle loop: the field's two roads, its enter point
+        /// and factory; the warehouse under it with its exit road and two unload places, each with
+        /// its unload road; a truck on each road for the field's harvester, the second one's line
+        /// with the same machines; the cutter's cases to the pile machine, which sends them to the
+        /// first line's end, where the warehouse forklift stands at the pile machine's pile; three
+        /// warehouse piles; the order truck with its two vans and splines, the camera and the box
+        /// collection; and the engine's clips and triggers.
+        /// </summary>
+        static void Loop(Chapter c)
+        {
+            var (com, all) = (c.com, c.all);
+            var field = com.potatoFields[0];
+            field.exitPosCount = 1;
+            for (int r = 0; r < 2; r++)
+                field.liners.Add(new FieldLiner { Spline = Spline("Road" + r, all, null, Enumerable.Range(0, 7).Select(i => new Vector3(4 * r, 0, 10 * i)).ToArray()) });
+            field.truckEnterPos = Child("Enter", field.transform).AddComponent<FieldEnterPos>();
+            field.truckEnterPos.transform.localPosition = new Vector3(2, 0, 12);
+            field.truckEnterPos.indexInCurve = 1;
+            field.factory = Child("Factory", field.transform).AddComponent<FactoryCom>();
+            var carts = Child("Carts", field.factory.transform).AddComponent<AnimCom>();
+            carts.anims.Add(new AnimCom.AnimItem { name = "sp_anim", t2 = Child("Cart", carts.transform, false).transform });
+            var warehouse = Child("WareHouse", field.transform).AddComponent<WarehouseCom>();
+            warehouse.exitTruckSpl = Spline("Exit", all, null, new Vector3(2, 0, 52), new Vector3(10, 0, 52), Vector3.zero, Vector3.zero);
+            for (int p = 0; p < field.exitPosCount; p++)
+            {
+                var place = Add<TruckPosCom>("Place" + p, all);
+                place.t = place.transform;
+                place.transform.position = new Vector3(20, 0, 40 + 6 * p);
+                place.gameObject.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
+                var unload = Child("Unload" + p, null);
+                all.Add(unload);
+                Child("Label", unload.transform, false).AddComponent<RectUI>().text3d = Child("Text", unload.transform).AddComponent<TMPro.TextMeshPro>();
+                var road = Spline("UnloadRoad" + p, all, unload.transform, Enumerable.Range(0, 6).Select(i => place.transform.position + new Vector3(2 * i, 0, 0)).ToArray());
+                warehouse.unloadPlypack.Add(new UnloadPlace { truckPosCom = place, unloadSpl = road });
+            }
+
+            var line = com.lineMachines[0];
+            var line2 = Add<LineCom>("Line2", all);
+            line2.machines.AddRange(com.cleanMachines);
+            line2.moneyEff = Child("money", line2.transform).AddComponent<ParticleSystem>();
+            com.lineMachines.Add(line2);
+            for (int r = 0; r < 2; r++)
+            {
+                var truck = Child("Truck" + r, null, false).AddComponent<TransportTruckCom>();
+                all.Add(truck.gameObject);
+                var body = Child("Body", truck.transform);
+                body.AddComponent<Animation>();
+                truck.animCom = body.AddComponent<AnimCom>();
+                truck.gameObject.AddComponent<WarehouseTriggerCom>();
+                truck.gameObject.AddComponent<BoxCollider>();
+                truck.SplineCtrlCom = Add<SplineCtrlCom>("Chase" + r, all);
+                truck.SplineCtrlCom.Spline = field.liners[r].Spline;
+                (truck.currentField, truck.targetHarvester) = (field, c.harvester);
+                com.lineMachines[r].transportTruckCom = truck;
+            }
+
+            // The cutter's cases go to the pile machine, and along its spline to the line's end.
+            com.cleanMachines[1].GetComponent<OutPileCom>().target = com.pileMachine;
+            com.pileMachine.currentSplines.Add(Spline("Cases", all, null, new Vector3(30, 0, 20), new Vector3(30, 0, 24)));
+            com.pileMachine.lines.Add(line);
+            line.currentSpline = Spline("Conveyor", all, null, new Vector3(30, 0, 24), new Vector3(30, 0, 28));
+            line.pileMachinesAnimationPositions = new PileMachinesAnimationPositions { point1 = Child("Point1", line.transform) };
+            line.pileMachinesAnimationPositions.point1.transform.position = new Vector3(30, 0, 28);
+            var supply = com.pileMachine.piles[0];
+            supply.transform.position = new Vector3(30, 0, 30);
+            supply.gameObject.AddComponent<BoxCollider>();
+
+            GameObject Case(string name)
+            {
+                var go = Child(name, null);
+                all.Add(go);
+                go.AddComponent<MeshFilter>();
+                go.AddComponent<MeshRenderer>();
+                return go;
+            }
+            com.warehousePiles.Add(Add<WareHousePileCom>("WarehousePile1", all));
+            com.warehousePiles.Add(Add<WareHousePileCom>("WarehousePile2", all));
+            foreach (var pile in com.warehousePiles)
+            {
+                pile.PropTrans = pile.PropTrans ?? Child("Anchors", pile.transform).transform;
+                for (int i = 0; i < 3; i++) Child("Anchor" + i, pile.PropTrans);
+                (pile.cuttedPrefab, pile.friedPrefab, pile.packedPrefab) = (Case("Cut"), Case("Fry"), Case("Pack"));
+            }
+            var forkliftGo = Child("WareHouseForklift", null, false);
+            all.Add(forkliftGo);
+            forkliftGo.transform.position = supply.transform.position;
+            forkliftGo.AddComponent<BoxCollider>();
+            var forklift = forkliftGo.AddComponent<WareHouseForkliftCom>();
+            forklift.casePrefab = Case("Case");
+            for (int i = 0; i < 6; i++) forklift.casePosList.Add(Child("Slot" + i, forkliftGo.transform).transform);
+            (forklift.cuttedPrefab, forklift.friedPrefab, forklift.packedPrefab) = (Case("Cut"), Case("Fry"), Case("Pack"));
+            forklift.takeLines.Add(line);
+            forklift.giveWareHousePiles.AddRange(com.warehousePiles);
+            com.wareHouse1forklifts.Add(forklift);
+            forkliftGo.SetActive(true);
+
+            var cms = Add<CurvyMgrCom>("Curvy", all);
+            cms.orderTruckRelated = Add<CurvySplineGroup>("OrderTrucks", all);
+            cms.orderTruckRelated.Splines.Add(Spline("OrderRoad", all, null, Vector3.zero, new Vector3(0, 0, 10)));
+            for (int i = 0; i < 2; i++) Child("Grand", Child("Child" + i, cms.orderTruckRelated.transform).transform);
+            Child("Grand", cms.orderTruckRelated.transform.GetChild(1));
+            cms.databaseSplineData = Add<CurvySplineGroup>("Vans", all);
+            cms.databaseSplineData.Splines.Add(Spline("In", all, null, Vector3.zero, new Vector3(0, 0, 2)));
+            cms.databaseSplineData.Splines.Add(Spline("Out", all, null, Vector3.zero, new Vector3(0, 0, 4), new Vector3(0, 0, 8)));
+            var root = com.orderTruckRoot;
+            root.wareHouses.AddRange(com.warehousePiles);
+            for (int v = 0; v < 2; v++)
+            {
+                var van = Add<OrderTruckCom>("Van" + v, all);
+                van.anim = van.gameObject.AddComponent<Animation>();
+                van.progressTxt = Child("Progress", van.transform).AddComponent<TMPro.TextMeshPro>();
+                van.finishIcon = Child("Finish", van.transform);
+                van.slots.Add(Child("Slot", van.transform));
+                Child("Grid", van.slots[0].transform).AddComponent<GridProgressCom>();
+                if (v == 0) root.truck = van; else root.currentTruck = van;
+            }
+            root.gameObject.SetActive(true);
+            Add<CameraCom>("Camera", all);
+            Add<PackPropCollectionCom>("Boxes", all);
+            var clips = Add<Clips>("Clips", all);
+            foreach (var (clip, evt, loop) in new[] { ("enter", "enter_end", false), ("work", "case", true), ("exit", "exit_end", false), (TransportTruckCom.UNLOAD_POTATO_ANIM, TransportTruckCom.UNLOAD_POTATO_EVT, false) })
+                clips.events[clip] = (evt, loop);
+            Add<Triggers>("Triggers", all);
+        }
+
+        [Fact]
+        public void TheIdleLoopHarvestsCarriesMakesStoresAndSellsTheNewPlayersPotatoesByItself()
+        {
+            using (var chapter = new Chapter(game, Loop))
+            {
+                var com = chapter.com;
+                // The player builds the cutter on its card, with all the chapter's money.
+                MachinePanel.AddMachinePanel(MachineController.Inst().GetMachines(eMachineType.Cut).Single());
+                Game.StepUntil(() => Mgr.uiMgr.Get<MachinePanel>()?.m_panel != null, 30);
+                Mgr.uiMgr.Get<MachinePanel>().m_panel.Item1.GetComponent<MachineItemCom>().Btn.OnPointerClick(null);
+                Mgr.uiMgr.Close<MachinePanel>(force: true);
+                Assert.Equal(0, (int)chapter.info.GetMoney());
+
+                var trucks = com.lineMachines.Select(l => l.transportTruckCom).ToList();
+                var loads = trucks.ToDictionary(t => t, t => new List<int>());
+                var washes = new HashSet<BaseMachineCom>();
+                var cuts = new HashSet<BaseMachineCom>();
+                var taken = new HashSet<OrderInfo>();
+                bool full = false;
+                int stored = 0;
+                // Which order the desk asks for is random: frames run until one is sold and the
+                // trucks have made their rounds, ten minutes at most.
+                bool Sold() => chapter.info.GetMoney() > 0 && taken.Any(o => !OrderManager.Ins.GetAllOrders().Contains(o));
+                for (int frame = 0; frame < 6000 && !(Sold() && loads.Values.All(l => l.Count >= 2)); frame++)
+                {
+                    var states = trucks.Select(t => t.StateObj).ToList();
+                    Game.Step();
+                    full |= chapter.harvester.harvesterModel.currentPotatoNum == chapter.harvester.harvesterModel.maxPotatoNum;
+                    for (int t = 0; t < trucks.Count; t++)
+                        if (trucks[t].StateObj is TransportTruckUnloadPotatoState && !(states[t] is TransportTruckUnloadPotatoState))
+                            loads[trucks[t]].Add(trucks[t].model.currentPotatoNum);
+                    var wash = com.cleanMachines[0].GetCurrentMesh();
+                    if (wash.anim.playing == "work") washes.Add(wash);
+                    var cut = com.cleanMachines[1].GetCurrentMesh();
+                    if (cut.anim.playing == "work") cuts.Add(cut);
+                    stored = Math.Max(stored, GoodsManager.Inst.GetGoodNum((int)ePropId.Cutted));
+                    if (com.orderTruckRoot.targetOrder != null) taken.Add(com.orderTruckRoot.targetOrder);
+                }
+                Assert.True(full);
+                Assert.All(loads.Values, l => Assert.True(l.Count >= 2 && l.All(n => n > 0), string.Join(",", l)));
+                Assert.True(washes.Count > 2, washes.Count.ToString());
+                Assert.True(cuts.Count > 0 && stored > 0);
+                Assert.True(Sold());
             }
         }
 
@@ -299,12 +472,13 @@ namespace Program.Tests
                 Game.Step();
                 Assert.True(wash.GetCurrentMesh().gameObject.activeSelf);
 
+                // Built, it takes the waiting case; the next waits while it works.
                 AppEntry.Evt.FireEvent(Events.OnMachineUnlocked, 2, 1);
-                pile.ToSend();
+                Game.Step();
                 Assert.Equal(0, pile.val.currentNum);
                 Assert.Equal("enter", cut.GetCurrentMesh().anim.playing);
                 pile.Receive(1, Vector3.zero);
-                pile.ToSend();
+                Game.Step();
                 Assert.Equal(1, pile.val.currentNum);
             }
         }
