@@ -653,8 +653,9 @@ public class MainPanel : UIObject
             // In the button's place, beside it: under the hidden button it would not show.
             var go = UIUtils.Instance.CreateUIGo("NewManagerAnim", m_panel.ManagerBtn.transform.parent);
             go.transform.position = m_panel.ManagerBtn.transform.position;
-            // Plays one unlock animation per id in sequence. Each waits until its object
-            // deactivates, then 0.1 s more, and goes.
+            // Plays one unlock animation per id in sequence. Each plays its second and its object
+            // deactivates; it waits for that, then 0.1 s more, and goes.
+            DOVirtual.DelayedCall(1f, () => go.SetActive(false));
             await UIUtils.ReturnAsyncCommonOperateWithAwaitTaskToWait(new WaitUntil(() => go.activeInHierarchy == false), delaySecond: 0.1f);
             Destroy(go);
         }

@@ -101,10 +101,16 @@ public class OfflinePanel : UIObject
 		}
 	}
 
+	/// <summary>
+	/// The view shows the reward; continue and close close the screen.
+	/// </summary>
 	[Token(Token = "0x60013AE")]
 	[Address(RVA = "0x798DC0", Offset = "0x798DC0", VA = "0x798DC0", Slot = "5")]
 	public override void Init()
 	{
+		m_panel.MoneyNumTxt.text = StringUtils.GetNumStr(reward);
+		m_panel.continueBtn.onClick.AddListener(OnClickConBtn);
+		m_panel.CloseBtn.onClick.AddListener(OnClickConBtn);
 	}
 
 	/// <summary>
@@ -183,6 +189,7 @@ public class OfflinePanel : UIObject
 	[Address(RVA = "0x79A368", Offset = "0x79A368", VA = "0x79A368")]
 	private void OnClickConBtn()
 	{
+		Mgr.uiMgr.Close(this);
 	}
 
 	[Token(Token = "0x60013B9")]

@@ -131,6 +131,11 @@ public class OrderPanel : UIObject
                 
                 double coin = propNum * SDataManager.Instance.GetGold(list[i].TargetProp.PropId) * (1 + UnityEngine.Random.Range(-1f, 1f) * SDataManager.Instance.globalData.OrderReward.FloatingPrice);
                 DataStatic.player.CurrentChapter().SetMoney(DataStatic.player.CurrentChapter().GetMoney() + (int)coin);
+                // The screen's own order settled: its row is done and takes no more.
+                if (list[i] == OwnOrderItem.OrderInfo)
+                {
+                    OwnOrderItem.status = -1;
+                }
                 list.Remove(list[i]);
                 if (type == 100)
                 {
@@ -288,13 +293,21 @@ public class OrderPanel : UIObject
         Mgr.audioMgr.PlaySound("bedo_click_HD", 1f);
 
         DataManager.Instance.playerData.NewOrder.CanOrder = true;
-        DataOperation.Instance.GetSignleReward(new List<Reward> { SDataManager.Instance.globalData.AdsReward(OwnOrderItem.OrderInfo) }, transform.position, () => 
+        // The advertisement reward comes once its rewarded video is watched; with none ready, none.
+        Mgr.adMgr.ShowRewardVideoAD("NewOrder", result =>
         {
-            m_panel.Alice.Skip();
-            DestroyEvent();
+            if (!result)
+            {
+                return;
+            }
+            DataOperation.Instance.GetSignleReward(new List<Reward> { SDataManager.Instance.globalData.AdsReward(OwnOrderItem.OrderInfo) }, transform.position, () => 
+            {
+                m_panel.Alice.Skip();
+                DestroyEvent();
 
-            Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshUI();
-        }, new RewardEnum() { life = ItemOperationEnum.OrderView, slefReward = ItemOperationEnum.AdvertisementRewardDeBai });
+                Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshUI();
+            }, new RewardEnum() { life = ItemOperationEnum.OrderView, slefReward = ItemOperationEnum.AdvertisementRewardDeBai });
+        }, null);
     }
 
     private void TimeSchedule()

@@ -274,12 +274,13 @@ public static class GamePropsManager
     public const string PROPS_INDEX = "Index";
 
     /// <summary>
-    /// One of the prop named so, in any case; null for a name the table lacks.
+    /// The player's own prop named so, in any case, or one of it when the player holds none; null
+    /// for a name the table lacks.
     /// </summary>
     public static PropInfo GetCurrentPropInfo(string key)
     {
         ItemData item = Mgr.protoMgr.GetData().m_ItemData.Find(d => string.Equals(d.Name, key, StringComparison.OrdinalIgnoreCase));
-        return item == null ? null : PropInfo.GetNew((ePropId)item.Id, 1);
+        return item == null ? null : BagManager.Instance.bagListCache.Find(p => p.PropId == item.Id) ?? PropInfo.GetNew((ePropId)item.Id, 1);
     }
 
     /// <summary>

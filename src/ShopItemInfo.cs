@@ -104,7 +104,8 @@ public class ShopItemInfo
             PropInfo prop = GamePropsManager.GetCurrentPropInfo(parts[0]);
             if (prop != null)
             {
-                prop.PropNum = parts.Length > 1 ? int.Parse(parts[1]) : 1;
+                // A count of its own: the player's prop stays as it is.
+                prop = PropInfo.GetNew((ePropId)prop.PropId, parts.Length > 1 ? int.Parse(parts[1]) : 1);
                 props.Add(prop);
             }
         }

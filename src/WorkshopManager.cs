@@ -200,7 +200,11 @@ public class WorkshopManager : IDisposable
     {
         UpdateInfo();
         var item = CManager.GetModel<WorkShopItemModel>(e => e.info.group == 1);
-        UpdateItems(item);
+        // Before the first refresh (an hour into a new save) no item shows, and none is rebuilt.
+        if (item != null)
+        {
+            UpdateItems(item);
+        }
     }
 
     /// <summary>

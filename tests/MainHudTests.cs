@@ -165,6 +165,24 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TheMainScreenIsFoundUnderTheSettingsAndOnTopAgainWhenTheirCloseButtonClosesThem()
+        {
+            using (game.NewPlayer())
+            {
+                var main = Mgr.uiMgr.Get<MainPanel>();
+                Game.StepUntil(() => main.m_panel != null);
+                main.m_panel.SetBtn.onClick.Invoke();
+                var settings = Mgr.uiMgr.Get<SettingPanel>();
+                Game.StepUntil(() => settings.m_panel != null);
+                Assert.Same(main, Mgr.uiMgr.Get<MainPanel>());
+                settings.m_panel.CloseBtn.onClick.Invoke();
+                Assert.Null(Mgr.uiMgr.Get<SettingPanel>());
+                // The supermarket's tap asks for the screen on top.
+                Assert.Same(main, Mgr.uiMgr.GetTopLayer());
+            }
+        }
+
+        [Fact]
         public void CloseAllPanelsSavesEveryStoreAndQuits()
         {
             Main();
@@ -266,8 +284,7 @@ namespace Program.Tests
                 Assert.False(main.m_panel.ManagerBtn.gameObject.activeSelf);
                 var anim = main.m_panel.ManagerBtn.transform.parent.Find("NewManagerAnim(Clone)");
                 Assert.True(anim.gameObject.activeInHierarchy);
-                anim.gameObject.SetActive(false);
-                Game.StepUntil(() => main.m_panel.ManagerBtn.gameObject.activeSelf, 20);
+                Game.RealTimeStepUntil(() => main.m_panel.ManagerBtn.gameObject.activeSelf, 5);
                 Assert.True(anim == null);
             }
             finally

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Numerics;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -66,11 +65,17 @@ namespace Program.Tests
                 Assert.Equal(1400, chapter.GetMoney());
                 Assert.Contains("统计：earn 400 gold ReasonsLate leftTime1000", logs);
                 var panel = Loaded(Mgr.uiMgr.Get<OfflinePanel>());
-                Assert.Equal(new BigInteger(400), panel.Reward);
-                Mgr.uiMgr.Close(panel);
+                Assert.Equal("400", panel.m_panel.MoneyNumTxt.text);
+                panel.m_panel.continueBtn.onClick.Invoke();
+                Assert.Null(Mgr.uiMgr.Get<OfflinePanel>());
                 Assert.False(AudioListener.pause);
                 Assert.Equal("1400", UnityEngine.Object.FindObjectOfType<MainPanelCom>().goldTrans.GetComponentInChildren<Text>().text);
                 Assert.Contains("Handheld.Vibrate", logs);
+                Away(1000);
+                EngineLoop.Pause(false);
+                Loaded(Mgr.uiMgr.Get<OfflinePanel>()).m_panel.CloseBtn.onClick.Invoke();
+                Assert.Null(Mgr.uiMgr.Get<OfflinePanel>());
+                Assert.False(AudioListener.pause);
 
                 // The stamp is also kept every 30 s.
                 File.Delete(Stamp);

@@ -273,9 +273,13 @@ namespace Program.Tests
                     Assert.Equal(0, order.WaitTime);
                     Mgr.uiMgr.Close(panel, true);
 
-                    // Opened again, the order is short of its one washed potato: the ad takes the
-                    // washed stock only, pays the order's worth and settles it.
+                    // Opened again, the order is short of its one washed potato: with no ad loaded
+                    // yet nothing comes; the watched ad takes the washed stock only, pays the
+                    // order's worth and settles it, and the settled row takes no more.
                     panel = Open(order);
+                    panel.m_panel.AdPassBtn.Btn.onClick.Invoke();
+                    Assert.Empty(rewards);
+                    panel.m_panel.AdPassBtn.Btn.onClick.Invoke();
                     panel.m_panel.AdPassBtn.Btn.onClick.Invoke();
                     Assert.Equal(10, ((Reward)rewards.Single()[0]).num);
                     Assert.Equal(4, order.Progress);

@@ -209,12 +209,13 @@ namespace Program.Tests
         {
             using (game.NewPlayer())
             {
-                // The rare chest's levels take 2, 4 and 8 of it.
-                var first = PropInfo.GetNew(ePropId.RareChest, 1);
+                // The rare chest's levels take 2, 4 and 8 of it. One the player doesn't hold is
+                // new; a held one is the player's own.
+                var first = GamePropsManager.GetCurrentPropInfo("RareChest");
                 var held = PropInfo.GetNew(ePropId.RareChest, 4);
                 held.PropLvel = 1;
                 UserDataManager.Inst.GetData().Bag.Add(held);
-                GetPropsPanel.OpenUI(new List<PropInfo> { first, held });
+                GetPropsPanel.OpenUI(new List<PropInfo> { first, GamePropsManager.GetCurrentPropInfo("RareChest") });
                 var preview = Mgr.uiMgr.Get<GetPropsPanel>();
                 Game.StepUntil(() => preview.m_panel != null, 30);
                 var view = preview.m_panel;

@@ -45,7 +45,8 @@ namespace Program.Tests
             Assert.NotNull(loading.m_panel.LoadingSliderSld);
             Assert.Equal("LoadingSliderSld", loading.m_panel.LoadingSliderSld.name);
             Mgr.uiMgr.Close<LoadingPanel>();
-            Assert.Null(Mgr.uiMgr.GetTopLayer());
+            // Its layer goes back to the main screen under it.
+            Assert.Same(Mgr.uiMgr.Get<MainPanel>(), Mgr.uiMgr.GetTopLayer());
 
             var under = Open<UILayerPanel>();
             var pop = Open<PopPanel>();

@@ -32,6 +32,11 @@ namespace Program.Tests
             using (game.NewPlayer())
             {
                 Assert.False(Workshop.IsUnlocked());
+                // In the first hour no item shows yet: collecting pays 4025's output all the same.
+                Game.Step(25);
+                var earned = DataStatic.player.CurrentChapter().GetMoney() + (int)((int)(CManager.GetModel<WorkShopItemModel>(m => m.info.Id == 4025).count * 2) / 1.8f);
+                Workshop.CheckItem();
+                Assert.Equal(earned, DataStatic.player.CurrentChapter().GetMoney());
                 // A new record's refresh is an hour on; a start past it rolls three, a day on.
                 Assert.InRange(Workshop.GetRefreshhTime() - Workshop.GetUnlockCompleteTime(), 3600, 3601);
                 var timer = CPlayerPrefs.GetJObject<WorkShopReuseTimer>();

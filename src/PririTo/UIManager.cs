@@ -450,16 +450,12 @@ namespace PririTo
             rectTrans.localScale = Vector3.one;
         }
 
+        /// <summary>
+        /// Any open screen of the type, the newest first, whether or not it holds its layer.
+        /// </summary>
         public T Get<T>() where T : UIObject
         {
-            foreach (var ui in m_currentUI)
-            {
-                if (ui is T t)
-                {
-                    return t;
-                }
-            }
-            return null;
+            return opened.FindLast(ui => ui is T) as T;
         }
 
         public virtual void Close<T>(bool playSound = true, bool force = false) where T : UIObject
@@ -513,16 +509,17 @@ namespace PririTo
         }
 
         /// <summary>
-        /// The slot is cleared first so GetTopLayer finds the next screen below and resumes its
-        /// focus. Then the asset is released unless the view is inner, and the mask is moved or
-        /// hidden last. Negative layers never had a slot.
+        /// The slot goes back first to the newest screen still open on its layer (or empties), so
+        /// GetTopLayer finds the next screen below and resumes its focus. Then the asset is
+        /// released unless the view is inner, and the mask is moved or hidden last. Negative
+        /// layers never had a slot.
         /// </summary>
         public void CloseUI(UIObject ui, bool force = false)
         {
             opened.Remove(ui);
             if ((int)ui.uiLayer >= 0)
             {
-                m_currentUI[(int)ui.uiLayer] = null;
+                m_currentUI[(int)ui.uiLayer] = opened.FindLast(o => o.uiLayer == ui.uiLayer);
             }
             ui.OnUIClose(force);
 
