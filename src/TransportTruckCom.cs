@@ -97,7 +97,7 @@ public class TransportTruckCom : BaseCarCom
     public void GiveLoadToLine()
     {
         LineCom line = Managers.level.GetLineById(model.line);
-        MachineCom first = line == null ? null : line.machines.Find(m => m.model.data.InPropType == (int)ePropId.UnWashed);
+        MachineCom first = line == null || model.currentPotatoNum <= 0 ? null : line.machines.Find(m => m.model.data.InPropType == (int)ePropId.UnWashed);
         ReceiverCom target = first == null ? null : first.GetCurrentMesh();
         if (model.currentPotatoNum > 0 && target != null && target.CanReceive())
         {

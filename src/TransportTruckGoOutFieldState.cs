@@ -43,7 +43,10 @@ public class TransportTruckGoOutFieldState : BaseState
 
             WarehouseCom ware = truck.currentField.GetComponentInChildren<WarehouseCom>();
 
-            truck.Spline = ware.exitTruckSpl;
+            // The truck's own copy of the shared exit road, so pinning its end moves no other
+            // truck's.
+            exitSpline = Object.Instantiate(ware.exitTruckSpl, ware.exitTruckSpl.transform.parent);
+            truck.Spline = exitSpline;
 
             truck.SplineCtrlCom.Spline = truck.Spline;
 
@@ -73,5 +76,7 @@ public class TransportTruckGoOutFieldState : BaseState
 
     public override void Exit()
     {
+        if (exitSpline != null)
+            Object.Destroy(exitSpline.gameObject);
     }
 }

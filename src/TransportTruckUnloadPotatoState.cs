@@ -100,6 +100,7 @@ public class TransportTruckUnloadPotatoState : BaseState
         followCarText.gameObject.SetActive(true);
 
         followCarText.text3d.text = "+" + moneyFloor;
+        AppEntry.Evt.FireEvent(Events.CreateRewards, new Reward { type = eRewardType.coin, num = moneyFloor });
 
         {
             // The factory animation runs only when num is at least NUM_INCOME_PER_FLOOR. Exactly

@@ -155,9 +155,13 @@ namespace Program.Tests
                 Assert.Same(road1, farm.truck.SplineCtrlCom.Spline);
                 Follows(farm.truck, 1f);
 
-                Game.StepUntil(() => farm.truck.SplineCtrlCom.Spline == farm.warehouse.exitTruckSpl, 80);
-                Assert.Equal(new Vector3(7, 0, 3), farm.warehouse.exitTruckSpl[2].globalPosition);
-                Assert.Equal(new Vector3(7, 0, 3), farm.warehouse.exitTruckSpl[3].globalPosition);
+                // It leaves on its own copy of the exit road, whose end is its place.
+                Game.StepUntil(() => farm.truck.StateObj is TransportTruckGoOutFieldState && farm.truck.SplineCtrlCom.Spline != road1, 80);
+                var exit = farm.truck.SplineCtrlCom.Spline;
+                Assert.NotSame(farm.warehouse.exitTruckSpl, exit);
+                Assert.Equal(new Vector3(7, 0, 3), exit[2].globalPosition);
+                Assert.Equal(new Vector3(7, 0, 3), exit[3].globalPosition);
+                Assert.NotEqual(new Vector3(7, 0, 3), farm.warehouse.exitTruckSpl[2].globalPosition);
                 Assert.Same(farm.warehouse, farm.truck.GetComponent<WarehouseTriggerCom>().warehouse);
                 // Meeting its place, the truck unloads along the place's road while the second still
                 // waits; then it drives its road back, and the place is the second's.

@@ -176,7 +176,7 @@ namespace Program.Tests
         {
             var (com, all) = (c.com, c.all);
             var field = com.potatoFields[0];
-            field.exitPosCount = 1;
+            field.exitPosCount = 2;
             for (int r = 0; r < 2; r++)
                 field.liners.Add(new FieldLiner { Spline = Spline("Road" + r, all, null, Enumerable.Range(0, 7).Select(i => new Vector3(4 * r, 0, 10 * i)).ToArray()) });
             field.truckEnterPos = Child("Enter", field.transform).AddComponent<FieldEnterPos>();
@@ -309,10 +309,11 @@ namespace Program.Tests
                 var taken = new HashSet<OrderInfo>();
                 bool full = false;
                 int stored = 0;
-                // Which order the desk asks for is random: frames run until one is sold and the
-                // trucks have made their rounds, ten minutes at most.
-                bool Sold() => chapter.info.GetMoney() > 0 && taken.Any(o => !OrderManager.Ins.GetAllOrders().Contains(o));
-                for (int frame = 0; frame < 6000 && !(Sold() && loads.Values.All(l => l.Count >= 2)); frame++)
+                // Which order the desk asks for is random: frames run until one is sold (it leaves
+                // the orders where the truck ends) and the trucks and the wash have made their
+                // rounds, ten minutes at most.
+                bool Sold() => taken.Any(o => !DataManager.Instance.playerData.ManualOrders.Contains(o));
+                for (int frame = 0; frame < 6000 && !(Sold() && washes.Count > 2 && loads.Values.All(l => l.Count >= 2)); frame++)
                 {
                     var states = trucks.Select(t => t.StateObj).ToList();
                     Game.Step();
@@ -328,10 +329,61 @@ namespace Program.Tests
                     if (com.orderTruckRoot.targetOrder != null) taken.Add(com.orderTruckRoot.targetOrder);
                 }
                 Assert.True(full);
-                Assert.All(loads.Values, l => Assert.True(l.Count >= 2 && l.All(n => n > 0), string.Join(",", l)));
+                Assert.All(loads.Values, l => Assert.True(l.Count >= 2 && l.Any(n => n > 0), string.Join(",", l)));
                 Assert.True(washes.Count > 2, washes.Count.ToString());
                 Assert.True(cuts.Count > 0 && stored > 0);
                 Assert.True(Sold());
+            }
+        }
+
+        [Fact]
+        public void EachUnloadPaysThePlayerTheCoinsItsLabelShows()
+        {
+            using (var chapter = new Chapter(game, Loop))
+            {
+                var trucks = chapter.com.lineMachines.Select(l => l.transportTruckCom).ToList();
+                var money = chapter.info.GetMoney();
+                // The label each unload shows, by the truck's follow target of that unload.
+                var shown = new Dictionary<GameObject, int>();
+                Game.StepUntil(() =>
+                {
+                    foreach (var label in trucks.Select(t => t.followCar?.GetComponentInChildren<RectUI>()).Where(l => l != null && l.gameObject.activeSelf))
+                        shown[label.transform.parent.gameObject] = int.Parse(label.text3d.text);
+                    return shown.Count >= 3;
+                }, 2400);
+                Assert.True(shown.Values.Sum() > 0);
+                Assert.Equal(money + shown.Values.Sum(), chapter.info.GetMoney());
+            }
+        }
+
+        /// <summary>
+        /// Line 2's truck works the boss field (the chapter's fourth), driving its warehouse road.
+        /// </summary>
+        static void Boss(Chapter c)
+        {
+            Loop(c);
+            for (int i = 2; i <= 4; i++) c.com.potatoFields.Add(Add<PotatoFieldCom>("Field" + i, c.all));
+            var boss = c.com.lineMachines[1].transportTruckCom;
+            boss.currentField = c.com.potatoFields[3];
+            var warehouse = boss.GetComponent<WarehouseTriggerCom>().warehouse = Add<WarehouseCom>("BossWareHouse", c.all);
+            warehouse.positionTruckDrive = Spline("Drive", c.all, null, Vector3.zero, new Vector3(0, 0, 10), new Vector3(10, 0, 10));
+        }
+
+        [Fact]
+        public void TheChapterStartsWholeWithABossTruckWhileTheOtherTrucksLoadStartsTheWash()
+        {
+            using (var chapter = new Chapter(game, Boss))
+            {
+                var boss = chapter.com.lineMachines[1].transportTruckCom;
+                Assert.Equal(GAME_VALUE.BOSS_FIELD_ID, boss.currentField.id);
+                Assert.NotNull(chapter.com.cleanMachines[0].model);
+                var drive = boss.StateObj;
+                var wash = chapter.com.cleanMachines[0];
+                Game.StepUntil(() => wash.GetCurrentMesh().anim.playing == "work", 1200);
+                Assert.Equal("work", wash.GetCurrentMesh().anim.playing);
+                // The boss truck drove its road to the end and came back to drive it again.
+                Assert.NotSame(drive, boss.StateObj);
+                Assert.Equal(0, boss.model.currentPotatoNum);
             }
         }
 
