@@ -420,8 +420,8 @@ public class MapManager
 }
 
 /// <summary>
-/// What the player upgrades: the managers by id, and the products of the machines, which orders
-/// ask for.
+/// What the player upgrades: the managers by id, and the products that reach the warehouse, which
+/// orders ask for.
 /// </summary>
 public class PropUpgradeManager
 {
@@ -432,11 +432,16 @@ public class PropUpgradeManager
         return ManagerModel.Instance.GetManagerCardModels().ToDictionary(m => m.GetId());
     }
 
+    /// <summary>
+    /// The warehouse takes the cases of each line's newest built machine of the current chapter
+    /// (one no built machine goes on from), and holds cases of the cut potatoes and later only.
+    /// </summary>
     public List<PropInfo> GetCurUnLockProp()
     {
-        return DataStatic.machines.Where(m => m.data != null).Select(m => new PropInfo
+        List<MachineModel> built = MachineController.Inst().GetMachines(m => m.unlocked && m.data != null);
+        return built.Where(m => !built.Exists(n => n.data.FrontMachineId == m.id) && Enum.IsDefined(typeof(eTransformType), m.data.OutPropType - (int)ePropId.Cutted)).Select(m => new PropInfo
         {
-            PropId = m.data.OutPropType, PropNum = 1, PropLvel = m.info.lv, CurProductTime = m.duration / 1000f, IsLock = !m.unlocked,
+            PropId = m.data.OutPropType, PropNum = 1, PropLvel = m.info.lv, CurProductTime = m.duration / 1000f,
         }).ToList();
     }
 }

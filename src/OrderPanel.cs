@@ -339,7 +339,7 @@ public class OrderPanel : UIObject
         var index1 = DataManager.Instance.playerData.WareHouse.PropNums.FindIndex(e => e.PropId == OwnOrderItem.OrderInfo.TargetProp.PropId);
         bool isAnim = OrderReward.PropId == OwnOrderItem.OrderInfo.TargetProp.PropId;
         whNum = GoodsManager.Inst.GetGoodNum(OwnOrderItem.OrderInfo.TargetProp.PropId);
-        if (OwnOrderItem.OrderInfo.TargetProp.PropNum < (int)whNum)
+        if (0 < (int)whNum)
         {
             var n = BagProp(OwnOrderItem.OrderInfo.TargetProp.PropId);
             n.PropNum += (int)whNum;

@@ -1,5 +1,6 @@
 using DG.Tweening;
 using FluffyUnderware.Curvy;
+using PririTo;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -94,7 +95,7 @@ public class OrderTruckRootCom : BasePileCom
 
     /// <summary>
     /// Free of an order, the truck comes for the first waiting order whose goods the warehouse
-    /// holds; from then on the goods are the truck's.
+    /// holds and one of its piles can load; from then on the goods are the truck's.
     /// </summary>
     private void RestoreOrders()
     {
@@ -102,7 +103,7 @@ public class OrderTruckRootCom : BasePileCom
         {
             return;
         }
-        OrderInfo order = OrderManager.Ins.GetAllOrders().Find(o => o.OrderStatus == EOrderStatus.Waiting && GoodsManager.Inst.GetGoodNum(o.TargetProp.PropId) >= o.TargetProp.PropNum);
+        OrderInfo order = OrderManager.Ins.GetAllOrders().Find(o => o.OrderStatus == EOrderStatus.Waiting && GoodsManager.Inst.GetGoodNum(o.TargetProp.PropId) >= o.TargetProp.PropNum && wareHouses.Exists(p => p.CanTake(o.TargetProp.GetPropId(), o.TargetProp.PropNum)));
         if (order != null)
         {
             WareHouseData.Props().Find(p => p.PropId == order.TargetProp.PropId).PropNum -= order.TargetProp.PropNum;
@@ -151,17 +152,25 @@ public class OrderTruckRootCom : BasePileCom
     }
 
     /// <summary>
-    /// The loaded truck leaves with its order. Where it ends (point 2) the order is done: it leaves
-    /// the orders, pays the chapter its goods' worth, and the truck is free for the next.
+    /// The loaded truck leaves with its order: the screens that ReceiveOrder hid come back and the
+    /// camera is free. Where it ends (point 2) the order is done: it leaves the orders and pays the
+    /// chapter its goods' worth, unless it was settled meanwhile, and the truck is free for the next.
     /// </summary>
     private void FinishOrder(object[] args)
     {
         OrderInfo order = targetOrder;
         truck.FinishLoadAndGo();
+        for (int i = 0; i < (int)eUILayer.Length; i++)
+        {
+            Mgr.uiMgr.ShowUIByeUiLayer((eUILayer)i);
+        }
+        Managers.camera.camCom.canMove = true;
         truck.onArrivePointCb = () =>
         {
-            DataManager.Instance.playerData.ManualOrders.Remove(order);
-            AppEntry.Evt.FireEvent(Events.CreateRewards, new Reward { type = eRewardType.coin, num = (int)(order.TargetProp.PropNum * SDataManager.Instance.GetGold(order.TargetProp.PropId)) });
+            if (DataManager.Instance.playerData.ManualOrders.Remove(order))
+            {
+                AppEntry.Evt.FireEvent(Events.CreateRewards, new Reward { type = eRewardType.coin, num = (int)(order.TargetProp.PropNum * SDataManager.Instance.GetGold(order.TargetProp.PropId)) });
+            }
             targetOrder = null;
             RestoreOrders();
         };

@@ -128,9 +128,10 @@ public class SupermarketCom : BaseObjectCom
 
     public override void OnClick()
     {
-        if (SMManager != null && Mgr.uiMgr.GetTopLayer() != null)
+        PririTo.UIObject top = Mgr.uiMgr.GetTopLayer();
+        if (SMManager != null && top != null)
         {
-            Mgr.uiMgr.GetTopLayer().gameObject.SetActive(false);
+            top.gameObject.SetActive(false);
             // Takes the last character of the parent name: "Shelf3" gives 3. int.Parse throws if
             // it is not a digit.
             int mainId = int.Parse(transform.parent.gameObject.name.Substring(transform.parent.gameObject.name.Length - 1));
@@ -146,7 +147,8 @@ public class SupermarketCom : BaseObjectCom
                 subId = 1;
             }
             AppEntry.Evt.FireEvent(Events.OnTutorial, mainId, subId);
-            forkliftCom.init(SMManager, new UnityAction(base.OnClick));
+            // The top screen comes back once the forklift's greeting ends.
+            forkliftCom.init(SMManager, () => top.gameObject.SetActive(true));
             return;
         }
         int num;

@@ -17,8 +17,9 @@ namespace Program.Tests
         }
 
         /// <summary>
-        /// A new player's first chapter, with the wash machine built (it makes washed potatoes),
-        /// and the given managers; the new player goes when the test ends.
+        /// A new player's first chapter, with the wash machine built and the cutter built with all
+        /// the chapter's money (the warehouse takes cut potatoes), and the given managers; the new
+        /// player goes when the test ends.
         /// </summary>
         sealed class Saved : IDisposable
         {
@@ -29,6 +30,7 @@ namespace Program.Tests
             {
                 newPlayer = game.NewPlayer();
                 chapter = DataStatic.player.CurrentChapter();
+                MachineController.Inst().Build(MachineController.Inst().GetMachines(eMachineType.Cut).Single());
                 DataStatic.player.playerInfo.managers = unlocked.ToList();
                 OrderManager.Ins.Init();
             }
@@ -76,7 +78,7 @@ namespace Program.Tests
                 Game.Step(101);
                 var orders = OrderManager.Ins.GetAllOrders();
                 Assert.Single(orders);
-                Assert.Equal((int)ePropId.Washed, orders[0].TargetProp.PropId);
+                Assert.Equal((int)ePropId.Cutted, orders[0].TargetProp.PropId);
                 Assert.Equal(EOrderStatus.Waiting, orders[0].OrderStatus);
                 UserDataManager.Inst.GetData().TotalManualOrderNum = 0;
                 int normal = OrderManager.Ins.GetManualOrders().Count;
@@ -256,7 +258,7 @@ namespace Program.Tests
                 Game.Step(15);
                 Assert.InRange(order.WaitTime, 88, 89);
                 var player = DataStatic.player.playerInfo;
-                saved.chapter.propsInWarehouse = new List<PropInfo> { PropInfo.GetNew(ePropId.Washed, 4), PropInfo.GetNew(ePropId.Cutted, 3) };
+                saved.chapter.propsInWarehouse = new List<PropInfo> { PropInfo.GetNew(ePropId.Washed, 4), PropInfo.GetNew(ePropId.Cutted, 1) };
                 var panel = Open(order);
                 try
                 {
@@ -273,22 +275,23 @@ namespace Program.Tests
                     Assert.Equal(0, order.WaitTime);
                     Mgr.uiMgr.Close(panel, true);
 
-                    // Opened again, the order is short of its one washed potato: with no ad loaded
-                    // yet nothing comes; the watched ad takes the washed stock only, pays the
-                    // order's worth and settles it, and the settled row takes no more.
+                    // Opened again, the order is short of its one cut potato, the one the warehouse
+                    // holds: with no ad loaded yet nothing comes; the watched ad moves that stock
+                    // into the order, pays the order's worth and settles it, and the settled row
+                    // takes no more.
                     panel = Open(order);
                     panel.m_panel.AdPassBtn.Btn.onClick.Invoke();
                     Assert.Empty(rewards);
                     panel.m_panel.AdPassBtn.Btn.onClick.Invoke();
                     panel.m_panel.AdPassBtn.Btn.onClick.Invoke();
                     Assert.Equal(10, ((Reward)rewards.Single()[0]).num);
-                    Assert.Equal(4, order.Progress);
-                    Assert.Equal(0, GoodsManager.Inst.GetGoodNum((int)ePropId.Washed));
-                    Assert.Equal(3, GoodsManager.Inst.GetGoodNum((int)ePropId.Cutted));
-                    Assert.Equal(5, BagManager.GetBagSingleNum((int)ePropId.Washed));
+                    Assert.Equal(1, order.Progress);
+                    Assert.Equal(4, GoodsManager.Inst.GetGoodNum((int)ePropId.Washed));
+                    Assert.Equal(0, GoodsManager.Inst.GetGoodNum((int)ePropId.Cutted));
+                    Assert.Equal(2, BagManager.GetBagSingleNum((int)ePropId.Cutted));
                     Assert.Equal(1, BagManager.GetBagSingleNum((int)ePropId.Gem));
                     // About 10 for the settled order (its price floats), and the ad's 10 that the start's listener credits.
-                    Assert.InRange((int)saved.chapter.GetMoney(), 1019, 1021);
+                    Assert.InRange((int)saved.chapter.GetMoney(), 19, 21);
                     panel.m_panel.CloseBtn.onClick.Invoke();
                     Assert.Null(Mgr.uiMgr.Get<OrderPanel>());
                     Game.StepUntil(() => Mgr.uiMgr.Get<OrderSelectPanel>()?.m_panel != null);
@@ -296,7 +299,7 @@ namespace Program.Tests
                     AppEntry.Evt.FireEvent(Events.SaveOrder);
                     game.Restart();
                     Assert.DoesNotContain(OrderManager.Ins.GetAllOrders(), o => o.orderId == order.orderId);
-                    Assert.Equal(5, BagManager.GetBagSingleNum((int)ePropId.Washed));
+                    Assert.Equal(2, BagManager.GetBagSingleNum((int)ePropId.Cutted));
                 }
                 finally
                 {

@@ -50,7 +50,8 @@ namespace Program.Tests
         /// <summary>
         /// The chapter scene as S1 finds it, over a new player's first chapter: two machine slots,
         /// each with two meshes and its out pile, a field with its harvester, a forklift and a line
-        /// with its truck; the warehouse (WareHouse 8) and selling managers are unlocked.
+        /// with its truck; the warehouse (WareHouse 8) and selling managers are unlocked. After a
+        /// restart it stands over the save the game made.
         /// </summary>
         sealed class Chapter : IDisposable
         {
@@ -60,9 +61,9 @@ namespace Program.Tests
             public readonly HarvesterCom harvester;
             readonly IDisposable newPlayer;
 
-            public Chapter(Game game, Action<Chapter> scene = null)
+            public Chapter(Game game, Action<Chapter> scene = null, bool restart = false)
             {
-                newPlayer = game.NewPlayer();
+                if (restart) game.Restart(); else newPlayer = game.NewPlayer();
                 var player = DataStatic.player.playerInfo;
                 info = DataStatic.player.CurrentChapter();
                 player.managers = new List<ManagerInfo> { ManagerOf(4, false), ManagerOf(5, true), ManagerOf(6, true) };
@@ -159,7 +160,7 @@ namespace Program.Tests
             {
                 all.ForEach(UnityEngine.Object.Destroy);
                 Game.Step();
-                newPlayer.Dispose();
+                newPlayer?.Dispose();
             }
         }
 
@@ -289,33 +290,46 @@ namespace Program.Tests
             Add<Triggers>("Triggers", all);
         }
 
+        /// <summary>
+        /// The player builds the cutter on its card, with all the chapter's money.
+        /// </summary>
+        static void BuildTheCutter()
+        {
+            MachinePanel.AddMachinePanel(MachineController.Inst().GetMachines(eMachineType.Cut).Single());
+            Game.StepUntil(() => Mgr.uiMgr.Get<MachinePanel>()?.m_panel != null, 30);
+            Mgr.uiMgr.Get<MachinePanel>().m_panel.Item1.GetComponent<MachineItemCom>().Btn.OnPointerClick(null);
+            Mgr.uiMgr.Close<MachinePanel>(force: true);
+        }
+
         [Fact]
         public void TheIdleLoopHarvestsCarriesMakesStoresAndSellsTheNewPlayersPotatoesByItself()
         {
             using (var chapter = new Chapter(game, Loop))
             {
                 var com = chapter.com;
-                // The player builds the cutter on its card, with all the chapter's money.
-                MachinePanel.AddMachinePanel(MachineController.Inst().GetMachines(eMachineType.Cut).Single());
-                Game.StepUntil(() => Mgr.uiMgr.Get<MachinePanel>()?.m_panel != null, 30);
-                Mgr.uiMgr.Get<MachinePanel>().m_panel.Item1.GetComponent<MachineItemCom>().Btn.OnPointerClick(null);
-                Mgr.uiMgr.Close<MachinePanel>(force: true);
-                Assert.Equal(0, (int)chapter.info.GetMoney());
-
+                var main = Mgr.uiMgr.Get<MainPanel>();
                 var trucks = com.lineMachines.Select(l => l.transportTruckCom).ToList();
                 var loads = trucks.ToDictionary(t => t, t => new List<int>());
                 var washes = new HashSet<BaseMachineCom>();
                 var cuts = new HashSet<BaseMachineCom>();
                 var taken = new HashSet<OrderInfo>();
-                bool full = false;
+                var made = new HashSet<OrderInfo>();
+                bool full = false, back = false;
                 int stored = 0;
-                // Which order the desk asks for is random: frames run until one is sold and the
-                // trucks have made their rounds, ten minutes at most.
+                // Frames run until an order is sold, the screens its truck hid are back and the
+                // trucks have made their rounds, ten minutes at most; the cutter is built at 30 s.
                 bool Sold() => chapter.info.GetMoney() > 0 && taken.Any(o => !OrderManager.Ins.GetAllOrders().Contains(o));
-                for (int frame = 0; frame < 6000 && !(Sold() && loads.Values.All(l => l.Count >= 2)); frame++)
+                for (int frame = 0; frame < 6000 && !(Sold() && back && loads.Values.All(l => l.Count >= 2)); frame++)
                 {
+                    if (frame == 300)
+                    {
+                        BuildTheCutter();
+                        Assert.Equal(0, (int)chapter.info.GetMoney());
+                    }
                     var states = trucks.Select(t => t.StateObj).ToList();
                     Game.Step();
+                    made.UnionWith(OrderManager.Ins.GetAllOrders());
+                    back |= taken.Count > 0 && main.gameObject.activeSelf && Managers.camera.camCom.canMove;
                     full |= chapter.harvester.harvesterModel.currentPotatoNum == chapter.harvester.harvesterModel.maxPotatoNum;
                     for (int t = 0; t < trucks.Count; t++)
                         if (trucks[t].StateObj is TransportTruckUnloadPotatoState && !(states[t] is TransportTruckUnloadPotatoState))
@@ -332,6 +346,78 @@ namespace Program.Tests
                 Assert.True(washes.Count > 2, washes.Count.ToString());
                 Assert.True(cuts.Count > 0 && stored > 0);
                 Assert.True(Sold());
+                // The main screen and the camera come back as the truck leaves with its order, and
+                // orders ask only for what reaches the warehouse: the cutter's cases.
+                Assert.True(back);
+                Assert.All(made, o => Assert.Equal((int)ePropId.Cutted, o.TargetProp.PropId));
+            }
+        }
+
+        [Fact]
+        public void AfterARestartTheOrderTruckTakesOnlyWhatThePilesCanLoadAndGoesOnSelling()
+        {
+            using (var first = new Chapter(game, Loop))
+            {
+                BuildTheCutter();
+                Game.StepUntil(() => first.info.GetMoney() > 0 && OrderManager.Ins.GetManualOrders().Count > 0, 3000);
+                // The game saves as the phone closes it: the warehouse's record keeps its cases.
+                AppEntry.Evt.FireEvent(Events.SaveOrder);
+                DataStatic.player.Save();
+                first.all.ForEach(UnityEngine.Object.Destroy);
+                using (var chapter = new Chapter(game, Loop, restart: true))
+                {
+                    var money = chapter.info.GetMoney();
+                    Game.Step();
+                    // A fried case (the fryer's, in S1) is the first to reach the empty piles.
+                    var forklift = (WareHouseForkliftCom)chapter.com.wareHouse1forklifts[0];
+                    forklift.TakeObj(null, 1, ePropId.Fried);
+                    forklift.GoToGive();
+                    Game.StepUntil(() => chapter.info.GetMoney() > money, 600);
+                }
+            }
+        }
+
+        [Fact]
+        public void AnOrderTheTruckHasTakenIsPaidOnceThoughItsScreenSettlesIt()
+        {
+            using (var chapter = new Chapter(game, Loop))
+            {
+                var root = chapter.com.orderTruckRoot;
+                var main = Mgr.uiMgr.Get<MainPanel>();
+                BuildTheCutter();
+                // The truck leaves loaded, and the player opens its order from the main screen.
+                Game.StepUntil(() => root.targetOrder != null && main.gameObject.activeSelf, 3000);
+                var order = root.targetOrder;
+                var money = chapter.info.GetMoney();
+                main.m_panel.OrderBtn.onClick.Invoke();
+                var list = Mgr.uiMgr.Get<OrderSelectPanel>();
+                Game.StepUntil(() => list.m_panel != null);
+                var row = list.m_panel.OrderList.transform.GetChild(list.m_panel.OrderList.datas.IndexOf(order) + 1);
+                foreach (var tap in row.GetComponents<UnityEngine.EventSystems.IPointerClickHandler>()) tap.OnPointerClick(null);
+                Game.StepUntil(() => Mgr.uiMgr.Get<OrderPanel>()?.m_panel != null);
+                Mgr.uiMgr.Close<OrderPanel>(force: true);
+                Game.StepUntil(() => root.targetOrder != order, 300);
+                // One cut potato's worth, its price floating a little.
+                Assert.InRange((int)(chapter.info.GetMoney() - money), 9, 11);
+            }
+        }
+
+        [Fact]
+        public void ASupermarketTapWithItsManagerGreetsAndTheMainScreenComesBack()
+        {
+            using (var chapter = new Chapter(game, c =>
+            {
+                var market = c.com.supermarketCom;
+                market.transform.parent.name = "Market1";
+                market.SMManager = Manager("SMManager", c.all);
+                market.forkliftCom = Add<SupermarketForkliftCom>("SMForklift", c.all);
+                Child("Tap", market.transform).AddComponent<CollisionsCom>();
+            }))
+            {
+                var market = chapter.com.supermarketCom;
+                market.GetComponentInChildren<CollisionsCom>().OnPointerClick(null);
+                Assert.True(market.SMManager.bubble.activeSelf);
+                Assert.True(Mgr.uiMgr.Get<MainPanel>().gameObject.activeSelf);
             }
         }
 

@@ -30,6 +30,8 @@ namespace PririTo
 
         void ClearAll();
 
+        void ShowUIByeUiLayer(eUILayer uILayer);
+
         Camera GetUICam();
 
         GameObject GetUIRoot();

@@ -168,7 +168,7 @@ namespace PririTo
             return uiRoot != null;
         }
 
-        private void ShowUIByeUiLayer(eUILayer uILayer)
+        public void ShowUIByeUiLayer(eUILayer uILayer)
         {
             UIObject uIObject = m_currentUI[(int)uILayer];
             if (uIObject != null)
