@@ -92,14 +92,18 @@ public class TransportTruckCom : BaseCarCom
 
     /// <summary>
     /// The load goes to the first machine of the truck's line, the one that takes unwashed
-    /// potatoes, as an out pile sends on.
+    /// potatoes, as an out pile sends on; with no load nothing goes.
     /// </summary>
     public void GiveLoadToLine()
     {
+        if (model.currentPotatoNum <= 0)
+        {
+            return;
+        }
         LineCom line = Managers.level.GetLineById(model.line);
-        MachineCom first = line == null || model.currentPotatoNum <= 0 ? null : line.machines.Find(m => m.model.data.InPropType == (int)ePropId.UnWashed);
+        MachineCom first = line == null ? null : line.machines.Find(m => m.model.data.InPropType == (int)ePropId.UnWashed);
         ReceiverCom target = first == null ? null : first.GetCurrentMesh();
-        if (model.currentPotatoNum > 0 && target != null && target.CanReceive())
+        if (target != null && target.CanReceive())
         {
             target.SetReceiveResNum(ePropId.UnWashed);
             target.Receive(model.currentPotatoNum, transform.position);
