@@ -660,11 +660,11 @@ public class MainPanel : UIObject
             Destroy(go);
         }
         // Runs the unlock check again after the animations, so the next qualifying manager is
-        // handled in turn. The list is cleared only after that returns.
-        UnlockManager(new object[] { UnlockManagerId });
+        // handled in turn. The list is cleared first, so that check's animation has it to itself.
         m_panel.ManagerBtn.gameObject.SetActive(true);
         
         UnlockManagerId.Clear();
+        UnlockManager(new object[] { UnlockManagerId });
     }
 
     private void OnChangeHelicopterState(object[] param)

@@ -296,6 +296,37 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TwoKindsOfManagerTheOrderReachesAreUnlockedOneAnimationAfterTheOther()
+        {
+            using (game.NewPlayer())
+            {
+                var rows = Mgr.protoMgr.GetData().m_ManagerData;
+                var row = new ManagerData { Id = 24, ManagerType = 7, Priority = 24 };
+                rows.Add(row);
+                try
+                {
+                    var main = Mgr.uiMgr.Get<MainPanel>();
+                    Game.StepUntil(() => main.m_panel != null);
+                    DataStatic.player.playerInfo.managers = new List<ManagerInfo> { new ManagerInfo { id = 7 }, new ManagerInfo { id = 24 } };
+                    PlayerPrefs.SetInt(GameDataKey.CurOrder, 24);
+                    AppEntry.Evt.FireEvent(Events.ShowUnlockManger, new List<int>());
+                    var anims = new HashSet<Transform>();
+                    Game.RealTimeStepUntil(() =>
+                    {
+                        var anim = main.m_panel.ManagerBtn.transform.parent.Find("NewManagerAnim(Clone)");
+                        if (anim != null) anims.Add(anim);
+                        return anims.Count == 2 && anim == null && main.m_panel.ManagerBtn.gameObject.activeSelf;
+                    }, 5);
+                    Assert.True(DataStatic.player.playerInfo.managers.All(m => m.isUnlocked));
+                }
+                finally
+                {
+                    rows.Remove(row);
+                }
+            }
+        }
+
+        [Fact]
         public void TheMapOpensWithEveryChapterModelAndTheMoneyPopupClosesOnEachButton()
         {
             using (game.NewPlayer())
