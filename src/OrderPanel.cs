@@ -384,6 +384,7 @@ public class OrderPanel : UIObject
         {
             var data = PropInfo.GetNew((ePropId)OrderReward.PropId, OrderReward.PropNum);
             BagManager.Instance.bagListCache.Add(data);
+            playerProps.Add(data);
             m_panel.PropList.AddData(data);
         }
         DataManager.Instance.UpDataPlayerData();

@@ -310,6 +310,29 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TheNewOrderRewardOfAPropTheBagLacksTakesOneEntryThatTheScreenKeepsCounting()
+        {
+            using (new Saved(game))
+            {
+                var order = new OrderInfoExt { orderId = 3 };
+                order.AddProp(new OrderProp((int)ePropId.Cutted, 2, 1, 0, false));
+                var panel = Open(order);
+                try
+                {
+                    panel.OnNotification("NewOrderReward", null);
+                    panel.OnNotification("NewOrderReward", null);
+                    var gem = Assert.Single(BagManager.Instance.bagListCache, p => p.PropId == (int)ePropId.Gem);
+                    Assert.Equal(2, gem.PropNum);
+                    Assert.Single(panel.m_panel.PropList.datas, gem);
+                }
+                finally
+                {
+                    Mgr.uiMgr.Close(panel, true);
+                }
+            }
+        }
+
+        [Fact]
         public void AnOrderRowShowsItsIconAndSelectionAndItsClickOpensTheOrderAndClosesTheList()
         {
             using (new Saved(game))
