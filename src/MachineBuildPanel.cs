@@ -96,9 +96,9 @@ public class MachineBuildPanel : UIObject
         }
         else
         {
-            // The button shows only when CheckCanBuild passes and NeedManagerLv[1] exactly equals
-            // the level of the machine type's manager. NeedManagerLv needs at least two entries.
-            if (_machineModel.NeedManagerLv[1] != MachineController.Inst().GetManager(_machineModel.machineType).GetLv())
+            // The button shows only when CheckCanBuild passes and the machine type's manager has
+            // at least level NeedManagerLv[1]. NeedManagerLv needs at least two entries.
+            if (_machineModel.NeedManagerLv[1] > MachineController.Inst().GetManager(_machineModel.machineType).GetLv())
             {
                 m_panel.BuildBtn.gameObject.SetActive(false);
                 m_panel.CostInfoLygp.SetLayoutAlready();

@@ -225,7 +225,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void TheBuildPopupBuildsAfterTheLastFormMachineWhileItCanAndTheManagerLevelMatches()
+        public void TheBuildPopupBuildsAfterTheLastFormMachineWhileItCanAndTheManagerLevelIsReached()
         {
             using (var chapter = new Chapter(1, "10000", Machine(11, eMachineType.Form, 3)))
             {
@@ -247,9 +247,9 @@ namespace Program.Tests
                 Assert.Contains(chapter.told, a => a.Length == 1 && (MachinesCom.UpdateUIType)a[0] == MachinesCom.UpdateUIType.BuildMachine);
                 Assert.False(view.BuildBtn.gameObject.activeSelf);
 
-                // The manager's level must be NeedManagerLv[1] exactly.
+                // The manager's level must be NeedManagerLv[1] at least.
                 chapter.info.SetMoney(10000);
-                foreach (var (lv, shown) in new[] { (3, false), (1, false), (2, true) })
+                foreach (var (lv, shown) in new[] { (3, true), (1, false), (2, true) })
                 {
                     manager.lv = lv;
                     AppEntry.Evt.FireEvent(Events.RefreshMachineBuild);
