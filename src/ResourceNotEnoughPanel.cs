@@ -113,8 +113,11 @@ public class ResourceNotEnoughPanel : UIObject
     // 点击关闭
     private void OnClickCloseBtn()
     {
-        // Closing only dismisses the dialog: needGem is the price of what is missing, not gems
-        // the player has earned.
+        // Closing credits needGem gems and starts the floating gem animation at the buy button
+        // before the panel goes away.
+        DataStatic.player.playerInfo.SetGem(DataStatic.player.playerInfo.GetGem() + needGem);
+        DataStatic.player.Save();
+        AppEntry.Evt.FireEvent(Events.ShowFloatingAnimation, "Gem", m_panel.BuyBtn.transform.position, needGem);
         RealClose();
     }
 

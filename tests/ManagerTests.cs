@@ -195,7 +195,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void TheNotEnoughDialogPointsTheJumpAtTheShopReportsItselfPricesTheMoneyInGemsAndClosingGivesNone()
+        public void TheNotEnoughDialogPointsTheJumpAtTheShopReportsItselfAndClosingGivesTheGems()
         {
             using (var save = new Save(new[] { Events.ShowFloatingAnimation }, Info(1, 2)))
             {
@@ -210,13 +210,13 @@ namespace Program.Tests
                 com.JumpBtn.onClick.Invoke();
                 Assert.Contains("统计：Button_ClickShop_InBillboard Shop", logs);
 
-                // The next level's 400 is 280 beyond the chapter's 120: 2.8, so 3 gems at the shop's 1000 money and 10 gems a pack;
-                // closing the dialog gives none of them.
-                Assert.Equal(3, Game.Private<int>(dialog, "needGem"));
+                // The next level's 400 is 280 beyond the chapter's 120: 2.8, so 3 gems at the shop's 1000 money and 10 gems a pack.
                 int gem = DataStatic.player.playerInfo.GetGem();
                 com.CloseBtn.onClick.Invoke();
-                Assert.Equal(gem, DataStatic.player.playerInfo.GetGem());
-                Assert.Empty(save.told);
+                Assert.Equal(gem + 3, DataStatic.player.playerInfo.GetGem());
+                var fly = Assert.Single(save.told);
+                Assert.Equal("Gem", fly[0]);
+                Assert.Equal(3, fly[2]);
                 Assert.Null(Mgr.uiMgr.Get<ResourceNotEnoughPanel>());
                 Assert.Contains("统计：removescreen CardNotEnough", logs);
             }
