@@ -374,13 +374,14 @@ public class SupermarketManager : IDisposable
 
                     if (indexStage / 30 > 0)
                     {
+                        // The goods levelTopUp and more below the target get as much, where they are in stock.
                         int levelTopUp = (indexStage / 30) * 6;
                         if (indexStage % 30 == 0)
-                            _inStockProps[(int)targetPropId - levelTopUp].PropNum += targetProduceAmount;
+                            _inStockProps.Find(a => a.GetPropId() == targetPropId - levelTopUp)?.PropNum += targetProduceAmount;
                         if (indexStage % 30 == 1 && levelTopUp <= 6)
-                            _inStockProps[(int)targetPropId - (levelTopUp + 6)].PropNum += targetProduceAmount;
+                            _inStockProps.Find(a => a.GetPropId() == targetPropId - (levelTopUp + 6))?.PropNum += targetProduceAmount;
                         if (indexStage % 30 == 2 && levelTopUp <= 12)
-                            _inStockProps[(int)targetPropId - (levelTopUp + 12)].PropNum += targetProduceAmount;
+                            _inStockProps.Find(a => a.GetPropId() == targetPropId - (levelTopUp + 12))?.PropNum += targetProduceAmount;
                     }
                 }
 

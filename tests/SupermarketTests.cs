@@ -114,6 +114,17 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void StagesPastThirtyGiveTheirBonusToTheGoodsInStock()
+        {
+            var market = Fresh(unlockedHoursAgo: true);
+            MiscData.stage = 32;
+            market.ProduceBonus(0);
+            // The one offline round takes a good out; stages 1, 4 ... 31 give good 105 1 to 11.
+            Assert.Equal(32, MiscData.OrderStage);
+            Assert.Equal(4 * 5 - 1 + 66, market.GetInStockProps().Sum(p => p.PropNum));
+        }
+
+        [Fact]
         public void AGoodGoesToItsShelfSlotOrAnEmptyOneUntilEverySlotIsFull()
         {
             var market = Fresh();
