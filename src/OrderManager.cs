@@ -278,6 +278,12 @@ public class OrderManager : IDisposable
              
              int nOrderId = GetOrderId();
 
+             // At the top warehouse level no order is made.
+             if (nOrderId == -1)
+             {
+                 return;
+             }
+
                 //产生一个订单初始化
                 var order = new OrderInfoExt()
                 {
@@ -347,6 +353,12 @@ public class OrderManager : IDisposable
         int maxAddStarNum = OSAStatic.MaxAddStar_Normal;
            
         int nOrderId = GetOrderId();
+
+        // At the top warehouse level no order is made.
+        if (nOrderId == -1)
+        {
+            return;
+        }
 
         //产生一个订单初始化
         var order = new OrderInfoExt()
@@ -911,8 +923,10 @@ public class OrderManager : IDisposable
             BaseStarNum = 4,
         };
 
+        // The first call sets the manager up as the start does, then starts with no orders.
         if (!isInit)
         {
+            Init();
             allOrders.Clear();
             autoOrderReceivingTime.Clear();
             isInit = true;

@@ -88,6 +88,17 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AtTheTopWarehouseLevelTheIntervalMakesNoOrder()
+        {
+            using (new Saved(game))
+            {
+                UserDataManager.Inst.GetData().WarehouseLvl = ResManager.Inst.WarehouseLvlDic.Count;
+                Game.Step(601);
+                Assert.Empty(UserDataManager.Inst.GetData().AllOrders);
+            }
+        }
+
+        [Fact]
         public void TheChapterOddsChangeAtTheirLevelsAndNoIntervalOrderComesWhileTheSlotsAreDone()
         {
             using (new Saved(game))
