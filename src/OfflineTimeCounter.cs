@@ -97,6 +97,8 @@ DateTimeStyles.AdjustToUniversal);
 		if (num > showOfflinePanelGapTime && num2 >= 10 && chapter != null)
 		{
 			chapter.SetMoney(chapter.GetMoney() + num2);
+			// The time away is paid: it is measured again from now.
+			Save();
 			Mgr.analyMgr.Earn(num2, "gold", "ReasonsLate", "leftTime" + num.ToString());
 			// Refresh runs when the dialog invokes this callback.
 			Mgr.uiMgr.Add<OfflinePanel>().Init(num2, delegate
@@ -126,7 +128,7 @@ DateTimeStyles.AdjustToUniversal);
 
 	private void Save()
 	{
-		string s = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss");
+		string s = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 		File.WriteAllText(PathUtils.GetPath_SaveFile_Time(), s);
 	}
 }

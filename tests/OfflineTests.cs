@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -86,6 +87,36 @@ namespace Program.Tests
             {
                 Application.logMessageReceived -= log;
                 AudioListener.pause = false;
+                Mgr.uiMgr.Close<OfflinePanel>();
+                newPlayer.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TheTimeAwayIsPaidOnceAndItsStampReadsTheSameOnAnyCalendar()
+        {
+            var newPlayer = game.NewPlayer();
+            var chapter = DataStatic.player.CurrentChapter();
+            var culture = CultureInfo.CurrentCulture;
+            try
+            {
+                // The focus the game gets as it starts, after the start paid, pays nothing more.
+                Away(1000);
+                EngineLoop.Pause(false);
+                var paid = chapter.GetMoney();
+                GameObject.Find("OfflineTimeCounter").SendMessage("OnApplicationFocus", true);
+                Assert.Equal(paid, chapter.GetMoney());
+
+                CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+                EngineLoop.Pause(true);
+                CultureInfo.CurrentCulture = culture;
+                var stamp = DateTime.ParseExact(File.ReadAllText(Stamp), "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                Assert.InRange((DateTime.UtcNow - stamp).TotalSeconds, 0, 5);
+                EngineLoop.Pause(false);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
                 Mgr.uiMgr.Close<OfflinePanel>();
                 newPlayer.Dispose();
             }
