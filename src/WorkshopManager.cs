@@ -56,10 +56,10 @@ public class WorkshopManager : IDisposable
             int maxTime = GetAccelTime() + (int) (GetUnlockCompleteTime() - TimeUtils.GetNowSec());
             foreach (var item in items)
             {
-                // Each item is set to complete minus its workTime minus 1, and is capped at the
-                // time left when that exceeds maxTime. Example: complete 1000, workTime 200 gives
-                // 799.
-                item.unlockTime = (int) ((GetUnlockCompleteTime() - item.info.workTime) - 1);
+                // Each item is set to the time left until completion minus its workTime minus 1,
+                // and is capped at the time left when that exceeds maxTime. Example: 1000 left,
+                // workTime 200 gives 799.
+                item.unlockTime = (int) ((GetUnlockCompleteTime() - TimeUtils.GetNowSec() - item.info.workTime) - 1);
                 if (maxTime < item.unlockTime)
                 {
                     item.unlockTime = (int) (GetUnlockCompleteTime() - TimeUtils.GetNowSec());

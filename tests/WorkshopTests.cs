@@ -95,9 +95,8 @@ namespace Program.Tests
             Workshop.SetAccelTime(500);
             Workshop.StartUnlock();
             double complete = Workshop.GetUnlockCompleteTime();
-            // Its unlock at the completion less its work is past the queue's time, so it is held to the
-            // time left.
-            Assert.InRange(first.unlockTime, (int)(complete - TimeUtils.GetNowSec()) - 1, (int)(complete - TimeUtils.GetNowSec()));
+            // It unlocks its work (60 s) and a second before the queue's completion.
+            Assert.InRange(first.unlockTime, (int)(complete - TimeUtils.GetNowSec()) - 61, (int)(complete - TimeUtils.GetNowSec()) - 60);
             Assert.Equal(complete, last.time);
 
             Workshop.BuyItem(4001);
