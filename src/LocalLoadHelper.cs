@@ -82,109 +82,115 @@ public class LocalLoadHelper : MonoBehaviour
 
     private IEnumerator Load(eAssetType type, string path)
     {
-        if (this.listLocalRequest.ContainsKey(path))
+        try
         {
-            var item = listLocalRequest[path];
-            // The entry is removed before the first yield. A StartLoad for this path during the
-            // load starts a new request and a second load rather than joining this one.
-            listLocalRequest.Remove(path);
-            // Callbacks are copied into pooled lists that are returned when the using block ends.
-            using (ListPool<Action<object>>.New(out var listCb))
-            using (ListPool<Action<float>>.New(out var progressListCb))
-            using (ListPool<Action<string>>.New(out var errorListCb)) { 
-                listCb.AddRange(item.cb);
-                progressListCb.AddRange(item.progressCb);
-                errorListCb.AddRange(item.errorCb);
+            if (this.listLocalRequest.ContainsKey(path))
+            {
+                var item = listLocalRequest[path];
+                // The entry is removed before the first yield. A StartLoad for this path during the
+                // load starts a new request and a second load rather than joining this one.
+                listLocalRequest.Remove(path);
+                // Callbacks are copied into pooled lists that are returned when the using block ends.
+                using (ListPool<Action<object>>.New(out var listCb))
+                using (ListPool<Action<float>>.New(out var progressListCb))
+                using (ListPool<Action<string>>.New(out var errorListCb)) { 
+                    listCb.AddRange(item.cb);
+                    progressListCb.AddRange(item.progressCb);
+                    errorListCb.AddRange(item.errorCb);
                 
-                if(type == eAssetType.Texture)
-                {
-                    var po = Resources.LoadAsync<Sprite>(path);
-                    po.allowSceneActivation = true;
-                    // Progress callbacks fire once per frame while loading. The final completion
-                    // is reported only through the completion callbacks.
-                    while (!po.isDone)
+                    if(type == eAssetType.Texture)
                     {
-                        foreach (var progress in progressListCb)
+                        var po = Resources.LoadAsync<Sprite>(path);
+                        po.allowSceneActivation = true;
+                        // Progress callbacks fire once per frame while loading. The final completion
+                        // is reported only through the completion callbacks.
+                        while (!po.isDone)
                         {
-                            progress?.Invoke(po.progress);
-                        }
-
-                        yield return null;
-                    }
-
-                    // The as cast gives null if the asset is not a Sprite.
-                    var texture = po.asset as Sprite;
-                    if (texture == null)
-                    {
-                        Fail(errorListCb, path);
-                    }
-                    else foreach (var onComplete in listCb)
-                    {
-                        onComplete?.Invoke(texture);
-                    }
-                }
-                else if(type == eAssetType.AssetBundle)
-                {
-                    var www = AssetBundle.LoadFromFileAsync(path);
-                    while (!www.isDone)
-                    {
-                        foreach (var progress in progressListCb)
-                        {
-                            progress?.Invoke(www.progress);
-                        }
-
-                        yield return null;
-                    }
-
-                    var bundle = www.assetBundle;
-                    if (bundle == null)
-                    {
-                        Fail(errorListCb, path);
-                    }
-                    else foreach (var onComplete in listCb)
-                    {
-                        onComplete?.Invoke(bundle);
-                    }
-                }
-                else
-                {
-                    // Anything that is not a sprite or bundle is read as raw bytes and handed back
-                    // with its path as url.
-                    using (var www = UnityWebRequest.Get(path))
-                    {
-                        www.SendWebRequest();
-
-                        while (!www.isDone)
-                        {
-
                             foreach (var progress in progressListCb)
                             {
-                                progress?.Invoke(www.downloadProgress);
+                                progress?.Invoke(po.progress);
                             }
 
                             yield return null;
                         }
 
-                        if (www.result != UnityWebRequest.Result.Success)
+                        // The as cast gives null if the asset is not a Sprite.
+                        var texture = po.asset as Sprite;
+                        if (texture == null)
                         {
-                            Fail(errorListCb, www.error);
+                            Fail(errorListCb, path);
                         }
                         else foreach (var onComplete in listCb)
                         {
-                            onComplete?.Invoke(new EURLResponse()
+                            onComplete?.Invoke(texture);
+                        }
+                    }
+                    else if(type == eAssetType.AssetBundle)
+                    {
+                        var www = AssetBundle.LoadFromFileAsync(path);
+                        while (!www.isDone)
+                        {
+                            foreach (var progress in progressListCb)
                             {
-                                bytes = www.downloadHandler.data,
-                                url = path,
-                            });
+                                progress?.Invoke(www.progress);
+                            }
+
+                            yield return null;
+                        }
+
+                        var bundle = www.assetBundle;
+                        if (bundle == null)
+                        {
+                            Fail(errorListCb, path);
+                        }
+                        else foreach (var onComplete in listCb)
+                        {
+                            onComplete?.Invoke(bundle);
+                        }
+                    }
+                    else
+                    {
+                        // Anything that is not a sprite or bundle is read as raw bytes and handed back
+                        // with its path as url.
+                        using (var www = UnityWebRequest.Get(path))
+                        {
+                            www.SendWebRequest();
+
+                            while (!www.isDone)
+                            {
+
+                                foreach (var progress in progressListCb)
+                                {
+                                    progress?.Invoke(www.downloadProgress);
+                                }
+
+                                yield return null;
+                            }
+
+                            if (www.result != UnityWebRequest.Result.Success)
+                            {
+                                Fail(errorListCb, www.error);
+                            }
+                            else foreach (var onComplete in listCb)
+                            {
+                                onComplete?.Invoke(new EURLResponse()
+                                {
+                                    bytes = www.downloadHandler.data,
+                                    url = path,
+                                });
+                            }
                         }
                     }
                 }
+
             }
-
         }
-
-        // This runs even when the request was stopped before loading began, so Update can move on.
-        isLoading = false;
+        finally
+        {
+            // This runs even when the request was stopped before loading began or a callback threw,
+            // so Update can move on.
+            isLoading = false;
+        }
     }
 
     private static void Fail(List<Action<string>> errorCbs, string error)

@@ -55,6 +55,18 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ACallbackThatThrowsLeavesLaterLoadsGoing()
+        {
+            var path = Path.Combine(Application.persistentDataPath, "thrown.csv");
+            File.WriteAllText(path, "x");
+            bool threw = false, loaded = false;
+            LocalLoadHelper.inst.StartLoad(path, eAssetType.Text, r => { threw = true; throw new System.InvalidOperationException("caller"); }, null, null);
+            Game.StepUntil(() => threw);
+            LocalLoadHelper.inst.StartLoad(path, eAssetType.Text, r => loaded = true, null, null);
+            Game.StepUntil(() => loaded);
+        }
+
+        [Fact]
         public void ASpriteLoadsFromResources()
         {
             Sprite sprite = null;
