@@ -59,9 +59,9 @@ public class NetWorkHttp : MonoBehaviour
 	IEnumerator GetPost(UnityWebRequest unityWebRequest, System.Action<bool> postCb)
 	{
 		yield return unityWebRequest.SendWebRequest();
-		// Only ConnectionError reports false. Protocol and data-processing errors still report
-		// true.
-		if (unityWebRequest.result == UnityWebRequest.Result.ConnectionError)
+		// Only a successful reply reports true. Connection, protocol and data-processing errors
+		// report false.
+		if (unityWebRequest.result != UnityWebRequest.Result.Success)
 		{
 			Debug.LogError("网络出错了：" + unityWebRequest.error);
 			postCb?.Invoke(false);

@@ -123,8 +123,8 @@ public class RemoteConfigManager : IRemoteConfigManager, IMgr
             }
         }
         string stringValue = rcHandler.GetStringValue(key);
-        // Boolean text becomes 1 or 0 before parsing, so "true" reads as 1.0.
-        if (stringValue.Contains("true"))
+        // Boolean text becomes 1 or 0 before parsing, so "true" reads as 1.0 and "false" as 0.
+        if (stringValue.Contains("true") || stringValue.Contains("false"))
         {
             stringValue = stringValue.Replace("true", "1");
             stringValue = stringValue.Replace("false", "0");
@@ -150,7 +150,7 @@ public class RemoteConfigManager : IRemoteConfigManager, IMgr
 
         }
         string stringValue = rcHandler.GetStringValue(key);
-        if (stringValue.Contains("true"))
+        if (stringValue.Contains("true") || stringValue.Contains("false"))
         {
             stringValue = stringValue.Replace("true", "1");
             stringValue = stringValue.Replace("false", "0");

@@ -33,7 +33,7 @@ namespace Program.Tests
             Assert.False(Mgr.remoteMgr.GetBoolValue(RemoteConfigManager.HELICOPTER_OPEN));
 
             var file = Path.Combine(game.DataPath, "remote-config.json");
-            File.WriteAllText(file, "{\"AND_INT\": 20, \"MAIL_URL\": \"http://127.0.0.1/mail\", \"HELICOPTER_OPEN\": \"true\", \"ADJUST_REVENUE_PER\": 0.75}");
+            File.WriteAllText(file, "{\"AND_INT\": 20, \"MAIL_URL\": \"http://127.0.0.1/mail\", \"HELICOPTER_OPEN\": \"true\", \"ADJUST_REVENUE_PER\": 0.75, \"AB_TEST_IAP\": \"false\"}");
             Environment.SetEnvironmentVariable("FIREBASE_REMOTE_CONFIG", file);
             try
             {
@@ -44,6 +44,8 @@ namespace Program.Tests
                 Assert.Equal(1.0, Mgr.remoteMgr.GetDoubleValue(RemoteConfigManager.HELICOPTER_OPEN));
                 Assert.Equal(0.75, Mgr.remoteMgr.GetDoubleValue(RemoteConfigManager.ADJUST_REVENUE_PER));
                 Assert.Equal(600, Mgr.remoteMgr.GetLongValue(RemoteConfigManager.INSTER_CD));
+                Assert.Equal(0.0, Mgr.remoteMgr.GetDoubleValue(RemoteConfigManager.AB_TEST_IAP));
+                Assert.Equal(0.0, ((RemoteConfigManager)Mgr.remoteMgr).GetFloatValue(RemoteConfigManager.AB_TEST_IAP));
             }
             finally
             {
@@ -76,7 +78,7 @@ namespace Program.Tests
             var posted = new List<string>();
             var logged = new List<string>();
             Application.LogCallback log = (text, stack, type) => { lock (logged) logged.Add(text); };
-            using (var server = new LocalServer((req, body) => { lock (posted) posted.Add(req.HttpMethod + " " + body); return (200, "served " + req.Url.AbsolutePath); }))
+            using (var server = new LocalServer((req, body) => { lock (posted) posted.Add(req.HttpMethod + " " + body); return (req.Url.AbsolutePath == "/fail" ? 500 : 200, "served " + req.Url.AbsolutePath); }))
             {
                 Application.logMessageReceived += log;
                 try
@@ -90,6 +92,11 @@ namespace Program.Tests
 
                     NetWorkHttp.Instance.Get(server.Url + "page");
                     Game.StepUntil(() => logged.Contains("网页返回值：served /page"));
+
+                    ok = null;
+                    NetWorkHttp.Instance.Post(server.Url + "fail", new Dictionary<string, string>(), r => ok = r);
+                    Game.StepUntil(() => ok != null);
+                    Assert.False(ok);
 
                     ok = null;
                     server.Dispose();
