@@ -86,6 +86,15 @@ namespace Program.Tests
             pop = Open<PopPanel>();
             Assert.True(mask.activeSelf);
             Assert.Same(pop.transform, mask.transform.parent);
+
+            // Pop-ups on one layer: the newest lies on top and keeps the mask when one under it closes.
+            var second = Open<PopPanel>();
+            var third = Open<PopPanel>();
+            Assert.Same(third.transform, mask.transform.parent);
+            Mgr.uiMgr.Close(second);
+            Assert.Same(third.transform, mask.transform.parent);
+            Mgr.uiMgr.Close(third);
+            Assert.Same(pop.transform, mask.transform.parent);
             Mgr.uiMgr.Close(pop);
             Game.Step();
         }

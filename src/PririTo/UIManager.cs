@@ -33,8 +33,8 @@ namespace PririTo
         private RectTransform uiRootRect;
 
         /// <summary>
-        /// Kept in descending layer order, and among equal layers a newer entry goes after older
-        /// ones.
+        /// Kept in descending layer order, and among equal layers a newer entry goes before older
+        /// ones, as its view lies above theirs.
         /// </summary>
         public List<UIObject> maskUIs = new List<UIObject>();
 
@@ -94,7 +94,7 @@ namespace PririTo
             {
                 var item = maskUIs[idx];
                 int _layer = (int)item.uiLayer;
-                if (layer > _layer)
+                if (layer >= _layer)
                 {
                     break;
                 }
