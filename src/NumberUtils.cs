@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Numerics;
 
 public static partial class NumberUtils
@@ -26,13 +27,13 @@ public static partial class NumberUtils
 		if(_x.Contains("e"))
 		{
 			var arr = _x.Split('e');
-			x = float.Parse(arr[0]);
-			tt = (int)float.Parse(arr[1]);
+			x = double.Parse(arr[0], CultureInfo.InvariantCulture);
+			tt = (int)float.Parse(arr[1], CultureInfo.InvariantCulture);
 			tenMoreInt = (int)MathUtils.FloatMoreTen((double)x);
 		}
 		else
 		{
-			x = double.Parse(_x);
+			x = double.Parse(_x, CultureInfo.InvariantCulture);
 			tenMoreInt = (int)MathUtils.FloatMoreTen((double)x);
 		}
 		

@@ -54,7 +54,7 @@ public class ShortScaleString : MonoBehaviour
 		return ShortScaleString.parseDouble((double)value, precision, (double)startShortScale, useSymbol);
 	}
 
-	public static string parseLong(long value, int precision = 100, int startShortScale = 1000, bool useSymbol = true)
+	public static string parseLong(long value, int precision = 1, int startShortScale = 1000, bool useSymbol = true)
 	{
 		return ShortScaleString.parseDouble((double)value, precision, (double)startShortScale, useSymbol);
 	}

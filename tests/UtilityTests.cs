@@ -122,12 +122,25 @@ namespace Program.Tests
             Assert.Equal(new BigInteger(24690000), new BigInteger(12345).MutiDouble("2e3"));
             Assert.Equal(new BigInteger(18), new BigInteger(12345).MutiDouble("1.5e-3"));
             Assert.Equal(BigInteger.Pow(10, 30) * 3, new BigInteger(2).MutiDouble("1.5e30"));
+            Assert.Equal(new BigInteger(1100000000), new BigInteger(1000000).MutiDouble("1.1e3"));
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(new BigInteger(1250), n.MutiDouble("1.25"));
+                Assert.Equal(new BigInteger(250), n.MutiDouble("2.5e-1"));
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
             Assert.Equal(2.5f, new BigInteger(10).DivideToFloat(new BigInteger(4)));
             Assert.Equal(5f, new BigInteger(10).DivideToFloat(new BigInteger(2)));
             Assert.Equal(new BigInteger(1000), 10f.PowBigInt(3));
 
             Assert.Equal("999.5", ShortScaleString.parseDouble(999.5));
             Assert.Equal("-12.00", ShortScaleString.parseInt(-12, 2));
+            Assert.Equal("12.0", ShortScaleString.parseLong(12));
             var go = new GameObject("ShortScale");
             var input = new GameObject("Input").AddComponent<InputField>();
             var output = new GameObject("Output").AddComponent<Text>();
