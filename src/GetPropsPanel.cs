@@ -171,8 +171,10 @@ public class GetPropsPanel : UIObject
         }
         else
         {
+            m_panel.UnLockBtn.gameObject.SetActive(true);
             m_panel.AddInfoBgImg.gameObject.SetActive(true);
             m_panel.AddInfoLygp.gameObject.SetActive(true);
+            m_panel.ProgressBgImg.gameObject.SetActive(true);
         }
 
         // This runs after the max-level block, so when both hold, the red point ends up shown.
@@ -220,9 +222,10 @@ public class GetPropsPanel : UIObject
             }
             else
             {
-                // While the node animation plays, the tap is ignored.
+                // While the node animation plays, the tap is ignored and the mask stays armed.
                 if (m_panel.Manager.IsPlay)
                 {
+                    _canClick = true;
                     return;
                 }
 

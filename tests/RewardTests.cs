@@ -247,5 +247,31 @@ namespace Program.Tests
                 Assert.NotEmpty(currency);
             }
         }
+
+        [Fact]
+        public void ATapWhileThePreviewsNodePlaysWaitsForTheNextAndAPropBelowMaxShowsItsBarAfterOneAtMax()
+        {
+            using (game.NewPlayer())
+            {
+                // The gem has no levels, so it is at its max; the new rare chest is not.
+                GetPropsPanel.OpenUI(new List<PropInfo> { GamePropsManager.GetCurrentPropInfo("Gem"), GamePropsManager.GetCurrentPropInfo("RareChest") });
+                var preview = Mgr.uiMgr.Get<GetPropsPanel>();
+                Game.StepUntil(() => preview.m_panel != null, 30);
+                var view = preview.m_panel;
+                Assert.False(view.ProgressBgImg.gameObject.activeSelf);
+
+                view.Manager.IsPlay = true;
+                view.Btn.onClick.Invoke();
+                view.Manager.IsPlay = false;
+                view.Btn.onClick.Invoke();
+                view.ManagerNodeBtn.onClick.Invoke();
+                Assert.Equal("RareChest", view.TitleTxt.text);
+                Assert.True(view.ProgressBgImg.gameObject.activeSelf);
+                Assert.True(view.UnLockBtn.gameObject.activeSelf);
+                view.MaskBtn.onClick.Invoke();
+                Game.Step(5);
+                Assert.Null(Mgr.uiMgr.Get<GetPropsPanel>());
+            }
+        }
     }
 }
