@@ -33,8 +33,9 @@ public class TimeScaleStatic : MonoSingleton<TimeScaleStatic>
         // Each chained assignment stores this frame's delta and adds it to the total. App time
         // uses unscaled delta, so it keeps running while Time.timeScale is 0.
         appTime += appDeltaTime = Time.unscaledDeltaTime;
-        // Game time follows Unity's Time.timeScale through Time.deltaTime.
-        gameTime += gameDeltaTime = Time.deltaTime;
+        // Game time follows Unity's Time.timeScale through Time.deltaTime, and the game time
+        // scale; it stands still while the game is paused.
+        gameTime += gameDeltaTime = Time.deltaTime * (isGamePause ? 0f : gameTimeScale);
         // Enemy time is scaled by both Time.timeScale and enemyTimeScale. For example, a 0.02 s
         // frame at enemy scale 0.5 adds 0.01 s.
         enemyTime += enemyDeltaTime = Time.deltaTime * enemyTimeScale;

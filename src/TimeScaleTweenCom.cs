@@ -15,7 +15,7 @@ public class TimeScaleTweenCom : MonoBehaviour
 
 	private void Start()
 	{
-		startTime = Time.time;
+		startTime = Time.unscaledTime;
 	}
 
 	private void Update()
@@ -29,8 +29,8 @@ public class TimeScaleTweenCom : MonoBehaviour
 		else
 		{
 			Time.timeScale = targetSpd;
-			// Time.time is scaled, so these 2 seconds stretch out while slowed.
-			if (!(Time.time - startTime > 2f))
+			// Unscaled time, so these 2 seconds also pass at a target of 0.
+			if (!(Time.unscaledTime - startTime > 2f))
 			{
 				return;
 			}

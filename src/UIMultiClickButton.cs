@@ -56,11 +56,13 @@ public class UIMultiClickButton : MonoBehaviour
 	private void OnClickUp(GameObject go)
 	{
 		isPressed = false;
+		// The next press starts again from the longest gap, whether or not this release fires.
+		currentGap = 0.5f;
 		if (!isLongTap)
 		{
-			// A release fires only if more than 0.05s has passed since the last trigger. callback
-			// must be set by then.
-			if (Time.unscaledTime - lastTriggerTime > 0.05f)
+			// A release fires only if more than 0.05s has passed since the last trigger and the
+			// press has not fired already. callback must be set by then.
+			if (Time.unscaledTime - lastTriggerTime > 0.05f && lastTriggerTime < startTapTime)
 			{
 				lastTriggerTime = Time.unscaledTime;
 				currentGap = 0.5f;
@@ -73,10 +75,14 @@ public class UIMultiClickButton : MonoBehaviour
 		isLongTap = false;
 		Mgr.audioMgr.PlaySound("1", 1f);
 		currentGap = 0.5f;
-		GetComponent<Animator>().SetBool("guideLongTap", value: false);
+		if (GetComponent<Animator>() != null)
+		{
+			GetComponent<Animator>().SetBool("guideLongTap", value: false);
+		}
 		if (DOTween.IsTweening(this))
 		{
-			DOTween.Kill(this);
+			// Completing the effect brings the bg back at its size.
+			DOTween.Kill(this, true);
 		}
 	}
 
@@ -133,10 +139,7 @@ public class UIMultiClickButton : MonoBehaviour
 			lastTriggerTime = Time.unscaledTime;
 			Mgr.audioMgr.PlaySound("1", 1f);
 			PlayEffect();
-			if (!isLongTap)
-			{
-				callback();
-			}
+			callback();
 			currentGap *= 0.75f;
 			currentGap = ((!(currentGap < 0.05f)) ? Mathf.Clamp(currentGap, 0.05f, 0.5f) : 0.05f);
 		}

@@ -147,6 +147,12 @@ namespace Program.Tests
                 Game.StepUntil(() => done, 60);
                 Assert.False(TimeScaleTweenCom.IsTimeScaleing());
                 Assert.Equal(0f, Mgr.audioMgr.SlowDown.volume);
+
+                // Frozen time ends too.
+                done = false;
+                TimeScaleTweenCom.ChangeTimeScale(0f, 20f, () => done = true);
+                Game.StepUntil(() => done, 60);
+                Assert.False(TimeScaleTweenCom.IsTimeScaleing());
             }
             finally
             {
@@ -169,12 +175,18 @@ namespace Program.Tests
             Assert.Equal(0.2f, clocks.GetEnemyTime() - enemy, 4);
 
             TimeScaleStatic.PauseGame();
+            game = clocks.GetGameTime();
+            Game.Step();
+            Assert.Equal((game, 0f), (clocks.GetGameTime(), clocks.GetGameTimeDeltaTime()));
             clocks.SetGameTimeScale(2f);
             Assert.True(TimeScaleStatic.IsGamePause());
             Assert.Equal(0f, clocks.GetGameTimeScale());
             TimeScaleStatic.ResumeGame();
             clocks.SetGameTimeScale(2f);
             Assert.Equal(2f, clocks.GetGameTimeScale());
+            Game.Step();
+            clocks.SetGameTimeScale(1f);
+            Assert.Equal(0.2f, clocks.GetGameTime() - game, 4);
         }
 
         [Fact]
@@ -192,7 +204,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void AMultiClickButtonFiresOnATapAndHeldRepeatsItsEffectAtAShrinkingGap()
+        public void AMultiClickButtonFiresOnceATapAndHeldRepeatsAtAShrinkingGap()
         {
             var go = new GameObject("Multi");
             var trigger = go.AddComponent<UGUIEventTriggerCom>();
@@ -214,22 +226,38 @@ namespace Program.Tests
                 Assert.Equal(1, effects);
                 Assert.True(button.bg.enabled);
 
+                // A press fires at once; its release does not fire again.
+                trigger.OnPointerDown(null);
+                Game.Step(2);
+                trigger.OnPointerUp(null);
+                Assert.Equal(2, calls);
+                Game.Step(6);
+
                 trigger.OnPointerDown(null);
                 Game.Step(4);
                 Assert.True(animator.GetBool("guideLongTap"));
-                // The first repeat comes before the hold counts as long; later ones only play.
-                Assert.Equal(2, effects);
-                Assert.Equal(2, calls);
+                Assert.Equal(3, effects);
+                Assert.Equal(3, calls);
                 Game.Step(6);
                 // The gap shrinks 0.5, 0.375, 0.28 ... down to 0.05: by now under a frame.
-                Assert.InRange(effects, 4, 5);
+                Assert.InRange(effects, 5, 6);
+                Assert.InRange(calls, 5, 6);
                 Game.Step(14);
-                int held = effects;
+                int held = effects, heldCalls = calls;
                 Game.Step(3);
-                Assert.Equal(held + 3, effects);
+                Assert.Equal((held + 3, heldCalls + 3), (effects, calls));
                 trigger.OnPointerUp(null);
                 Assert.False(animator.GetBool("guideLongTap"));
-                Assert.Equal(2, calls);
+                Assert.Equal(heldCalls + 3, calls);
+                // The release ends the running effect: the bg is back.
+                Assert.True(button.bg.enabled);
+
+                // Without an animator a long tap ends as well.
+                UnityEngine.Object.Destroy(animator);
+                trigger.OnPointerDown(null);
+                Game.Step(4);
+                trigger.OnPointerUp(null);
+                Assert.True(button.bg.enabled);
             }
             finally
             {
