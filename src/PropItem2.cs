@@ -41,11 +41,11 @@ public class PropItem2 : BaseItemAdapter
             {
                 m_panel.PropItem2Lygp.enabled = true;
                 // A zero-duration tween applies SizeX and SizeY from the model. When it completes,
-                // the layout object is deactivated.
+                // the layout object is shown.
                 Tweener tweener = m_panel.PropItem2Lygp.GetComponent<RectTransform>().DOSizeDelta(new Vector2(model.SizeX, model.SizeY), 0f);
                 tweener.onComplete = () =>
                 {
-                    GameExtension.SetActive(m_panel.PropItem2Lygp.gameObject, false);
+                    GameExtension.SetActive(m_panel.PropItem2Lygp.gameObject, true);
                 };
             }
             else

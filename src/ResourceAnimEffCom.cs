@@ -53,8 +53,8 @@ public class ResourceAnimEffCom
         resource.transform.SetParent(parent);
         resource.transform.localScale = Vector3.one;
 
-        // pos is treated as a world point and converted into the parent's space.
-        resource.transform.localPosition = parent.InverseTransformPoint(pos);
+        // pos is a point in the parent's space, as the whole path is.
+        resource.transform.localPosition = pos;
         resource.transform.localRotation = UnityEngine.Quaternion.identity;
 
         moveTime += Random.value * 0.5f;
