@@ -28,7 +28,7 @@ public class ForkliftTakeState : BaseState
     {
         base.Enter();
 
-        // Despite its name, this returns the nearest unlocked pile.
+        // Despite its name, this returns the nearest unlocked pile, or null when none is.
         targetPile = GetMaxNumPile(piles);
 
         if (targetPile == null)
@@ -56,7 +56,7 @@ public class ForkliftTakeState : BaseState
     {
         BasePileCom p = null;
         float min = 10000f;
-        int maxindex = 0;
+        int maxindex = -1;
         for (int i = 0; i < piles.Count; i++)
         {
             p = piles[i];
@@ -77,7 +77,7 @@ public class ForkliftTakeState : BaseState
             Debug.LogErrorFormat("maxindex {0} count {1}", maxindex, piles.Count);
         }
 
-        return piles[maxindex];
+        return maxindex < 0 ? null : piles[maxindex];
     }
 
     public void OnReachPoint(int id)

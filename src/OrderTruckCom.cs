@@ -81,8 +81,10 @@ public class OrderTruckCom : CurvySplineRunerCom
 
 	public void PlayCloseDoorAnim()
 	{
-		// Stopping first releases the open pose, and frame 0 of the close clip is then sampled.
+		// Stopping first releases the open pose; the close clip is then played and its frame 0
+		// sampled.
 		this.anim.Stop();
+		this.anim.Play("van_closedoor_anim");
 		AnimationState animationState = this.anim["van_closedoor_anim"];
 		animationState.time = 0f;
 		this.anim.Sample();

@@ -114,6 +114,57 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AForkliftWhoseSupplyPilesAreAllLockedStaysAndIsFree()
+        {
+            using (game.NewPlayer())
+            {
+                var forklift = Forklift<ForkliftCom>(6);
+                forklift.Init(new ForkliftModel(new ForkliftInfo { id = 1, lv = 1, isUnlocked = true }));
+                var locked = Pile(eType.suppile, 10, 0);
+                locked.val.unlocked = false;
+                locked.transform.position = new Vector3(10, 0, 0);
+                forklift.takePiles = new List<BasePileCom> { locked };
+                forklift.takeSplines = new List<CurvySpline> { Spline("Take", Vector3.zero, new Vector3(10, 0, 0)) };
+                forklift.val.Occupy(0);
+                forklift.GoToTake();
+                Game.Step(5);
+                Assert.Equal(Vector3.zero, forklift.transform.position);
+                Assert.False(forklift.val.IsOccupied(0));
+                UnityEngine.Object.Destroy(forklift.gameObject);
+                UnityEngine.Object.Destroy(locked.gameObject);
+            }
+        }
+
+        class JoinPoint : CurvySplineSegment, IControlPointOption
+        {
+            public bool Align => false;
+            public bool StopAlign => false;
+            public bool Join => true;
+            public CPAlignMode AlignMode => CPAlignMode.ControlPoint_Start;
+        }
+
+        [Fact]
+        public void ASplinesOptionsFromAStartDistanceTakeTheirFirstValuesFromThePointsBeforeIt()
+        {
+            using (game.NewPlayer())
+            {
+                // Points at 0, 10, 20 and 30; the one at 20 sets material 7.
+                var spline = Spline("Shape", Vector3.zero, new Vector3(10, 0, 0));
+                var join = new GameObject("CP").AddComponent<JoinPoint>();
+                join.transform.SetParent(spline.transform);
+                join.transform.localPosition = new Vector3(20, 0, 0);
+                join.Metadata["Material"] = 7;
+                new GameObject("CP").AddComponent<CurvySplineSegment>().transform.SetParent(spline.transform);
+                spline.transform.GetChild(3).localPosition = new Vector3(30, 0, 0);
+                var options = new FluffyUnderware.Curvy.Generator.CGDataRequestMetaCGOptions { Hash = "h" };
+                var got = FluffyUnderware.Curvy.Generator.CGUtility.GetControlPointsWithOptions(options, spline, 5f, 30f, false, out int material, out float step);
+                Assert.Equal((0, 10f), (material, step));
+                Assert.Equal((10f, 20f, 7), (got[0].Distance, got[1].Distance, got[1].Material3));
+                UnityEngine.Object.Destroy(spline.gameObject);
+            }
+        }
+
+        [Fact]
         public void AForkliftShowsItselfWhenItsUnlockIsAnnounced()
         {
             var forklift = Forklift<ForkliftCom>(6);
@@ -400,7 +451,7 @@ namespace Program.Tests
                 Game.StepUntil(() => van.finisheOrder, 20);
                 Assert.True(completed);
                 Game.Step(3);
-                Assert.Null(van.anim.playing);
+                Assert.Equal("van_closedoor_anim", van.anim.playing);
                 Assert.Equal(0, PlayerPrefs.GetInt(boxes.GetPropInfoDataKey()));
                 Assert.Equal(0, boxes.collectionNumber);
             }

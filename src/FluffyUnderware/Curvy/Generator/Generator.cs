@@ -188,7 +188,7 @@ namespace FluffyUnderware.Curvy.Generator
             List<ControlPointOption> res = new List<ControlPointOption>();
             initialMaterialID = 0;
             initialMaxStep = 10;
-            int tidx = shape.TFToIndex(startDist);
+            int tidx = shape.TFToIndex(shape.DistanceToTF(startDist));
             // find start IDX
             while (shape[tidx].Distance > startDist)
             {
