@@ -363,9 +363,9 @@ public class MachineCom : BaseObjectCom
 			this.machineMeshs[i].SetUnlock(this.hasUnlocked);
 		}
 		this.UpdateClassifications();
-		// Managers are spawned only for manager machines, and only when managerCom is unset or has
+		// Managers are spawned only for manager machines, and only when managerCom is set and has
 		// no children.
-		if (this.model.isManagerMachine && (!(this.managerCom != null) || this.managerCom.transform.childCount == 0))
+		if (this.model.isManagerMachine && this.managerCom != null && this.managerCom.transform.childCount == 0)
 		{
 			this.RefreshManager();
 		}
@@ -596,8 +596,8 @@ public class MachineCom : BaseObjectCom
 			Mgr.audioMgr.PlaySound("53", 1f);
 			LineCom lineById = Managers.level.GetLineById(this.model.currentLineDay);
 			// Only the first machine of line day 0 shows the shopping bubble, when that line is in
-			// the scene. This needs worker and progressBubbleCom to be set.
-			if (this.model.currentLineDay == 0 && lineById != null && lineById.machines.IndexOf(this) == 0)
+			// the scene and the machine has a worker. This needs progressBubbleCom to be set.
+			if (this.model.currentLineDay == 0 && lineById != null && lineById.machines.IndexOf(this) == 0 && this.worker != null)
 			{
 				this.progressBubbleCom.SetData(this.worker.model.shoppingBubble, -1);
 				SoLogger.Log("day1 cutting machine is here , show shopping bubble!", "gx");

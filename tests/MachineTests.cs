@@ -139,6 +139,12 @@ namespace Program.Tests
                 Assert.Equal(5, scene.machine.model.managers[0].GetLv());
                 Assert.True(scene.machine.model.managers[0].IsUnlocked());
                 other.Dispose();
+
+                // A manager machine with no manager set spawns none.
+                scene.machine.model.isManagerMachine = true;
+                scene.machine.Lock(false);
+                scene.machine.model.isManagerMachine = false;
+                Assert.Empty(scene.machine.GetComponentsInChildren<BasePotatoManagerCom>());
             }
         }
 
@@ -187,7 +193,11 @@ namespace Program.Tests
                     Assert.Contains("后台事件：FRAME_SYNC CUTTING_MACHINE_CLICK_FUNC {\"machineId\":2}", logged);
 
                     Managers.gameDaily.playagain = true;
+                    // The first machine of line 0, with no worker: no shopping bubble.
+                    var line = new GameObject("Line").AddComponent<LineCom>();
+                    line.machines = new List<MachineCom> { wash.machine };
                     wash.machine.CollisionsCom.OnPointerClick(null);
+                    UnityEngine.Object.Destroy(line.gameObject);
                     Assert.Same(wash.machine.CollisionsCom, camera.followTarget);
                     Assert.Contains(logged, l => l.StartsWith("统计：MachineClick Wash 1000"));
                 }
