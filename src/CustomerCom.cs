@@ -80,13 +80,14 @@ public class CustomerCom : MonoBehaviour
         for (int i = 0; i < customCars.Count; i++)
         {
             // The 3-second cooldown lets at most one stopped spline start moving every 3 seconds.
-            // The NaN check keeps an invalid _MoveTime from being advanced.
+            // The NaN check keeps an invalid _MoveTime from being advanced; a spline is advanced
+            // once a frame, by its first car, however many cars ride it.
             if (customerCarCD <= 0f && shopCurvys[curvyIndexList[i]].MoveFirst == false)
             {
                 shopCurvys[curvyIndexList[i]].MoveFirst = true;
                 customerCarCD = 3.0f;
             }
-            if (shopCurvys[curvyIndexList[i]].MoveFirst == true)
+            if (shopCurvys[curvyIndexList[i]].MoveFirst == true && curvyIndexList.IndexOf(curvyIndexList[i]) == i)
             {
                 if (!float.IsNaN(shopCurvys[curvyIndexList[i]]._MoveTime))
                 {

@@ -177,7 +177,7 @@ public class CustomerShoppingCom : MonoBehaviour
         // repeat.
         if ((shopWorker.transform.position - agent.transform.position).magnitude <= 1.05f
             && isPaied == false
-            && target.Count == count)
+            && count >= target.Count)
         {
             isPaied = true;
             shopWorker.MoveTo(shopWorker.transform.position, agent.transform.position);

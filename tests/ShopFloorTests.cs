@@ -703,7 +703,19 @@ namespace Program.Tests
                 var cars = UnityEngine.Object.FindObjectsOfType<CurvySplineMove>();
                 Assert.True(shops.Single(s => s.MoveFirst) == cars.Single().Spline);
                 Assert.Single(UnityEngine.Object.FindObjectsOfType<CustomerShoppingCom>());
-                Game.StepUntil(() => cars.Any(c => c.transform.Find("Door").gameObject.activeSelf), 400);
+                // Two cars more, so that two of the three share a shop spline: each moving spline
+                // still goes on at the spawner's one speed.
+                var create = typeof(CustomerCom).GetMethod("CreateCustomerCar", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                create.Invoke(customers, null);
+                create.Invoke(customers, null);
+                var used = Game.Private<List<int>>(customers, "curvyIndexList").Distinct().Select(i => shops[i]).ToList();
+                Game.StepUntil(() => used.All(s => s.MoveFirst), 40);
+                var before = used.Select(s => s._MoveTime).ToList();
+                Game.Step();
+                for (int i = 0; i < used.Count; i++)
+                    Assert.Equal(before[i] + Game.Private<float>(customers, "carSpeed") * 0.1f, used[i]._MoveTime, 3);
+                // At the slowest speed, 2, the 100-long road takes 50 s.
+                Game.StepUntil(() => cars.Any(c => c.transform.Find("Door").gameObject.activeSelf), 600);
                 Assert.True(UnityEngine.Object.FindObjectsOfType<CurvySplineMove>().Length >= 2);
 
                 AppEntry.Evt.FireEvent(Events.OnCustomerCarMoveBack);
@@ -718,8 +730,9 @@ namespace Program.Tests
             }
         }
 
-        [Fact]
-        public void AShopperWalksTheShelvesAndItsShopkeeperFollowsAndBillsAtTheEnd()
+        // A slow keeper reaches the shopper long after the last shelf, and still bills.
+        [Theory, InlineData(10f), InlineData(1f)]
+        public void AShopperWalksTheShelvesAndItsShopkeeperFollowsAndBillsAtTheEnd(float keeperSpeed)
         {
             var all = new List<GameObject>();
             var pool = Add<GameObjectPoolSys>("Pool", all);
@@ -735,7 +748,7 @@ namespace Program.Tests
 
             var keeperGo = new GameObject("Keeper");
             all.Add(keeperGo);
-            keeperGo.AddComponent<NavMeshAgent>().speed = 10f;
+            keeperGo.AddComponent<NavMeshAgent>().speed = keeperSpeed;
             var keeper = keeperGo.AddComponent<ShopWorkerCom>();
             keeper.isShopKeeper = true;
             keeper.calculating = Child("Till", keeper.transform, false).AddComponent<CalculatingCom>();
@@ -752,7 +765,7 @@ namespace Program.Tests
                 shopping.Init(new Vector3(0, 0, -5), 0, Vector3.zero, shelves, new List<ShopWorkerCom> { keeper });
                 Game.Step(3);
                 Assert.False(shopping.IsFinished);
-                Game.StepUntil(() => keeper.billing, 100);
+                Game.StepUntil(() => keeper.billing, 300);
                 Assert.True(shopping.IsFinished);
                 Assert.True((keeper.transform.position - shopper.transform.position).magnitude <= 1.05f);
                 Assert.Equal(1500, rewards.Single().num);
