@@ -7,11 +7,10 @@ using UnityEngine;
 public class LanguageNodeCom : MonoBehaviour
 {
     // Fields
-    public UnityEngine.UI.Text Title; // 0x18
-    public UnityEngine.UI.Button Button; // 0x20
+    public UnityEngine.UI.Text Title;
+    public UnityEngine.UI.Button Button;
 
     // Methods
 
-    // RVA: 0xA646D4 Offset: 0xA646D4 VA: 0xA646D4
     private void Awake() { }
 }

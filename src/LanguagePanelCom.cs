@@ -7,17 +7,16 @@ using UnityEngine;
 public class LanguagePanelCom : MonoBehaviour
 {
     // Fields
-    public UnityEngine.UI.Image RootImg; // 0x18
-    public UnityEngine.UI.Image TopImg; // 0x20
-    public UnityEngine.UI.LayoutGroup ContentLygp; // 0x28
-    public UnityEngine.UI.Text TitleTxt; // 0x30
-    public UnityEngine.UI.Button CloseBtn; // 0x38
-    public UnityEngine.UI.Button LanguageNodeBtn; // 0x40
-    public UnityEngine.UI.Image AreaImg; // 0x48
-    public UGUIListAdapter Content; // 0x50
+    public UnityEngine.UI.Image RootImg;
+    public UnityEngine.UI.Image TopImg;
+    public UnityEngine.UI.LayoutGroup ContentLygp;
+    public UnityEngine.UI.Text TitleTxt;
+    public UnityEngine.UI.Button CloseBtn;
+    public UnityEngine.UI.Button LanguageNodeBtn;
+    public UnityEngine.UI.Image AreaImg;
+    public UGUIListAdapter Content;
 
     // Methods
 
-    // RVA: 0xA651B4 Offset: 0xA651B4 VA: 0xA651B4
     private void Awake() { }
 }

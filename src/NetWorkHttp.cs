@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Networking;
 
-// Token: 0x020000A0 RID: 160
 public class NetWorkHttp : MonoBehaviour
 {
 	#region 单例

@@ -5,7 +5,6 @@ using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.Networking;
 
-// Token: 0x020000BF RID: 191
 public class TimeUtils
 {
 	/// <summary>
