@@ -11,15 +11,15 @@ public static class ToolUtils
 	public static int GetRandomIndex(List<float> entityRate)
 	{
 		int count = entityRate.Count;
-		float num = entityRate[0];
-		float num2 = UnityEngine.Random.value;
+		float rate = entityRate[0];
+		float roll = UnityEngine.Random.value;
 		int result = 0;
-		int num3 = 0;
-		while (num3 < count - 1 && !(num2 <= num))
+		int index = 0;
+		while (index < count - 1 && !(roll <= rate))
 		{
-			num3++;
-			num = entityRate[num3];
-			result = num3;
+			index++;
+			rate = entityRate[index];
+			result = index;
 		}
 		return result;
 	}
