@@ -42,18 +42,18 @@ public class TimeUtils
 	/// </summary>
 	public static string GetTimeStrChinese(float s)
 	{
-		int num = (int)s;
-		int num2 = num / 60;
-		int num3 = num2 / 60;
-		num2 %= 60;
+		int totalSeconds = (int)s;
+		int minutes = totalSeconds / 60;
+		int hours = minutes / 60;
+		minutes %= 60;
 		string result = "";
-		if (num3 > 0)
+		if (hours > 0)
 		{
-			result = num3.ToString() + "小時";
+			result = hours.ToString() + "小時";
 		}
-		else if (num2 > 0)
+		else if (minutes > 0)
 		{
-			result = num2.ToString() + "分";
+			result = minutes.ToString() + "分";
 		}
 		else
 		{
@@ -68,19 +68,19 @@ public class TimeUtils
 	/// </summary>
 	public static string GetTimeStrExact(double s, bool remainMS = false)
 	{
-		int num = (int)s;
-		int num2 = num / 60;
-		int num3 = num2 / 60;
-		num2 %= 60;
-		int num4 = num % 60;
+		int totalSeconds = (int)s;
+		int minutes = totalSeconds / 60;
+		int hours = minutes / 60;
+		minutes %= 60;
+		int seconds = totalSeconds % 60;
 		string result = "";
-		if (num3 > 0)
+		if (hours > 0)
 		{
-			result = num3.ToString() + ":" + num2.ToString("D2") + ":" + num4.ToString("D2");
+			result = hours.ToString() + ":" + minutes.ToString("D2") + ":" + seconds.ToString("D2");
 		}
 		else
 		{
-			result = num2.ToString("D2") + ":" + num4.ToString("D2");
+			result = minutes.ToString("D2") + ":" + seconds.ToString("D2");
 		}
 		if (remainMS)
 		{
