@@ -187,7 +187,7 @@ public class TimeUtils
 			{
 				// apis[2] is read as an HTML clock and the others as a millisecond timestamp. Any
 				// exception switches to the fallback page.
-				DateTime t = (url == TimeUtils.apis[2]) ? TimeUtils.getDateTimeFormNetClockHtmlWorldTime(unityWebRequest.downloadHandler.text) : TimeUtils.getDateTimeFormNetClockJson(unityWebRequest.downloadHandler.text);
+				DateTime t = (url == TimeUtils.apis[2]) ? TimeUtils.getDateTimeFromNetClockHtmlWorldTime(unityWebRequest.downloadHandler.text) : TimeUtils.getDateTimeFromNetClockJson(unityWebRequest.downloadHandler.text);
 				cb(t);
 			}
 			catch (Exception ex)
@@ -244,7 +244,7 @@ public class TimeUtils
 		yield break;
 	}
 
-	private static DateTime getDateTimeFormNetClockJson(string t)
+	private static DateTime getDateTimeFromNetClockJson(string t)
 	{
 		// Reads 13 characters after the second keys[0] as milliseconds.
 		string str = t.Substring(t.IndexOf(TimeUtils.keys[0]) + TimeUtils.keys[0].Length);
@@ -252,7 +252,7 @@ public class TimeUtils
 		return TimeUtils.unixTime2Date(double.Parse(str2));
 	}
 
-	private static DateTime getDateTimeFormNetClockHtmlWorldTime(string t)
+	private static DateTime getDateTimeFromNetClockHtmlWorldTime(string t)
 	{
 		string str = t.Substring(t.IndexOf(TimeUtils.keys[1]) + TimeUtils.keys[1].Length);
 		// Reads 8 characters after the second keys[1] and prefixes today's local date.
