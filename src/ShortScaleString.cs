@@ -14,33 +14,33 @@ public class ShortScaleString : MonoBehaviour
 		{
 			return value.ToString("F" + precision.ToString());
 		}
-		int num = 0;
-		double num2;
-		for (num2 = Math.Abs(value); num2 >= startShortScale; num2 /= 1000.0)
+		int suffixIndex = 0;
+		double scaled;
+		for (scaled = Math.Abs(value); scaled >= startShortScale; scaled /= 1000.0)
 		{
-			num++;
+			suffixIndex++;
 		}
 		// Scaling works on the magnitude, and the sign is restored afterwards.
 		if (value < 0.0)
 		{
-			num2 = -num2;
+			scaled = -scaled;
 		}
 		if (useSymbol)
 		{
 			// Past the end of the suffix table, the full unscaled number is returned instead.
-			if (ShortScaleString.ShortScaleSymbolReference.Length <= num)
+			if (ShortScaleString.ShortScaleSymbolReference.Length <= suffixIndex)
 			{
 				return value.ToString();
 			}
-			return num2.ToString("F" + precision.ToString()) + ShortScaleString.ShortScaleSymbolReference[num];
+			return scaled.ToString("F" + precision.ToString()) + ShortScaleString.ShortScaleSymbolReference[suffixIndex];
 		}
 		else
 		{
-			if (ShortScaleString.ShortScaleReference.Length <= num)
+			if (ShortScaleString.ShortScaleReference.Length <= suffixIndex)
 			{
 				return value.ToString();
 			}
-			return num2.ToString("F" + precision.ToString()) + " " + ShortScaleString.ShortScaleReference[num];
+			return scaled.ToString("F" + precision.ToString()) + " " + ShortScaleString.ShortScaleReference[suffixIndex];
 		}
 	}
 
