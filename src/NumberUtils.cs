@@ -10,7 +10,7 @@ public static partial class NumberUtils
 	public static BigInteger Mutifloat(this BigInteger n, float x)
 	{
 		var n1 = n;
-		var tenMoreInt = (long)MathUtils.FloatMoreTen((double)x);
+		var tenMoreInt = (long)MathUtils.FloatMoreTen(x);
 		var tenMoreIntToBigInt = 10f.PowBigInt((int)tenMoreInt);
 		n1 = BigInteger.Multiply(n, float2bigint(x, tenMoreInt)) / tenMoreIntToBigInt;
 		return n1;
@@ -29,12 +29,12 @@ public static partial class NumberUtils
 			var arr = _x.Split('e');
 			x = double.Parse(arr[0], CultureInfo.InvariantCulture);
 			tt = (int)float.Parse(arr[1], CultureInfo.InvariantCulture);
-			tenMoreInt = (int)MathUtils.FloatMoreTen((double)x);
+			tenMoreInt = MathUtils.FloatMoreTen(x);
 		}
 		else
 		{
 			x = double.Parse(_x, CultureInfo.InvariantCulture);
-			tenMoreInt = (int)MathUtils.FloatMoreTen((double)x);
+			tenMoreInt = MathUtils.FloatMoreTen(x);
 		}
 		
 		var tenMoreIntToBigInt = 10f.PowBigInt(tenMoreInt);

@@ -46,17 +46,17 @@ public class ShortScaleString : MonoBehaviour
 
 	public static string parseFloat(float value, int precision = 1, float startShortScale = 1000f, bool useSymbol = true)
 	{
-		return ShortScaleString.parseDouble((double)value, precision, (double)startShortScale, useSymbol);
+		return ShortScaleString.parseDouble(value, precision, startShortScale, useSymbol);
 	}
 
 	public static string parseInt(int value, int precision = 1, int startShortScale = 1000, bool useSymbol = true)
 	{
-		return ShortScaleString.parseDouble((double)value, precision, (double)startShortScale, useSymbol);
+		return ShortScaleString.parseDouble(value, precision, startShortScale, useSymbol);
 	}
 
 	public static string parseLong(long value, int precision = 1, int startShortScale = 1000, bool useSymbol = true)
 	{
-		return ShortScaleString.parseDouble((double)value, precision, (double)startShortScale, useSymbol);
+		return ShortScaleString.parseDouble(value, precision, startShortScale, useSymbol);
 	}
 
 	private static string[] ShortScaleReference;
