@@ -46,7 +46,7 @@ public class AppUtils
     /// <param name="eventName"></param>
     /// <param name="revenue"></param>
     /// <param name="currency"></param>
-    public static void FrieBaseEventReport(string eventName, double revenue, string currency = "USD")
+    public static void FirebaseEventReport(string eventName, double revenue, string currency = "USD")
     {
     }
 
