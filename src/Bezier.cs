@@ -21,9 +21,7 @@ public class Bezier
     /// </summary>
     public Vector3 GetPointAt(float sec)
     {
-        float b = m_time;
- 
-		float t = sec / b;
+		float t = sec / m_time;
 
 		float x = Mathf.Lerp(Mathf.Lerp(m_start.x, m_middle.x, t), Mathf.Lerp(m_middle.x, m_end.x, t), t);
 		float y = Mathf.Lerp(Mathf.Lerp(m_start.y, m_middle.y, t), Mathf.Lerp(m_middle.y, m_end.y, t), t);

@@ -14,9 +14,8 @@ public class SupportBehavior : MonoBehaviour
 			// After quit this returns null, so nothing recreates the object during shutdown.
 			if (SupportBehavior.appDestroyed)
 			{
-				SupportBehavior result;
-				SupportBehavior.m_inst = (result = null);
-				return result;
+				SupportBehavior.m_inst = null;
+				return null;
 			}
 			if (SupportBehavior.m_inst == null)
 			{

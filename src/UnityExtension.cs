@@ -131,14 +131,12 @@ public static class UnityExtension
 
 	public static float DistanceXZ(this Vector3 pos, Vector3 target)
 	{
-		float result = default(float);
-		return result;
+		return default(float);
 	}
 
 	public static float DistanceXY(this Vector3 pos, Vector3 target)
 	{
-		float result = default(float);
-		return result;
+		return default(float);
 	}
 
 	public static void Reset(this GameObject go)
@@ -188,8 +186,7 @@ public static class UnityExtension
 
 	public static bool IsLegal(this Vector3 v)
 	{
-		bool result = default(bool);
-		return result;
+		return default(bool);
 	}
 
 	/// <summary>
@@ -220,14 +217,12 @@ public static class UnityExtension
 	/// </summary>
 	private static bool IsINTriangle(Vector3 point, Vector3 v0, Vector3 v1, Vector3 v2)
 	{
-		bool result = default(bool);
-		return result;
+		return default(bool);
 	}
 
 	private static float TriangleArea(float v0x, float v0y, float v1x, float v1y, float v2x, float v2y)
 	{
-		float result = default(float);
-		return result;
+		return default(float);
 	}
 
 	public static List<T> CheckInRect<T>(this Vector3 startPos, Vector3 endPos, float width) where T : Component
@@ -237,8 +232,7 @@ public static class UnityExtension
 
 	public static bool IsInArea(this Vector3 p, List<Vector3> pos)
 	{
-		bool result = default(bool);
-		return result;
+		return default(bool);
 	}
 
 	public static Vector2 IgnoreY(this Vector3 p)
@@ -258,8 +252,7 @@ public static class UnityExtension
 
 	public static float GetZRotAngle(this Quaternion rot)
 	{
-		float result = default(float);
-		return result;
+		return default(float);
 	}
 
 	public static string SubStringFromStartToEnd(this string txt, int startIndex, int endIndex)
