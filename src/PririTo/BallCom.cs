@@ -32,10 +32,10 @@ namespace PririTo
 
         protected virtual void Update()
         {
-            float m_totalTime = GetFullTime();
+            float totalTime = GetFullTime();
 
             // Past the path's total time the ball lies on its target instead of integrating further.
-            if (Time.time - m_pathStartTime > m_totalTime)
+            if (Time.time - m_pathStartTime > totalTime)
             {
                 transform.localPosition = m_targetPos;
                 return;
