@@ -68,7 +68,7 @@ public class RemoteConfigManager : IRemoteConfigManager, IMgr
             { NOAD_POP_TIME, 3.5f },
              {ADMOB_REPORT,1 },
             {HELICOPTER_OPEN,0 },
-                        {""+com_VersionId,0}, //配置线上版本号
+                        {com_VersionId,0}, //配置线上版本号
              {APPADJUSTEVENTS,1}, //配置打开开关
              {TAICHIV5,1},
              {SLOTADTIMES,5},
