@@ -5,7 +5,6 @@ using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.Networking;
 
-// Token: 0x020000BF RID: 191
 public class TimeUtils
 {
 	/// <summary>
@@ -43,18 +42,18 @@ public class TimeUtils
 	/// </summary>
 	public static string GetTimeStrChinese(float s)
 	{
-		int num = (int)s;
-		int num2 = num / 60;
-		int num3 = num2 / 60;
-		num2 %= 60;
+		int totalSeconds = (int)s;
+		int minutes = totalSeconds / 60;
+		int hours = minutes / 60;
+		minutes %= 60;
 		string result = "";
-		if (num3 > 0)
+		if (hours > 0)
 		{
-			result = num3.ToString() + "小時";
+			result = hours.ToString() + "小時";
 		}
-		else if (num2 > 0)
+		else if (minutes > 0)
 		{
-			result = num2.ToString() + "分";
+			result = minutes.ToString() + "分";
 		}
 		else
 		{
@@ -69,19 +68,19 @@ public class TimeUtils
 	/// </summary>
 	public static string GetTimeStrExact(double s, bool remainMS = false)
 	{
-		int num = (int)s;
-		int num2 = num / 60;
-		int num3 = num2 / 60;
-		num2 %= 60;
-		int num4 = num % 60;
+		int totalSeconds = (int)s;
+		int minutes = totalSeconds / 60;
+		int hours = minutes / 60;
+		minutes %= 60;
+		int seconds = totalSeconds % 60;
 		string result = "";
-		if (num3 > 0)
+		if (hours > 0)
 		{
-			result = num3.ToString() + ":" + num2.ToString("D2") + ":" + num4.ToString("D2");
+			result = hours.ToString() + ":" + minutes.ToString("D2") + ":" + seconds.ToString("D2");
 		}
 		else
 		{
-			result = num2.ToString("D2") + ":" + num4.ToString("D2");
+			result = minutes.ToString("D2") + ":" + seconds.ToString("D2");
 		}
 		if (remainMS)
 		{
@@ -188,7 +187,7 @@ public class TimeUtils
 			{
 				// apis[2] is read as an HTML clock and the others as a millisecond timestamp. Any
 				// exception switches to the fallback page.
-				DateTime t = (url == TimeUtils.apis[2]) ? TimeUtils.getDateTimeFormNetClockHtmlWorldTime(unityWebRequest.downloadHandler.text) : TimeUtils.getDateTimeFormNetClockJson(unityWebRequest.downloadHandler.text);
+				DateTime t = (url == TimeUtils.apis[2]) ? TimeUtils.getDateTimeFromNetClockHtmlWorldTime(unityWebRequest.downloadHandler.text) : TimeUtils.getDateTimeFromNetClockJson(unityWebRequest.downloadHandler.text);
 				cb(t);
 			}
 			catch (Exception ex)
@@ -245,7 +244,7 @@ public class TimeUtils
 		yield break;
 	}
 
-	private static DateTime getDateTimeFormNetClockJson(string t)
+	private static DateTime getDateTimeFromNetClockJson(string t)
 	{
 		// Reads 13 characters after the second keys[0] as milliseconds.
 		string str = t.Substring(t.IndexOf(TimeUtils.keys[0]) + TimeUtils.keys[0].Length);
@@ -253,7 +252,7 @@ public class TimeUtils
 		return TimeUtils.unixTime2Date(double.Parse(str2));
 	}
 
-	private static DateTime getDateTimeFormNetClockHtmlWorldTime(string t)
+	private static DateTime getDateTimeFromNetClockHtmlWorldTime(string t)
 	{
 		string str = t.Substring(t.IndexOf(TimeUtils.keys[1]) + TimeUtils.keys[1].Length);
 		// Reads 8 characters after the second keys[1] and prefixes today's local date.
