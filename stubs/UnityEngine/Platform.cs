@@ -49,7 +49,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        static string dataPath_;
+        static string persistentPath;
         internal static bool quitRequested;
 
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
@@ -80,19 +80,19 @@ namespace UnityEngine
         {
             get
             {
-                if (dataPath_ == null)
+                if (persistentPath == null)
                 {
                     var env = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH");
                     persistentDataPath = string.IsNullOrEmpty(env)
                         ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".config", "unity3d", companyName, productName)
                         : env;
                 }
-                return dataPath_;
+                return persistentPath;
             }
             set
             {
                 Directory.CreateDirectory(value);
-                dataPath_ = value;
+                persistentPath = value;
                 PlayerPrefs.Reload();
             }
         }
@@ -179,14 +179,14 @@ namespace UnityEngine
         }
 
         static Store store;
-        static string File_ => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
+        static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
 
         static Store Data
         {
             get
             {
                 if (store == null)
-                    store = File.Exists(File_) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(File_)) : new Store();
+                    store = File.Exists(FilePath) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(FilePath)) : new Store();
                 return store;
             }
         }
@@ -210,7 +210,7 @@ namespace UnityEngine
             Data.strings.Remove(key);
         }
 
-        public static void Save() => File.WriteAllText(File_, JsonSerializer.Serialize(Data));
+        public static void Save() => File.WriteAllText(FilePath, JsonSerializer.Serialize(Data));
     }
 
     /// <summary>Public fields (and [SerializeField] ones) to and from JSON.</summary>
