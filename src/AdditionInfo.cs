@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Token: 0x0200024A RID: 586
 public class AdditionInfo
 {
     /// <summary>
