@@ -11,7 +11,7 @@ public static class StaticGlobalDataManager
 
 	public static readonly ePropId[] Shelf_Display_Init_Prop_Ids = { ePropId.Wooden_short_Pants, ePropId.None, ePropId.None, ePropId.None };
 
-	public static readonly ePropId[] SupermarketPropIds = { (ePropId)101, (ePropId)102, (ePropId)103, (ePropId)104, (ePropId)105, (ePropId)106 };
+	public static readonly ePropId[] SupermarketPropIds = { ePropId.Wooden_short_Pants, (ePropId)102, (ePropId)103, (ePropId)104, (ePropId)105, ePropId.Cat_Crown };
 
 	public static readonly int[] SupermarketInStockRepoInitIndex = { 0, 100, 1, 100, 100, 100, 100 };
 
@@ -41,7 +41,7 @@ public static class StaticGlobalDataManager
 
 	public const int Stage_Bonus_Plus_Count = 3;
 
-	public static readonly PropInfo[] Stage_Produce_Prop_Ids_0 = { new PropInfo((ePropId)101, 1, false) { OutStockTime = 1 } };
+	public static readonly PropInfo[] Stage_Produce_Prop_Ids_0 = { new PropInfo(ePropId.Wooden_short_Pants, 1, false) { OutStockTime = 1 } };
 
 	public static readonly PropInfo[] Stage_Produce_Prop_Ids_1 = { new PropInfo((ePropId)102, 1, false) { OutStockTime = 1 } };
 
