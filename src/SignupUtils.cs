@@ -9,10 +9,10 @@ public class SignupUtils
 	public static int GetSignupDays()
 	{
 		DateTime dateTime = TimeUtils.GetDateTime();
-		int num = PlayerPrefs.GetInt("SIGNUP_YEAR", dateTime.Year);
-		int num2 = PlayerPrefs.GetInt("SIGNUP_MONTH", dateTime.Month);
-		int num3 = PlayerPrefs.GetInt("SIGNUP_DAY", dateTime.Day);
-		DateTime t = new DateTime(num, num2, num3);
+		int year = PlayerPrefs.GetInt("SIGNUP_YEAR", dateTime.Year);
+		int month = PlayerPrefs.GetInt("SIGNUP_MONTH", dateTime.Month);
+		int day = PlayerPrefs.GetInt("SIGNUP_DAY", dateTime.Day);
+		DateTime t = new DateTime(year, month, day);
 		// The stored date is midnight, so the time of day counts, and the cast truncates to whole
 		// days.
 		return (int)(dateTime - t).TotalDays;
