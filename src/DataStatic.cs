@@ -124,7 +124,7 @@ public class DataStatic
         // A zero cooldown returns immediately.
         if (InsterCD == 0)
         {
-            return; ;
+            return;
         }
 
 
