@@ -176,7 +176,6 @@ namespace PririTo
                 uIObject.mView.gameObject.SetActive(true);
             }
         }
-        #region Added functions
         public bool CanSkip()
         {
             return false;
@@ -192,7 +191,6 @@ namespace PririTo
             }
             opened.Clear();
         }
-        #endregion
         public Camera GetUICam()
         {
             return uiCam;
