@@ -358,7 +358,7 @@ namespace PririTo
                 }
                 var prefab = asset as GameObject;
 
-                var go = GameObject.Instantiate(prefab) as GameObject;
+                var go = GameObject.Instantiate(prefab);
                 AddCanvas(go, (int)ret.uiLayer);
                 go.transform.SetParent(this.uiRoot.transform, false);
                 ret.mView = go.GetComponent<UIView>();
@@ -404,7 +404,7 @@ namespace PririTo
         /// </summary>
         public GameObject CreateMask(int layer)
         {
-            var go = GameObject.Instantiate(mask) as GameObject;
+            var go = GameObject.Instantiate(mask);
             go.SetActive(false);
             go.transform.SetParent(this.uiRoot.transform, false);
             go.name = String.Format("Mask_{0}", layer);
