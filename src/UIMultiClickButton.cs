@@ -11,7 +11,7 @@ public class UIMultiClickButton : MonoBehaviour
 
 	private float lastTriggerTime;
 
-	private float currentGap = 0.5f;
+	private float currentGap = MAX_CLICK_GAP;
 
 	public bool isActive = true;
 
@@ -57,15 +57,15 @@ public class UIMultiClickButton : MonoBehaviour
 	{
 		isPressed = false;
 		// The next press starts again from the longest gap, whether or not this release fires.
-		currentGap = 0.5f;
+		currentGap = MAX_CLICK_GAP;
 		if (!isLongTap)
 		{
 			// A release fires only if more than 0.05s has passed since the last trigger and the
 			// press has not fired already. callback must be set by then.
-			if (Time.unscaledTime - lastTriggerTime > 0.05f && lastTriggerTime < startTapTime)
+			if (Time.unscaledTime - lastTriggerTime > MIN_CLICK_GAP && lastTriggerTime < startTapTime)
 			{
 				lastTriggerTime = Time.unscaledTime;
-				currentGap = 0.5f;
+				currentGap = MAX_CLICK_GAP;
 				Mgr.audioMgr.PlaySound("1", 1f);
 				PlayEffect();
 				callback();
@@ -74,7 +74,7 @@ public class UIMultiClickButton : MonoBehaviour
 		}
 		isLongTap = false;
 		Mgr.audioMgr.PlaySound("1", 1f);
-		currentGap = 0.5f;
+		currentGap = MAX_CLICK_GAP;
 		if (GetComponent<Animator>() != null)
 		{
 			GetComponent<Animator>().SetBool("guideLongTap", value: false);
@@ -141,7 +141,7 @@ public class UIMultiClickButton : MonoBehaviour
 			PlayEffect();
 			callback();
 			currentGap *= 0.75f;
-			currentGap = ((!(currentGap < 0.05f)) ? Mathf.Clamp(currentGap, 0.05f, 0.5f) : 0.05f);
+			currentGap = ((!(currentGap < MIN_CLICK_GAP)) ? Mathf.Clamp(currentGap, MIN_CLICK_GAP, MAX_CLICK_GAP) : MIN_CLICK_GAP);
 		}
 		if (isLongTap)
 		{
