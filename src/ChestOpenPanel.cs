@@ -61,7 +61,7 @@ public class ChestOpenPanel : UIObject
 	{
 	}
 
-	private void OnCliclTocuhArea()
+	private void OnClickTouchArea()
 	{
 	}
 
