@@ -69,7 +69,7 @@ public class SlotMachinePanel : UIObject
 	{
 	}
 
-	private void InitDate()
+	private void InitData()
 	{
 	}
 
