@@ -67,11 +67,11 @@ public class ResourceAnimEffCom
 
     }
 
-    static Vector3 GetRandomAroundPos(Vector3 pos, float cier)
+    static Vector3 GetRandomAroundPos(Vector3 pos, float radius)
     {
         // With int arguments, Random.Range returns whole degrees from 0 to 359.
         float angle = UnityEngine.Random.Range(0, 360);
-        float distance = UnityEngine.Random.Range(cier - 45, cier + 45);
+        float distance = UnityEngine.Random.Range(radius - 45, radius + 45);
         float x = pos.x + Mathf.Cos(angle * Mathf.Deg2Rad) * distance;
         float y = pos.y + Mathf.Sin(angle * Mathf.Deg2Rad) * distance;
         Vector3 vector3 = new Vector3(x, y, pos.z);
