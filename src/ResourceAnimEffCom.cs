@@ -74,8 +74,7 @@ public class ResourceAnimEffCom
         float distance = UnityEngine.Random.Range(radius - 45, radius + 45);
         float x = pos.x + Mathf.Cos(angle * Mathf.Deg2Rad) * distance;
         float y = pos.y + Mathf.Sin(angle * Mathf.Deg2Rad) * distance;
-        Vector3 vector3 = new Vector3(x, y, pos.z);
-        return vector3;
+        return new Vector3(x, y, pos.z);
     }
 
 }
