@@ -121,9 +121,9 @@ public class RandomBoxPanel : UIObject
                 // r is freshly created here, so r.Quality is still its default. The bonus is
                 // capped at Red below.
                 var rarity = (int)ItemQuality.Red - AuxUtil.Rarity.Random((int)ItemQuality.White, (int)ItemQuality.Red);
-                var weapon = r.Quality + rarity > ItemQuality.Red ? ItemQuality.Red : r.Quality + rarity;
+                var minQuality = r.Quality + rarity > ItemQuality.Red ? ItemQuality.Red : r.Quality + rarity;
                 r.ItemType = (ItemType)UnityEngine.Random.Range((int)ItemType.LittleBlue, (int)ItemType.LittleRed + 1);
-                r.Quality = (ItemQuality)UITools.GetProbability(ProbabilityHelper.GetArray(weapon));// 随机品质
+                r.Quality = (ItemQuality)UITools.GetProbability(ProbabilityHelper.GetArray(minQuality));// 随机品质
                 r.Num = UnityEngine.Random.Range(2, 5);
             }
             m_list.Add(r);
