@@ -76,9 +76,9 @@ public class SettingPanel : UIObject
         }
 
         //检查是否作弊
-        bool cheated = PlayerPrefs.GetInt("coincoin") == PlayerPrefs.GetInt("coin");
+        bool coinsMatch = PlayerPrefs.GetInt("coincoin") == PlayerPrefs.GetInt("coin");
         //如果发现作弊
-        if (!cheated)
+        if (!coinsMatch)
         {
             PlayerPrefs.SetInt("coin", 0);
             //提示作弊
