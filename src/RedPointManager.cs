@@ -108,9 +108,9 @@ public class RedPointManager : IDisposable
 
         // Free chili ads left is allowed times minus times used. Only a positive result lights the
         // dot.
-        int chiliFreeAd = (int)(UserDataManager.Inst.GetData().AdvertisingSheetGetTimes - UserDataManager.Inst.GetData().AdvertisingSheetGetCount);
-        int chiliKelp = (int)(UserDataManager.Inst.GetData().ChiliKelpCount);
-        int chiliAlage = (int)(UserDataManager.Inst.GetData().ChiliAlgaeCount);
+        int chiliFreeAd = UserDataManager.Inst.GetData().AdvertisingSheetGetTimes - UserDataManager.Inst.GetData().AdvertisingSheetGetCount;
+        int chiliKelp = UserDataManager.Inst.GetData().ChiliKelpCount;
+        int chiliAlage = UserDataManager.Inst.GetData().ChiliAlgaeCount;
 
         // Each entry lights the shop dot on its own. The thresholds are 6 algae or 8 kelp.
         List<bool> chiliShopTypes = new List<bool>() {
