@@ -98,30 +98,30 @@ public class RedPointManager : IDisposable
         {
             return;
         }
-        ShopDataMgr systemInfo = ShopDataMgr.Instance;
-        bool goldAd = systemInfo.IsShopAdReady(ShopItemType.OfflineManager) || systemInfo.IsShopAdReady(ShopItemType.Money);
-        bool giftBad = systemInfo.IsShopAdReady(ShopItemType.GiftBag);
-        giftBad |= systemInfo.IsShopAdReady(ShopItemType.Chest);
-        giftBad |= systemInfo.IsShopAdReady(ShopItemType.Gem);
-        giftBad |= systemInfo.IsShopAdReady(ShopItemType.Coupon);
-        giftBad |= systemInfo.IsShopAdReady(ShopItemType.ConstructionPoints);
+        ShopDataMgr shopData = ShopDataMgr.Instance;
+        bool goldAd = shopData.IsShopAdReady(ShopItemType.OfflineManager) || shopData.IsShopAdReady(ShopItemType.Money);
+        bool giftBag = shopData.IsShopAdReady(ShopItemType.GiftBag);
+        giftBag |= shopData.IsShopAdReady(ShopItemType.Chest);
+        giftBag |= shopData.IsShopAdReady(ShopItemType.Gem);
+        giftBag |= shopData.IsShopAdReady(ShopItemType.Coupon);
+        giftBag |= shopData.IsShopAdReady(ShopItemType.ConstructionPoints);
 
         // Free chili ads left is allowed times minus times used. Only a positive result lights the
         // dot.
         int chiliFreeAd = UserDataManager.Inst.GetData().AdvertisingSheetGetTimes - UserDataManager.Inst.GetData().AdvertisingSheetGetCount;
         int chiliKelp = UserDataManager.Inst.GetData().ChiliKelpCount;
-        int chiliAlage = UserDataManager.Inst.GetData().ChiliAlgaeCount;
+        int chiliAlgae = UserDataManager.Inst.GetData().ChiliAlgaeCount;
 
         // Each entry lights the shop dot on its own. The thresholds are 6 algae or 8 kelp.
         List<bool> chiliShopTypes = new List<bool>() {
             chiliFreeAd>0,
-            chiliAlage  >= 6,
+            chiliAlgae  >= 6,
             chiliKelp >= 8,
         };
 
         AppEntry.Evt.FireEvent(Events.RefreshShopPanel);
 
-        AppEntry.Evt.FireEvent(Events.ShopRecend, goldAd || giftBad || chiliShopTypes.Contains(true), string.Empty);
+        AppEntry.Evt.FireEvent(Events.ShopRecend, goldAd || giftBag || chiliShopTypes.Contains(true), string.Empty);
     }
 
     public void InspectMap()
