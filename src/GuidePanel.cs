@@ -257,7 +257,7 @@ public class GuidePanel : UIObject
             Vector2Int assitIndex = assistTransModel.CurrentIndex;
             UnlockIndex endUnlockIndex = WarehouseController.Instance.GetCenter().MachineManager.unlockIndexEnd;
             // True only when the assist index is inside the unlocked range on both row and column.
-            var b = assitIndex.x <= (int) endUnlockIndex.Row && assitIndex.y <= (int) endUnlockIndex.Col;
+            var b = assitIndex.x <= endUnlockIndex.Row && assitIndex.y <= endUnlockIndex.Col;
             if (b)
             {
                 (_guideModel.Target as AssistTransCom).ScheduleGuide();
@@ -287,7 +287,7 @@ public class GuidePanel : UIObject
                 AssistTransModel assistTransModel = WarehouseAssistController.Instance.AssistTransList[len - 1] as AssistTransModel;
                 Vector2Int assitIndex = assistTransModel.CurrentIndex;
                 UnlockIndex endUnlockIndex = WarehouseController.Instance.GetCenter().MachineManager.unlockIndexEnd;
-                var b = assitIndex.x <= (int) endUnlockIndex.Row && assitIndex.y <= (int) endUnlockIndex.Col;
+                var b = assitIndex.x <= endUnlockIndex.Row && assitIndex.y <= endUnlockIndex.Col;
                 if (!b)
                 {
                     // Outside the unlocked range, the trail collapses to one fixed point and the
