@@ -257,8 +257,8 @@ public class GuidePanel : UIObject
             Vector2Int assitIndex = assistTransModel.CurrentIndex;
             UnlockIndex endUnlockIndex = WarehouseController.Instance.GetCenter().MachineManager.unlockIndexEnd;
             // True only when the assist index is inside the unlocked range on both row and column.
-            var b = assitIndex.x <= endUnlockIndex.Row && assitIndex.y <= endUnlockIndex.Col;
-            if (b)
+            var inUnlockedRange = assitIndex.x <= endUnlockIndex.Row && assitIndex.y <= endUnlockIndex.Col;
+            if (inUnlockedRange)
             {
                 (_guideModel.Target as AssistTransCom).ScheduleGuide();
             }
@@ -287,8 +287,8 @@ public class GuidePanel : UIObject
                 AssistTransModel assistTransModel = WarehouseAssistController.Instance.AssistTransList[len - 1] as AssistTransModel;
                 Vector2Int assitIndex = assistTransModel.CurrentIndex;
                 UnlockIndex endUnlockIndex = WarehouseController.Instance.GetCenter().MachineManager.unlockIndexEnd;
-                var b = assitIndex.x <= endUnlockIndex.Row && assitIndex.y <= endUnlockIndex.Col;
-                if (!b)
+                var inUnlockedRange = assitIndex.x <= endUnlockIndex.Row && assitIndex.y <= endUnlockIndex.Col;
+                if (!inUnlockedRange)
                 {
                     // Outside the unlocked range, the trail collapses to one fixed point and the
                     // hand is enlarged to 125.
