@@ -35,8 +35,7 @@ public class AnimatedProgressbar : MonoBehaviour
     {
         get
         {
-            float result = default(float);
-            return result;
+            return default(float);
         }
 
         set
