@@ -55,8 +55,7 @@ public class PromptPopPanel : UIObject
         _timer = DOVirtual.DelayedCall(2f, PopFinish);
 
         // Integer halves of the screen size: 1080x1920 gives (540, 960).
-        var vec3 = new Vector3(Screen.width / 2, Screen.height / 2, 0f);
-        transform.localPosition = vec3;
+        transform.localPosition = new Vector3(Screen.width / 2, Screen.height / 2, 0f);
     }
 
     private void PopFinish()
