@@ -48,7 +48,6 @@ public class TipPanel : UIObject
         item.transform.SetAsLastSibling();
         roots.Add(item);
 
-        var root = item;
         // Both start fully transparent so the toast fades in from nothing.
         com.BGImg.color = new Color(com.BGImg.color.r, com.BGImg.color.g, com.BGImg.color.b, 0f);
         com.InfoTxt.color = new Color(com.InfoTxt.color.r, com.InfoTxt.color.g, com.InfoTxt.color.b, 0f);
@@ -71,7 +70,7 @@ public class TipPanel : UIObject
 
         DOVirtual.DelayedCall(2.1f, () =>
         {
-            DestroyRoot(root);
+            DestroyRoot(item);
         });
     }
 
