@@ -82,7 +82,6 @@ public class ScrollLimiterList : ScrollLimiterRect
 	{
 		base.Update();
 		ScrollRect scrollRect = base.ScrollRect;
-		Vector2 anchoredPosition = this.ActivedContent.anchoredPosition;
 		// With t of 0 this is the horizontalNormalizedPosition, as an item index.
 		int num = base.IndexAt(Mathf.Lerp(scrollRect.horizontalNormalizedPosition, scrollRect.verticalNormalizedPosition, 0f));
 		if (this.CenterIndex != num)
