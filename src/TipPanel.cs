@@ -79,10 +79,10 @@ public class TipPanel : UIObject
         if (root != null)
         {
             // Adds a CanvasGroup when the prefab has none, so the whole toast fades together.
-            var tw = root.transform.GetComponent<CanvasGroup>();
-            if (tw == null)
-                tw = root.AddComponent<CanvasGroup>();
-            tw.DOFade(endValue: 0f, duration: 0.5f).SetEase(Ease.InOutSine);
+            var canvasGroup = root.transform.GetComponent<CanvasGroup>();
+            if (canvasGroup == null)
+                canvasGroup = root.AddComponent<CanvasGroup>();
+            canvasGroup.DOFade(endValue: 0f, duration: 0.5f).SetEase(Ease.InOutSine);
             DOVirtual.DelayedCall(0.5f, () =>
             {
                 if (roots.Contains(root))
