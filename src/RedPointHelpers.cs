@@ -33,7 +33,7 @@ public class Job
 
     public bool redPoint;
 
-    public void ShowRedPiont()
+    public void ShowRedPoint()
     {
         redPoint = true;
     }

@@ -38,7 +38,7 @@ public class RedPointManager : IDisposable
         // ended, or the current chapter before that.
         if (!MapManager.Inst.GetEnterNextChapter() && MapManager.Inst.GetMapRewardLevel() <= (FullScreenGuideManager.Instance.CurGuideStep == EnumFullScreenGuideStep.End ? MapManager.Inst.GetCurLevel() : MapManager.Inst.GetChapter()))
         {
-            Job.instance.ShowRedPiont();
+            Job.instance.ShowRedPoint();
         }
 
         // Both seat events depend on the same CheckHasProduce result. When it is false, no event
