@@ -11,7 +11,7 @@ public class LongPressButton : Button
 		base.Awake();
 		base.onClick.AddListener(delegate()
 		{
-			this.OnClickInvok();
+			this.OnClickInvoke();
 		});
 	}
 
@@ -24,7 +24,7 @@ public class LongPressButton : Button
 		}
 	}
 
-	public void OnClickInvok()
+	public void OnClickInvoke()
 	{
 		if (this.MethodCallBack != null)
 		{
