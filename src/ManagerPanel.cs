@@ -180,7 +180,7 @@ public partial class ManagerPanel : UIObject
         if (gma != null)
         {
             var index = _managerMuster.IndexOf(gma);
-            m_panel.LeftCont.SetScrllPosition(index);
+            m_panel.LeftCont.SetScrollPosition(index);
         }
     }
 }

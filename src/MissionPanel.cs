@@ -50,7 +50,7 @@ public class MissionPanel : UIObject
 
         // Items are added before scrolling so the index refers to a populated list.
         m_panel.MissionList.AddItems(missions);
-        m_panel.MissionList.SetScrllPosition(showMissionIndex);
+        m_panel.MissionList.SetScrollPosition(showMissionIndex);
     }
 
     private void InitEvent()
@@ -76,7 +76,7 @@ public class MissionPanel : UIObject
         // FindIndex gives -1 when the id is not in the list, and that value goes straight to the
         // scroll call.
         int index = missions.FindIndex(e => { return e.Id == id; });
-        m_panel.MissionList.SetScrllPosition(index);
+        m_panel.MissionList.SetScrollPosition(index);
     }
 
     private void CloseBtnCB()

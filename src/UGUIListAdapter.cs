@@ -95,7 +95,7 @@ public class UGUIListAdapter : MonoBehaviour
     /// <summary>
     /// Scrolls the ScrollRect so that the cell at index is at the top, as far as the list goes.
     /// </summary>
-    public void SetScrllPosition(int index)
+    public void SetScrollPosition(int index)
     {
         float pos = items.Count > 1 ? 1f - (float)index / (items.Count - 1) : 1f;
         GetComponent<ScrollRect>().verticalNormalizedPosition = Mathf.Clamp01(pos);
