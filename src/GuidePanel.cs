@@ -294,12 +294,12 @@ public class GuidePanel : UIObject
                     // hand is enlarged to 125.
                     startPos = new UnityEngine.Vector3(0, 0.1f, -1.5f);
                     endPos = new UnityEngine.Vector3(0, 0.1f, -1.5f);
-                    RectTransform transform = TransfomManager.Instance.GetHand(1).transform as RectTransform;
+                    RectTransform transform = TransformManager.Instance.GetHand(1).transform as RectTransform;
                     transform.sizeDelta = Vector2.one * 125;
                 }
             }
 
-            TransfomManager.Instance.AddTrail(startPos, endPos, 1, "");
+            TransformManager.Instance.AddTrail(startPos, endPos, 1, "");
         }
     }
 

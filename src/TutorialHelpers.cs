@@ -142,9 +142,9 @@ public class EntranceControl
 /// The guide hands, by index, under the screens' root, each made when first asked for. A trail
 /// takes its hand from the start point to the end point, again and again.
 /// </summary>
-public class TransfomManager
+public class TransformManager
 {
-	public static readonly TransfomManager Instance = new TransfomManager();
+	public static readonly TransformManager Instance = new TransformManager();
 
 	private readonly Dictionary<int, GameObject> hands = new Dictionary<int, GameObject>();
 

@@ -175,7 +175,7 @@ namespace Program.Tests
                 TabId = 1, Click = ClickType.TOUCH_DRAG, Target = target,
                 IsSetDragParam = true, DragStartPos = target.transform.position, DragEndPos = new Vector3(5f, 0f, 2f)
             });
-            var hand = TransfomManager.Instance.GetHand(1).transform;
+            var hand = TransformManager.Instance.GetHand(1).transform;
             try
             {
                 Assert.Same(panel, Mgr.uiMgr.Get<GuidePanel>());
