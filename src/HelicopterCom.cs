@@ -10,7 +10,6 @@ using Random = UnityEngine.Random;
 
 public class HelicopterCom : MonoBehaviour
 {
-	// Fields
 	private GameObject helicopter;
 
 	private Vector3 effectOffset;
@@ -148,8 +147,6 @@ public class HelicopterCom : MonoBehaviour
 	private void DestroyEvent() { }
 
 	private void OnDestroy() { }
-
-	// Nested Types
 
 	private enum ePileType
 	{
