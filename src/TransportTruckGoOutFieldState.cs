@@ -56,12 +56,12 @@ public class TransportTruckGoOutFieldState : BaseState
 
             // Points 2 and 3 are pinned to the slot's pose, so the route ends at that unload spot
             // facing its direction.
-            truck.Spline[2].globalPosition = ware.unloadPlypack[posId].truckPosCom.t.position;
-            truck.Spline[3].globalPosition = ware.unloadPlypack[posId].truckPosCom.t.position;
+            truck.Spline[2].globalPosition = ware.unloadPlaces[posId].truckPosCom.t.position;
+            truck.Spline[3].globalPosition = ware.unloadPlaces[posId].truckPosCom.t.position;
 
 
-            truck.Spline[2].globalOrientation = ware.unloadPlypack[posId].truckPosCom.t.rotation;
-            truck.Spline[3].globalOrientation = ware.unloadPlypack[posId].truckPosCom.t.rotation;
+            truck.Spline[2].globalOrientation = ware.unloadPlaces[posId].truckPosCom.t.rotation;
+            truck.Spline[3].globalOrientation = ware.unloadPlaces[posId].truckPosCom.t.rotation;
 
             truck.SplineCtrlCom.Spline[1].LocalRotation = Quaternion.Euler (new Vector3(0,-54,0));
 

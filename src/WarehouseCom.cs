@@ -14,7 +14,7 @@ public class WarehouseCom : MonoBehaviour
 
 	public CurvySpline exitTruckSpl;
 
-	public List<UnloadPlace> unloadPlypack = new List<UnloadPlace>();
+	public List<UnloadPlace> unloadPlaces = new List<UnloadPlace>();
 
 	public void TakingCase(int num)
 	{

@@ -29,9 +29,9 @@ public class WarehouseTriggerCom : MonoBehaviour
 	private void OnTriggerEnter(Collider other)
 	{
 		TransportTruckCom truck = GetComponent<TransportTruckCom>();
-		if (warehouse != null && truck.StateObj is TransportTruckGoOutFieldState && other.GetComponent<TruckPosCom>() == warehouse.unloadPlypack[placeIndex].truckPosCom)
+		if (warehouse != null && truck.StateObj is TransportTruckGoOutFieldState && other.GetComponent<TruckPosCom>() == warehouse.unloadPlaces[placeIndex].truckPosCom)
 		{
-			CurvySpline road = warehouse.unloadPlypack[placeIndex].unloadSpl;
+			CurvySpline road = warehouse.unloadPlaces[placeIndex].unloadSpl;
 			truck.UnloadPotatos(road[0], road);
 		}
 	}

@@ -68,7 +68,7 @@ namespace Program.Tests
                 place.gameObject.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
                 var unload = new GameObject("Unload");
                 new GameObject("Label").AddComponent<RectUI>().transform.SetParent(unload.transform);
-                warehouse.unloadPlypack.Add(new UnloadPlace { truckPosCom = place, unloadSpl = Spline("UnloadRoad", unload.transform, Enumerable.Range(0, 6).Select(i => new Vector3(7 + 2 * i, 0, 3)).ToArray()) });
+                warehouse.unloadPlaces.Add(new UnloadPlace { truckPosCom = place, unloadSpl = Spline("UnloadRoad", unload.transform, Enumerable.Range(0, 6).Select(i => new Vector3(7 + 2 * i, 0, 3)).ToArray()) });
                 field.factory = new GameObject("Factory").AddComponent<FactoryCom>();
                 field.factory.factoryCartPos = new GameObject("Cart").transform;
                 field.factory.factoryCartPos.gameObject.SetActive(false);
@@ -165,7 +165,7 @@ namespace Program.Tests
                 Assert.Same(farm.warehouse, farm.truck.GetComponent<WarehouseTriggerCom>().warehouse);
                 // Meeting its place, the truck unloads along the place's road while the second still
                 // waits; then it drives its road back, and the place is the second's.
-                Game.StepUntil(() => farm.truck.SplineCtrlCom.Spline == farm.warehouse.unloadPlypack[0].unloadSpl, 40);
+                Game.StepUntil(() => farm.truck.SplineCtrlCom.Spline == farm.warehouse.unloadPlaces[0].unloadSpl, 40);
                 Assert.IsType<TransportTruckUnloadPotatoState>(farm.truck.StateObj);
                 Game.StepUntil(() => farm.truck.model.currentPotatoNum == 0, 40);
                 Assert.IsType<TransportTruckFindFreeFieldState>(second.StateObj);

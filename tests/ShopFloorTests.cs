@@ -198,7 +198,7 @@ namespace Program.Tests
                 all.Add(unload);
                 Child("Label", unload.transform, false).AddComponent<RectUI>().text3d = Child("Text", unload.transform).AddComponent<TMPro.TextMeshPro>();
                 var road = Spline("UnloadRoad" + p, all, unload.transform, Enumerable.Range(0, 6).Select(i => place.transform.position + new Vector3(2 * i, 0, 0)).ToArray());
-                warehouse.unloadPlypack.Add(new UnloadPlace { truckPosCom = place, unloadSpl = road });
+                warehouse.unloadPlaces.Add(new UnloadPlace { truckPosCom = place, unloadSpl = road });
             }
 
             var line = com.lineMachines[0];
