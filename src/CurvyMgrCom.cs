@@ -11,7 +11,7 @@ public class CurvyMgrCom : MonoBehaviour
 
 	public CurvySplineGroup orderTruckRelated;
 
-	public CurvySplineGroup databaseSplineData;
+	public CurvySplineGroup vanSplineGroup;
 
 	private void Awake()
 	{

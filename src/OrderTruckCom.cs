@@ -104,7 +104,7 @@ public class OrderTruckCom : CurvySplineRunerCom
 		// The door closes after 1 s, while the truck leaves on spline 1 straight away.
 		Sequence sequence = DOTween.Sequence();
 		sequence.AppendInterval(1f).AppendCallback(new TweenCallback(this.PlayCloseDoorAnim));
-		this.StartRun(this.cms.databaseSplineData.Splines[1], null);
+		this.StartRun(this.cms.vanSplineGroup.Splines[1], null);
 	}
 
 	public override void OnReachPoint(int id)

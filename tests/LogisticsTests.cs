@@ -331,9 +331,9 @@ namespace Program.Tests
                 child.transform.SetParent(cms.orderTruckRelated.transform);
                 for (int j = 0; j < 2; j++) new GameObject("Grand" + j).transform.SetParent(child.transform);
             }
-            cms.databaseSplineData = new GameObject("Van").AddComponent<CurvySplineGroup>();
-            cms.databaseSplineData.Splines.Add(Spline("In", Vector3.zero, new Vector3(0, 0, 2)));
-            cms.databaseSplineData.Splines.Add(Spline("Out", Vector3.zero, new Vector3(0, 0, 2), new Vector3(0, 0, 4), new Vector3(0, 0, 6)));
+            cms.vanSplineGroup = new GameObject("Van").AddComponent<CurvySplineGroup>();
+            cms.vanSplineGroup.Splines.Add(Spline("In", Vector3.zero, new Vector3(0, 0, 2)));
+            cms.vanSplineGroup.Splines.Add(Spline("Out", Vector3.zero, new Vector3(0, 0, 2), new Vector3(0, 0, 4), new Vector3(0, 0, 6)));
             return cms;
         }
 

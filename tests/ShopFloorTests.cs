@@ -266,9 +266,9 @@ namespace Program.Tests
             cms.orderTruckRelated.Splines.Add(Spline("OrderRoad", all, null, Vector3.zero, new Vector3(0, 0, 10)));
             for (int i = 0; i < 2; i++) Child("Grand", Child("Child" + i, cms.orderTruckRelated.transform).transform);
             Child("Grand", cms.orderTruckRelated.transform.GetChild(1));
-            cms.databaseSplineData = Add<CurvySplineGroup>("Vans", all);
-            cms.databaseSplineData.Splines.Add(Spline("In", all, null, Vector3.zero, new Vector3(0, 0, 2)));
-            cms.databaseSplineData.Splines.Add(Spline("Out", all, null, Vector3.zero, new Vector3(0, 0, 4), new Vector3(0, 0, 8)));
+            cms.vanSplineGroup = Add<CurvySplineGroup>("Vans", all);
+            cms.vanSplineGroup.Splines.Add(Spline("In", all, null, Vector3.zero, new Vector3(0, 0, 2)));
+            cms.vanSplineGroup.Splines.Add(Spline("Out", all, null, Vector3.zero, new Vector3(0, 0, 4), new Vector3(0, 0, 8)));
             var root = com.orderTruckRoot;
             root.wareHouses.AddRange(com.warehousePiles);
             for (int v = 0; v < 2; v++)
