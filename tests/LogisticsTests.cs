@@ -159,7 +159,7 @@ namespace Program.Tests
                 var options = new FluffyUnderware.Curvy.Generator.CGDataRequestMetaCGOptions { Hash = "h" };
                 var got = FluffyUnderware.Curvy.Generator.CGUtility.GetControlPointsWithOptions(options, spline, 5f, 30f, false, out int material, out float step);
                 Assert.Equal((0, 10f), (material, step));
-                Assert.Equal((10f, 20f, 7), (got[0].Distance, got[1].Distance, got[1].Material3));
+                Assert.Equal((10f, 20f, 7), (got[0].Distance, got[1].Distance, got[1].MaterialID));
                 UnityEngine.Object.Destroy(spline.gameObject);
             }
         }

@@ -112,7 +112,7 @@ namespace FluffyUnderware.Curvy.Generator
     public class ControlPointOption
     {
         public float Distance;
-        public int Material3 = -1;
+        public int MaterialID = -1;
         public float MaxStep;
         public bool Join;
         public object Tag;

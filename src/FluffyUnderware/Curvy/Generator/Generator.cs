@@ -231,7 +231,7 @@ namespace FluffyUnderware.Curvy.Generator
                         if ((o.Align && o.StopAlign) || o.Join)
                         {
                             if (shape[i]["Material"])
-                                opt.Material3 = shape[i].Get<int>("Material");
+                                opt.MaterialID = shape[i].Get<int>("Material");
                             if (shape[i]["MaxStepSize"])
                                 opt.MaxStep = shape[i].Get<float>("MaxStepSize");
                         }
@@ -256,8 +256,8 @@ namespace FluffyUnderware.Curvy.Generator
                             opt.ScaleY = o3.ScaleY;
                         if (o3.RotationOffset != Vector3.zero)
                             opt.RotationOffset = o3.RotationOffset;
-                        if (o3.Material3 != -1)
-                            opt.Material3 = o3.Material3;
+                        if (o3.MaterialID != -1)
+                            opt.MaterialID = o3.MaterialID;
                         if (o3.MaxStep != 0)
                             opt.MaxStep = o3.MaxStep;
                         // Flags are OR-combined, so an override can set them but never clear them.
@@ -266,9 +266,9 @@ namespace FluffyUnderware.Curvy.Generator
                         opt.FlipMirrorSelect |= o3.FlipMirrorSelect;
                     }
                     if (opt.FlipMirrorSelect != 0)
-                        opt.Flip = (((opt.FlipMirrorSelect & options.MaterialFlipMask) & ((int)1 << opt.Material3)) != 0);
+                        opt.Flip = (((opt.FlipMirrorSelect & options.MaterialFlipMask) & ((int)1 << opt.MaterialID)) != 0);
                     if (opt.FlipMirrorSelect != 0)
-                        opt.Mirror = (((opt.FlipMirrorSelect & options.MaterialMirrorMask) & ((int)1 << opt.Material3)) != 0);
+                        opt.Mirror = (((opt.FlipMirrorSelect & options.MaterialMirrorMask) & ((int)1 << opt.MaterialID)) != 0);
                     res.Add(opt);
                 }
             }
@@ -293,13 +293,13 @@ namespace FluffyUnderware.Curvy.Generator
                                 // Cloning leaves the entry already in the list unchanged.
                                 opt = opt.Clone();
                                 if (shape[tidx]["Material"])
-                                    opt.Material3 = shape[tidx].Get<int>("Material");
+                                    opt.MaterialID = shape[tidx].Get<int>("Material");
                                 if (shape[tidx]["MaxStepSize"])
                                     opt.MaxStep = shape[tidx].Get<float>("MaxStepSize");
                                 if ((opt.FlipMirrorSelect != 0))
-                                    opt.Flip = (((opt.FlipMirrorSelect & options.MaterialFlipMask) & ((int)1 << opt.Material3)) != 0);
+                                    opt.Flip = (((opt.FlipMirrorSelect & options.MaterialFlipMask) & ((int)1 << opt.MaterialID)) != 0);
                                 if ((opt.FlipMirrorSelect != 0))
-                                    opt.Mirror = (((opt.FlipMirrorSelect & options.MaterialMirrorMask) & ((int)1 << opt.Material3)) != 0);
+                                    opt.Mirror = (((opt.FlipMirrorSelect & options.MaterialMirrorMask) & ((int)1 << opt.MaterialID)) != 0);
                                 res.Add(opt);
                             }
                         }
