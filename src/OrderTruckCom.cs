@@ -71,8 +71,8 @@ public class OrderTruckCom : CurvySplineRunerCom
 	{
 		// Sampling at the clip's length shows the door fully open without playback. Disabling the
 		// state afterwards holds that pose.
-		this.anim.Play("van_opendoor_anim");
-		AnimationState animationState = this.anim["van_opendoor_anim"];
+		this.anim.Play(OPEN_DOOR_ANIM);
+		AnimationState animationState = this.anim[OPEN_DOOR_ANIM];
 		animationState.time = animationState.length;
 		this.anim.Sample();
 		animationState.enabled = false;
@@ -84,8 +84,8 @@ public class OrderTruckCom : CurvySplineRunerCom
 		// Stopping first releases the open pose; the close clip is then played and its frame 0
 		// sampled.
 		this.anim.Stop();
-		this.anim.Play("van_closedoor_anim");
-		AnimationState animationState = this.anim["van_closedoor_anim"];
+		this.anim.Play(CLOSE_DOOR_ANIM);
+		AnimationState animationState = this.anim[CLOSE_DOOR_ANIM];
 		animationState.time = 0f;
 		this.anim.Sample();
 		animationState.enabled = false;
@@ -112,7 +112,7 @@ public class OrderTruckCom : CurvySplineRunerCom
 		base.OnReachPoint(id);
 		// Only point 2 completes the order: it fires the callback, empties the collected boxes and
 		// saves their count as 0.
-		if (id == 2)
+		if (id == TARGET_POINT_ID)
 		{
 			this.finisheOrder = true;
 			if (this.onArrivePointCb != null)
