@@ -78,18 +78,18 @@ public class BaseMachineCom : ReceiverCom
 		switch (evt)
 		{
 		// Loop timing starts here rather than in PlayAnim, so GetProgress excludes the enter clip.
-		case "enter_end":
+		case ENTER_ANIM_END_EVT:
 			this.anim.Play(this.workAnim);
 			this.startLoopTime = Time.time;
 			this.isWorking = true;
 			this.isLoopWorking = true;
 			break;
-		case "case":
+		case WORK_CASE_EVT:
 			this.onCreateProductCb(this);
 			break;
 		// Output goes to the out pile before destruction. Destroy takes effect at frame end, so
 		// the upper-machine call below still runs.
-		case "exit_end":
+		case EXIT_ANIM_END_EVT:
 			this.outPile.GetComponent<ReceiverCom>().SetReceiveResNum(ePropId.Packed);
 			this.outPile.GetComponent<OutPileCom>().ToSend();
 			this.CollisionsCom.Release();
