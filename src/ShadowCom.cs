@@ -59,7 +59,7 @@ public class ShadowCom : MonoBehaviour
 
 	public static GameObject CreateShadow(float p, Transform t, Ground g)
 	{
-		GameObject obj = LocalManager.Instance("BallShadow");
+		GameObject obj = LocalManager.Instance(PROPRETY_SHADOW_PATH);
 		// AddComponent runs Awake at once, so the m_plusValue set below overrides Awake's default.
 		ShadowCom shadowCom = obj.AddComponent<ShadowCom>();
 		shadowCom.m_target = t;
