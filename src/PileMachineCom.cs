@@ -77,12 +77,12 @@ public class PileMachineCom : ReceiverCom
         int num = 0;
         CurvySpline targetSpline = GetTargetSpline();
         go.transform.SetParent(targetSpline.transform);
-        // Range(5f, 5f) always gives 5, matching CASE_SPLINE_SPEED. The box is inserted at index
+        // The range holds the one value CASE_SPLINE_SPEED. The box is inserted at index
         // 0, raised 1.72 and turned 90° about y.
         StartCoroutine(targetSpline.InsertGoAndFollowAt(num, go, delegate
         {
             OnSplineFinish(go);
-        }, UnityEngine.Random.Range(5f, 5f), new Vector3(0f, 1.72f, 0f), Quaternion.Euler(0f, 90f, 0f)));
+        }, UnityEngine.Random.Range(CASE_SPLINE_SPEED, CASE_SPLINE_SPEED), new Vector3(0f, 1.72f, 0f), Quaternion.Euler(0f, 90f, 0f)));
     }
 
     public override bool CanReceive()
