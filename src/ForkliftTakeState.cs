@@ -28,8 +28,8 @@ public class ForkliftTakeState : BaseState
     {
         base.Enter();
 
-        // Despite its name, this returns the nearest unlocked pile, or null when none is.
-        targetPile = GetMaxNumPile(piles);
+        // The nearest unlocked pile, or null when none is.
+        targetPile = GetNearestPile(piles);
 
         if (targetPile == null)
         {
@@ -52,11 +52,11 @@ public class ForkliftTakeState : BaseState
         forklift.anim.OnAnimEvent += OnAnimEvt;
     }
 
-    private BasePileCom GetMaxNumPile(List<BasePileCom> piles)
+    private BasePileCom GetNearestPile(List<BasePileCom> piles)
     {
         BasePileCom p = null;
         float min = 10000f;
-        int maxindex = -1;
+        int nearestIndex = -1;
         for (int i = 0; i < piles.Count; i++)
         {
             p = piles[i];
@@ -68,16 +68,16 @@ public class ForkliftTakeState : BaseState
             if (d < min)
             {
                 min = d;
-                maxindex = i;
+                nearestIndex = i;
             }
         }
 
-        if (maxindex >= piles.Count)
+        if (nearestIndex >= piles.Count)
         {
-            Debug.LogErrorFormat("maxindex {0} count {1}", maxindex, piles.Count);
+            Debug.LogErrorFormat("maxindex {0} count {1}", nearestIndex, piles.Count);
         }
 
-        return maxindex < 0 ? null : piles[maxindex];
+        return nearestIndex < 0 ? null : piles[nearestIndex];
     }
 
     public void OnReachPoint(int id)
