@@ -74,7 +74,7 @@ public class ForkliftCom : BaseCarCom
     public virtual void GoToGive()
     {
         // Null only when givePiles is empty, and then the forklift keeps its current state.
-        var ss = GetMinNumPile(givePiles);
+        var ss = GetNearestPileInNeed(givePiles);
         if (ss == null)
         {
             return;
@@ -87,7 +87,7 @@ public class ForkliftCom : BaseCarCom
     /// Picks the nearest unlocked pile that still needs cases. Piles 10000 or more away are
     /// ignored. If none qualifies, the index stays 0 and the first pile is returned.
     /// </summary>
-    private BasePileCom GetMinNumPile(List<BasePileCom> piles)
+    private BasePileCom GetNearestPileInNeed(List<BasePileCom> piles)
     {
         if (piles.Count == 0)
         {
@@ -95,7 +95,7 @@ public class ForkliftCom : BaseCarCom
         }
         BasePileCom p = null;
         float min = 10000f;
-        int maxindex = 0;
+        int nearestIndex = 0;
         for (int i = 0; i < piles.Count; i++)
         {
             p = piles[i];
@@ -107,11 +107,11 @@ public class ForkliftCom : BaseCarCom
             if (d < min)
             {
                 min = d;
-                maxindex = i;
+                nearestIndex = i;
             }
         }
 
-        return piles[maxindex];
+        return piles[nearestIndex];
     }
 
     public override void OnReachPoint(int id)
