@@ -104,13 +104,13 @@ public class ForkliftTakeState : BaseState
     private int targetNum;
 
     /// <summary>
-    /// Every mfunc call sets the shown case count to num rather than adding to it.
+    /// Every take call sets the shown case count to num rather than adding to it.
     /// </summary>
     private void StartTakeCases()
     {
         waitToTake = false;
 
-        void mfunc(int num)
+        void take(int num)
         {
             targetNum = num;
             targetPile.BeTake(num);
@@ -123,7 +123,7 @@ public class ForkliftTakeState : BaseState
         if (targetPile.val.currentNum == 0)
         {
             forklift.ToStop();
-            mfunc(0);
+            take(0);
             forklift.Free();
             forklift.GoToGive();
             return;
@@ -136,7 +136,7 @@ public class ForkliftTakeState : BaseState
         {
             var num = targetPile.val.currentNum;
             Log($"take num {targetPile.val.currentNum} cap {num}");
-            mfunc(num);
+            take(num);
         }
         else
         {
@@ -150,7 +150,7 @@ public class ForkliftTakeState : BaseState
                 num = targetPile.val.currentNum;
             }
 
-            mfunc(num);
+            take(num);
         }
 
         // Test run: the pile is emptied and the state becomes "stopramp", so this branch and the
