@@ -152,27 +152,27 @@ public class CustomerCom : MonoBehaviour
     public void ReachSupermarketEvent(CurvySplineMoveEventArgs arg)
     {
         int count = 0;
-        GameObject customer = null;
+        GameObject car = null;
         for (int i = 0; i < customCars.Count; i++)
         {
             if (customCars[i].GetComponentInChildren<FluffyUnderware.Curvy.CurvySplineMove>() == arg.Mover)
             {
-                customer = customCars[i];
+                car = customCars[i];
                 count = i;
                 break;
             }
         }
-        var enemyIndex = curvyIndexList[count];
+        var shopIndex = curvyIndexList[count];
 
-        shopCurvys[enemyIndex]._MoveTime = shopCurvys[enemyIndex]._MoveTime * 2f;
+        shopCurvys[shopIndex]._MoveTime = shopCurvys[shopIndex]._MoveTime * 2f;
         var carPos = arg.Mover.transform.Find("NPCStandPos");
         customers[count].GetComponent<CustomerShoppingCom>().Init(
             shopCurvys[curvyIndexList[count]].transform.GetChild(0).position,
             curvyIndexList[count],
             carPos.position,
             customerTarget, shopWorkerList);
-        customer.transform.Find("Door").gameObject.SetActive(true);
-        customer.transform.Find("Door").GetComponent<Animator>().SetTrigger("open");
+        car.transform.Find("Door").gameObject.SetActive(true);
+        car.transform.Find("Door").GetComponent<Animator>().SetTrigger("open");
     }
 
     /// <summary>
