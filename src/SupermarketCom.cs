@@ -94,13 +94,13 @@ public class SupermarketCom : BaseObjectCom
         if (_superMarketModel.Level > 2)
         {
             ParticleSystem componentInChildren2 = GetComponentInChildren<ParticleSystem>();
-            bool num = transform.CompareTag("Level2");
-            componentInChildren2.transform.parent = (num ? transform : null);
+            bool isLevel2 = transform.CompareTag("Level2");
+            componentInChildren2.transform.parent = (isLevel2 ? transform : null);
             Lock.ForEach(delegate (GameObject l)
             {
                 if (l.transform.parent.CompareTag("Level2"))
                 {
-                    if (num)
+                    if (isLevel2)
                     {
                         // The shadow caster is removed before the object is hidden, and only when
                         // this object is tagged Level2.
@@ -114,7 +114,7 @@ public class SupermarketCom : BaseObjectCom
                 if (l.transform.parent.CompareTag("Level2"))
                 {
                     l.gameObject.SetActive(true);
-                    if (num)
+                    if (isLevel2)
                     {
                         base.OpenAniWork(l.transform);
                         ShadowLightMgr.I.AddStaticShadowCaster(l);
