@@ -178,9 +178,9 @@ public class MachineCom : BaseObjectCom
 		// args[0] is the updated ManagerModel. args[1] says whether classifications should
 		// refresh.
 		ManagerModel manager = (ManagerModel)args[0];
-		bool flag = (bool)args[1];
+		bool refresh = (bool)args[1];
 		this.CheckIfUnlockManagerByManagerModel(manager);
-		if (flag)
+		if (refresh)
 		{
 			this.UpdateClassifications();
 		}
@@ -195,8 +195,8 @@ public class MachineCom : BaseObjectCom
 	private void OnMachineUnlocked(object[] args)
 	{
 		// Unlike the other events, this one carries the machine id as an int rather than a model.
-		int num = (int)args[0];
-		if (num == this.GetId())
+		int machineId = (int)args[0];
+		if (machineId == this.GetId())
 		{
 			this.PlayUnlockEff();
 			this.UpdateUnlockSignal(false);
@@ -453,8 +453,8 @@ public class MachineCom : BaseObjectCom
 	private void OnCreateProduct(BaseMachineCom m)
 	{
 		SoLogger.Log("Create product");
-		int itemByChapterId = Mgr.protoMgr.GetData().m_MachineData.Find(d => d.Id == this.GetCurrentMesh().model.lvTableId).OutPropType;
-		this.CreateProduct(itemByChapterId);
+		int itemId = Mgr.protoMgr.GetData().m_MachineData.Find(d => d.Id == this.GetCurrentMesh().model.lvTableId).OutPropType;
+		this.CreateProduct(itemId);
 	}
 
 	/// <summary>
