@@ -110,17 +110,17 @@ public class TransportTruckCom : BaseCarCom
         }
     }
 
-    public void GoToUnloadPotato(int lastLindId)
+    public void GoToUnloadPotato(int lineId)
     {
-        currentFieldLineId = lastLindId;
+        currentFieldLineId = lineId;
 
         // The road the truck came in on, which TransportTruckGoOutFieldState.Enter sets again: the
         // chase point keeps going along it.
-        Spline = currentField.liners[lastLindId].Spline;
+        Spline = currentField.liners[lineId].Spline;
 
         SplineCtrlCom.Spline = Spline;
 
-        StateObj = new TransportTruckGoOutFieldState(this, lastLindId);
+        StateObj = new TransportTruckGoOutFieldState(this, lineId);
     }
 
     public void SetFieldAndGoToEnterPos(PotatoFieldCom field)
