@@ -35,9 +35,9 @@ public class WareHouseForkliftCom : ForkliftCom
         // Give clone is swapped, so later spawns use the new look. Only the fried stage also
         // changes material.
         ePropId currentType = (ePropId)param[0];
-        eTransformType transform = (eTransformType)param[1]; //Eg cut, fried and pack
+        eTransformType stage = (eTransformType)param[1]; //Eg cut, fried and pack
 
-        switch (transform)
+        switch (stage)
         {
             case eTransformType.Cutted:
                 cuttedPrefab.GetComponent<MeshFilter>().mesh = GAME_VALUE.GetPropMeshByProp(currentType);
