@@ -20,7 +20,7 @@ public class BaseMachineCom : ReceiverCom
 
 	public float GetFullSec()
 	{
-		return (float)this.parentCom.GetCurrentMesh().model.duration;
+		return this.parentCom.GetCurrentMesh().model.duration;
 	}
 
 	public float GetProgress()

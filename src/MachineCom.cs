@@ -232,7 +232,7 @@ public class MachineCom : BaseObjectCom
 			basePotatoManagerCom.SetData(this.model, this.model.managers[i]);
 			// Each spawned manager is shifted 2 units along local -x per index: i=0 keeps the
 			// prefab x, i=2 sits 4 units left.
-			basePotatoManagerCom.transform.localPosition = new Vector3(basePotatoManagerCom.transform.localPosition.x + (float)(i * -2), basePotatoManagerCom.transform.localPosition.y, basePotatoManagerCom.transform.localPosition.z);
+			basePotatoManagerCom.transform.localPosition = new Vector3(basePotatoManagerCom.transform.localPosition.x + i * -2, basePotatoManagerCom.transform.localPosition.y, basePotatoManagerCom.transform.localPosition.z);
 			basePotatoManagerCom.InitBySaving();
 		}
 	}
@@ -550,7 +550,7 @@ public class MachineCom : BaseObjectCom
 
 	private float GetFullDuration()
 	{
-		return (float)this.GetCurrentMesh().model.duration;
+		return this.GetCurrentMesh().model.duration;
 	}
 
 	private void UpdateUnlockSignal(bool canUnLockChapter)
