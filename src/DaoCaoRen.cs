@@ -79,7 +79,7 @@ public class DaoCaoRen : MonoBehaviour
             this._isShow = false;
 
             // 15f / _per is 15 / 9, about 1.67.
-            BInfoProvider.I.HelpreScreenClick(new Vector3((float)(transform.position.x), -5f, (float)transform.position.z + 7f), 15f / _per);
+            BInfoProvider.I.HelpreScreenClick(new Vector3(transform.position.x, -5f, transform.position.z + 7f), 15f / _per);
         }
     }
 

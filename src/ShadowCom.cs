@@ -19,14 +19,14 @@ public class ShadowCom : MonoBehaviour
 
 	public void SetGroundLayer(int l)
 	{
-		groundLayer = (float)l;
+		groundLayer = l;
 	}
 
 	private void Awake()
 	{
 		m_selfTrans = base.transform;
 		m_defaultScale = m_selfTrans.localScale;
-		m_plusValue = 9f + (float)Random.Range(0, 1);
+		m_plusValue = 9f + Random.Range(0, 1);
 	}
 
 	private void FixedUpdate()
