@@ -85,7 +85,7 @@ public class ChapterCom : MonoBehaviour
         if (!chapterModel.isLock)
         {
             orderTruckRoot.InitPiles();
-            pileMachine.InitPiles(chapterModel.pileMachine as PileModel);
+            pileMachine.InitPiles(chapterModel.pileMachine);
             foreach (var line in lineMachines)
             {
                 line.InitPiles(chapterModel);
