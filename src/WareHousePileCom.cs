@@ -16,9 +16,8 @@ public class WareHousePileCom : BasePileCom
 		this.PropTransform.Clear();
 		// Enumerating a Transform yields its children in hierarchy order. That order must match
 		// the anchor indices used in HandleCasePos.
-		foreach (object obj in this.PropTrans)
+		foreach (Transform item in this.PropTrans)
 		{
-			Transform item = (Transform)obj;
 			this.PropTransform.Add(item);
 		}
 		this.pileCases = new Dictionary<ePropId, List<GameObject>>();
@@ -47,15 +46,15 @@ public class WareHousePileCom : BasePileCom
 		}
 		if (count != 0 && this.pileCases.ContainsKey(global::ePropId.Cutted))
 		{
-			this.PropTransform[0].localPosition = Vector3.up * 0.07f * (float)count;
+			this.PropTransform[0].localPosition = Vector3.up * 0.07f * count;
 		}
 		if (count2 != 0 && this.pileCases.ContainsKey(global::ePropId.Fried))
 		{
-			this.PropTransform[1].localPosition = Vector3.up * 0.07f * (float)count2;
+			this.PropTransform[1].localPosition = Vector3.up * 0.07f * count2;
 		}
 		if (count3 != 0 && this.pileCases.ContainsKey(global::ePropId.Packed))
 		{
-			this.PropTransform[2].localPosition = Vector3.up * 0.07f * (float)count3;
+			this.PropTransform[2].localPosition = Vector3.up * 0.07f * count3;
 		}
 	}
 
@@ -160,8 +159,7 @@ public class WareHousePileCom : BasePileCom
 		this.SetWareHouseProps(num, t, startPos);
 		this.Sort();
 		yield return new WaitForSeconds(0.05f);
-		ePropId eprop = t;
-		if (eprop == global::ePropId.Packed)
+		if (t == global::ePropId.Packed)
 		{
 			Mgr.audioMgr.PlaySound("Packaged", 1f);
 		}
@@ -256,7 +254,7 @@ public class WareHousePileCom : BasePileCom
 			{
 				// Restacks taken cases above endPos with the newest lowest. With three, index 0
 				// sits 0.21 up and index 2 sits 0.07 up.
-				gameObject.transform.position = endPos + Vector3.up * 0.07f * (float)(awayObjs.Count - awayObjs.IndexOf(gameObject));
+				gameObject.transform.position = endPos + Vector3.up * 0.07f * (awayObjs.Count - awayObjs.IndexOf(gameObject));
 			}
 			prop.PropNum--;
 			if (this.onPileNumChangeCb != null)
