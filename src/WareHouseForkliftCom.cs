@@ -112,10 +112,8 @@ public class WareHouseForkliftCom : ForkliftCom
 
     public void TakeObj(GameObject prefab, int num, ePropId t)
     {
-        ePropId currentType = t;
-
         // An unknown type yields null, and Instantiate then throws.
-        GameObject prefab2 = GetPrefabByType(currentType);
+        GameObject prefab2 = GetPrefabByType(t);
 
 
         for (int i = 0; i < num; i++)
@@ -129,7 +127,7 @@ public class WareHouseForkliftCom : ForkliftCom
                 0.4f, -0.5f * zAxisIncrease);
 
             // Remembered so Give spawns the same case type.
-            currentCaseType = currentType;
+            currentCaseType = t;
 
             AddedList.Add(x);
         }
