@@ -67,8 +67,7 @@ public class OrderTruckRootCom : BasePileCom
         SoLogger.Log("refresh capacity to " + capacity);
         for (int i = 0; i < wareHouses.Count; i++)
         {
-            WareHousePileCom component = wareHouses[i];
-            component.SetCapacity(capacity);
+            wareHouses[i].SetCapacity(capacity);
         }
         // Runs after the loop so the panel reads the new maxCarrierNum of every pile.
         AppEntry.Evt.FireEvent(Events.OnWareHousePileNumChange);
