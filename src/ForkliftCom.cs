@@ -67,20 +67,18 @@ public class ForkliftCom : BaseCarCom
 
     public virtual void GoToTake()
     {
-        var s = new ForkliftTakeState(this, takeSplines, takePiles);
-        this.SetState(s);
+        this.SetState(new ForkliftTakeState(this, takeSplines, takePiles));
     }
 
     public virtual void GoToGive()
     {
         // Null only when givePiles is empty, and then the forklift keeps its current state.
-        var ss = GetNearestPileInNeed(givePiles);
-        if (ss == null)
+        var pile = GetNearestPileInNeed(givePiles);
+        if (pile == null)
         {
             return;
         }
-        var s = new ForkliftGiveState(this, ss.spline, ss);
-        this.SetState(s);
+        this.SetState(new ForkliftGiveState(this, pile.spline, pile));
     }
 
     /// <summary>
