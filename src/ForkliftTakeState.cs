@@ -118,7 +118,7 @@ public class ForkliftTakeState : BaseState
         }
 
         Log($"targetPile.val.currentNum {targetPile.val.currentNum}");
-        var s = forklift.GetCurrentCaseNum();
+        var carried = forklift.GetCurrentCaseNum();
         // An empty pile loads nothing and sends the forklift straight to delivery.
         if (targetPile.val.currentNum == 0)
         {
@@ -132,7 +132,7 @@ public class ForkliftTakeState : BaseState
         // When the pile holds fewer cases than are already carried, what it holds is loaded.
         // Otherwise the load is min(pile, capacity): capacity 6 with pile 4 loads 4, and with pile
         // 10 loads 6.
-        if (targetPile.val.currentNum < s)
+        if (targetPile.val.currentNum < carried)
         {
             var num = targetPile.val.currentNum;
             Log($"take num {targetPile.val.currentNum} cap {num}");
