@@ -28,8 +28,8 @@ public class ForkliftTakeState : BaseState
     {
         base.Enter();
 
-        // Despite its name, this returns the nearest unlocked pile, or null when none is.
-        targetPile = GetMaxNumPile(piles);
+        // The nearest unlocked pile, or null when none is.
+        targetPile = GetNearestPile(piles);
 
         if (targetPile == null)
         {
@@ -52,11 +52,11 @@ public class ForkliftTakeState : BaseState
         forklift.anim.OnAnimEvent += OnAnimEvt;
     }
 
-    private BasePileCom GetMaxNumPile(List<BasePileCom> piles)
+    private BasePileCom GetNearestPile(List<BasePileCom> piles)
     {
         BasePileCom p = null;
         float min = 10000f;
-        int maxindex = -1;
+        int nearestIndex = -1;
         for (int i = 0; i < piles.Count; i++)
         {
             p = piles[i];
@@ -68,16 +68,16 @@ public class ForkliftTakeState : BaseState
             if (d < min)
             {
                 min = d;
-                maxindex = i;
+                nearestIndex = i;
             }
         }
 
-        if (maxindex >= piles.Count)
+        if (nearestIndex >= piles.Count)
         {
-            Debug.LogErrorFormat("maxindex {0} count {1}", maxindex, piles.Count);
+            Debug.LogErrorFormat("maxindex {0} count {1}", nearestIndex, piles.Count);
         }
 
-        return maxindex < 0 ? null : piles[maxindex];
+        return nearestIndex < 0 ? null : piles[nearestIndex];
     }
 
     public void OnReachPoint(int id)
@@ -104,13 +104,13 @@ public class ForkliftTakeState : BaseState
     private int targetNum;
 
     /// <summary>
-    /// Every mfunc call sets the shown case count to num rather than adding to it.
+    /// Every take call sets the shown case count to num rather than adding to it.
     /// </summary>
     private void StartTakeCases()
     {
         waitToTake = false;
 
-        void mfunc(int num)
+        void take(int num)
         {
             targetNum = num;
             targetPile.BeTake(num);
@@ -118,12 +118,12 @@ public class ForkliftTakeState : BaseState
         }
 
         Log($"targetPile.val.currentNum {targetPile.val.currentNum}");
-        var s = forklift.GetCurrentCaseNum();
+        var carried = forklift.GetCurrentCaseNum();
         // An empty pile loads nothing and sends the forklift straight to delivery.
         if (targetPile.val.currentNum == 0)
         {
             forklift.ToStop();
-            mfunc(0);
+            take(0);
             forklift.Free();
             forklift.GoToGive();
             return;
@@ -132,11 +132,11 @@ public class ForkliftTakeState : BaseState
         // When the pile holds fewer cases than are already carried, what it holds is loaded.
         // Otherwise the load is min(pile, capacity): capacity 6 with pile 4 loads 4, and with pile
         // 10 loads 6.
-        if (targetPile.val.currentNum < s)
+        if (targetPile.val.currentNum < carried)
         {
             var num = targetPile.val.currentNum;
             Log($"take num {targetPile.val.currentNum} cap {num}");
-            mfunc(num);
+            take(num);
         }
         else
         {
@@ -150,7 +150,7 @@ public class ForkliftTakeState : BaseState
                 num = targetPile.val.currentNum;
             }
 
-            mfunc(num);
+            take(num);
         }
 
         // Test run: the pile is emptied and the state becomes "stopramp", so this branch and the

@@ -178,9 +178,9 @@ public class MachineCom : BaseObjectCom
 		// args[0] is the updated ManagerModel. args[1] says whether classifications should
 		// refresh.
 		ManagerModel manager = (ManagerModel)args[0];
-		bool flag = (bool)args[1];
+		bool refresh = (bool)args[1];
 		this.CheckIfUnlockManagerByManagerModel(manager);
-		if (flag)
+		if (refresh)
 		{
 			this.UpdateClassifications();
 		}
@@ -195,8 +195,8 @@ public class MachineCom : BaseObjectCom
 	private void OnMachineUnlocked(object[] args)
 	{
 		// Unlike the other events, this one carries the machine id as an int rather than a model.
-		int num = (int)args[0];
-		if (num == this.GetId())
+		int machineId = (int)args[0];
+		if (machineId == this.GetId())
 		{
 			this.PlayUnlockEff();
 			this.UpdateUnlockSignal(false);
@@ -232,7 +232,7 @@ public class MachineCom : BaseObjectCom
 			basePotatoManagerCom.SetData(this.model, this.model.managers[i]);
 			// Each spawned manager is shifted 2 units along local -x per index: i=0 keeps the
 			// prefab x, i=2 sits 4 units left.
-			basePotatoManagerCom.transform.localPosition = new Vector3(basePotatoManagerCom.transform.localPosition.x + (float)(i * -2), basePotatoManagerCom.transform.localPosition.y, basePotatoManagerCom.transform.localPosition.z);
+			basePotatoManagerCom.transform.localPosition = new Vector3(basePotatoManagerCom.transform.localPosition.x + i * -2, basePotatoManagerCom.transform.localPosition.y, basePotatoManagerCom.transform.localPosition.z);
 			basePotatoManagerCom.InitBySaving();
 		}
 	}
@@ -453,8 +453,8 @@ public class MachineCom : BaseObjectCom
 	private void OnCreateProduct(BaseMachineCom m)
 	{
 		SoLogger.Log("Create product");
-		int itemByChapterId = Mgr.protoMgr.GetData().m_MachineData.Find(d => d.Id == this.GetCurrentMesh().model.lvTableId).OutPropType;
-		this.CreateProduct(itemByChapterId);
+		int itemId = Mgr.protoMgr.GetData().m_MachineData.Find(d => d.Id == this.GetCurrentMesh().model.lvTableId).OutPropType;
+		this.CreateProduct(itemId);
 	}
 
 	/// <summary>
@@ -550,7 +550,7 @@ public class MachineCom : BaseObjectCom
 
 	private float GetFullDuration()
 	{
-		return (float)this.GetCurrentMesh().model.duration;
+		return this.GetCurrentMesh().model.duration;
 	}
 
 	private void UpdateUnlockSignal(bool canUnLockChapter)

@@ -19,14 +19,14 @@ public class ShadowCom : MonoBehaviour
 
 	public void SetGroundLayer(int l)
 	{
-		groundLayer = (float)l;
+		groundLayer = l;
 	}
 
 	private void Awake()
 	{
 		m_selfTrans = base.transform;
 		m_defaultScale = m_selfTrans.localScale;
-		m_plusValue = 9f + (float)Random.Range(0, 1);
+		m_plusValue = 9f + Random.Range(0, 1);
 	}
 
 	private void FixedUpdate()
@@ -59,7 +59,7 @@ public class ShadowCom : MonoBehaviour
 
 	public static GameObject CreateShadow(float p, Transform t, Ground g)
 	{
-		GameObject obj = LocalManager.Instance("BallShadow");
+		GameObject obj = LocalManager.Instance(PROPRETY_SHADOW_PATH);
 		// AddComponent runs Awake at once, so the m_plusValue set below overrides Awake's default.
 		ShadowCom shadowCom = obj.AddComponent<ShadowCom>();
 		shadowCom.m_target = t;

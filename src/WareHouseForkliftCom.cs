@@ -35,9 +35,9 @@ public class WareHouseForkliftCom : ForkliftCom
         // Give clone is swapped, so later spawns use the new look. Only the fried stage also
         // changes material.
         ePropId currentType = (ePropId)param[0];
-        eTransformType transform = (eTransformType)param[1]; //Eg cut, fried and pack
+        eTransformType stage = (eTransformType)param[1]; //Eg cut, fried and pack
 
-        switch (transform)
+        switch (stage)
         {
             case eTransformType.Cutted:
                 cuttedPrefab.GetComponent<MeshFilter>().mesh = GAME_VALUE.GetPropMeshByProp(currentType);
@@ -112,10 +112,8 @@ public class WareHouseForkliftCom : ForkliftCom
 
     public void TakeObj(GameObject prefab, int num, ePropId t)
     {
-        ePropId currentType = t;
-
         // An unknown type yields null, and Instantiate then throws.
-        GameObject prefab2 = GetPrefabByType(currentType);
+        GameObject prefab2 = GetPrefabByType(t);
 
 
         for (int i = 0; i < num; i++)
@@ -129,7 +127,7 @@ public class WareHouseForkliftCom : ForkliftCom
                 0.4f, -0.5f * zAxisIncrease);
 
             // Remembered so Give spawns the same case type.
-            currentCaseType = currentType;
+            currentCaseType = t;
 
             AddedList.Add(x);
         }
