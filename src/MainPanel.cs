@@ -676,9 +676,9 @@ public class MainPanel : UIObject
             AppEntry.Evt.FireEvent(Events.OnHelicopterMove,HelicopterDir.Right);
             isShowHelicopter = true;
         }
-        if(OrderManager.isFielrstRefresh == false)
+        if(OrderManager.isFirstRefresh == false)
         {
-            OrderManager.isFielrstRefresh = true;
+            OrderManager.isFirstRefresh = true;
         }
         //第一次触发直升机的出现条件，出现小标
         if(canShowHelicopter == false)

@@ -63,7 +63,7 @@ public class OrderManager : IDisposable
     /// </summary>
     public bool _isFirstStageFinish;
 
-    public static bool isFielrstRefresh;
+    public static bool isFirstRefresh;
 
     public OrderInfo GetOrderInfo(int orderId)
     {
@@ -157,9 +157,9 @@ public class OrderManager : IDisposable
                 return;
             }
             int ncount = dic[curWareHouseCount + 1].WarehouseLimit;
-            var detalCount = ncount - GoodsManager.Inst.GetGoodNum(propId);
+            var deltaCount = ncount - GoodsManager.Inst.GetGoodNum(propId);
 
-            if (detalCount >= 1 && detalCount <= HaveOrderGuideObj.orderId)
+            if (deltaCount >= 1 && deltaCount <= HaveOrderGuideObj.orderId)
             {
                 InspectOrder();
             }
@@ -945,7 +945,7 @@ public class OrderManager : IDisposable
     /// Posts completion for the guide id, then adds a Waiting copy under MaxOrderId+1. It throws if
     /// the guide order is missing.
     /// </summary>
-    public void CompeleteGuideOrder()
+    public void CompleteGuideOrder()
     {
         var orderInfo = allOrders.Find(o => o.orderId == GuideDataManager.orderGuideID);
 

@@ -58,7 +58,7 @@ namespace Program.Tests
             using (var saved = new Saved(game))
             {
                 OrderManager.Ins.InspectGuideOrder();
-                OrderManager.Ins.CompeleteGuideOrder();
+                OrderManager.Ins.CompleteGuideOrder();
                 int id = UserDataManager.Inst.GetData().MaxOrderId;
                 Game.Step(5);
                 AppEntry.Evt.FireEvent(Events.SaveOrder);
@@ -200,7 +200,7 @@ namespace Program.Tests
                     OrderManager.Ins.InspectGuideOrder();
                     OrderManager.Ins.AcceptOrderById(GuideDataManager.orderGuideID, false);
                     Assert.Empty(accepted);
-                    OrderManager.Ins.CompeleteGuideOrder();
+                    OrderManager.Ins.CompleteGuideOrder();
                     int id = UserDataManager.Inst.GetData().MaxOrderId;
                     OrderManager.Ins.AcceptOrderById(id, true);
                     Assert.Equal(new object[] { "AcceptOrderById", id, 1, true, EOrderType.Normal }, accepted.Single());
@@ -226,7 +226,7 @@ namespace Program.Tests
                 {
                     OrderManager.Ins.InspectGuideOrder();
                     Assert.Empty(OrderManager.Ins.GetAllOrders());
-                    OrderManager.Ins.CompeleteGuideOrder();
+                    OrderManager.Ins.CompleteGuideOrder();
                     Assert.Equal(GuideDataManager.orderGuideID, completed.Single()[1]);
                     var copy = OrderManager.Ins.GetManualOrders().Single();
                     Assert.Equal(1, copy.orderId);
