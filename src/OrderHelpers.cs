@@ -551,7 +551,7 @@ public class DataManager
     /// </summary>
     public readonly PropsPreviewData UserData = new PropsPreviewData();
 
-    public void UpDataPlayerData()
+    public void SavePlayerData()
     {
         DataStatic.player.Save();
     }
@@ -672,12 +672,12 @@ public class SDataManager
     /// <summary>
     /// The props the order's rows ask for, each with its number and level.
     /// </summary>
-    public List<PropInfo> GetPorpLvByRewardID(OrderInfo order)
+    public List<PropInfo> GetPropLvByRewardID(OrderInfo order)
     {
         return order.Props.Select(p => new PropInfo { PropId = p.PropId, PropNum = p.Num, PropLvel = p.Lv }).ToList();
     }
 
-    public int GetActivityIntesityNum(int factor)
+    public int GetActivityIntensityNum(int factor)
     {
         return factor;
     }
@@ -738,7 +738,7 @@ public class DataOperation
 {
     public static readonly DataOperation Instance = new DataOperation();
 
-    public void GetSignleReward(List<Reward> rewards, UnityEngine.Vector3 pos, Action cb, RewardEnum from)
+    public void GetSingleReward(List<Reward> rewards, UnityEngine.Vector3 pos, Action cb, RewardEnum from)
     {
         foreach (Reward r in rewards)
         {
@@ -751,7 +751,7 @@ public class DataOperation
 public class RewardEnum
 {
     public ItemOperationEnum life;
-    public ItemOperationEnum slefReward;
+    public ItemOperationEnum selfReward;
 }
 
 public enum ItemOperationEnum

@@ -114,11 +114,11 @@ public class OrderPanel : UIObject
 
         for (int i = 0; i < list.Count;)
         {
-            List<PropInfo> propNums= SDataManager.Instance.GetPorpLvByRewardID(list[i]);
+            List<PropInfo> propNums= SDataManager.Instance.GetPropLvByRewardID(list[i]);
 
             int num = (int)Mathf.Ceil((float)list[i].Progress / (float)list[i].Value);
 
-            int propNum = propNums[0].PropNum* SDataManager.Instance.GetActivityIntesityNum(list[i].OrderActivityData.ActivityIntensityFactor);
+            int propNum = propNums[0].PropNum* SDataManager.Instance.GetActivityIntensityNum(list[i].OrderActivityData.ActivityIntensityFactor);
 
             if (propNum == 0)
             {
@@ -261,7 +261,7 @@ public class OrderPanel : UIObject
             Mgr.audioMgr.PlaySound("store_close_select", 0.7f);
             Mgr.audioMgr.PlaySound("order_close", 1f);
 
-            DataManager.Instance.UpDataPlayerData();
+            DataManager.Instance.SavePlayerData();
             Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshUI();
             return;
         }
@@ -278,7 +278,7 @@ public class OrderPanel : UIObject
         Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshCd(pre * SDataManager.Instance.globalData.ItemOrderShowCd.SPEED / 100);
         Mgr.uiMgr.Get<OrderPanel>()?.m_panel.Alice.Skip();
         Mgr.uiMgr.Get<OrderPanel>()?.DestroyEvent();
-        DataManager.Instance.UpDataPlayerData();
+        DataManager.Instance.SavePlayerData();
         Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshUI();
 
     }
@@ -300,13 +300,13 @@ public class OrderPanel : UIObject
             {
                 return;
             }
-            DataOperation.Instance.GetSignleReward(new List<Reward> { SDataManager.Instance.globalData.AdsReward(OwnOrderItem.OrderInfo) }, transform.position, () => 
+            DataOperation.Instance.GetSingleReward(new List<Reward> { SDataManager.Instance.globalData.AdsReward(OwnOrderItem.OrderInfo) }, transform.position, () => 
             {
                 m_panel.Alice.Skip();
                 DestroyEvent();
 
                 Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshUI();
-            }, new RewardEnum() { life = ItemOperationEnum.OrderView, slefReward = ItemOperationEnum.AdvertisementRewardDeBai });
+            }, new RewardEnum() { life = ItemOperationEnum.OrderView, selfReward = ItemOperationEnum.AdvertisementRewardDeBai });
         }, null);
     }
 
@@ -387,7 +387,7 @@ public class OrderPanel : UIObject
             playerProps.Add(data);
             m_panel.PropList.AddData(data);
         }
-        DataManager.Instance.UpDataPlayerData();
+        DataManager.Instance.SavePlayerData();
     }
 
     /// <summary>
