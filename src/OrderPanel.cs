@@ -277,7 +277,7 @@ public class OrderPanel : UIObject
             DataManager.Instance.playerData.NewOrder.Time = pre * SDataManager.Instance.globalData.ItemOrderShowCd.SPEED / 100;
         Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshCd(pre * SDataManager.Instance.globalData.ItemOrderShowCd.SPEED / 100);
         Mgr.uiMgr.Get<OrderPanel>()?.m_panel.Alice.Skip();
-        Mgr.uiMgr.Get<OrderPanel>()?.DestroyEvent();
+        Mgr.uiMgr.Get<OrderPanel>()?.TakeStockAndReward();
         DataManager.Instance.SavePlayerData();
         Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshUI();
 
@@ -303,7 +303,7 @@ public class OrderPanel : UIObject
             DataOperation.Instance.GetSingleReward(new List<Reward> { SDataManager.Instance.globalData.AdsReward(OwnOrderItem.OrderInfo) }, transform.position, () => 
             {
                 m_panel.Alice.Skip();
-                DestroyEvent();
+                TakeStockAndReward();
 
                 Mgr.uiMgr.Get<OrderSelectPanel>()?.RefreshUI();
             }, new RewardEnum() { life = ItemOperationEnum.OrderView, selfReward = ItemOperationEnum.AdvertisementRewardDeBai });
@@ -331,7 +331,7 @@ public class OrderPanel : UIObject
 
     }
 
-    public void DestroyEvent()
+    public void TakeStockAndReward()
     {
         PropInfo OrderReward = PropInfo.GetNew((ePropId)DataManager.Instance.playerData.NewOrder.OrderReward[0], DataManager.Instance.playerData.NewOrder.OrderReward[1]);
         var id = new List<int> { OrderReward.PropId };
@@ -362,7 +362,7 @@ public class OrderPanel : UIObject
         OwnOrderItem.RefreshNoView(true);
 
         isFirst = false;
-        OneAction();
+        RecountWarehouse();
         OnNotification("UpdateRes", null);
         if (isAnim)
         {
@@ -417,14 +417,14 @@ public class OrderPanel : UIObject
         }
         else if (name == "NewOrderReward")
         {
-            DestroyEvent();
+            TakeStockAndReward();
         }
     }
 
     /// <summary>
     /// Once stock is taken, the warehouse is counted again.
     /// </summary>
-    private void OneAction()
+    private void RecountWarehouse()
     {
         whNum = DataManager.Instance.playerData.WareHouse.GetAllPropNum();
     }
