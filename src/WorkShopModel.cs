@@ -81,7 +81,7 @@ public class WorkShopModel
         int probNum = 4;
         for (int i = 0; i < probNum; i++)
         {
-            WorkShopItemInfo itemInfo = GetRadomItem(pros, 0);
+            WorkShopItemInfo itemInfo = GetRandomItem(pros, 0);
             _info.ItemNews.Add(itemInfo.Id);
             yield return null;
             WorkShopItemModel item = _wSItems.Find(e => e.Id == itemInfo.Id);
@@ -127,7 +127,7 @@ public class WorkShopModel
     }
 
     //按概率随机获得
-    public WorkShopItemInfo GetRadomItem(List<float> itemProbability, float discount)
+    public WorkShopItemInfo GetRandomItem(List<float> itemProbability, float discount)
     {
         int weightAdd = 0; //商店不出紫色
         // Range(0, 100) returns 0 to 99. With discount 0 the threshold is 200, so the boost
@@ -220,7 +220,7 @@ public class WorkShopModel
         if (_info.IsUnlocked) //第一次解锁
         {
             DateTime nowTime = DateTime.Now;
-            DateTime unlockTakeTime = Helper.GetUnlockDataTime(_info.UnlockTimeStr, Stage);
+            DateTime unlockTakeTime = Helper.GetUnlockDateTime(_info.UnlockTimeStr, Stage);
             double second = (nowTime - unlockTakeTime).TotalSeconds;
             unlockTime = GetMaxUnlockTime() - second; //剩余解锁时间
         }
@@ -282,7 +282,7 @@ public class WorkShopModel
     }
 
     //升级武器
-    public void SkilUpgrade(int id)
+    public void SkillUpgrade(int id)
     {
         WorkShopItemModel wModel = _wSItems.Find(m => m.Id == id);
 

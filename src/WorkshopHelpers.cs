@@ -32,7 +32,7 @@ public static class Helper
 	/// <summary>
 	/// When the unlock of the stage began.
 	/// </summary>
-	public static DateTime GetUnlockDataTime(string timeStr, MachineStage stage)
+	public static DateTime GetUnlockDateTime(string timeStr, MachineStage stage)
 	{
 		return DateTime.Parse(timeStr, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
 	}

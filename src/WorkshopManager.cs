@@ -181,7 +181,7 @@ public class WorkshopManager : IDisposable
         }
     }
 
-    public void SkilUpgrade(int id)
+    public void SkillUpgrade(int id)
     {
         var skillLevelConfig =
             SkillLevelConfig.GetConfigById(CManager.GetModel<WorkShopItemModel>(e => e.skillId == id).info.Id);
@@ -251,7 +251,7 @@ public class WorkshopManager : IDisposable
         return jo["AccelTime"].ToObject<int>();
     }
 
-    public double GetRefreshhTime()
+    public double GetRefreshTime()
     {
         JObject jo = CPlayerPrefs.GetJObject<WorkShopReuseTimer>();
         return jo["RefreshTime"].ToObject<double>();

@@ -38,7 +38,7 @@ namespace Program.Tests
                 Workshop.CheckItem();
                 Assert.Equal(earned, DataStatic.player.CurrentChapter().GetMoney());
                 // A new record's refresh is an hour on; a start past it rolls three, a day on.
-                Assert.InRange(Workshop.GetRefreshhTime() - Workshop.GetUnlockCompleteTime(), 3600, 3601);
+                Assert.InRange(Workshop.GetRefreshTime() - Workshop.GetUnlockCompleteTime(), 3600, 3601);
                 var timer = CPlayerPrefs.GetJObject<WorkShopReuseTimer>();
                 double due = TimeUtils.GetNowSec() - 10;
                 timer["RefreshTime"] = due;
@@ -49,14 +49,14 @@ namespace Program.Tests
                 var rolled = CManager.GetModels<WorkShopItemModel>(m => m.info.group < 4).Select(m => (m.id, m.info.Id, m.info.group, m.skillId, m.time)).ToList();
                 Assert.Equal(new[] { 4000, 4003, 4006 }, rolled.Select(m => m.id));
                 Assert.Equal(new[] { 2, 1, 0 }, rolled.Select(m => m.group));
-                Assert.Equal(due + 86400, Workshop.GetRefreshhTime());
+                Assert.Equal(due + 86400, Workshop.GetRefreshTime());
 
                 // A new program holds no models: the next start brings the rolled ones back.
                 Workshop.SetAccelTime(30);
                 Clear();
                 game.Restart();
                 Assert.Equal(30, Workshop.GetAccelTime());
-                Assert.Equal(due + 86400, Workshop.GetRefreshhTime());
+                Assert.Equal(due + 86400, Workshop.GetRefreshTime());
                 Assert.Equal(rolled, CManager.GetModels<WorkShopItemModel>(m => m.info.group < 4).Select(m => (m.id, m.info.Id, m.info.group, m.skillId, m.time)));
 
                 // The outputs count one a second; one at its least (10) shows the bonus, again 10 s
@@ -203,7 +203,7 @@ namespace Program.Tests
             Assert.Equal(4, model.GetShowWorkShopItems().Count);
             Assert.Equal(4, info.ItemNews.Count);
             var item = model.GetShowWorkShopItems()[0];
-            model.SkilUpgrade(item.Id);
+            model.SkillUpgrade(item.Id);
             Assert.Equal(1, item.info.Lv);
 
             item.SkillTime = (DateTime.Now.AddSeconds(-5), 2);
