@@ -11,7 +11,7 @@ public class WorkItem : BaseItemAdapter
     
     public WorkItemCom m_panel;
 
-    public override void Init(GameObject gojb)
+    public override void Init(GameObject gameObject)
     {
     }
 

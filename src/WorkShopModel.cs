@@ -197,10 +197,10 @@ public class WorkShopModel
         {
             List<WorkShopItemInfo> infos = ConfigManager.Levels.Where((e => e.Upgrade_Weight != 0)).ToList();
             // Holds an ItemID, not a weight.
-            int nextWeight = infos.Min(e => e.Id);
-            if (nextWeight > wsModel.Id)
+            int minUpgradeId = infos.Min(e => e.Id);
+            if (minUpgradeId > wsModel.Id)
             {
-                AppEntry.Evt.FireEvent(Events.RefreshWorkShopItems, wsModel, nextWeight);
+                AppEntry.Evt.FireEvent(Events.RefreshWorkShopItems, wsModel, minUpgradeId);
             }
 
             return;

@@ -17,7 +17,7 @@ using Random = UnityEngine.Random;
 public class UIRollerAnimManager
 {
     int id;
-    public ePropId rewardIndex;
+    public ePropId rewardId;
     int zeroIndex;
     public List<Image> rewardImgList;
     float[] progress;
@@ -70,7 +70,7 @@ public class UIRollerAnimManager
     /// </summary>
     public void SetRewardId(List<ePropId> rewardIds)
     {
-        rewardIndex = rewardIds[id];
+        rewardId = rewardIds[id];
     }
 
     public void SetAnim(float _duration,float _delay = 0, float _speed = 10)

@@ -242,7 +242,7 @@ namespace Program.Tests
             Assert.True(UIRollerAnimList.IsStop(7));
             Assert.Equal(new Vector3(0, 50, 0), images[1].transform.localPosition);
             UIRollerAnimList.SetRewardId(new List<ePropId> { ePropId.Gem, ePropId.Money, ePropId.Star });
-            Assert.Equal(ePropId.Gem, reel.rewardIndex);
+            Assert.Equal(ePropId.Gem, reel.rewardId);
             UIRollerAnimList.Remove(7);
             reel.Dispose();
 
