@@ -299,9 +299,9 @@ public class SupermarketManager : IDisposable
             }
 
             PropInfo produceProp = RandomUtils.GetRand(canInStocks);
-            var tagre = infos.Find(e => e.GetPropId() == produceProp.GetPropId());
-            if (tagre != null)
-                tagre.ProduceTime += bonusProduceTime;
+            var target = infos.Find(e => e.GetPropId() == produceProp.GetPropId());
+            if (target != null)
+                target.ProduceTime += bonusProduceTime;
             else
                 infos.Add(new PropInfo(produceProp.GetPropId(), bonusProduceTime));
 
