@@ -36,7 +36,7 @@ public class OrderManager : IDisposable
     /// Chance of an ordinary rather than a senior order. Index 0 is used below chapter 2 and index
     /// 1 after. For example, 0.8 gives 80% ordinary and 20% senior.
     /// </summary>
-    private float[] Senior = new float[2];
+    private float[] ordinaryChance = new float[2];
 
     private Dictionary<int, AutoOrderExt> autoOrderReceivingTime;
 
@@ -87,7 +87,7 @@ public class OrderManager : IDisposable
 
             autoOrderReceivingTime = new Dictionary<int, AutoOrderExt>();
 
-            Senior =  new float[] { 0.8f, 0.18f };
+            ordinaryChance =  new float[] { 0.8f, 0.18f };
 
             isInit = true;
         }
@@ -203,7 +203,7 @@ public class OrderManager : IDisposable
         orderTimeTen += Time.deltaTime;
 
         CreateManualOrders();//创建手动单
-        float stageRate = Senior[MapManager.Inst.GetChapter() < 2 ? 0 : 1];//前两章订单概率
+        float stageRate = ordinaryChance[MapManager.Inst.GetChapter() < 2 ? 0 : 1];//前两章订单概率
         if (FullScreenGuideManager.Instance.CurGuideStep == EnumFullScreenGuideStep.End)
         {
             if (orderTime >= OSAStatic.Order_Interval)
@@ -670,7 +670,7 @@ public class OrderManager : IDisposable
     /// </summary>
     private void UpdateManagerAddition()
     {
-        float stageRate = Senior[MapManager.Inst.GetChapter() < 2 ? 0 : 1];//前两章订单概率
+        float stageRate = ordinaryChance[MapManager.Inst.GetChapter() < 2 ? 0 : 1];//前两章订单概率
         var managerDic = PropUpgradeManager.Inst.GetFullManagerDic();
         if (autoOrderReceivingTime.Count < OSAStatic.Max_Auto_Order_Count)
         {
@@ -888,16 +888,16 @@ public class OrderManager : IDisposable
         // store them, and the first Init sets 0.8 and 0.18.
         if (MapManager.Inst.GetChapter() == 1 && MapManager.Inst.GetCurLevel() == 64)
         {
-            Senior[0] = 0.5f;
+            ordinaryChance[0] = 0.5f;
 
-            Senior[1] = 0.3f;
+            ordinaryChance[1] = 0.3f;
         }
 
         if (MapManager.Inst.GetChapter() == 2 && MapManager.Inst.GetCurLevel() == 108)
         {
-            Senior[0] = 0.8f;
+            ordinaryChance[0] = 0.8f;
 
-            Senior[1] = 0.18f;
+            ordinaryChance[1] = 0.18f;
         }
     }
 

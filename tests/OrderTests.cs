@@ -103,15 +103,15 @@ namespace Program.Tests
         {
             using (new Saved(game))
             {
-                var senior = Game.Private<float[]>(OrderManager.Ins, "Senior");
+                var ordinaryChance = Game.Private<float[]>(OrderManager.Ins, "ordinaryChance");
                 DataStatic.currentDay = 64;
                 OrderManager.Ins.ChangerChapter();
-                Assert.Equal(0.5f, senior[0]);
+                Assert.Equal(0.5f, ordinaryChance[0]);
                 DataStatic.currentDay = 0;
                 OrderManager.Ins.ChangerChapter();
-                Assert.Equal(0.5f, senior[0]);
-                senior[0] = 0.8f;
-                senior[1] = 0.18f;
+                Assert.Equal(0.5f, ordinaryChance[0]);
+                ordinaryChance[0] = 0.8f;
+                ordinaryChance[1] = 0.18f;
 
                 var dic = UserDataManager.Inst.GetData().AutoOrderDic;
                 for (int i = 0; i < OSAStatic.Max_Auto_Order_Count; i++)
