@@ -817,11 +817,9 @@ public class OrderManager : IDisposable
             
             if (autoOrderReceivingTime.Count < OSAStatic.Max_Auto_Order_Count-1)
             {
-                int managerId = manId;
-
                 float orderGap = order.AutoOrderExt.Duration;
                 
-                AddNewAutoOrder(managerId,orderGap);
+                AddNewAutoOrder(manId,orderGap);
             }
 
             AppEntry.Evt.FireEvent(Events.RefreshOrder, order.OrderObjType.ToString());

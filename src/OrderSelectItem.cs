@@ -36,8 +36,7 @@ public class OrderSelectItem : BaseItemAdapter
             // fit.
             if (DataManager.Instance.playerData.NewOrder.IsEnd > 0)
             {
-                var tsf = m_panel.HeadIconImg.transform.parent;
-                tsf.localScale = Vector3.one;
+                m_panel.HeadIconImg.transform.parent.localScale = Vector3.one;
                 m_panel.HeadIconImg.raycastTarget = false;
                 return;
             }

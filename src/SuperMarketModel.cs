@@ -44,8 +44,7 @@ public class SuperMarketModel
 	/// </summary>
 	public double GetUnlockCompleteTime()
 	{
-		DateTime enterTime = _unlockTime;
-		TimeSpan timeSpan = (DateTime.Now - enterTime);
+		TimeSpan timeSpan = (DateTime.Now - _unlockTime);
 		double timeTotallyLeft = timeSpan.TotalSeconds >= GetMaxUnlockTime() ? 0 : GetMaxUnlockTime() - timeSpan.TotalSeconds;
 		return timeTotallyLeft;
 	}

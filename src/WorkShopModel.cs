@@ -315,8 +315,7 @@ public class WorkShopModel
     public int GetMaxUnlockTime()
     {
         // A Time of 30 minutes gives 1800 seconds.
-        WorkShopLevel workShopLevel = GetLevel();
-        return workShopLevel.Time * 60;
+        return GetLevel().Time * 60;
     }
 
     /// <summary>
