@@ -116,7 +116,7 @@ public class OrderPanel : UIObject
         {
             List<PropInfo> propNums= SDataManager.Instance.GetPropLvByRewardID(list[i]);
 
-            int num = (int)Mathf.Ceil((float)list[i].Progress / (float)list[i].Value);
+            int num = (int)Mathf.Ceil((float)list[i].Progress / list[i].Value);
 
             int propNum = propNums[0].PropNum* SDataManager.Instance.GetActivityIntensityNum(list[i].OrderActivityData.ActivityIntensityFactor);
 

@@ -383,7 +383,7 @@ public class WorkshopManager : IDisposable
             CPlayerPrefs.Save();
             var timer = CPlayerPrefs.GetJObject<WorkShopReuseTimer>();
 
-            timer["RefreshTime"] = (double) (refTime + 86400);
+            timer["RefreshTime"] = refTime + 86400;
             // The rolled items are kept with the record, so the next start shows them again.
             timer["Items"] = JArray.FromObject(rolled);
 
