@@ -474,18 +474,18 @@ public class OrderManager : IDisposable
 
         List<int> RatioRandoms = new List<int>();
 
-        float[] Prop_Random_LvRadio = new float[7] { 0, 25f, 25f, 20f, 15f, 10f, 5f };
+        float[] Prop_Random_LvRatio = new float[7] { 0, 25f, 25f, 20f, 15f, 10f, 5f };
 
         foreach (int index in addIndex)
         {
-            float GoodsOrderRaite = props[index].OrderProb;
+            float GoodsOrderRate = props[index].OrderProb;
 
             //概率控制
-            float productRate = GoodsOrderRaite / 1000;
+            float productRate = GoodsOrderRate / 1000;
 
             // The chance is OrderProb/1000 times a level weight, and levels above 6 use level 6.
             // OrderProb 20 at level 2 gives 0.02 × 25 = 0.5. Level 0 is never doubled.
-            var _priChance = productRate * Prop_Random_LvRadio[(props[index].PropLvel > 6) ? 6 : props[index].PropLvel];
+            var _priChance = productRate * Prop_Random_LvRatio[(props[index].PropLvel > 6) ? 6 : props[index].PropLvel];
 
             if (_priChance >= UnityEngine.Random.value)
             {
