@@ -36,7 +36,7 @@ public class OrderManager : IDisposable
     /// Chance of an ordinary rather than a senior order. Index 0 is used below chapter 2 and index
     /// 1 after. For example, 0.8 gives 80% ordinary and 20% senior.
     /// </summary>
-    private float[] Senior = new float[2];
+    private float[] ordinaryChance = new float[2];
 
     private Dictionary<int, AutoOrderExt> autoOrderReceivingTime;
 
@@ -63,7 +63,7 @@ public class OrderManager : IDisposable
     /// </summary>
     public bool _isFirstStageFinish;
 
-    public static bool isFielrstRefresh;
+    public static bool isFirstRefresh;
 
     public OrderInfo GetOrderInfo(int orderId)
     {
@@ -87,7 +87,7 @@ public class OrderManager : IDisposable
 
             autoOrderReceivingTime = new Dictionary<int, AutoOrderExt>();
 
-            Senior =  new float[] { 0.8f, 0.18f };
+            ordinaryChance =  new float[] { 0.8f, 0.18f };
 
             isInit = true;
         }
@@ -157,9 +157,9 @@ public class OrderManager : IDisposable
                 return;
             }
             int ncount = dic[curWareHouseCount + 1].WarehouseLimit;
-            var detalCount = ncount - GoodsManager.Inst.GetGoodNum(propId);
+            var deltaCount = ncount - GoodsManager.Inst.GetGoodNum(propId);
 
-            if (detalCount >= 1 && detalCount <= HaveOrderGuideObj.orderId)
+            if (deltaCount >= 1 && deltaCount <= HaveOrderGuideObj.orderId)
             {
                 InspectOrder();
             }
@@ -203,7 +203,7 @@ public class OrderManager : IDisposable
         orderTimeTen += Time.deltaTime;
 
         CreateManualOrders();//创建手动单
-        float stageRate = Senior[MapManager.Inst.GetChapter() < 2 ? 0 : 1];//前两章订单概率
+        float stageRate = ordinaryChance[MapManager.Inst.GetChapter() < 2 ? 0 : 1];//前两章订单概率
         if (FullScreenGuideManager.Instance.CurGuideStep == EnumFullScreenGuideStep.End)
         {
             if (orderTime >= OSAStatic.Order_Interval)
@@ -474,18 +474,18 @@ public class OrderManager : IDisposable
 
         List<int> RatioRandoms = new List<int>();
 
-        float[] Prop_Random_LvRadio = new float[7] { 0, 25f, 25f, 20f, 15f, 10f, 5f };
+        float[] Prop_Random_LvRatio = new float[7] { 0, 25f, 25f, 20f, 15f, 10f, 5f };
 
         foreach (int index in addIndex)
         {
-            float GoodsOrderRaite = props[index].OrderProb;
+            float GoodsOrderRate = props[index].OrderProb;
 
             //概率控制
-            float productRate = GoodsOrderRaite / 1000;
+            float productRate = GoodsOrderRate / 1000;
 
             // The chance is OrderProb/1000 times a level weight, and levels above 6 use level 6.
             // OrderProb 20 at level 2 gives 0.02 × 25 = 0.5. Level 0 is never doubled.
-            var _priChance = productRate * Prop_Random_LvRadio[(props[index].PropLvel > 6) ? 6 : props[index].PropLvel];
+            var _priChance = productRate * Prop_Random_LvRatio[(props[index].PropLvel > 6) ? 6 : props[index].PropLvel];
 
             if (_priChance >= UnityEngine.Random.value)
             {
@@ -670,7 +670,7 @@ public class OrderManager : IDisposable
     /// </summary>
     private void UpdateManagerAddition()
     {
-        float stageRate = Senior[MapManager.Inst.GetChapter() < 2 ? 0 : 1];//前两章订单概率
+        float stageRate = ordinaryChance[MapManager.Inst.GetChapter() < 2 ? 0 : 1];//前两章订单概率
         var managerDic = PropUpgradeManager.Inst.GetFullManagerDic();
         if (autoOrderReceivingTime.Count < OSAStatic.Max_Auto_Order_Count)
         {
@@ -817,11 +817,9 @@ public class OrderManager : IDisposable
             
             if (autoOrderReceivingTime.Count < OSAStatic.Max_Auto_Order_Count-1)
             {
-                int managerId = manId;
-
                 float orderGap = order.AutoOrderExt.Duration;
                 
-                AddNewAutoOrder(managerId,orderGap);
+                AddNewAutoOrder(manId,orderGap);
             }
 
             AppEntry.Evt.FireEvent(Events.RefreshOrder, order.OrderObjType.ToString());
@@ -888,16 +886,16 @@ public class OrderManager : IDisposable
         // store them, and the first Init sets 0.8 and 0.18.
         if (MapManager.Inst.GetChapter() == 1 && MapManager.Inst.GetCurLevel() == 64)
         {
-            Senior[0] = 0.5f;
+            ordinaryChance[0] = 0.5f;
 
-            Senior[1] = 0.3f;
+            ordinaryChance[1] = 0.3f;
         }
 
         if (MapManager.Inst.GetChapter() == 2 && MapManager.Inst.GetCurLevel() == 108)
         {
-            Senior[0] = 0.8f;
+            ordinaryChance[0] = 0.8f;
 
-            Senior[1] = 0.18f;
+            ordinaryChance[1] = 0.18f;
         }
     }
 
@@ -945,7 +943,7 @@ public class OrderManager : IDisposable
     /// Posts completion for the guide id, then adds a Waiting copy under MaxOrderId+1. It throws if
     /// the guide order is missing.
     /// </summary>
-    public void CompeleteGuideOrder()
+    public void CompleteGuideOrder()
     {
         var orderInfo = allOrders.Find(o => o.orderId == GuideDataManager.orderGuideID);
 

@@ -58,7 +58,7 @@ namespace Program.Tests
             using (var saved = new Saved(game))
             {
                 OrderManager.Ins.InspectGuideOrder();
-                OrderManager.Ins.CompeleteGuideOrder();
+                OrderManager.Ins.CompleteGuideOrder();
                 int id = UserDataManager.Inst.GetData().MaxOrderId;
                 Game.Step(5);
                 AppEntry.Evt.FireEvent(Events.SaveOrder);
@@ -103,15 +103,15 @@ namespace Program.Tests
         {
             using (new Saved(game))
             {
-                var senior = Game.Private<float[]>(OrderManager.Ins, "Senior");
+                var ordinaryChance = Game.Private<float[]>(OrderManager.Ins, "ordinaryChance");
                 DataStatic.currentDay = 64;
                 OrderManager.Ins.ChangerChapter();
-                Assert.Equal(0.5f, senior[0]);
+                Assert.Equal(0.5f, ordinaryChance[0]);
                 DataStatic.currentDay = 0;
                 OrderManager.Ins.ChangerChapter();
-                Assert.Equal(0.5f, senior[0]);
-                senior[0] = 0.8f;
-                senior[1] = 0.18f;
+                Assert.Equal(0.5f, ordinaryChance[0]);
+                ordinaryChance[0] = 0.8f;
+                ordinaryChance[1] = 0.18f;
 
                 var dic = UserDataManager.Inst.GetData().AutoOrderDic;
                 for (int i = 0; i < OSAStatic.Max_Auto_Order_Count; i++)
@@ -200,7 +200,7 @@ namespace Program.Tests
                     OrderManager.Ins.InspectGuideOrder();
                     OrderManager.Ins.AcceptOrderById(GuideDataManager.orderGuideID, false);
                     Assert.Empty(accepted);
-                    OrderManager.Ins.CompeleteGuideOrder();
+                    OrderManager.Ins.CompleteGuideOrder();
                     int id = UserDataManager.Inst.GetData().MaxOrderId;
                     OrderManager.Ins.AcceptOrderById(id, true);
                     Assert.Equal(new object[] { "AcceptOrderById", id, 1, true, EOrderType.Normal }, accepted.Single());
@@ -226,7 +226,7 @@ namespace Program.Tests
                 {
                     OrderManager.Ins.InspectGuideOrder();
                     Assert.Empty(OrderManager.Ins.GetAllOrders());
-                    OrderManager.Ins.CompeleteGuideOrder();
+                    OrderManager.Ins.CompleteGuideOrder();
                     Assert.Equal(GuideDataManager.orderGuideID, completed.Single()[1]);
                     var copy = OrderManager.Ins.GetManualOrders().Single();
                     Assert.Equal(1, copy.orderId);
