@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// Token: 0x0200024D RID: 589
 public class BuffInfo : BaseSaveInfo
 {
     public static BuffInfo GetNew(BuffType t, int time = 0)
@@ -26,13 +25,10 @@ public class BuffInfo : BaseSaveInfo
     {
     }
 
-    // Token: 0x04000C81 RID: 3201
     public int Id;
 
-    // Token: 0x04000C82 RID: 3202
     public int EndTime;
 
-    // Token: 0x04000C83 RID: 3203
     public int BuffType;
 
     /// <summary>
