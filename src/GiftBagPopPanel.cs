@@ -52,9 +52,9 @@ public partial class GiftBagPopPanel : UIObject
     }
     private void InitGiftBag(object param = null) 
     {
-        _giftBag = ShopDataMgr.Instance.shopOffLineManInfo.FindAll(e =>
+        _giftBag = ShopDataMgr.Instance.shopItems.FindAll(e =>
         e.ShopItemType == ShopItemType.GiftBag || e.ShopItemType == ShopItemType.MonthCard || e.ShopItemType == ShopItemType.SuperStore);
-        _vipInfo = ShopDataMgr.Instance.shopOffLineManInfo.Find(e => e.ShopItemType == ShopItemType.VipNoAD);
+        _vipInfo = ShopDataMgr.Instance.shopItems.Find(e => e.ShopItemType == ShopItemType.VipNoAD);
         PackageEcho packageEcho = ShopDataMgr.Instance.RecommendedPackageEcho;
         if (packageEcho != null && packageEcho.recommendedType == GuiType.GIFT_BAG)
         {

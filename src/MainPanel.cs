@@ -165,7 +165,7 @@ public class MainPanel : UIObject
         _giftBagRefreshTime =  m_model.giftPackRefreshTime;
         // Takes the first class-3 gift pack whose end time is still ahead today. If there is none,
         // the button is never refreshed.
-        ShopItemInfo item = ShopDataMgr.Instance.shopOffLineManInfo.Find((g) => g.GiftbagClass == 3 && BeginTime.Time2Second(g.EndTime) - DateTime.Now.TimeOfDay.TotalSeconds > 0);
+        ShopItemInfo item = ShopDataMgr.Instance.shopItems.Find((g) => g.GiftbagClass == 3 && BeginTime.Time2Second(g.EndTime) - DateTime.Now.TimeOfDay.TotalSeconds > 0);
 
         if (item != null)
         {

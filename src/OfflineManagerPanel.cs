@@ -29,7 +29,7 @@ public class OfflineManagerPanel : UIObject
     /// 初始化
     /// </summary>
     private void InitView() {
-        List<ShopItemInfo> shopItemCfgs = ShopDataMgr.Instance.shopOffLineManInfo; // 获取商店所有配置
+        List<ShopItemInfo> shopItemCfgs = ShopDataMgr.Instance.shopItems; // 获取商店所有配置
         // Shop item 201 must exist in the config: Find returns null otherwise, and SetInfo on the
         // next line would then fail.
         offlineMan = shopItemCfgs.Find(e => { return e.ShopId == 201; });

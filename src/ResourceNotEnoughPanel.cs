@@ -136,8 +136,8 @@ public class ResourceNotEnoughPanel : UIObject
         CostRes cost = manager.GetCurrentUpgradeCost();
         GapCard = Mathf.Max(0, manager.GetCurrentUpgradeCard() - manager.GetUnusedCardNum());
         CoinGap = (int)System.Numerics.BigInteger.Max(0, cost.num - DataStatic.player.CurrentChapter().GetMoney());
-        ShopItemInfo coins = ShopDataMgr.Instance.shopOffLineManInfo.Find(i => i.ShopItemType == ShopItemType.Money);
-        ShopItemInfo gems = ShopDataMgr.Instance.shopOffLineManInfo.Find(i => i.ShopItemType == ShopItemType.Gem);
+        ShopItemInfo coins = ShopDataMgr.Instance.shopItems.Find(i => i.ShopItemType == ShopItemType.Money);
+        ShopItemInfo gems = ShopDataMgr.Instance.shopItems.Find(i => i.ShopItemType == ShopItemType.Gem);
         needGem = Mathf.CeilToInt(CoinGap * gems.Props[0].PropNum * coins.cost / (coins.Props[0].PropNum * gems.cost));
     }
 }

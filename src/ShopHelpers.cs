@@ -44,7 +44,7 @@ public class ShopDataMgr
         get { return _instance ?? (_instance = new ShopDataMgr()); }
     }
 
-    public readonly List<ShopItemInfo> shopOffLineManInfo;
+    public readonly List<ShopItemInfo> shopItems;
 
     public readonly Dictionary<int, int> HasBoughtGiftDic = new Dictionary<int, int>();
 
@@ -54,7 +54,7 @@ public class ShopDataMgr
 
     private ShopDataMgr()
     {
-        shopOffLineManInfo = Mgr.protoMgr.GetData().m_ShopItemData.ConvertAll(d => new ShopItemInfo(d));
+        shopItems = Mgr.protoMgr.GetData().m_ShopItemData.ConvertAll(d => new ShopItemInfo(d));
     }
 
     /// <summary>
@@ -70,7 +70,7 @@ public class ShopDataMgr
     /// </summary>
     public void GetShopItemInfo(ShopItemType type, int id, Action<ShopItemInfo, object> cb, object param)
     {
-        ShopItemInfo info = shopOffLineManInfo.Find(e => e.ShopItemType == type && e.ShopId == id);
+        ShopItemInfo info = shopItems.Find(e => e.ShopItemType == type && e.ShopId == id);
         if (info != null)
         {
             cb(info, param);
@@ -83,7 +83,7 @@ public class ShopDataMgr
     /// </summary>
     public bool IsShopAdReady(ShopItemType type)
     {
-        return shopOffLineManInfo.Exists(e => e.ShopItemType == type && e.costType == ShopItemCostType.Ad && e.Props.Exists(p => PlayerDataHelper.GetItemNum(p.PropId) == 0));
+        return shopItems.Exists(e => e.ShopItemType == type && e.costType == ShopItemCostType.Ad && e.Props.Exists(p => PlayerDataHelper.GetItemNum(p.PropId) == 0));
     }
 }
 
@@ -94,7 +94,7 @@ public static class ShopDataConvert
     /// </summary>
     public static List<ShopItemInfo> ToProduct(int page, int start)
     {
-        return ShopDataMgr.Instance.shopOffLineManInfo.FindAll(e => e.Page == page).Skip(start).ToList();
+        return ShopDataMgr.Instance.shopItems.FindAll(e => e.Page == page).Skip(start).ToList();
     }
 }
 
@@ -114,7 +114,7 @@ public static class IAPData
             }
             DataStatic.shop.shopInfo.BuyProduct = productId;
             DataStatic.shop.Save();
-            ShopItemInfo item = ShopDataMgr.Instance.shopOffLineManInfo.Find(e => e.ProductId == productId);
+            ShopItemInfo item = ShopDataMgr.Instance.shopItems.Find(e => e.ProductId == productId);
             if (item != null)
             {
                 ShopDataMgr.Instance.HasBoughtGiftDic.TryGetValue(item.ShopId, out int bought);

@@ -115,11 +115,11 @@ public class ShopPanel : UIObject
         // Rebuilt on every refresh. The outer order is VIP, MEMBER, COIN, COUPON, GEM, and any
         // inner list may be empty.
         shopItemInfos = new List<List<ShopItemInfo>>();
-        shopItemInfos.Add(ShopDataMgr.Instance.shopOffLineManInfo.FindAll(e => e.Page == (int)ShopPageType.VIP));
-        shopItemInfos.Add(ShopDataMgr.Instance.shopOffLineManInfo.FindAll(e => e.Page == (int)ShopPageType.MEMBER));
-        shopItemInfos.Add(ShopDataMgr.Instance.shopOffLineManInfo.FindAll(e => e.Page == (int)ShopPageType.COIN));
-        shopItemInfos.Add(ShopDataMgr.Instance.shopOffLineManInfo.FindAll(e => e.Page == (int)ShopPageType.COUPON));
-        shopItemInfos.Add(ShopDataMgr.Instance.shopOffLineManInfo.FindAll(e => e.Page == (int)ShopPageType.GEM));
+        shopItemInfos.Add(ShopDataMgr.Instance.shopItems.FindAll(e => e.Page == (int)ShopPageType.VIP));
+        shopItemInfos.Add(ShopDataMgr.Instance.shopItems.FindAll(e => e.Page == (int)ShopPageType.MEMBER));
+        shopItemInfos.Add(ShopDataMgr.Instance.shopItems.FindAll(e => e.Page == (int)ShopPageType.COIN));
+        shopItemInfos.Add(ShopDataMgr.Instance.shopItems.FindAll(e => e.Page == (int)ShopPageType.COUPON));
+        shopItemInfos.Add(ShopDataMgr.Instance.shopItems.FindAll(e => e.Page == (int)ShopPageType.GEM));
         m_panel.shopNodeList.SetData(shopItemInfos);
     }
 
@@ -185,7 +185,7 @@ public class ShopPanel : UIObject
     private void UpdateGiftBag()
     {
         // Inclusive range, so both BUY_GIFTBAG0 and BUY_GIFTBAG7 are kept.
-        _giftBag = ShopDataMgr.Instance.shopOffLineManInfo.FindAll(e =>
+        _giftBag = ShopDataMgr.Instance.shopItems.FindAll(e =>
             (int)ProductIdType.BUY_GIFTBAG0 <= e.ShopId && e.ShopId <= (int)ProductIdType.BUY_GIFTBAG7);
         m_panel.GiftBagContent.SetData(_giftBag);
     }
