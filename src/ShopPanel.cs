@@ -82,7 +82,7 @@ public class ShopPanel : UIObject
 
     private void InitView()
     {
-        UpdateOfflineManager();
+        UpdateShopPages();
         UpdateGiftBag();
         // The tip view refreshes once here, before the tabIndexChanged listener exists.
         UpdateTipView(new[]
@@ -107,10 +107,10 @@ public class ShopPanel : UIObject
 
     private void RefreshShopProps(object[] param)
     {
-        UpdateOfflineManager();
+        UpdateShopPages();
     }
 
-    private void UpdateOfflineManager()
+    private void UpdateShopPages()
     {
         // Rebuilt on every refresh. The outer order is VIP, MEMBER, COIN, COUPON, GEM, and any
         // inner list may be empty.
