@@ -88,20 +88,21 @@ public class OfflineTimeCounter : MonoBehaviour
 		// of this method.
 		TimeSpan timeSpan = DateTime.UtcNow - DateTime.ParseExact(s, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal |
 DateTimeStyles.AdjustToUniversal);
-		int num = (int)timeSpan.TotalSeconds;
-		// The first 600s away pay nothing. At 1000s away, num2 is 400. Payout starts at 610s
-		// because of the 10-second minimum. A clock set back gives a negative num and no reward.
-		int num2 = Mathf.Max(0, num - showOfflinePanelGapTime);
+		int secondsAway = (int)timeSpan.TotalSeconds;
+		// The first 600s away pay nothing. At 1000s away, reward is 400. Payout starts at 610s
+		// because of the 10-second minimum. A clock set back gives a negative secondsAway and
+		// no reward.
+		int reward = Mathf.Max(0, secondsAway - showOfflinePanelGapTime);
 		// The gold is the current chapter's: with no chapter there is none to pay into.
 		ChapterInfo chapter = DataStatic.player.CurrentChapter();
-		if (num > showOfflinePanelGapTime && num2 >= 10 && chapter != null)
+		if (secondsAway > showOfflinePanelGapTime && reward >= 10 && chapter != null)
 		{
-			chapter.SetMoney(chapter.GetMoney() + num2);
+			chapter.SetMoney(chapter.GetMoney() + reward);
 			// The time away is paid: it is measured again from now.
 			Save();
-			Mgr.analyMgr.Earn(num2, "gold", "ReasonsLate", "leftTime" + num.ToString());
+			Mgr.analyMgr.Earn(reward, "gold", "ReasonsLate", "leftTime" + secondsAway.ToString());
 			// Refresh runs when the dialog invokes this callback.
-			Mgr.uiMgr.Add<OfflinePanel>().Init(num2, delegate
+			Mgr.uiMgr.Add<OfflinePanel>().Init(reward, delegate
 			{
 				Refresh();
 			});
