@@ -355,7 +355,7 @@ public class MachinePanel : UIObject
             {
                 if (Mgr.uiMgr.Get<MachinePanel>() is MachinePanel uiPanel)
                 {
-                    UIRoot guide = ((MachinePanel) uiPanel).m_panel.MachineInspectGuideRoot;
+                    UIRoot guide = uiPanel.m_panel.MachineInspectGuideRoot;
                     guide.FingerClickEvent = machineItem1.m_panel.Btn.onClick;
                     guide.GetComponent<UIRoot>().SetActive(true);
                 }
@@ -366,7 +366,7 @@ public class MachinePanel : UIObject
                 {
                     uiPanel.m_panel.Btn.onClick.RemoveAllListeners();
                     uiPanel.m_panel.Btn.onClick.AddListener(machineItem1.m_panel.Btn.onClick.Invoke);
-                    UIRoot guide = ((MachinePanel) uiPanel).m_panel.MachineInspectGuideRoot;
+                    UIRoot guide = uiPanel.m_panel.MachineInspectGuideRoot;
                     guide.FingerClickEvent = machineItem1.m_panel.Btn.onClick;
                     guide.GetComponent<UIRoot>().SetActive(true);
                 }
@@ -381,7 +381,7 @@ public class MachinePanel : UIObject
     {
         if (Mgr.uiMgr.Get<MachinePanel>() is MachinePanel uiPanel)
         {
-            UIRoot guide = ((MachinePanel) uiPanel).m_panel.MachineInspectGuideRoot;
+            UIRoot guide = uiPanel.m_panel.MachineInspectGuideRoot;
             // The guide root may be missing, so hiding is skipped when it is null.
             if (guide != null)
             {
