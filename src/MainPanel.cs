@@ -87,7 +87,7 @@ public class MainPanel : UIObject
         m_panel.Init(this);
         InitInfo();
         InitEvent();
-        onMenuClose = CB;
+        onMenuClose = CloseMenu;
         LanguageTools.InitLanguage();
         m_panel.lang.OnChangeLanguage();
         UIUtils.Instance.CreatMoneyChange(m_model.gold, m_panel.goldTrans, null);
@@ -507,7 +507,7 @@ public class MainPanel : UIObject
 
         if (_menuOpen)
         {
-            CB();
+            CloseMenu();
         }
         else
         {
@@ -525,7 +525,7 @@ public class MainPanel : UIObject
     /// <summary>
     /// The menu slides back and the helicopter and VIP buttons hide.
     /// </summary>
-    private void CB()
+    private void CloseMenu()
     {
         _menuOpen = false;
         m_panel.move.GetComponent<RectTransform>().DOAnchorPos3D(menuMoveVctor2, m_panel.tweenTime);
