@@ -229,27 +229,27 @@ public class DetailsPanel : UIObject
 	/// </summary>
 	public void LevelUpTween()
     {
-        var cube = DOTween.Sequence();
+        var sequence = DOTween.Sequence();
 		//highlight
-		cube.Append(m_panel.CharacterCardImg.GetComponent<RectTransform>().DOScale(1.1f, 0.2f));
-        cube.Join(m_panel.CharacterImageImg.transform.DOScale(1.1f, 0.2f));
-        cube.Join(m_panel.TitleTxt.GetComponent<RectTransform>().DOScale(1.1f, 0.2f));
-        cube.Join(m_panel.rareImg.transform.DOScale(1.1f, 0.2f));
+		sequence.Append(m_panel.CharacterCardImg.GetComponent<RectTransform>().DOScale(1.1f, 0.2f));
+        sequence.Join(m_panel.CharacterImageImg.transform.DOScale(1.1f, 0.2f));
+        sequence.Join(m_panel.TitleTxt.GetComponent<RectTransform>().DOScale(1.1f, 0.2f));
+        sequence.Join(m_panel.rareImg.transform.DOScale(1.1f, 0.2f));
 		//star
-		cube.Append(m_panel.CharacterCardImg.GetComponent<RectTransform>().DOScale(1f, 0.2f).OnComplete(InspectGuide));
-        cube.Join(m_panel.CharacterImageImg.transform.DOScale(1f, 0.2f));
-        cube.Join(m_panel.TitleTxt.GetComponent<RectTransform>().DOScale(1f, 0.2f));
-        cube.Join(m_panel.rareImg.transform.DOScale(1f, 0.2f));
+		sequence.Append(m_panel.CharacterCardImg.GetComponent<RectTransform>().DOScale(1f, 0.2f).OnComplete(InspectGuide));
+        sequence.Join(m_panel.CharacterImageImg.transform.DOScale(1f, 0.2f));
+        sequence.Join(m_panel.TitleTxt.GetComponent<RectTransform>().DOScale(1f, 0.2f));
+        sequence.Join(m_panel.rareImg.transform.DOScale(1f, 0.2f));
         //highlight
-        cube.Append(m_panel.CharacterCardImg.GetComponent<RectTransform>().DOScale(1.1f, 0.2f));
-        cube.Join(m_panel.CharacterImageImg.transform.DOScale(1.1f, 0.2f));
-        cube.Join(m_panel.TitleTxt.GetComponent<RectTransform>().DOScale(1.1f, 0.2f));
-        cube.Join(m_panel.rareImg.transform.DOScale(1.1f, 0.2f));
+        sequence.Append(m_panel.CharacterCardImg.GetComponent<RectTransform>().DOScale(1.1f, 0.2f));
+        sequence.Join(m_panel.CharacterImageImg.transform.DOScale(1.1f, 0.2f));
+        sequence.Join(m_panel.TitleTxt.GetComponent<RectTransform>().DOScale(1.1f, 0.2f));
+        sequence.Join(m_panel.rareImg.transform.DOScale(1.1f, 0.2f));
         //star
-        cube.Append(m_panel.CharacterCardImg.GetComponent<RectTransform>().DOScale(1f, 0.2f));
-        cube.Join(m_panel.CharacterImageImg.transform.DOScale(1f, 0.2f));
-        cube.Join(m_panel.TitleTxt.GetComponent<RectTransform>().DOScale(1f, 0.2f));
-        cube.Join(m_panel.rareImg.transform.DOScale(1f, 0.2f));
+        sequence.Append(m_panel.CharacterCardImg.GetComponent<RectTransform>().DOScale(1f, 0.2f));
+        sequence.Join(m_panel.CharacterImageImg.transform.DOScale(1f, 0.2f));
+        sequence.Join(m_panel.TitleTxt.GetComponent<RectTransform>().DOScale(1f, 0.2f));
+        sequence.Join(m_panel.rareImg.transform.DOScale(1f, 0.2f));
 
 
     }
