@@ -176,10 +176,10 @@ public partial class ManagerPanel : UIObject
     private void ScrollToMuster(ManagerModel md)
     {
         // The first set whose type equals the manager's type is used. No match means no scroll.
-        var gma = _managerMuster.Find(mu => mu.ManagerType == md.GetManagerType());
-        if (gma != null)
+        var muster = _managerMuster.Find(mu => mu.ManagerType == md.GetManagerType());
+        if (muster != null)
         {
-            var index = _managerMuster.IndexOf(gma);
+            var index = _managerMuster.IndexOf(muster);
             m_panel.LeftCont.SetScrllPosition(index);
         }
     }
