@@ -27,15 +27,12 @@ public static class PlayerPrefsHelper
 
     private static string RijndaelEncrypt(string pString, string pKey)
     {
-        string outStr = pString;
-
-        return outStr;
+        return pString;
     }
 
     private static string RijndaelDecrypt(string pString, string pKey)
     {
-        string outStr = pString;
-        return outStr;
+        return pString;
     }
 
     /// <summary>
@@ -64,7 +61,6 @@ public static class PlayerPrefsHelper
     /// </summary>
     private static JsonData DeserializeObject(string pString)
     {
-        JsonData jd = JsonMapper.ToObject(pString);
-        return jd;
+        return JsonMapper.ToObject(pString);
     }
 }

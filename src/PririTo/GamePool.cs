@@ -26,10 +26,7 @@ namespace PririTo
         /// <returns></returns>
         public Transform Get(Transform parent, Vector3 pos, System.Action<Transform> onResetCb = null)
         {
-            GameObject g;
-            GameObject instancePrefab;
-            g = GameObject.Instantiate(prefabGo);
-            instancePrefab = g;
+            GameObject instancePrefab = GameObject.Instantiate(prefabGo);
             // Parent is set without keeping world position, then the world position is assigned
             // directly, so pos is in world space.
             instancePrefab.transform.SetParent(parent, false);

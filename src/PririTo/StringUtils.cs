@@ -56,23 +56,17 @@ namespace PririTo
 
         public static int GetIntNumber(string strInput)
         {
-            int result = 0;
-
-            return result;
+            return 0;
         }
 
         public static bool IsNumber(string strInput)
         {
-            bool result = false;
-
-
-            return result;
+            return false;
         }
 
         public static bool IsPhoneNumber(string strInput)
         {
-            bool Result = false;
-            return Result;
+            return false;
         }
 
         /// <summary>
@@ -82,9 +76,7 @@ namespace PririTo
         /// <returns></returns>
         public static bool IsEmail(string strInput)
         {
-            bool Result = false;
-
-            return Result;
+            return false;
         }
     }
 }
