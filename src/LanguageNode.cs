@@ -6,11 +6,8 @@ using UnityEngine;
 /// </summary>
 public class LanguageNode : BaseItemAdapter
 {
-    // Fields
     public LanguageNodeCom m_panel;
     private LanguageModel _language;
-
-    // Methods
 
     public override void Init(GameObject Gobj) { }
 

@@ -6,11 +6,8 @@ using UnityEngine;
 /// </summary>
 public class LanguageNodeCom : MonoBehaviour
 {
-    // Fields
     public UnityEngine.UI.Text Title;
     public UnityEngine.UI.Button Button;
-
-    // Methods
 
     private void Awake() { }
 }

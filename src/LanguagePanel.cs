@@ -7,11 +7,8 @@ using PririTo;
 /// </summary>
 public class LanguagePanel : UIObject
 {
-    // Fields
     public LanguagePanelCom m_panel;
     private List<LanguageModel> _languages;
-
-    // Methods
 
     public LanguagePanel() { }
 

@@ -6,7 +6,6 @@ using UnityEngine;
 /// </summary>
 public class LanguagePanelCom : MonoBehaviour
 {
-    // Fields
     public UnityEngine.UI.Image RootImg;
     public UnityEngine.UI.Image TopImg;
     public UnityEngine.UI.LayoutGroup ContentLygp;
@@ -15,8 +14,6 @@ public class LanguagePanelCom : MonoBehaviour
     public UnityEngine.UI.Button LanguageNodeBtn;
     public UnityEngine.UI.Image AreaImg;
     public UGUIListAdapter Content;
-
-    // Methods
 
     private void Awake() { }
 }

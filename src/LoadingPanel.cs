@@ -6,7 +6,6 @@ using PririTo;
 /// </summary>
 public class LoadingPanel : UIObject
 {
-    // Fields
     public LoadingPanelCom m_panel;
     private float currentProgress;
     private float changeProgressSpeed;
@@ -16,8 +15,6 @@ public class LoadingPanel : UIObject
     private float oneStepCheckGap;
     private int loadIndex;
     private string loadEre;
-
-    // Methods
 
     public LoadingPanel() { }
 

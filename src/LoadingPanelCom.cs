@@ -6,7 +6,6 @@ using UnityEngine;
 /// </summary>
 public class LoadingPanelCom : MonoBehaviour
 {
-    // Fields
     public UnityEngine.UI.Image BgImg;
     public UnityEngine.UI.Image LoadingImg;
     public UnityEngine.UI.Image TitleImg;
@@ -24,8 +23,6 @@ public class LoadingPanelCom : MonoBehaviour
     /// in code.
     /// </summary>
     public DOTweenAnimation LogoTween;
-
-    // Methods
 
     private void Awake() { }
 }
