@@ -28,7 +28,7 @@ public class ActivityItem : BaseItemAdapter
     /// 刷新
     /// </summary>
     /// <param name="param"></param>
-    public override void UpdateView(int dx, object param)
+    public override void UpdateView(int index, object param)
     {
 
     }
